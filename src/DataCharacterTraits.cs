@@ -1,0 +1,89 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+// OBSOLETE
+[CreateAssetMenu(fileName = "New DataCharacterTraits", menuName = "DeadInGames/Character Traits (old)", order = 1000)]
+public class DataCharacterTraits : ScriptableObject
+{
+	private const int RandomTraitsNumber = 2;
+
+	[SerializeField]
+	private List<string> _definedInitialTraits;
+
+	[SerializeField]
+	private List<string> _randomInitialTraitsPool;
+
+	[SerializeField]
+	private List<string> _levelUpTraitsPool;
+
+	private List<string> _currentLevelUpTraitsPool;
+
+	private string[] _levelUpTraitsSelection;
+
+	/// <summary>
+	/// Must run before level-up selection; restores the full pool and clears any pending pick.
+	/// </summary>
+	public void Init()
+	{
+		_currentLevelUpTraitsPool = new List<string>(_levelUpTraitsPool);
+		_levelUpTraitsSelection = null;
+	}
+
+	public List<string> GetStartingTraits()
+	{
+		List<string> list = new List<string>(_definedInitialTraits);
+		List<string> list2 = new List<string>(_randomInitialTraitsPool);
+		for (int i = 0; i < RandomTraitsNumber; i++)
+		{
+			if (list2.Count - i <= 0)
+			{
+				return list;
+			}
+			int num = Random.Range(0, list2.Count - i);
+			list.Add(list2[num]);
+			TPHelpers.Swap<string>(list2, num, list2.Count - (i + 1));
+		}
+		return list;
+	}
+
+	/// <summary>
+	/// Selection is cached until ResetSelection or a load, so repeated calls return the same
+	/// offers. Swaps reorder the live pool but remove nothing; RemoveLevelUpTraits does that.
+	/// </summary>
+	public string[] GetLevelUpTraitsSelection(int traitsNumber)
+	{
+		if (_levelUpTraitsSelection == null)
+		{
+			// Shorter than requested when the pool is smaller.
+			_levelUpTraitsSelection = new string[Mathf.Min(traitsNumber, _currentLevelUpTraitsPool.Count)];
+			for (int i = 0; i < traitsNumber && i < _currentLevelUpTraitsPool.Count; i++)
+			{
+				int num = Random.Range(0, _currentLevelUpTraitsPool.Count - i);
+				_levelUpTraitsSelection[i] = _currentLevelUpTraitsPool[num];
+				TPHelpers.Swap<string>(_currentLevelUpTraitsPool, num, _currentLevelUpTraitsPool.Count - (i + 1));
+			}
+		}
+		return _levelUpTraitsSelection;
+	}
+
+	/// <summary>
+	/// Restores a saved selection so reloading shows the same offers instead of rerolling.
+	/// </summary>
+	public void LoadLevelUpTraitsSelection(string[] traits)
+	{
+		_levelUpTraitsSelection = traits;
+	}
+
+	public void RemoveLevelUpTraits(string[] traitsNames)
+	{
+		for (int i = 0; i < traitsNames.Length; i++)
+		{
+			_currentLevelUpTraitsPool.Remove(traitsNames[i]);
+		}
+	}
+
+	public void ResetSelection()
+	{
+		_levelUpTraitsSelection = null;
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class E_WaterTypeEvent : UnityEngine.Events.UnityEvent<E_WaterType>
+{
+
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class GardenGrowthEvent : UnityEngine.Events.UnityEvent<GardenSeed, float>
+{
+
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Flag setter for popups animated with TweenAlpha.
+/// </summary>
+public class SetFlagsOnFadingPopupEvent : SetFlagsOnTweeningPopupEvent<TweenAlpha>
+{
+}

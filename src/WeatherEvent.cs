@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class WeatherEvent : UnityEngine.Events.UnityEvent<E_Weather>
+{
+
+}
