@@ -1,5 +1,4 @@
 using DG.Tweening;
-using ScriptableObjectDefinitions;
 using UnityEngine;
 
 /// <summary>

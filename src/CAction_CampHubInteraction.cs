@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using com.LanleTra.RT.ECS.VisualScriptingNodes;
 
 
 public class CA_OpenCampEntityPopup : CAction

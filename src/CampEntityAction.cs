@@ -3,7 +3,6 @@ using UnityEngine.Events;
 using System.Collections;
 using System.Collections.Generic;
 using CydaRex;
-using CydaRex.Localization;
 
 /// <summary>
 /// Base camp action: applies its effect list to the assigned characters, counts down remaining uses

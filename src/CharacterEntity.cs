@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using DeadIn.Battle;
-using ES2;
 using SpriterDotNet;
 using SpriterDotNetUnity;
 using CydaRex;

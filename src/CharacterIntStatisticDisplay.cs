@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
-using TPDebugNameSpace;
 
 using UnityEngine;
 
-using TPHelpers;
+using static TPHelpers;
 
 /// <summary>
 /// Shows one integer statistic of a character and, optionally, its rank among all characters in the

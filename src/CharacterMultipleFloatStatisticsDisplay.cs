@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
-using TPDebugNameSpace;
 
 using UnityEngine;
 
-using TPHelpers;
+using static TPHelpers;
 
 /// <summary>
 /// Shows a dictionary statistic as a list of child int displays, each ranked across all characters

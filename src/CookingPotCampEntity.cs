@@ -3,9 +3,7 @@ using System.Linq;
 using UnityEngine;
 using CydaRex;
 using DG.Tweening;
-using CydaRex.Localization;
 using SpriterDotNetUnity;
-using CydaRex.Extensions;
 using UnityEngine.Events;
 
 public class CookingPotCampEntity : CampEntity

@@ -4,7 +4,6 @@ using Object = UnityEngine.Object;
 using System.Collections.Generic;
 using DG.Tweening;
 using Sirenix.OdinInspector;
-using UnityEngine.UI;
 using UnityEngine.Events;
 
 /// <summary>

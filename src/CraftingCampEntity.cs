@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using CydaRex;
 using DG.Tweening;
-using CydaRex.Localization;
 using UnityEngine.Events;
 
 public class CraftingCampEntity : CampEntity

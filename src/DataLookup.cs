@@ -5,9 +5,6 @@ using UnityEngine;
 using Random = UnityEngine.Random;
 
 using CydaRex;
-using CydaRex.CanvasUtils;
-using CydaRex.UI;
-using CydaRex.UI.MVVM;
 
 /// <summary>
 /// A few constants and global functions

@@ -1,5 +1,4 @@
 using PixelCrushers.DialogueSystem;
-using PixelCrushers.TabrasaPrototype;
 using System.Collections.Generic;
 
 public static class DataNightDialogues_Story

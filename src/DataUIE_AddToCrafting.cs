@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using AetherUtils;
-using InControl;
-using V2;
 
 /// <summary>
 /// Adds progress to the recipe currently chosen for the craft type, scaled by difficulty.

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using AetherUtils;
-using InControl;
-using V2;
 
 /// <summary>
 /// Makes every living pair among the targets adjust their opinion of each other, in both

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using AetherUtils;
-using InControl;
-using V2;
 
 /// <summary>
 /// Only the first target's opinion of the second changes; any further targets are ignored.

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using AetherUtils;
-using InControl;
-using V2;
 
 /// <summary>
 /// Gives a whole number of one item to the party, with crit support and a difficulty multiplier.

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using AetherUtils;
-using InControl;
-using V2;
 
 /// <summary>
 /// Variant where the amount scales only with how many characters act; opinion and skill add nothing

@@ -1,4 +1,5 @@
 using UnityEngine;
+using TP.UI;
 
 /// <summary>
 /// Confirms resuming an older checkpoint and shows the selected save. Listeners are dropped on

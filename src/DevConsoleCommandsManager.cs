@@ -2,7 +2,6 @@ using UnityEngine;
 
 using System;
 using System.Collections.Generic;
-using ES2Types;
 using System.Reflection;
 using System.Text;
 

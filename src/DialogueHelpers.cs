@@ -4,7 +4,6 @@ using PixelCrushers.DialogueSystem;
 using System.Text.RegularExpressions;
 using System;
 using System.Reflection;
-using CydaRex.Log;
 
 /// <summary>
 /// How we use the Dialogue System in Assurion:

@@ -3,6 +3,7 @@ using DG.Tweening;
 using Sirenix.OdinInspector;
 using CydaRex;
 using UnityEngine;
+using TP.UI;
 
 /// <summary>
 /// Picks a difficulty preset. Validate is enabled only at difficulty -2, and saving sets difficulty

@@ -3,7 +3,6 @@ using System;
 using UnityEngine;
 
 using CydaRex;
-using CydaRex.Extensions;
 
 public class DogActionDisplay : TPBehavior
 {

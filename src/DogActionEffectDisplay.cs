@@ -1,7 +1,6 @@
 using System;
 
 using CydaRex;
-using CydaRex.Log;
 
 public abstract class DogActionEffectDisplay : TPBehavior {
     //==================================================================================================================

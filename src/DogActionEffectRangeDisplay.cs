@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 
-using CydaRex.Log;
 
 public class DogActionEffectRangeDisplay : DogActionEffectDisplay {
     //==================================================================================================================

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using CydaRex;
 using SpriterDotNetUnity;
-using CydaRex.Localization;
 using UnityEngine.Events;
 using System.Collections.Generic;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Sirenix.OdinInspector;
 using UnityEngine.Events;
-using I2.Loc;
 
 /// <summary>
 /// A food button in the sharing popup: shows stock and hunger effect, and turns drags into drag,

@@ -2,9 +2,7 @@ using System;
 using UnityEngine;
 using CydaRex;
 using DG.Tweening;
-using CydaRex.Localization;
 using UnityEngine.Events;
-using CydaRex.Extensions;
 
 public class GardenCampEntity : CampEntity
 {

@@ -1,8 +1,6 @@
 using System.Collections;
 using UnityEngine;
-using CampEntitiesAndSubEntities;
 using CydaRex;
-using CydaRex.Log;
 using UnityEngine.Events;
 using System;
 

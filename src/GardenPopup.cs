@@ -1,5 +1,4 @@
 using CydaRex;
-using CampEntitiesAndSubEntities;
 using UnityEngine;
 using System;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CydaRex.Log;
 using CydaRex;
 using UnityEngine.Events;
 

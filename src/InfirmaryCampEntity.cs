@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using CydaRex;
 using DG.Tweening;
-using CydaRex.Localization;
 using UnityEngine.Events;
 using System.Collections;
 using System.Collections.Generic;

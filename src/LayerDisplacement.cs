@@ -1,9 +1,5 @@
-using DoozyUI;
-using EnhancedHierarchy;
 using System.Collections.Generic;
-using TouchScript.Gestures;
 using UnityEngine;
-using UnityEngine.UI;
 
  
 

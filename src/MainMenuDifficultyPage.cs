@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
+using TP.UI;
 
 [RequireComponent(typeof(TPAnimatedDisplay))]
 public class MainMenuDifficultyPage : TPBehavior

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using TP.UI;
 
 /// <summary>
 /// Profile slot page. In load-game mode, validating leads to the save files page. Otherwise it

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using TP.UI;
 
 /// <summary>
 /// Lists the checkpoint saves of the selected profile. SelectedSaveFile is -1 for the current save

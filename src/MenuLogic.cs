@@ -10,7 +10,7 @@ using UnityEngine.SceneManagement;
 /// <summary>
 /// The Menu GameLogic
 /// </summary>
-[TPSingleton.CustomStringConverter(typeof(StringToTPSingletonConverter<MenuLogic>))]
+[CustomStringConverter(typeof(StringToTPSingletonConverter<MenuLogic>))]
 public class MenuLogic : TPSingleton<MenuLogic>
 {
     #region Refs

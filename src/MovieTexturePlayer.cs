@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Video;
 using System.Collections;
 
 /// <summary>

@@ -1,4 +1,5 @@
 using UnityEngine;
+using TP.UI;
 
 /// <summary>
 /// Confirms deleting a profile slot. Any hide not preceded by validate counts as a cancel.

@@ -1,4 +1,3 @@
-using ScriptableObjectDefinitions;
 using UnityEngine;
 
 /// <summary>

@@ -2,12 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
-using I2.Loc;
-using PhysicsManager;
-using TheraBytes.BetterUi;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.UI.Extensions;
 
 /// <summary>
 /// A location on the map: holds its exploration progress, entities and saved state, instantiates

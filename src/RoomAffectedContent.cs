@@ -1,7 +1,5 @@
 using System;
 using DG.Tweening;
-using I2.Loc;
-using TheraBytes.BetterUi;
 using UnityEngine;
 using UnityEngine.Events;
 

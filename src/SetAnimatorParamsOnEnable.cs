@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using TPTools;
 
 [RequireComponent (typeof (Animator))]
 public class SetAnimatorParamsOnEnable : TPBehavior 

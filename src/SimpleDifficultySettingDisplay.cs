@@ -1,9 +1,8 @@
 using System.Collections;
 using DG.Tweening;
 using Sirenix.OdinInspector;
-using TileTypes;
 using UnityEngine;
-using UnityEngine.Assertions;
+using TP.UI;
 
 /// <summary>
 /// Shows one difficulty modifier as a slider plus text; the slider position is the value normalized

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.Events;
 using Steamworks;
-using TPTools;
 
 // based on : https://partner.steamgames.com/doc/sdk/api
 

@@ -1,9 +1,6 @@
 using DG.Tweening;
-using TPSingletonNameSpace;
-using TPBehaviorNameSpace;
 using UnityEngine;
 
-using TPDebugNameSpace;
 
 /// <summary>
 /// Shows the dehydration trait matching the character's current thirst, with a shrink-and-grow

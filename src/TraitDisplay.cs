@@ -1,13 +1,9 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using TPSingletonNameSpace;
 using DG.Tweening;
-using TPHelpers;
 
-using TPDebugNameSpace;
 
-using TPBehaviorNameSpace;
 
 /// <summary>
 /// Badge for one trait, fed either with a CharacterTrait for live duration and seen state, or with

@@ -1,5 +1,4 @@
 using System;
-using ScriptableObjectDefinitions;
 using UnityEngine;
 
 /// <summary>

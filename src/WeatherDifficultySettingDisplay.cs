@@ -2,9 +2,8 @@ using System;
 using System.Collections;
 using DG.Tweening;
 using Sirenix.OdinInspector;
-using TileTypes;
 using UnityEngine;
-using UnityEngine.Assertions;
+using TP.UI;
 
 /// <summary>
 /// Splits weather chances across several modifiers shown as stacked gauges; each gauge holds the

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using DeadIn.Battle;
 using UnityEngine;
-using UnityEngine.Windows;
 using Random = UnityEngine.Random;
 
 namespace DeadIn

@@ -263,7 +263,7 @@ namespace DeadIn
 					// On any missing segment the path collapses to one detached node carrying the
 					// whole title. The loop keeps going, and later segments add nothing because
 					// that node has no children.
-					TP.DebugTools.TPDebug.LogError(string.Format(
+					TPDebug.LogError(string.Format(
 						"Can't find PathNode corresponding to dialogue: {0}, id: {1}. Creating temporary one",
 						conversation.Title,
 						conversation.id

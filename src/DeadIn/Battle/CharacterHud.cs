@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 
-using DeadIn.Mods;
 
 
 

@@ -5,8 +5,6 @@ using UnityEngine;
 using Sirenix.OdinInspector;
 
 using DeadIn;
-using DeadIn.UI;
-using DeadIn.Combat;
 
 namespace DeadIn.Battle
 {

@@ -1,0 +1,98 @@
+using CydaRex;
+using UnityEngine;
+
+/// <summary>
+/// The game's debug switches and log front. Logs go to UnityEngine.Debug; plain logs and warnings
+/// can be muted all at once (ToggleAllLogs), errors always go through. The global inputs switch is
+/// the debug mode: while it is on, every TPBehavior runs its DebugInputs each frame.
+/// </summary>
+public static class TPDebug
+{
+    #region Fields
+
+    private static bool _logsEnabled = true;
+
+    #endregion
+
+    #region Properties
+
+    /// <summary>
+    /// Debug mode: while true, every TPBehavior's Update calls its DebugInputs.
+    /// </summary>
+    public static bool __GlobalInputs { get; private set; }
+
+    /// <summary>
+    /// Whether the frame-rate counter is shown.
+    /// </summary>
+    public static bool __FPSDisplayed { get; private set; }
+
+    /// <summary>
+    /// Raised with the new value each time the debug mode is set, even to its current value.
+    /// </summary>
+    public static readonly BoolEvent _OnDebugModeEnabled = new BoolEvent();
+
+    #endregion
+
+    #region Logs
+
+    public static void Log(string message, Object context = null)
+    {
+        if (_logsEnabled)
+        {
+            Debug.Log(message, context);
+        }
+    }
+
+    public static void LogWarning(string message, Object context = null)
+    {
+        if (_logsEnabled)
+        {
+            Debug.LogWarning(message, context);
+        }
+    }
+
+    public static void LogError(string message, Object context = null)
+    {
+        Debug.LogError(message, context);
+    }
+
+    /// <summary>
+    /// Mutes or unmutes Log and LogWarning; LogError is never muted.
+    /// </summary>
+    public static void ToggleAllLogs()
+    {
+        _logsEnabled = !_logsEnabled;
+        Debug.Log("[TPDebug] Logs " + (_logsEnabled ? "enabled" : "disabled"));
+    }
+
+    #endregion
+
+    #region Inputs
+
+    public static void EnableAllInputs(bool enable)
+    {
+        __GlobalInputs = enable;
+        _OnDebugModeEnabled.Invoke(enable);
+    }
+
+    public static void ToggleAllInputs()
+    {
+        EnableAllInputs(!__GlobalInputs);
+    }
+
+    #endregion
+
+    #region FPS
+
+    public static void EnableFPS(bool enable)
+    {
+        __FPSDisplayed = enable;
+    }
+
+    public static void ToggleFPS()
+    {
+        EnableFPS(!__FPSDisplayed);
+    }
+
+    #endregion
+}

@@ -1,0 +1,118 @@
+// Builds a scene as the Unity player loads it: one object for each root component of the scene
+// list, then the links a scene holds: a reference to another root's type goes to that object (the
+// scene's one instance); a reference to a piece of UI (a label, a button, a popup, a page) goes to
+// a blank object of that type, as in a scene whose art is blank placeholders. Data assets, game
+// state and singletons that the scene does not hold are never made up: those links stay empty.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.StandIn;
+
+namespace Player
+{
+    public static class SceneBuilder
+    {
+        private const int MaxDepth = 4;
+        private static readonly Assembly s_Game = Assembly.Load("Game");
+
+        /// <summary>The engine's scene builder: null for a scene that is not in the build.</summary>
+        public static Action For(string sceneName)
+        {
+            string[] roots;
+            if (!Scenes.Roots.TryGetValue(sceneName, out roots))
+                return null;
+            return () => Build(sceneName, roots);
+        }
+
+        private static void Build(string sceneName, string[] roots)
+        {
+            List<Component> built = new List<Component>();
+            List<string> missing = new List<string>();
+            foreach (string typeName in roots)
+            {
+                Type type = s_Game.GetType(typeName, false);
+                if (type == null || !typeof(Component).IsAssignableFrom(type))
+                {
+                    missing.Add(typeName);
+                    continue;
+                }
+                built.Add(new GameObject(type.Name).AddComponent(type));
+            }
+            Dictionary<Type, Component> shared = new Dictionary<Type, Component>();
+            foreach (Component c in built)
+                shared[c.GetType()] = c;
+            foreach (Component c in built)
+                Link(c, c.gameObject, shared, 0);
+            Console.WriteLine("Player: scene " + sceneName + " loaded (" + built.Count + " objects"
+                + (missing.Count > 0 ? "; not in the build: " + string.Join(", ", missing) : string.Empty) + ")");
+        }
+
+        private static void Link(object target, GameObject owner, Dictionary<Type, Component> shared, int depth)
+        {
+            foreach (FieldInfo f in Serializer.SerializedFields(target.GetType()))
+            {
+                object value = f.GetValue(target);
+                Type t = f.FieldType;
+                if (typeof(UnityEngine.Object).IsAssignableFrom(t))
+                {
+                    if ((UnityEngine.Object)value == null)
+                    {
+                        UnityEngine.Object linked = Blank(t, f.Name, owner, shared, depth);
+                        if (linked != null)
+                            f.SetValue(target, linked);
+                    }
+                }
+                else if (value != null && !t.IsValueType && !(value is IEnumerable) && depth < MaxDepth && t.Assembly == s_Game)
+                {
+                    Link(value, owner, shared, depth + 1);
+                }
+            }
+        }
+
+        private static UnityEngine.Object Blank(Type t, string fieldName, GameObject owner, Dictionary<Type, Component> shared, int depth)
+        {
+            Component existing;
+            if (shared.TryGetValue(t, out existing))
+                return existing;
+            foreach (KeyValuePair<Type, Component> root in shared)
+            {
+                if (t.IsAssignableFrom(root.Key) && t != typeof(Component) && t != typeof(MonoBehaviour) && t != typeof(Transform))
+                    return root.Value;
+            }
+            if (t == typeof(GameObject))
+                return Child(fieldName, owner);
+            if (t == typeof(Transform))
+                return Child(fieldName, owner).transform;
+            if (!typeof(Component).IsAssignableFrom(t) || t.IsAbstract || t.ContainsGenericParameters || IsSingleton(t) || depth >= MaxDepth)
+                return null;
+
+            Component blank = Child(fieldName, owner).AddComponent(t);
+            if (t.Assembly == s_Game)
+            {
+                // The game's own UI pieces (popups, pages, panels) stand once in a scene.
+                shared[t] = blank;
+                Link(blank, blank.gameObject, shared, depth + 1);
+            }
+            return blank;
+        }
+
+        private static GameObject Child(string name, GameObject owner)
+        {
+            GameObject go = new GameObject(name.TrimStart('_'));
+            go.transform.SetParent(owner.transform, false);
+            return go;
+        }
+
+        private static bool IsSingleton(Type t)
+        {
+            for (Type b = t.BaseType; b != null; b = b.BaseType)
+            {
+                if (b.IsGenericType && b.GetGenericTypeDefinition().Name.StartsWith("TPSingleton"))
+                    return true;
+            }
+            return false;
+        }
+    }
+}

@@ -1,0 +1,28 @@
+// Stand-in for UnityEngine.Keyframe: one key of an AnimationCurve (time, value and the
+// tangents Hermite interpolation uses; Keyframe(time, value) has flat tangents).
+using System;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public struct Keyframe
+    {
+        [SerializeField] private float m_Time;
+        [SerializeField] private float m_Value;
+        [SerializeField] private float m_InTangent;
+        [SerializeField] private float m_OutTangent;
+
+        public Keyframe(float time, float value)
+        {
+            m_Time = time;
+            m_Value = value;
+            m_InTangent = 0f;
+            m_OutTangent = 0f;
+        }
+
+        public float time { get { return m_Time; } set { m_Time = value; } }
+        public float value { get { return m_Value; } set { m_Value = value; } }
+        public float inTangent { get { return m_InTangent; } set { m_InTangent = value; } }
+        public float outTangent { get { return m_OutTangent; } set { m_OutTangent = value; } }
+    }
+}

@@ -1,0 +1,297 @@
+// Unity's serializer, as far as the game relies on it (not a Unity type): which fields are
+// serialized, the values a new component or asset gets (strings "", empty arrays and lists, and
+// [Serializable] class fields created), and the reading of the data files that stand for assets:
+//   "<path>.asset.json":  { "$type": "DataX", "field": value, ... }
+//   "<path>.prefab.json": { "name": "...", "active": true, "position": {"x":0,"y":0,"z":0},
+//                           "scale": {...}, "components": [ { "$type": "X", "field": value } ],
+//                           "children": [ ...same shape... ] }
+// A field that links an object holds "res:Path/In/Resources" (an asset) or "@Child/Path" (an
+// object of the same prefab, "@" alone for its root).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Text.Json;
+
+namespace UnityEngine.StandIn
+{
+    public static class Serializer
+    {
+        private const int MaxDepth = 7;
+        private static readonly Dictionary<Type, List<FieldInfo>> s_Fields = new Dictionary<Type, List<FieldInfo>>();
+
+        public static bool IsSerializedField(FieldInfo f)
+        {
+            if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false))
+                return false;
+            if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false))
+                return false;
+            return IsSerializableType(f.FieldType);
+        }
+
+        public static List<FieldInfo> SerializedFields(Type type)
+        {
+            List<FieldInfo> fields;
+            if (s_Fields.TryGetValue(type, out fields))
+                return fields;
+            fields = new List<FieldInfo>();
+            for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (IsSerializedField(f))
+                        fields.Add(f);
+                }
+            }
+            s_Fields[type] = fields;
+            return fields;
+        }
+
+        private static bool IsSerializableType(Type t)
+        {
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t))
+                return true;
+            if (t.IsArray)
+                return t.GetArrayRank() == 1 && IsSerializableType(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+                return IsSerializableType(t.GetGenericArguments()[0]);
+            if (t.IsValueType)
+                return t.Namespace == "UnityEngine" || t.IsSerializable;
+            return IsSerializableClass(t);
+        }
+
+        private static bool IsSerializableClass(Type t)
+        {
+            return t.IsClass && !t.IsAbstract && t.IsSerializable && !t.ContainsGenericParameters
+                && !typeof(Delegate).IsAssignableFrom(t) && !typeof(Object).IsAssignableFrom(t)
+                && (t.Namespace == null || !t.Namespace.StartsWith("System"))
+                && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+        }
+
+        /// <summary>Gives the null serialized fields the values Unity's serializer gives them.</summary>
+        public static void InitSerializedFields(object target)
+        {
+            InitSerializedFields(target, 0);
+        }
+
+        private static void InitSerializedFields(object target, int depth)
+        {
+            foreach (FieldInfo f in SerializedFields(target.GetType()))
+            {
+                if (f.GetValue(target) != null || f.FieldType.IsValueType)
+                    continue;
+                object value = NewValue(f.FieldType, depth);
+                if (value != null)
+                    f.SetValue(target, value);
+            }
+        }
+
+        private static object NewValue(Type t, int depth)
+        {
+            if (t == typeof(string))
+                return string.Empty;
+            if (t.IsArray)
+                return Array.CreateInstance(t.GetElementType(), 0);
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+                return Activator.CreateInstance(t);
+            if (depth < MaxDepth && IsSerializableClass(t))
+            {
+                object instance = Activator.CreateInstance(t, true);
+                InitSerializedFields(instance, depth + 1);
+                return instance;
+            }
+            return null;
+        }
+
+        internal static bool IsArt(Type t)
+        {
+            return typeof(Object).IsAssignableFrom(t) && !t.IsAbstract && t.Assembly == typeof(Object).Assembly
+                && !typeof(Component).IsAssignableFrom(t) && !typeof(ScriptableObject).IsAssignableFrom(t)
+                && t != typeof(GameObject) && t != typeof(TextAsset) && t != typeof(Object);
+        }
+
+        #region Data files
+
+        internal static Object LoadAsset(string file, string name, Type requested)
+        {
+            using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
+            {
+                JsonElement root = doc.RootElement;
+                Type type = TypeOf(root, requested);
+                ScriptableObject asset = (ScriptableObject)Activator.CreateInstance(type, true);
+                asset.name = name;
+                InitSerializedFields(asset);
+                Populate(asset, root, null);
+                Engine.InvokeMethod(asset, "Awake", null, false);
+                Engine.InvokeMethod(asset, "OnEnable", null, false);
+                return asset;
+            }
+        }
+
+        internal static GameObject LoadPrefab(string file, string name)
+        {
+            using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
+            {
+                List<KeyValuePair<Component, JsonElement>> pending = new List<KeyValuePair<Component, JsonElement>>();
+                GameObject root;
+                Engine.CreatingAsset = true;
+                try
+                {
+                    root = BuildObject(doc.RootElement, name, null, pending);
+                }
+                finally
+                {
+                    Engine.CreatingAsset = false;
+                }
+                Func<string, GameObject> resolve = path => path.Length == 0 ? root : FindPath(root.transform, path);
+                foreach (KeyValuePair<Component, JsonElement> entry in pending)
+                    Populate(entry.Key, entry.Value, resolve);
+                return root;
+            }
+        }
+
+        private static GameObject FindPath(Transform root, string path)
+        {
+            Transform t = root.Find(path);
+            return t == null ? null : t.gameObject;
+        }
+
+        private static GameObject BuildObject(JsonElement e, string defaultName, Transform parent, List<KeyValuePair<Component, JsonElement>> pending)
+        {
+            JsonElement p;
+            GameObject go = new GameObject(e.TryGetProperty("name", out p) ? p.GetString() : defaultName);
+            if (e.TryGetProperty("active", out p))
+                go.m_ActiveSelf = p.GetBoolean();
+            if (e.TryGetProperty("position", out p))
+                go.transform.localPosition = (Vector3)Convert(p, typeof(Vector3), null);
+            if (e.TryGetProperty("scale", out p))
+                go.transform.localScale = (Vector3)Convert(p, typeof(Vector3), null);
+            if (parent != null)
+                go.transform.SetParent(parent, false);
+            if (e.TryGetProperty("components", out p))
+            {
+                foreach (JsonElement ce in p.EnumerateArray())
+                {
+                    Component c = Engine.CreateComponent(go, TypeOf(ce, null));
+                    InitSerializedFields(c);
+                    pending.Add(new KeyValuePair<Component, JsonElement>(c, ce.Clone()));
+                }
+            }
+            if (e.TryGetProperty("children", out p))
+            {
+                foreach (JsonElement child in p.EnumerateArray())
+                    BuildObject(child, "GameObject", go.transform, pending);
+            }
+            return go;
+        }
+
+        private static Type TypeOf(JsonElement e, Type requested)
+        {
+            JsonElement p;
+            if (e.ValueKind == JsonValueKind.Object && e.TryGetProperty("$type", out p))
+            {
+                Type found = FindType(p.GetString());
+                if (found == null)
+                    throw new InvalidDataException("Unknown type in data file: " + p.GetString());
+                return found;
+            }
+            return requested;
+        }
+
+        public static Type FindType(string name)
+        {
+            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type t = assembly.GetType(name, false);
+                if (t != null)
+                    return t;
+            }
+            return null;
+        }
+
+        internal static object FromJson(string json, Type type)
+        {
+            using (JsonDocument doc = JsonDocument.Parse(json))
+                return Convert(doc.RootElement, type, null);
+        }
+
+        private static void Populate(object target, JsonElement e, Func<string, GameObject> resolve)
+        {
+            List<FieldInfo> fields = target.GetType().IsValueType ? null : SerializedFields(target.GetType());
+            foreach (JsonProperty p in e.EnumerateObject())
+            {
+                if (p.Name == "$type")
+                    continue;
+                FieldInfo field = fields == null
+                    ? target.GetType().GetField(p.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                    : fields.Find(f => f.Name == p.Name);
+                if (field == null)
+                    throw new InvalidDataException("No serialized field '" + p.Name + "' in " + target.GetType().Name);
+                field.SetValue(target, Convert(p.Value, field.FieldType, resolve));
+            }
+        }
+
+        private static object Convert(JsonElement e, Type t, Func<string, GameObject> resolve)
+        {
+            if (e.ValueKind == JsonValueKind.Null)
+                return t.IsValueType ? Activator.CreateInstance(t) : null;
+            if (t == typeof(string))
+                return e.GetString();
+            if (t.IsEnum)
+                return e.ValueKind == JsonValueKind.String ? Enum.Parse(t, e.GetString()) : Enum.ToObject(t, e.GetInt64());
+            if (t == typeof(bool))
+                return e.GetBoolean();
+            if (t.IsPrimitive)
+                return System.Convert.ChangeType(e.GetDouble(), t, System.Globalization.CultureInfo.InvariantCulture);
+            if (typeof(Object).IsAssignableFrom(t))
+                return ConvertReference(e.GetString(), t, resolve);
+            if (t.IsArray)
+            {
+                Type element = t.GetElementType();
+                Array array = Array.CreateInstance(element, e.GetArrayLength());
+                int i = 0;
+                foreach (JsonElement item in e.EnumerateArray())
+                    array.SetValue(Convert(item, element, resolve), i++);
+                return array;
+            }
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                IList list = (IList)Activator.CreateInstance(t);
+                foreach (JsonElement item in e.EnumerateArray())
+                    list.Add(Convert(item, t.GetGenericArguments()[0], resolve));
+                return list;
+            }
+            object instance = Activator.CreateInstance(TypeOf(e, t), true);
+            if (!t.IsValueType)
+                InitSerializedFields(instance);
+            Populate(instance, e, resolve);
+            return instance;
+        }
+
+        private static object ConvertReference(string link, Type t, Func<string, GameObject> resolve)
+        {
+            if (string.IsNullOrEmpty(link))
+                return null;
+            Object found;
+            if (link.StartsWith("res:"))
+            {
+                found = Resources.Load(link.Substring(4), typeof(Component).IsAssignableFrom(t) ? typeof(GameObject) : t);
+            }
+            else if (link.StartsWith("@") && resolve != null)
+            {
+                found = resolve(link.Substring(1));
+            }
+            else
+            {
+                throw new InvalidDataException("Unknown object link in data file: " + link);
+            }
+            GameObject go = found as GameObject;
+            if (go != null && typeof(Component).IsAssignableFrom(t))
+                return go.GetComponent(t);
+            return found;
+        }
+
+        #endregion
+    }
+}
