@@ -515,6 +515,9 @@ public static class TPHelpers
 
     #region Keyboard
 
+    /// <summary>
+    /// Return or the keypad's Enter ("enter" in the engine's key names) went down this frame.
+    /// </summary>
     public static bool AnyEnterKeyPressed()
     {
         return Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);

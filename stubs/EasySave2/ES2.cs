@@ -32,6 +32,11 @@ public static class ES2
     /// </summary>
     public static void Init()
     {
+        if (s_Serializer != null)
+        {
+            return;
+        }
+
         JsonSerializerSettings settings = new JsonSerializerSettings();
         settings.ContractResolver = new ES2ContractResolver();
         // A loaded value replaces what its constructor put in a field, as Unity's serializer does;

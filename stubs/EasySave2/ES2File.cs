@@ -1,6 +1,8 @@
 // Part of the Easy Save 2 stand-in: one save file is a JSON object, tag -> value. A file is
 // rewritten whole through a temporary file beside it that is flushed to disk and then renamed over
-// it, so a crash mid-write leaves the old file, never half a file.
+// it, so a crash mid-write leaves the old file, never half a file. The tags of the file last
+// written or read are kept, and used again while the file still holds the very same bytes.
+using System;
 using System.IO;
 using System.Text;
 using Newtonsoft.Json;
@@ -15,6 +17,10 @@ internal static class ES2File
 
     private static readonly UTF8Encoding s_Encoding = new UTF8Encoding(false);
 
+    private static string s_CachedPath;
+    private static byte[] s_CachedBytes;
+    private static JObject s_CachedTags;
+
     /// <summary>
     /// The file's tags, or null when there is no such file.
     /// </summary>
@@ -25,10 +31,16 @@ internal static class ES2File
             return null;
         }
 
-        string text = File.ReadAllText(fullPath, s_Encoding);
+        byte[] bytes = File.ReadAllBytes(fullPath);
+        if (fullPath == s_CachedPath && bytes.AsSpan().SequenceEqual(s_CachedBytes))
+        {
+            return s_CachedTags;
+        }
+
+        Forget();
         try
         {
-            using (JsonTextReader reader = new JsonTextReader(new StringReader(text)))
+            using (JsonTextReader reader = new JsonTextReader(new StringReader(s_Encoding.GetString(bytes))))
             {
                 reader.DateParseHandling = DateParseHandling.None;
                 reader.FloatParseHandling = FloatParseHandling.Double;
@@ -37,6 +49,7 @@ internal static class ES2File
                 {
                     throw new InvalidDataException("ES2: " + fullPath + " does not hold tagged values");
                 }
+                Remember(fullPath, bytes, tags);
                 return tags;
             }
         }
@@ -46,8 +59,12 @@ internal static class ES2File
         }
     }
 
+    /// <summary>
+    /// Writes the file's tags. The tags given may be the ones Read returned, changed.
+    /// </summary>
     public static void Write(string fullPath, JObject tags)
     {
+        Forget();
         string directory = Path.GetDirectoryName(fullPath);
         if (!string.IsNullOrEmpty(directory))
         {
@@ -62,5 +79,20 @@ internal static class ES2File
             stream.Flush(true);
         }
         File.Move(temporary, fullPath, true);
+        Remember(fullPath, bytes, tags);
+    }
+
+    private static void Remember(string fullPath, byte[] bytes, JObject tags)
+    {
+        s_CachedPath = fullPath;
+        s_CachedBytes = bytes;
+        s_CachedTags = tags;
+    }
+
+    private static void Forget()
+    {
+        s_CachedPath = null;
+        s_CachedBytes = null;
+        s_CachedTags = null;
     }
 }

@@ -204,6 +204,18 @@ public static class Localization
         return mDictionary.ContainsKey(key);
     }
 
+    /// <summary>Forgets the table, the language and the listeners (NGUIStandIn.Reset).</summary>
+    internal static void Reset()
+    {
+        loadFunction = null;
+        onLocalize = null;
+        localizationHasBeenSet = false;
+        mDictionary = new Dictionary<string, string[]>();
+        mLanguages = null;
+        mLanguageIndex = -1;
+        mLanguage = null;
+    }
+
     /// <summary>
     /// The first use loads the table (once) and selects the saved language, or English, or the
     /// table's first language.

@@ -139,6 +139,23 @@ public static class NGUIStandIn
         return true;
     }
 
+    /// <summary>
+    /// Forgets NGUI's static state (the localisation table and language, the pointer, the roots,
+    /// toggles and tooltip), as a new run of the game starts without it; call it with
+    /// Engine.Reset between tests.
+    /// </summary>
+    public static void Reset()
+    {
+        Localization.Reset();
+        UICamera.Reset();
+        UIRoot.Reset();
+        UIToggle.Reset();
+        UIProgressBar.Reset();
+        UITooltip.Reset();
+        mSelected = null;
+        mTooltipObject = null;
+    }
+
     private static bool IsLive(GameObject go)
     {
         return go != null && go.activeInHierarchy;

@@ -1,6 +1,7 @@
 // Stand-in for NGUI's NGUITools: the object helpers of the UI: add a copy of a prefab under a
 // parent, destroy an object (taking it out of its parent at once), (de)activate all children, tell
-// widgets their parent changed, add a component if missing, find a component above an object.
+// widgets their parent changed, add a component if missing. (The game's gameObject.FindInParents
+// is its own TPHelpers extension.)
 using UnityEngine;
 
 public static class NGUITools
@@ -64,7 +65,7 @@ public static class NGUITools
     }
 
     /// <summary>The first component of this type on the object or above it.</summary>
-    public static T FindInParents<T>(this GameObject go) where T : Component
+    internal static T FindInParents<T>(GameObject go) where T : Component
     {
         if (go == null)
             return null;

@@ -51,6 +51,16 @@ public class UICamera : MonoBehaviour
         internal set { mScheme = value; }
     }
 
+    /// <summary>Forgets the pointer state and the click listeners (NGUIStandIn.Reset).</summary>
+    internal static void Reset()
+    {
+        currentTouchID = -100;
+        currentTouch = null;
+        onClick = null;
+        mHover = null;
+        mScheme = ControlScheme.Mouse;
+    }
+
     /// <summary>Whether the object is the one under the pointer.</summary>
     public static bool IsHighlighted(GameObject go)
     {

@@ -17,6 +17,7 @@ public class UIInput : MonoBehaviour
     private string mDefaultText = string.Empty;
     private Color mDefaultColor = Color.white;
     private bool mInitDone;
+    private UILabel mInitLabel;
     private readonly List<List<EventDelegate>> mRunning = new List<List<EventDelegate>>();
 
     public string value
@@ -73,11 +74,13 @@ public class UIInput : MonoBehaviour
         Init();
     }
 
+    /// <summary>Takes the label's starting text and colour as the empty field's (again if the label was linked later).</summary>
     private void Init()
     {
-        if (mInitDone)
+        if (mInitDone && mInitLabel == label)
             return;
         mInitDone = true;
+        mInitLabel = label;
         if (label != null)
         {
             mDefaultText = label.text;

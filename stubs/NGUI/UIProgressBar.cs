@@ -49,6 +49,11 @@ public class UIProgressBar : UIWidgetContainer
         Notify();
     }
 
+    internal static void Reset()
+    {
+        current = null;
+    }
+
     private void Notify()
     {
         if (current != null)

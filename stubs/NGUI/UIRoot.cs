@@ -42,6 +42,11 @@ public class UIRoot : MonoBehaviour
         list.Remove(this);
     }
 
+    internal static void Reset()
+    {
+        list.Clear();
+    }
+
     /// <summary>Sends the message to each active root and all its active descendants.</summary>
     public static void Broadcast(string funcName)
     {

@@ -77,6 +77,12 @@ public class UIToggle : UIWidgetContainer
         }
     }
 
+    internal static void Reset()
+    {
+        list.Clear();
+        current = null;
+    }
+
     protected virtual void OnEnable()
     {
         if (!list.Contains(this))

@@ -17,6 +17,12 @@ public class UITooltip : MonoBehaviour
         get { return mText; }
     }
 
+    internal static void Reset()
+    {
+        mInstance = null;
+        mText = null;
+    }
+
     public static void Show(string tooltipText)
     {
         mText = string.IsNullOrEmpty(tooltipText) ? null : tooltipText;

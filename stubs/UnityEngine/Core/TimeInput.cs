@@ -100,6 +100,8 @@ namespace UnityEngine
                 return KeyCode.None;
             if (name.Length == 1 && char.IsDigit(name[0]))
                 return (KeyCode)Enum.Parse(typeof(KeyCode), "Alpha" + name);
+            if (name == "enter")
+                return KeyCode.KeypadEnter;
             KeyCode key;
             string compact = name.Replace(" ", string.Empty);
             if (Enum.TryParse(compact, true, out key))
@@ -148,7 +150,7 @@ namespace UnityEngine
     public enum KeyCode
     {
         None,
-        Backspace, Tab, Return, Pause, Escape, Space, Delete,
+        Backspace, Tab, Return, Pause, Escape, Space, Delete, KeypadEnter,
         Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
         A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
         UpArrow, DownArrow, RightArrow, LeftArrow, Insert, Home, End, PageUp, PageDown,

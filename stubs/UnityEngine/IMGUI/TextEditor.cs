@@ -8,6 +8,7 @@ namespace UnityEngine
         private string m_Text = string.Empty;
         private int m_CursorIndex;
         private int m_SelectIndex;
+        internal int m_FocusCount = -1;
 
         public string text
         {
@@ -36,6 +37,13 @@ namespace UnityEngine
         {
             m_CursorIndex = m_Text.Length;
             m_SelectIndex = m_Text.Length;
+        }
+
+        // A single-line field given keyboard focus selects all its text, so typing replaces it.
+        internal void OnFocus()
+        {
+            m_SelectIndex = 0;
+            m_CursorIndex = m_Text.Length;
         }
 
         // Handles one key event for a single-line field; true if it changed or moved something.

@@ -10,6 +10,17 @@ namespace UnityEngine
         {
         }
 
+        // A blank placeholder has no pixels: an empty rect, pivoted at its origin.
+        public Rect rect
+        {
+            get { return new Rect(0f, 0f, 0f, 0f); }
+        }
+
+        public Vector2 pivot
+        {
+            get { return Vector2.zero; }
+        }
+
         public Texture2D texture
         {
             get

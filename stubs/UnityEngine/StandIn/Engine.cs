@@ -147,6 +147,8 @@ namespace UnityEngine.StandIn
             Input.Reset();
             PlayerPrefs.Reset();
             Resources.Reset();
+            Screen.Reset();
+            GuiHost.Reset();
             QuitRequested = false;
             OpenedUrls.Clear();
             Exceptions.Clear();
