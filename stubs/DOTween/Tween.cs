@@ -2,7 +2,6 @@
 // shares (alive or killed, playing, started, complete, loops done, time elapsed, the sequence it
 // is nested in) and moves the tween along its timeline. A tween that is not nested is advanced each
 // frame by TweenManager on the engine's clock; a nested one is moved by its sequence.
-using System;
 
 namespace DG.Tweening
 {

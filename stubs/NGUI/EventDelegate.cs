@@ -1,43 +1,78 @@
 // Stand-in for NGUI's EventDelegate: a callback held in the List<EventDelegate> of a button, toggle,
 // input, tween... Execute runs every valid callback of a list in order (a one-shot one is removed
-// after it ran); a list may change while it runs. Two delegates for the same method of the same
-// object are equal, so List.Contains and Add find an existing one.
+// after it ran); a list may change while it runs. A callback on a method of a MonoBehaviour is kept
+// as that object and the method's name, the serialized form Unity copies (Instantiate points it at
+// the copy's component) and prefab data holds; another callback (a lambda) is kept as is. Two
+// delegates for the same method of the same object are equal, so List.Contains and Add find an
+// existing one.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
+[Serializable]
 public class EventDelegate
 {
     public delegate void Callback();
 
-    private readonly Callback mCallback;
+    [SerializeField] private MonoBehaviour mTarget;
+    [SerializeField] private string mMethodName;
 
     public bool oneShot;
+
+    [NonSerialized] private Callback mCallback;
+
+    private EventDelegate()
+    {
+    }
 
     public EventDelegate(Callback call)
     {
         mCallback = call;
+        if (call != null)
+        {
+            MonoBehaviour target = call.Target as MonoBehaviour;
+            if (!ReferenceEquals(target, null))
+            {
+                mTarget = target;
+                mMethodName = call.Method.Name;
+            }
+        }
     }
 
     private bool isValid
     {
         get
         {
+            if (!ReferenceEquals(mTarget, null))
+                return mTarget != null && GetCallback() != null;
             if (mCallback == null)
                 return false;
             // A callback on a destroyed object is no longer valid, as in Unity.
             UnityEngine.Object target = mCallback.Target as UnityEngine.Object;
-            if (!ReferenceEquals(target, null) && target == null)
-                return false;
-            return true;
+            return ReferenceEquals(target, null) || target != null;
         }
+    }
+
+    /// <summary>The callback; for a copied delegate, the named method of the target found again.</summary>
+    private Callback GetCallback()
+    {
+        if (mCallback != null || ReferenceEquals(mTarget, null) || string.IsNullOrEmpty(mMethodName))
+            return mCallback;
+        for (Type t = mTarget.GetType(); t != null && mCallback == null; t = t.BaseType)
+        {
+            MethodInfo m = t.GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+            if (m != null && m.ReturnType == typeof(void))
+                mCallback = (Callback)Delegate.CreateDelegate(typeof(Callback), mTarget, m);
+        }
+        return mCallback;
     }
 
     private bool Execute()
     {
         if (!isValid)
             return false;
-        mCallback();
+        GetCallback()();
         return true;
     }
 
@@ -46,6 +81,8 @@ public class EventDelegate
         EventDelegate other = obj as EventDelegate;
         if (other == null)
             return false;
+        if (!ReferenceEquals(mTarget, null) || !ReferenceEquals(other.mTarget, null))
+            return ReferenceEquals(mTarget, other.mTarget) && mMethodName == other.mMethodName;
         if (mCallback == null || other.mCallback == null)
             return ReferenceEquals(this, other);
         return mCallback.Equals(other.mCallback);
@@ -53,15 +90,18 @@ public class EventDelegate
 
     public override int GetHashCode()
     {
+        if (!ReferenceEquals(mTarget, null))
+            return mTarget.GetHashCode() ^ (mMethodName != null ? mMethodName.GetHashCode() : 0);
         return mCallback != null ? mCallback.GetHashCode() : 0;
     }
 
     public override string ToString()
     {
+        if (!ReferenceEquals(mTarget, null))
+            return mTarget.GetType().Name + "/" + mMethodName;
         if (mCallback == null)
             return "[delegate]";
-        string type = mCallback.Target != null ? mCallback.Target.GetType().Name : mCallback.Method.DeclaringType.Name;
-        return type + "/" + mCallback.Method.Name;
+        return mCallback.Method.DeclaringType.Name + "/" + mCallback.Method.Name;
     }
 
     /// <summary>

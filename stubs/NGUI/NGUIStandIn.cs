@@ -9,8 +9,9 @@ using UnityEngine;
 
 public static class NGUIStandIn
 {
-    /// <summary>The touch id of the left mouse button; -2 is the right one, -3 the middle one.</summary>
-    public const int LeftButton = -1;
+    // NGUI's touch ids of the mouse buttons.
+    private const int LeftButton = -1;
+    private const int RightButton = -2;
 
     private static GameObject mSelected;
     private static GameObject mTooltipObject;
@@ -22,24 +23,18 @@ public static class NGUIStandIn
     }
 
     /// <summary>
-    /// A click on the object with that mouse button: the pointer moves over it (OnHover), then
-    /// OnSelect, OnPress(true), OnPress(false), UICamera.onClick, and OnClick.
+    /// A left click on the object: the pointer moves over it (OnHover), then OnSelect,
+    /// OnPress(true), OnPress(false), UICamera.onClick, and OnClick.
     /// </summary>
-    public static bool Click(GameObject go, int touchId = LeftButton)
+    public static bool Click(GameObject go)
     {
-        if (!IsLive(go))
-            return false;
-        PointAt(go);
-        HideTooltip();
-        BeginTouch(go, touchId);
-        SelectObject(go);
-        UICamera.Notify(go, "OnPress", true);
-        UICamera.Notify(go, "OnPress", false);
-        if (UICamera.onClick != null)
-            UICamera.onClick(go);
-        UICamera.Notify(go, "OnClick", null);
-        UICamera.currentTouch = null;
-        return true;
+        return ClickWith(go, LeftButton);
+    }
+
+    /// <summary>The same click with the right mouse button (UICamera.currentTouchID -2).</summary>
+    public static bool RightClick(GameObject go)
+    {
+        return ClickWith(go, RightButton);
     }
 
     /// <summary>
@@ -71,12 +66,13 @@ public static class NGUIStandIn
     }
 
     /// <summary>
-    /// A drag of `from` onto `to` with that mouse button: press on from, OnDragStart, OnDrag (by the
+    /// A drag of `from` onto `to` with the left mouse button: press on from, OnDragStart, OnDrag (by the
     /// distance between the two), OnDragOut/OnDragOver as the pointer reaches `to`, then on release
     /// OnDragOut, OnDragEnd (UICamera.currentTouch.last being `to`), OnPress(false) and OnDrop.
     /// </summary>
-    public static bool Drag(GameObject from, GameObject to, int touchId = LeftButton)
+    public static bool Drag(GameObject from, GameObject to)
     {
+        const int touchId = LeftButton;
         if (!IsLive(from) || !IsLive(to))
             return false;
         PointAt(from);
@@ -154,6 +150,23 @@ public static class NGUIStandIn
         UITooltip.Reset();
         mSelected = null;
         mTooltipObject = null;
+    }
+
+    private static bool ClickWith(GameObject go, int touchId)
+    {
+        if (!IsLive(go))
+            return false;
+        PointAt(go);
+        HideTooltip();
+        BeginTouch(go, touchId);
+        SelectObject(go);
+        UICamera.Notify(go, "OnPress", true);
+        UICamera.Notify(go, "OnPress", false);
+        if (UICamera.onClick != null)
+            UICamera.onClick(go);
+        UICamera.Notify(go, "OnClick", null);
+        UICamera.currentTouch = null;
+        return true;
     }
 
     private static bool IsLive(GameObject go)

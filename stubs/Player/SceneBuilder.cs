@@ -6,6 +6,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -23,7 +24,7 @@ namespace Player
             string[] roots;
             if (!Scenes.Roots.TryGetValue(sceneName, out roots))
                 return null;
-            return () => Build(sceneName, roots);
+            return () => Build(sceneName, Scenes.Common.Concat(roots).ToArray());
         }
 
         private static void Build(string sceneName, string[] roots)
@@ -32,13 +33,23 @@ namespace Player
             List<string> missing = new List<string>();
             foreach (string typeName in roots)
             {
-                Type type = s_Game.GetType(typeName, false);
+                Type type = s_Game.GetType(typeName, false) ?? Serializer.FindType(typeName);
                 if (type == null || !typeof(Component).IsAssignableFrom(type))
                 {
                     missing.Add(typeName);
                     continue;
                 }
-                built.Add(new GameObject(type.Name).AddComponent(type));
+                GameObject go = new GameObject(type.Name);
+                if (type == typeof(Camera))
+                    go.tag = "MainCamera";
+                built.Add(go.AddComponent(type));
+            }
+            // The scene's UI and managers stand under NGUI's root, as in the game's scenes.
+            Component uiRoot = built.Find(c => c.GetType().Name == "UIRoot");
+            foreach (Component c in built)
+            {
+                if (uiRoot != null && c.GetType().Assembly == s_Game)
+                    c.transform.SetParent(uiRoot.transform, false);
             }
             Dictionary<Type, Component> shared = new Dictionary<Type, Component>();
             foreach (Component c in built)

@@ -6,6 +6,9 @@ namespace Player
 {
     public static class Scenes
     {
+        /// <summary>What every scene holds beside its own objects: the camera and NGUI's root.</summary>
+        public static readonly string[] Common = { "UnityEngine.Camera", "UIRoot" };
+
         /// <summary>The build's first scene: the Steam build starts on the main menu.</summary>
         public const string First = "MainMenu";
 

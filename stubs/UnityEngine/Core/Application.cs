@@ -72,6 +72,7 @@ namespace UnityEngine
             s_Values = null;
         }
 
+        // Each value is kept with its kind: { "key": { "int": 1 } }, { "float": 0.5 }, { "string": "a" }.
         private static Dictionary<string, object> Read()
         {
             Dictionary<string, object> values = new Dictionary<string, object>();
@@ -81,23 +82,37 @@ namespace UnityEngine
             {
                 foreach (JsonProperty p in doc.RootElement.EnumerateObject())
                 {
-                    if (p.Value.ValueKind == JsonValueKind.String)
-                        values[p.Name] = p.Value.GetString();
-                    else if (p.Value.TryGetInt32(out int i))
-                        values[p.Name] = i;
-                    else
-                        values[p.Name] = (float)p.Value.GetDouble();
+                    foreach (JsonProperty v in p.Value.EnumerateObject())
+                    {
+                        if (v.Name == "int")
+                            values[p.Name] = v.Value.GetInt32();
+                        else if (v.Name == "float")
+                            values[p.Name] = JsonSerializer.Deserialize<float>(v.Value.GetRawText(), s_Options);
+                        else
+                            values[p.Name] = v.Value.GetString();
+                    }
                 }
             }
             return values;
         }
 
+        private static readonly JsonSerializerOptions s_Options = new JsonSerializerOptions
+        {
+            WriteIndented = true,
+            NumberHandling = System.Text.Json.Serialization.JsonNumberHandling.AllowNamedFloatingPointLiterals
+        };
+
         private static void Set(string key, object value)
         {
             Values[key] = value;
+            Dictionary<string, Dictionary<string, object>> typed = new Dictionary<string, Dictionary<string, object>>();
+            foreach (KeyValuePair<string, object> entry in Values)
+            {
+                string kind = entry.Value is int ? "int" : entry.Value is float ? "float" : "string";
+                typed[entry.Key] = new Dictionary<string, object> { { kind, entry.Value } };
+            }
             Directory.CreateDirectory(Engine.DataPath);
-            string json = JsonSerializer.Serialize(Values, new JsonSerializerOptions { WriteIndented = true });
-            File.WriteAllText(FilePath, json);
+            File.WriteAllText(FilePath, JsonSerializer.Serialize(typed, s_Options));
         }
 
         public static void SetInt(string key, int value)
@@ -107,8 +122,7 @@ namespace UnityEngine
 
         public static void SetFloat(string key, float value)
         {
-            // Stored with a decimal point so that it reads back as a float.
-            Set(key, (double)value);
+            Set(key, value);
         }
 
         public static void SetString(string key, string value)
@@ -132,8 +146,6 @@ namespace UnityEngine
             object v;
             if (!Values.TryGetValue(key, out v))
                 return defaultValue;
-            if (v is double)
-                return (float)(double)v;
             if (v is float)
                 return (float)v;
             return defaultValue;

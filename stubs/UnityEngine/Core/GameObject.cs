@@ -96,6 +96,12 @@ namespace UnityEngine
 
         public Component AddComponent(Type componentType)
         {
+            // [RequireComponent] brings the components a type needs, as the editor does.
+            foreach (RequireComponent required in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+            {
+                if (required.m_Type0 != null && GetComponent(required.m_Type0) == null)
+                    AddComponent(required.m_Type0);
+            }
             Component c = Engine.CreateComponent(this, componentType);
             Serializer.InitSerializedFields(c);
             Engine.ComponentAdded(c);

@@ -57,13 +57,13 @@ namespace UnityEngine.StandIn
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
                 return IsSerializableType(t.GetGenericArguments()[0]);
             if (t.IsValueType)
-                return t.Namespace == "UnityEngine" || t.IsSerializable;
+                return t.Namespace == "UnityEngine" || t.IsDefined(typeof(SerializableAttribute), false);
             return IsSerializableClass(t);
         }
 
         private static bool IsSerializableClass(Type t)
         {
-            return t.IsClass && !t.IsAbstract && t.IsSerializable && !t.ContainsGenericParameters
+            return t.IsClass && !t.IsAbstract && t.IsDefined(typeof(SerializableAttribute), false) && !t.ContainsGenericParameters
                 && !typeof(Delegate).IsAssignableFrom(t) && !typeof(Object).IsAssignableFrom(t)
                 && (t.Namespace == null || !t.Namespace.StartsWith("System"))
                 && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
