@@ -93,6 +93,11 @@ namespace UnityEngine
             return s_MouseDown.Contains(button);
         }
 
+        internal static IEnumerable<KeyCode> KeysDown
+        {
+            get { return s_Down; }
+        }
+
         // Unity's key names: "a", "1", "space", "return", "f1", "left shift"...
         internal static KeyCode KeyFromName(string name)
         {

@@ -84,6 +84,7 @@ namespace UnityEngine.StandIn
             CallOnRunning("Update");
             Coroutines.Resume(false);
             CallOnRunning("LateUpdate");
+            CallOnGui();
             Coroutines.Resume(true);
             ProcessDestroys();
             s_Components.RemoveAll(c => c.m_Destroyed);
@@ -96,6 +97,46 @@ namespace UnityEngine.StandIn
                 if (!c.m_Destroyed && c.m_Started && c.m_EnabledCalled && FindMethod(c.GetType(), message, 0) != null)
                     InvokeMethod(c, message, null, false);
             }
+        }
+
+        // IMGUI: the keys of this frame as KeyDown (its code, then its character) and KeyUp events,
+        // then the Repaint pass; each event after a Layout pass, as Unity sends them.
+        private static void CallOnGui()
+        {
+            List<Component> receivers = s_Components.FindAll(c => !c.m_Destroyed && c.m_Started && c.m_EnabledCalled && FindMethod(c.GetType(), "OnGUI", 0) != null);
+            if (receivers.Count == 0)
+                return;
+            List<Event> events = new List<Event>();
+            foreach (KeyCode key in new List<KeyCode>(Input.KeysDown))
+            {
+                events.Add(new Event { type = EventType.KeyDown, keyCode = key });
+                char character = CharacterOf(key);
+                if (character != '\0')
+                    events.Add(new Event { type = EventType.KeyDown, character = character });
+                events.Add(new Event { type = EventType.KeyUp, keyCode = key });
+            }
+            events.Add(new Event { type = EventType.Repaint });
+            foreach (Event e in events)
+            {
+                foreach (Event pass in new[] { new Event { type = EventType.Layout }, e })
+                {
+                    Event.current = pass;
+                    foreach (Component c in receivers)
+                    {
+                        if (!c.m_Destroyed && c.m_EnabledCalled)
+                            InvokeMethod(c, "OnGUI", null, false);
+                    }
+                }
+            }
+        }
+
+        private static char CharacterOf(KeyCode key)
+        {
+            if (key >= KeyCode.A && key <= KeyCode.Z)
+                return (char)('a' + (key - KeyCode.A));
+            if (key >= KeyCode.Alpha0 && key <= KeyCode.Alpha9)
+                return (char)('0' + (key - KeyCode.Alpha0));
+            return key == KeyCode.Space ? ' ' : '\0';
         }
 
         /// <summary>Runs frames of dt seconds for the given time, or until the game quits.</summary>
