@@ -50,7 +50,7 @@ public class AreaDiscoverDisplay : GenericTweeningInfo
 	{
 		Tween tweenToPrepend = null;
 		
-		if(_appearAnimType != E_AnimType.None)
+		if(_appearAnimType != TweenType.None)
 		{
 			// The appear tween is made here but added to the front of the sequence only at the
 			// end, after the path and scale tweens are inserted.
@@ -96,7 +96,7 @@ public class AreaDiscoverDisplay : GenericTweeningInfo
 		}
 
 		// Donc, cette fonction wait the end of the tween
-		if(_appearAnimType != E_AnimType.None)
+		if(_appearAnimType != TweenType.None)
 		{
 			// Prepending shifts every inserted tween later by the appear duration, so they play
 			// after the appear anim.
@@ -109,7 +109,7 @@ public class AreaDiscoverDisplay : GenericTweeningInfo
 		yield return new WaitForSeconds(waitDuration);
 
 		// Disappear (automatically)
-		if(_disappearAnimType != E_AnimType.None)
+		if(_disappearAnimType != TweenType.None)
 		{
 			Tween tween = TPSingleton<EffectsLog>.Get().TweenForType(gameObject, _disappearAnimType, false, 1, 0, TPSingleton<EffectsLog>.Get(false)._DLE_DisappearDuration);
 			// If the tween was not null, don't forget to wait for its end

@@ -645,7 +645,7 @@ public class CampRoom : Room
             TPDebug.LogError(message);
             return message;
         }
-        flaggedElement.DBG_Enable();
+        flaggedElement.DBG_Enable(true);
         return "Done";
     }
 
@@ -666,7 +666,7 @@ public class CampRoom : Room
             TPDebug.LogError(message);
             return;
         }
-        flaggedElement.DBG_Enable();
+        flaggedElement.DBG_Enable(true);
     }
     #endregion
 }

@@ -139,7 +139,7 @@ public class CharacterDamageDisplay : TPBehavior
 			if(_woundDisplay.Trait != null)
 			{
 				_woundDisplayHolder.gameObject.SetActive(true);
-				yield return _woundDisplay.TweenTo(display: true);
+				yield return _woundDisplay.TweenTo(addingTrait: true);
 			}
 		}
 

@@ -567,7 +567,7 @@ public class CharacterEntity : LivingEntity
         }
 
         // The HUD is hidden for the whole drag and EndDrag restores it.
-        TPSingleton<HudDisplayManager>.Get(false).EnableHUD(false, forceDisableAll: true);
+        TPSingleton<HudDisplayManager>.Get(false).EnableHUD(false);
 
         return true;
     }
@@ -646,7 +646,7 @@ public class CharacterEntity : LivingEntity
         // hears swap notifications.
         TPSingleton<CharactersManager>.Get(false)._OnSlotPickingCharacterSwapped.RemoveListener(OnSlotPickingCharacterSwapped);
 
-        TPSingleton<HudDisplayManager>.Get(false).EnableHUD(true, forceDisableAll: true);
+        TPSingleton<HudDisplayManager>.Get(false).EnableHUD(true);
     }
 
     public bool SimulateDrag
@@ -1149,7 +1149,7 @@ public class CharacterEntity : LivingEntity
         }
 
         // The raw skill value is passed here, with normalized set to false.
-        bool result = RandomManager.RandomBool(skillValue, normalized: false);
+        bool result = RandomManager.RandomBool(skillValue, forceDefault: false);
 
         Debug.Log(string.Format("Skillcheck - skillVal : {0} = {1}", skillValue, ((result) ? "Success" : "Fail")));
 
@@ -1211,7 +1211,7 @@ public class CharacterEntity : LivingEntity
 
         skillValue /= add;
 
-        bool result = RandomManager.RandomBool(skillValue / 100f, normalized: false);
+        bool result = RandomManager.RandomBool(skillValue / 100f, forceDefault: false);
 
         for (int i = 0; i < targets.Count; ++i)
         {
@@ -2494,7 +2494,7 @@ public class CharacterEntity : LivingEntity
         {
             // Check the difficulty modifiers to see if there is a trait modifier 
             string difficultyTraitID = TPSingleton<Logic>.Get(false)._DifficultyManager._DifficultyTraitID;
-            if (difficultyTraitID != null && DataLookup.GetTrait(difficultyTraitID, warnIfNotFound: false) != null)
+            if (difficultyTraitID != null && DataLookup.GetTrait(difficultyTraitID, log: false) != null)
             {
                 _traits.AddTrait(difficultyTraitID);
             }
@@ -2551,7 +2551,7 @@ public class CharacterEntity : LivingEntity
             }
             else
             {
-                TPSingleton<EffectsLog>.Get(false).AddDynamicLogEntry(new DLE_AddTrait(trait, added: true));
+                TPSingleton<EffectsLog>.Get(false).AddDynamicLogEntry(new DLE_AddTrait(trait, toAdd: true));
             }
 
             if (TraitAdded != null)
@@ -2722,7 +2722,7 @@ public class CharacterEntity : LivingEntity
 
     public string GetRerollTooltip()
     {
-        DataTrait rerollTrait = DataLookup.GetTrait("RerollBadTrait", warnIfNotFound: true);
+        DataTrait rerollTrait = DataLookup.GetTrait("RerollBadTrait", log: true);
         if (rerollTrait != null)
         {
             return Localization.Format("RerollTooltip", rerollTrait.GetDescription(), _RerollCount);
@@ -2787,7 +2787,7 @@ public class CharacterEntity : LivingEntity
             List<DataTrait> returnedList = new List<DataTrait>();
             for (int i = 0; i < list.Count; i++)
             {
-                DataTrait trait = DataLookup.GetTrait(list[i], warnIfNotFound: true);
+                DataTrait trait = DataLookup.GetTrait(list[i], log: true);
                 if (trait != null)
                 {
                     returnedList.Add(trait);
@@ -2880,7 +2880,7 @@ public class CharacterEntity : LivingEntity
             _CanEat = false;
         }
 
-        TPSingleton<EffectsLog>.Get(false).StartCoroutine(TPSingleton<EffectsLog>.Get(false).DisplayCurrentDynamicLog(displayWithHiddenUI: false, delteTargetOverride: -1f));
+        TPSingleton<EffectsLog>.Get(false).StartCoroutine(TPSingleton<EffectsLog>.Get(false).DisplayCurrentDynamicLog(allTogether: false, customWaitDuration: -1f));
     }
 
     public void DisplayCanEatUi(bool display)

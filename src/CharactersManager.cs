@@ -69,7 +69,7 @@ public class CharactersManager : TPSingleton<CharactersManager>
 	/// <summary>
 	/// Tangram mode always uses the authored default generation.
 	/// </summary>
-	public void LoadDefaultGeneration(bool defaultGeneration)	{ _defaultGeneration = TPSingleton<Logic>.Get(false).GameMode == Logic.E_GameMode.Tangram || defaultGeneration;	}
+	public void LoadDefaultGeneration(bool defaultGeneration)	{ _defaultGeneration = TPSingleton<Logic>.Get(false).GameMode == E_GameMode.Tangram || defaultGeneration;	}
 	public void Load(Dictionary<string, SavedData_Character> charactersSavedData)
 	{
 		_loadedCharacters = charactersSavedData;
@@ -766,7 +766,7 @@ public class CharactersManager : TPSingleton<CharactersManager>
 			var acquiredSkillList = new List<DataCharacterSkill>();
 			for (int i = 0; i < charInfos.DataCharacterSkills.Skills.Count; i++)
 			{
-				DataCharacterSkill skill = new DataCharacterSkill(charInfos.DataCharacterSkills.Skills[i].Skill);
+				DataCharacterSkill skill = new DataCharacterSkill(charInfos.DataCharacterSkills.Skills[i]);
 				if (skill.Skill._Type == E_SkillType.Learnable)
 				{
 					// Each skill starts at the minimum of its range. The pools below then add

@@ -99,6 +99,7 @@ public static class Constants
 	/// Name of the localisation source file, without an extension.
 	/// </summary>
 	public static readonly string __LOCALIZATION_FILENAME = "Loc_DiV - Loc";
+	public const string __ON_LOCALIZE_STR = "OnLocalize";
 
 	#region Steam Languages
 	/// <summary>

@@ -54,7 +54,7 @@ public class CraftingGauge : GenericTweeningGauge
         
         // Only a Craft recipe with no requirements uses the entity display. Any other recipe goes
         // to the upgrade/item display.
-        if (recipe._HasNoRequirement && recipe._Type == E_CraftingRecipeType.Craft)
+        if (recipe._HasNoRequirement && recipe._Type == E_CraftTargetType.Craftable)
         {
             if (_entityRecipeDisplay != null)
             {

@@ -120,7 +120,7 @@ public abstract class DataCondition
     {
         return new DataCond_CharExist(charId, true);
     }
-    public static DataCondition DayNumber(int number, TPHelpers.E_GenericComparison comparison)
+    public static DataCondition DayNumber(int number, TPHelpers.E_GenericComparison comparison = TPHelpers.E_GenericComparison.MoreEqual)
     {
         return new DataCond_DayNumber(number, comparison, true);
     }

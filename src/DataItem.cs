@@ -90,11 +90,11 @@ public class DataItem {
 		return _Tags.Contains( tag );
 	}
 
-	public DataItem( string locId, E_ItemType type, string spriteName, List<string> tags ) {
+	public DataItem( string locId, E_ItemType type, string spriteName, params string[] tags ) {
 		_locId = locId;
 		_Type = type;
 		_SpriteName = spriteName;
-		_Tags = tags;
+		_Tags = new List<string>( tags );
 	}
 	#endregion
 }

@@ -125,8 +125,8 @@ public static class DataLookup
 	/// <summary>
 	/// Convert an effect float value into a discreet usable item for crit action. Caution : may not work in 100% of cases.
 	/// </summary>
-	private static DataFloatToFloatTable	_effectsCritDiscreetThresholds; // Cache loading
-	public static DataFloatToFloatTable		__EFFECTS_CRIT_DISCREET_THRESHOLDS
+	private static CydaRex.DataFloatToFloatTable	_effectsCritDiscreetThresholds; // Cache loading
+	public static CydaRex.DataFloatToFloatTable		__EFFECTS_CRIT_DISCREET_THRESHOLDS
 	{
 		get
 		{
@@ -134,7 +134,7 @@ public static class DataLookup
 			// field stays null, so the load is retried on every access and callers receive null.
 			if (_effectsCritDiscreetThresholds == null)
 			{
-				_effectsCritDiscreetThresholds = Resources.Load<DataFloatToFloatTable>("Data/EffectDiscreetRangeToCritThresholdTable");
+				_effectsCritDiscreetThresholds = Resources.Load<CydaRex.DataFloatToFloatTable>("Data/EffectDiscreetRangeToCritThresholdTable");
 			}
 			return _effectsCritDiscreetThresholds;
 		}

@@ -6,12 +6,12 @@ public class DataShuffleBoolRandom : ScriptableObject
 {
 #pragma warning disable 0649
   [SerializeField]
-  private DataFloatToFloatTable _probabilityTable;
+  private CydaRex.DataFloatToFloatTable _probabilityTable;
   [SerializeField]
   private int _nbBoolPerRange = 10;
 #pragma warning restore 0649
 
   public int _NbBoolPerRange => _nbBoolPerRange;
-  public DataFloatToFloatTable _ProbabilityTable => _probabilityTable;
+  public CydaRex.DataFloatToFloatTable _ProbabilityTable => _probabilityTable;
 
 }

@@ -432,7 +432,7 @@ public abstract class DataUsableItemEffect
     /// subtracted, then flags are added. After that, attrition and condition scale the whole sum,
     /// and the clamp comes last.
     /// </summary>
-    protected float GetTotalBonusMultiplier(List<CharacterEntity> characters, bool addXpToSkill, bool invertComputation)
+    protected float GetTotalBonusMultiplier(List<CharacterEntity> characters, bool addXpToSkill = false, bool invertComputation = false)
     {
         // Starts at 1 so that with no characters the value is left unscaled except by flags and
         // camp factors.

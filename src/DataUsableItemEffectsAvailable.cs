@@ -110,7 +110,7 @@ public static class DataUIE
     /// </summary>
     public static DataUIE_SkillCheck ExecuteListOnSkillCheck(string skillToCheckId, string effectsOnSuccessListId, string effectsOnFailListId)
     {
-        return new DataUIE_SkillCheck(skillToCheckId, effectsOnSuccessListId, effectsOnFailListId, loadFromIds: false);
+        return new DataUIE_SkillCheck(skillToCheckId, effectsOnSuccessListId, effectsOnFailListId);
     }
 
 
@@ -260,7 +260,7 @@ public class DataUIE_AddCharacter : DataUsableItemEffect
             return false;
         }
 
-        charactersManager.AddCharacter(_characterToAddID, showCanvas: true);
+        charactersManager.AddCharacter(_characterToAddID, register: true);
         return true;
     }
 }

@@ -12,10 +12,10 @@ public class DogActionDisplay : TPBehavior
     [Header("Settings")]
     [SerializeField]
     [TooltipAttribute("index 0 is locked, 1 is unlocked")]
-    protected DataFloatToStringTable _unlockedIconSpriteNames;
+    protected CydaRex.DataFloatToStringTable _unlockedIconSpriteNames;
     [SerializeField]
     [TooltipAttribute("index 0 is not selected, 1 is selected")]
-    protected DataFloatToStringTable _energyBackgroundSprtnames;
+    protected CydaRex.DataFloatToStringTable _energyBackgroundSprtnames;
     [SerializeField]
     protected float _lockedHorizontalOffset;
     [SerializeField]

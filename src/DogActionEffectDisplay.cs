@@ -7,7 +7,7 @@ public abstract class DogActionEffectDisplay : TPBehavior {
     // INSPECTOR
 
     [UnityEngine.SerializeField]
-    protected DataFloatToStringTable _backgroundSprtnames;
+    protected CydaRex.DataFloatToStringTable _backgroundSprtnames;
     [UnityEngine.SerializeField]
     protected UISprite _backgroundSprt;
 

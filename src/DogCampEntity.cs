@@ -7,12 +7,13 @@ using System.Collections.Generic;
 
 public class DogCampEntity : CampEntity
 {
+  public enum E_DisplayStat { Affection, Energy }
   // ---------------------------------------- //
   // INSPECTOR CONFIG
 
   [Header("Animation")]
-  [SerializeField] protected DataFloatToStringTable _dogAffectionToAnimId = null;
-  [SerializeField] protected DataFloatToStringTable _dogEnergyToAnimId = null;
+  [SerializeField] protected CydaRex.DataFloatToStringTable _dogAffectionToAnimId = null;
+  [SerializeField] protected CydaRex.DataFloatToStringTable _dogEnergyToAnimId = null;
 
   [Header("Night")]
   [SerializeField] protected GameObject _nightVisualsContainer = null;

@@ -112,11 +112,11 @@ public class DogManager : TPSingleton<DogManager>
         }
     }
     [SerializeField]
-    private DataFloatToIntTable _affectionToAffectionLevelTable;
+    private CydaRex.DataFloatToIntTable _affectionToAffectionLevelTable;
     [SerializeField]
-    private DataFloatToVec2Table _affectionLevelToGiveItemBonusTable;
+    private CydaRex.DataFloatToVec2Table _affectionLevelToGiveItemBonusTable;
     [SerializeField]
-    private DataFloatToStringTable _affectionLevelToSprtnameTable;
+    private CydaRex.DataFloatToStringTable _affectionLevelToSprtnameTable;
     private FloatEvent _onAffectionChanged;
     public FloatEvent _OnAffectionChanged
     {

@@ -151,7 +151,7 @@ public class DogPopup : CampEntityBasicPopup
 		{
 			// notify is false so that syncing from the manager does not fire the toggle callbacks
 			// and send the action back to the manager.
-			actionDisplay.Select(doSelect: actionDisplay.Action == TPSingleton<DogManager>.Get().CurrentAction, notify: false);
+			actionDisplay.Select(select: actionDisplay.Action == TPSingleton<DogManager>.Get().CurrentAction, notify: false);
 		}
 	}
 	//---------------------------------------------------------------
@@ -352,7 +352,7 @@ public class DogPopup : CampEntityBasicPopup
 
 		// The selected upgrade is crafted here with giveItSomeTime set to false; the debug unlock
 		// below passes true.
-		TPSingleton<DogManager>.Get(throwIfNull: false).CraftUpgrade(SelectedUpgrade, giveItSomeTime: false);
+		TPSingleton<DogManager>.Get(throwIfNull: false).CraftUpgrade(SelectedUpgrade, force: false);
 
 		// Refresh state
 		SetupSelectedUpgradeDisplay();
@@ -420,7 +420,7 @@ public class DogPopup : CampEntityBasicPopup
 			return;
 		}
 
-		TPSingleton<DogManager>.Get(throwIfNull: false).CraftUpgrade(SelectedUpgrade, giveItSomeTime: true);
+		TPSingleton<DogManager>.Get(throwIfNull: false).CraftUpgrade(SelectedUpgrade, force: true);
 	}
 
 	//============================================================================================//

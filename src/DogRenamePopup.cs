@@ -77,7 +77,7 @@ public class DogRenamePopup : TPBehavior
 			SetContent();
 
 			// Animate
-			StartCoroutine(_animatedDisplay.Display(show: true));
+			StartCoroutine(_animatedDisplay.Display(display: true));
 		}
 	}
 	//---------------------------------------------------------------
@@ -100,7 +100,7 @@ public class DogRenamePopup : TPBehavior
 	protected IEnumerator HideCoroutine()
 	{
 		// Animate
-		yield return _animatedDisplay.Display(show: false);
+		yield return _animatedDisplay.Display(display: false);
 		// _Visible is cleared only after the hide anim ends, so Display stays blocked until the
 		// popup has fully closed.
 		_Visible = false;

@@ -120,7 +120,7 @@ public class DogUpgradeDisplay : TPBehavior
 			{
 				Color? color = _iconStateColors.GetColorForStrictValue(Upgrade._Crafted ? 2
 																						: Upgrade._Unlocked ? 1 : 0,
-																	strict: true);
+																	loopOnLastEntry: false);
 				// With a strict lookup, a key missing from the table leaves the icon colour as it
 				// was.
 				if(color.HasValue)

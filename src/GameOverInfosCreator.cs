@@ -1,4 +1,5 @@
 using UnityEngine;
+using static DataGameOverInfos;
 
 /// <summary>
 /// Writes fixed end-of-game sample data so the game-over screen can be shown without playing a

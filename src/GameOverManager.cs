@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using CydaRex;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using static DataGameOverInfos;
 
 /// <summary>
 /// Shows the end-of-run screen from the saved game-over data, then leaves for the main menu after a

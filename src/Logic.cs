@@ -1215,7 +1215,7 @@ public class Logic : TPSingleton<Logic>
 	{
 		if (_saveGameFeedbackAnim != null)
 		{
-			yield return _saveGameFeedbackAnim.Display();
+			yield return _saveGameFeedbackAnim.Display(true);
 			_saveGameFeedbackAnim.SetState(false);
 		}
 	}

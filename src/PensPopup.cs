@@ -22,7 +22,7 @@ public class PensPopup : CampEntityBasicPopup
 	[SerializeField] protected UILabel _recipyFoodCreatedQuantity;
 	[SerializeField] protected UILabel _breedingProbabilityDisplay;
 
-	[SerializeField] protected DataFloatToFloatTable _adultCountToBreedingProbabilityTable;
+	[SerializeField] protected CydaRex.DataFloatToFloatTable _adultCountToBreedingProbabilityTable;
 
 	#endregion // INSPECTOR VARIABLES //////////////////////////////////////////////////////////////////////////////////
 

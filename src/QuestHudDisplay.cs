@@ -91,7 +91,7 @@ public class QuestHudDisplay : TPBehavior
 
 			SetContent(_changedQuestsQueue[i]);
 			PlayDisplaySfx(IsQuestCompleted(_changedQuestsQueue[i]));
-			yield return _anim.Display();
+			yield return _anim.Display(true);
 			_anim.SetState(false);
 			yield return _delayBetweenDisplays;
 		}

@@ -102,7 +102,7 @@ public class SimpleDifficultySettingDisplay : DifficultySettingDisplay
 	#region Manage the Display
 	private void Refresh(bool tween)
 	{
-		_difficultyManager.GetDifficultyModifier(_difficultyModifierID, out var value);
+		float value = 0f; _difficultyManager.GetDifficultyModifier(_difficultyModifierID, ref value);
 
 		// Coroutines cannot start on an inactive object, so an inactive display is set directly.
 		if (tween && gameObject.activeInHierarchy)

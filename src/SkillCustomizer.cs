@@ -8,7 +8,7 @@ using UnityEngine;
 public class SkillCustomizer : TPBehavior
 {
     #region Structures
-    public enum E_Mode { Disabled, Hidden, Displayed }
+    public enum E_Mode { Disabled, Hidden, Displayed, Interactable }
     #endregion
 
     #region Events

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 
-using CharacterStateEntry = CharacterDataHelper.CharacterStateEntry;
 
 [Serializable]
 public class StateImpact {

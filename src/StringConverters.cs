@@ -2,16 +2,6 @@ using System;
 using System.Reflection;
 using System.Collections.Generic;
 
-/// <summary>
-/// Base for console argument converters; a subclass is only registered when it also carries a
-/// CanConvertTo attribute.
-/// </summary>
-public abstract class StringConverter
-{
-    public abstract bool TryConvert(string value, out object result);
-    public virtual List<string> GetAutoCompleteTexts(string argument) { return null; }
-}
-
 public static class StringConverters
 {
     private static List<Type> _converterTypes;

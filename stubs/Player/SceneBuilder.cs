@@ -3,8 +3,14 @@
 // scene's one instance); a reference to a piece of UI (a label, a button, a popup, a page) goes to
 // a blank object of that type, as in a scene whose art is blank placeholders. Data assets, game
 // state and singletons that the scene does not hold are never made up: those links stay empty.
+// What the scene itself links (its data assets, level files, prefabs, lists of its pieces) stands
+// in SceneData/<Scene>/Components.json: field values by component type, applied to each object of
+// that type the scene holds; a link there names a file of that folder ("<name>.asset.json",
+// "<name>.prefab.json", "<name>.controller.json" or a text file) or "res:<Resources path>".
 using System;
 using System.Collections;
+using System.IO;
+using System.Text.Json;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -27,8 +33,12 @@ namespace Player
             return () => Build(sceneName, Scenes.Common.Concat(roots).ToArray());
         }
 
+        private static Dictionary<string, string> s_Data;
+        private static string s_DataFolder;
+
         private static void Build(string sceneName, string[] roots)
         {
+            ReadSceneData(sceneName);
             List<Component> built = new List<Component>();
             List<string> missing = new List<string>();
             foreach (string typeName in roots)
@@ -43,6 +53,7 @@ namespace Player
                 if (type == typeof(Camera))
                     go.tag = "MainCamera";
                 built.Add(go.AddComponent(type));
+                ApplyData(go);
             }
             // The scene's UI and managers stand under NGUI's root, as in the game's scenes.
             Component uiRoot = built.Find(c => c.GetType().Name == "UIRoot");
@@ -100,6 +111,7 @@ namespace Player
                 return null;
 
             Component blank = Child(fieldName, owner).AddComponent(t);
+            ApplyData(blank.gameObject);
             if (t.Assembly == s_Game)
             {
                 // The game's own UI pieces (popups, pages, panels) stand once in a scene.
@@ -107,6 +119,45 @@ namespace Player
                 Link(blank, blank.gameObject, shared, depth + 1);
             }
             return blank;
+        }
+
+        private static void ReadSceneData(string sceneName)
+        {
+            s_Data = new Dictionary<string, string>();
+            s_DataFolder = Path.Combine(AppContext.BaseDirectory, "SceneData", sceneName);
+            string file = Path.Combine(s_DataFolder, "Components.json");
+            if (!File.Exists(file))
+                return;
+            using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
+            {
+                foreach (JsonProperty p in doc.RootElement.EnumerateObject())
+                    s_Data[p.Name] = p.Value.GetRawText();
+            }
+        }
+
+        private static void ApplyData(GameObject go)
+        {
+            foreach (Component c in go.GetComponents<Component>())
+            {
+                string json;
+                if (s_Data.TryGetValue(c.GetType().Name, out json) || s_Data.TryGetValue(c.GetType().FullName, out json))
+                    Serializer.Populate(c, json, ResolveSceneLink);
+            }
+        }
+
+        private static UnityEngine.Object ResolveSceneLink(string link, Type type)
+        {
+            string stem = Path.Combine(s_DataFolder, link);
+            if (File.Exists(stem + ".prefab.json"))
+                return Serializer.LoadPrefabFile(stem + ".prefab.json", ResolveSceneLink);
+            foreach (string kind in new[] { ".asset.json", ".controller.json" })
+            {
+                if (File.Exists(stem + kind))
+                    return Serializer.LoadAssetFile(stem + kind, type, ResolveSceneLink);
+            }
+            foreach (string candidate in Directory.GetFiles(s_DataFolder, link + ".*"))
+                return new TextAsset(File.ReadAllText(candidate)) { name = link };
+            return null;
         }
 
         private static GameObject Child(string name, GameObject owner)

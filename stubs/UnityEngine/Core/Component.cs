@@ -2,6 +2,7 @@
 // GameObject; a Behaviour can be enabled or disabled; a MonoBehaviour runs coroutines.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine.StandIn;
 
 namespace UnityEngine
@@ -68,6 +69,11 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             return m_GameObject.GetComponentsInChildren<T>(includeInactive);
+        }
+
+        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result)
+        {
+            m_GameObject.GetComponentsInChildren<T>(includeInactive, result);
         }
 
         public T GetComponentInParent<T>()

@@ -162,6 +162,12 @@ namespace UnityEngine
             return result.ToArray();
         }
 
+        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result)
+        {
+            result.Clear();
+            CollectInChildren(this, includeInactive, result);
+        }
+
         private static void CollectInChildren<T>(GameObject go, bool includeInactive, List<T> result)
         {
             if (!includeInactive && !go.activeInHierarchy)

@@ -78,11 +78,11 @@ namespace UnityEngine
                 }
             }
             if (type == typeof(PrefabKey))
-                return Serializer.LoadPrefab(file + ".prefab.json", Path.GetFileName(path));
+                return Serializer.LoadPrefabFile(file + ".prefab.json");
             if (typeof(ScriptableObject).IsAssignableFrom(type) || type == typeof(Object))
             {
                 if (File.Exists(file + ".asset.json"))
-                    return Serializer.LoadAsset(file + ".asset.json", Path.GetFileName(path), type);
+                    return Serializer.LoadAssetFile(file + ".asset.json", type);
             }
             if (type == typeof(TextAsset) || type == typeof(Object))
             {

@@ -21,6 +21,11 @@ namespace UnityEngine
             return new Vector2Int(Mathf.FloorToInt(v.x), Mathf.FloorToInt(v.y));
         }
 
+        public static implicit operator Vector2(Vector2Int v)
+        {
+            return new Vector2(v.x, v.y);
+        }
+
         public static Vector2Int operator +(Vector2Int a, Vector2Int b)
         {
             return new Vector2Int(a.x + b.x, a.y + b.y);

@@ -5,8 +5,9 @@
 //   "<path>.prefab.json": { "name": "...", "active": true, "position": {"x":0,"y":0,"z":0},
 //                           "scale": {...}, "components": [ { "$type": "X", "field": value } ],
 //                           "children": [ ...same shape... ] }
-// A field that links an object holds "res:Path/In/Resources" (an asset) or "@Child/Path" (an
-// object of the same prefab, "@" alone for its root).
+// A field that links an object holds "res:Path/In/Resources" (an asset), "@Child/Path" (an object
+// of the same prefab, "@" alone for its root), or a name that the reader's resolver knows (the
+// Player: a file of the scene's data folder).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -113,24 +114,39 @@ namespace UnityEngine.StandIn
 
         #region Data files
 
-        internal static Object LoadAsset(string file, string name, Type requested)
+        /// <summary>Reads an asset file ("<name>.asset.json", or another data file of that shape).</summary>
+        public static Object LoadAssetFile(string file, Type requested, Func<string, Type, Object> resolve = null)
         {
+            string name = Path.GetFileName(file);
+            name = name.Substring(0, name.IndexOf('.'));
             using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
             {
                 JsonElement root = doc.RootElement;
-                Type type = TypeOf(root, requested);
-                ScriptableObject asset = (ScriptableObject)Activator.CreateInstance(type, true);
+                Object asset = (Object)Activator.CreateInstance(TypeOf(root, requested), true);
                 asset.name = name;
                 InitSerializedFields(asset);
-                Populate(asset, root, null);
-                Engine.InvokeMethod(asset, "Awake", null, false);
-                Engine.InvokeMethod(asset, "OnEnable", null, false);
+                Populate(asset, root, resolve);
+                if (asset is ScriptableObject)
+                {
+                    Engine.InvokeMethod(asset, "Awake", null, false);
+                    Engine.InvokeMethod(asset, "OnEnable", null, false);
+                }
                 return asset;
             }
         }
 
-        internal static GameObject LoadPrefab(string file, string name)
+        /// <summary>Sets an object's serialized fields from JSON; `resolve` finds the objects that other links name.</summary>
+        public static void Populate(object target, string json, Func<string, Type, Object> resolve)
         {
+            using (JsonDocument doc = JsonDocument.Parse(json))
+                Populate(target, doc.RootElement, resolve);
+        }
+
+        /// <summary>Reads a prefab file ("<name>.prefab.json"); other links than "@..." go to `resolve`.</summary>
+        public static GameObject LoadPrefabFile(string file, Func<string, Type, Object> resolve = null)
+        {
+            string name = Path.GetFileName(file);
+            name = name.Substring(0, name.IndexOf('.'));
             using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
             {
                 List<KeyValuePair<Component, JsonElement>> pending = new List<KeyValuePair<Component, JsonElement>>();
@@ -144,9 +160,10 @@ namespace UnityEngine.StandIn
                 {
                     Engine.CreatingAsset = false;
                 }
-                Func<string, GameObject> resolve = path => path.Length == 0 ? root : FindPath(root.transform, path);
+                Func<string, Type, Object> inPrefab = (link, type) => !link.StartsWith("@") ? (resolve == null ? null : resolve(link, type))
+                    : link.Length == 1 ? root : FindPath(root.transform, link.Substring(1));
                 foreach (KeyValuePair<Component, JsonElement> entry in pending)
-                    Populate(entry.Key, entry.Value, resolve);
+                    Populate(entry.Key, entry.Value, inPrefab);
                 return root;
             }
         }
@@ -216,7 +233,7 @@ namespace UnityEngine.StandIn
                 return Convert(doc.RootElement, type, null);
         }
 
-        private static void Populate(object target, JsonElement e, Func<string, GameObject> resolve)
+        private static void Populate(object target, JsonElement e, Func<string, Type, Object> resolve)
         {
             List<FieldInfo> fields = target.GetType().IsValueType ? null : SerializedFields(target.GetType());
             foreach (JsonProperty p in e.EnumerateObject())
@@ -232,7 +249,7 @@ namespace UnityEngine.StandIn
             }
         }
 
-        private static object Convert(JsonElement e, Type t, Func<string, GameObject> resolve)
+        private static object Convert(JsonElement e, Type t, Func<string, Type, Object> resolve)
         {
             if (e.ValueKind == JsonValueKind.Null)
                 return t.IsValueType ? Activator.CreateInstance(t) : null;
@@ -269,7 +286,7 @@ namespace UnityEngine.StandIn
             return instance;
         }
 
-        private static object ConvertReference(string link, Type t, Func<string, GameObject> resolve)
+        private static object ConvertReference(string link, Type t, Func<string, Type, Object> resolve)
         {
             if (string.IsNullOrEmpty(link))
                 return null;
@@ -278,13 +295,11 @@ namespace UnityEngine.StandIn
             {
                 found = Resources.Load(link.Substring(4), typeof(Component).IsAssignableFrom(t) ? typeof(GameObject) : t);
             }
-            else if (link.StartsWith("@") && resolve != null)
-            {
-                found = resolve(link.Substring(1));
-            }
             else
             {
-                throw new InvalidDataException("Unknown object link in data file: " + link);
+                found = resolve == null ? null : resolve(link, t);
+                if (found == null)
+                    throw new InvalidDataException("Unknown object link in data file: " + link);
             }
             GameObject go = found as GameObject;
             if (go != null && typeof(Component).IsAssignableFrom(t))

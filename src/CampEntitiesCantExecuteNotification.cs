@@ -1,0 +1,129 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Notification counting the built camp entities that have characters assigned but won't execute
+/// their action when time advances (not enough ammo, nothing to improve, no recipe...). It follows
+/// the camp entities' assignments, the inventory, the water supplies and the advancing of time, and
+/// hides itself at 0.
+/// </summary>
+public class CampEntitiesCantExecuteNotification : Notification
+{
+    #region Fields
+
+    private readonly List<CampEntity> _followedEntities = new List<CampEntity>();
+
+    #endregion
+
+    #region Initialization
+
+    protected override void Awake()
+    {
+        base.Awake();
+        Follow();
+        Refresh();
+    }
+
+    /// <summary>
+    /// Listens to what can change the count.
+    /// </summary>
+    protected void Follow()
+    {
+        CampRoom campRoom = TPSingleton<Logic>.Get().CampRoom;
+        if (campRoom != null && campRoom.CampEntitiesExecutionOrder != null)
+        {
+            for (int i = 0; i < campRoom.CampEntitiesExecutionOrder.Length; i++)
+            {
+                CampEntity entity = campRoom.CampEntitiesExecutionOrder[i];
+                if (entity == null || _followedEntities.Contains(entity))
+                {
+                    continue;
+                }
+                _followedEntities.Add(entity);
+                entity._OnCharacterIn.AddListener(OnCampSlotChanged);
+                entity._OnCharacterOut.AddListener(OnCampSlotChanged);
+                entity._OnShouldRefreshMyHudCompletely.AddListener(Refresh);
+                entity._OnAssignedCharacterStateChange.AddListener(Refresh);
+            }
+        }
+
+        TPSingleton<Inventory>.Get()._OnInventoryChanged.AddListener(OnInventoryChanged);
+        TPSingleton<WaterSupplies>.Get().GetSupplies(E_WaterType.PotableWater)._OnWaterSuppliesChanged.AddListener(Refresh);
+        TPSingleton<WaterSupplies>.Get().GetSupplies(E_WaterType.NonPotableWater)._OnWaterSuppliesChanged.AddListener(Refresh);
+        TPSingleton<DayManager>.Get()._OnAdvanceTime.AddListener(OnAdvanceTime);
+    }
+
+    protected void OnDestroy()
+    {
+        for (int i = 0; i < _followedEntities.Count; i++)
+        {
+            if (_followedEntities[i] == null)
+            {
+                continue;
+            }
+            _followedEntities[i]._OnCharacterIn.RemoveListener(OnCampSlotChanged);
+            _followedEntities[i]._OnCharacterOut.RemoveListener(OnCampSlotChanged);
+            _followedEntities[i]._OnShouldRefreshMyHudCompletely.RemoveListener(Refresh);
+            _followedEntities[i]._OnAssignedCharacterStateChange.RemoveListener(Refresh);
+        }
+        _followedEntities.Clear();
+    }
+
+    #endregion
+
+    #region Count
+
+    /// <summary>
+    /// Counts again the entities that can't execute their action, and shows the count.
+    /// </summary>
+    public void Refresh()
+    {
+        int count = 0;
+        for (int i = 0; i < _followedEntities.Count; i++)
+        {
+            CampEntity entity = _followedEntities[i];
+            if (entity != null && entity._IsBuilt && entity._HasAssignedCharacters
+                && !entity._NeedsToExecuteAction && !entity._MightStillExecuteActionDespiteProblems)
+            {
+                count++;
+            }
+        }
+        Value = count;
+    }
+
+    protected void OnCampSlotChanged(CampEntitySlot slot)
+    {
+        Refresh();
+    }
+
+    protected void OnInventoryChanged(DataInventoryEntry entry, int offset)
+    {
+        Refresh();
+    }
+
+    /// <summary>
+    /// Hidden while time advances, counted again once it stops.
+    /// </summary>
+    protected void OnAdvanceTime(bool advancing)
+    {
+        if (advancing)
+        {
+            Value = 0;
+        }
+        else
+        {
+            Refresh();
+        }
+    }
+
+    #endregion
+
+    #region Input Functions
+
+    protected override void DebugInputs()
+    {
+        base.DebugInputs();
+    }
+
+    #endregion
+}
