@@ -31,7 +31,7 @@ public class Animosity
         _animosityDialogueDelay = savedData.AnimationDialogueDelay;
 
         for (int i = 0; i < savedData.AnimosityDialoguesQueue.Count; i++) {
-            _animosityDialoguesQueue.Add(new DataNightDialogue(savedData.AnimosityDialoguesQueue[i], null));
+            _animosityDialoguesQueue.Add(new DataNightDialogue(savedData.AnimosityDialoguesQueue[i]));
         }
     }
 
@@ -98,7 +98,7 @@ public class Animosity
         {
             for (int i = 0; i < animosityDialogues.Count; i++)
             {
-                animosityDialogues[i].ResetCanBeTriggered();
+                animosityDialogues[i].ResetCanBeTriggered(true);
 
                 // Dialogues are appended each call without a check for ones already queued.
                 _animosityDialoguesQueue.Add(animosityDialogues[i]);

@@ -29,7 +29,8 @@ public class CampEntitiesCantExecuteNotification : Notification
     /// </summary>
     protected void Follow()
     {
-        CampRoom campRoom = TPSingleton<Logic>.Get().CampRoom;
+        Logic logic = TPSingleton<Logic>.Get(true);
+        CampRoom campRoom = logic != null ? logic.CampRoom : null;
         if (campRoom != null && campRoom.CampEntitiesExecutionOrder != null)
         {
             for (int i = 0; i < campRoom.CampEntitiesExecutionOrder.Length; i++)
@@ -47,10 +48,22 @@ public class CampEntitiesCantExecuteNotification : Notification
             }
         }
 
-        TPSingleton<Inventory>.Get()._OnInventoryChanged.AddListener(OnInventoryChanged);
-        TPSingleton<WaterSupplies>.Get().GetSupplies(E_WaterType.PotableWater)._OnWaterSuppliesChanged.AddListener(Refresh);
-        TPSingleton<WaterSupplies>.Get().GetSupplies(E_WaterType.NonPotableWater)._OnWaterSuppliesChanged.AddListener(Refresh);
-        TPSingleton<DayManager>.Get()._OnAdvanceTime.AddListener(OnAdvanceTime);
+        Inventory inventory = TPSingleton<Inventory>.Get(true);
+        if (inventory != null)
+        {
+            inventory._OnInventoryChanged.AddListener(OnInventoryChanged);
+        }
+        WaterSupplies waterSupplies = TPSingleton<WaterSupplies>.Get(true);
+        if (waterSupplies != null)
+        {
+            waterSupplies.GetSupplies(E_WaterType.PotableWater)._OnWaterSuppliesChanged.AddListener(Refresh);
+            waterSupplies.GetSupplies(E_WaterType.NonPotableWater)._OnWaterSuppliesChanged.AddListener(Refresh);
+        }
+        DayManager dayManager = TPSingleton<DayManager>.Get(true);
+        if (dayManager != null)
+        {
+            dayManager._OnAdvanceTime.AddListener(OnAdvanceTime);
+        }
     }
 
     protected void OnDestroy()

@@ -311,7 +311,7 @@ public class CampEntity : Entity {
         }
     }
 
-    public IEnumerator ScrollToAndAppear(bool appear, bool scrollBackToPreviousPos = true) {
+    public IEnumerator ScrollToAndAppear(bool appear = true, bool scrollBackToPreviousPos = true) {
         // Only the first call scrolls and fades; later calls or calls without a prepared fade just
         // turn particles and animators back on.
         if (_WaitingToAppear) {

@@ -102,7 +102,7 @@ public class DataCharacterSkill
 	/// Maps the clamped value linearly so 50 is neutral: 0 gives -0.665, 100 gives +0.665, 80 gives
 	/// 0.399.
 	/// </summary>
-	public float GetActionModifier(CharacterEntity character, List<DataTrait> traits = null)
+	public float GetActionModifier(CharacterEntity character = null, List<DataTrait> traits = null)
 	{
 		return (0.01f * (GetModifiedValue(character, false, true, traits) - 50f)) * 1.33f;
 	}

@@ -178,7 +178,7 @@ public class DataCond_InventoryEntry : DataCondition
     protected int _number;
     protected TPHelpers.E_GenericComparison _comparison;
 
-    public DataCond_InventoryEntry(string itemId, int number, TPHelpers.E_GenericComparison comparison, bool needsToBeTrue = true) : base(needsToBeTrue)
+    public DataCond_InventoryEntry(string itemId, int number, TPHelpers.E_GenericComparison comparison = TPHelpers.E_GenericComparison.MoreEqual, bool needsToBeTrue = true) : base(needsToBeTrue)
     {
         _itemId = itemId;
         _number = number;

@@ -21,7 +21,7 @@ public class DataCraftingRecipe
     string outputId,
     DataInventoryEntry[] craftMaterials,
     string[] requiredFlagsIds,
-    int craftDifficulty,
+    float craftDifficulty,
     string iconName,
     E_CraftTargetType type = E_CraftTargetType.Flag,
     int outputQuantity = 1,
@@ -30,7 +30,7 @@ public class DataCraftingRecipe
     _LocId = locId;
     _IconName = iconName;
     _RequiredFlasgIds = requiredFlagsIds;
-    _CraftDifficulty = craftDifficulty;
+    _CraftDifficulty = Mathf.RoundToInt(craftDifficulty);
     _CraftMaterials = craftMaterials;
     _CraftWaterMaterials = null;
     _Type = type;
@@ -46,7 +46,7 @@ public class DataCraftingRecipe
     DataInventoryEntry[] craftMaterials,
     DataWaterEntry[] waterMaterials,
     string[] requiredFlagsIds,
-    int craftDifficulty,
+    float craftDifficulty,
     string iconName,
     E_CraftTargetType type = E_CraftTargetType.Flag,
     int outputQuantity = 1,
@@ -55,7 +55,7 @@ public class DataCraftingRecipe
     _LocId = locId;
     _IconName = iconName;
     _RequiredFlasgIds = requiredFlagsIds;
-    _CraftDifficulty = craftDifficulty;
+    _CraftDifficulty = Mathf.RoundToInt(craftDifficulty);
     _CraftMaterials = craftMaterials;
     _Type = type;
     _OutputQuantity = outputQuantity;

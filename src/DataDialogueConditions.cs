@@ -46,10 +46,10 @@ public class DataDialogueConditions
             )},
 
         { "DIALOGUE_RECRUIT-1", new DataConditionList(
-            new DataCond_AvailableCharSlots(1)
+            new DataCond_AvailableCharSlots(1, TPHelpers.E_GenericComparison.MoreEqual)
             )},
         { "DIALOGUE_RECRUIT-2", new DataConditionList(
-            new DataCond_AvailableCharSlots(2)
+            new DataCond_AvailableCharSlots(2, TPHelpers.E_GenericComparison.MoreEqual)
             )},
 
         { "DIALOGUE_ENTITY-2-59", new DataConditionList(
@@ -279,7 +279,7 @@ public class DataDialogueConditions
         { "DIALOGUE_ENTITY-32-347", new DataConditionList(
            new DataCond_InventoryEntry("Wood", 1, TPHelpers.E_GenericComparison.MoreEqual),
            new DataCond_InventoryEntry("Fabric", 1, TPHelpers.E_GenericComparison.MoreEqual),
-           new DataCond_FireIntensity(5.0f)
+           new DataCond_FireIntensity(5.0f, TPHelpers.E_GenericComparison.MoreEqual)
           )},
         { "DIALOGUE_ENTITY-23-347", new DataConditionList(
           new DataCond_Flag("Entity_Rune19_CorpseLooted",false)

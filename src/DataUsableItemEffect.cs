@@ -78,21 +78,21 @@ public abstract class DataUsableItemEffect
         return this;
     }
 
-    public DataUsableItemEffect SetUseCampEntityCondition(bool useCampEntityCondition = true)
+    public DataUsableItemEffect SetUseCampEntityCondition(bool value = true)
     {
-        _useCampEntityCondition = useCampEntityCondition;
+        _useCampEntityCondition = value;
         return this;
     }
 
-    public DataUsableItemEffect SetUseCampEntityAttrition(bool useCampEntityAttrition = true)
+    public DataUsableItemEffect SetUseCampEntityAttrition(bool value = true)
     {
-        _useCampEntityAttrition = useCampEntityAttrition;
+        _useCampEntityAttrition = value;
         return this;
     }
 
-    public DataUsableItemEffect SetDontAddXpToSkill(bool dontAddXpToSkill = true)
+    public DataUsableItemEffect SetDontAddXpToSkill(bool forceValue = true)
     {
-        _addXpToSkill = !dontAddXpToSkill;
+        _addXpToSkill = !forceValue;
         return this;
     }
 
@@ -118,32 +118,32 @@ public abstract class DataUsableItemEffect
         return this;
     }
 
-    public DataUsableItemEffect AddFlaggedMultiplier(string flagId, float multiplier, bool flagNeedsToBeTrue = true)
+    public DataUsableItemEffect AddFlaggedMultiplier(string flagId, float multiplier, bool forceValue = true)
     {
         if (_flaggedMultipliers == null)
         {
             _flaggedMultipliers = new List<FlaggedMultiplier>();
         }
-        _flaggedMultipliers.Add(new FlaggedMultiplier(flagId, multiplier, flagNeedsToBeTrue));
+        _flaggedMultipliers.Add(new FlaggedMultiplier(flagId, multiplier, forceValue));
         return this;
     }
 
-    public DataUsableItemEffect AddFlaggedValueRangeOffset(string flagId, Vector2 offset, bool flagNeedsToBeTrue = true)
+    public DataUsableItemEffect AddFlaggedValueRangeOffset(string flagId, Vector2 offset, bool forceValue = true)
     {
         if (_flaggedValueRangeOffsets == null)
         {
             _flaggedValueRangeOffsets = new List<FlaggedValueRangeOffset>();
         }
-        _flaggedValueRangeOffsets.Add(new FlaggedValueRangeOffset(flagId, offset, flagNeedsToBeTrue));
+        _flaggedValueRangeOffsets.Add(new FlaggedValueRangeOffset(flagId, offset, forceValue));
         return this;
     }
 
     /// <summary>
     /// A single offset shifts both ends of the range by the same amount.
     /// </summary>
-    public DataUsableItemEffect AddFlaggedValueRangeOffset(string flagId, float offset, bool flagNeedsToBeTrue = true)
+    public DataUsableItemEffect AddFlaggedValueRangeOffset(string flagId, float offset, bool forceValue = true)
     {
-        return AddFlaggedValueRangeOffset(flagId, new Vector2(offset, offset), flagNeedsToBeTrue);
+        return AddFlaggedValueRangeOffset(flagId, new Vector2(offset, offset), forceValue);
     }
 
     /// <summary>
@@ -169,7 +169,7 @@ public abstract class DataUsableItemEffect
     /// Entry point for every effect. Override targets are resolved first, so a "_targetType" always
     /// wins over the list the caller passes in.
     /// </summary>
-    public virtual bool Execute(List<CharacterEntity> targets) 
+    public virtual bool Execute(List<CharacterEntity> targets = null) 
     {
         List<CharacterEntity> altTargets = GetOverridingTargets();
         if (altTargets != null) { targets = altTargets;}
@@ -508,7 +508,7 @@ public abstract class DataUsableItemEffect
         _campEntityAttrition = _useCampEntityAttrition? attrition : 100;
     }
 
-    public virtual Vector2 GetEstimatedResults(List<CharacterEntity> targets)
+    public virtual Vector2 GetEstimatedResults(List<CharacterEntity> targets = null)
     {
         return Vector2.zero;
     }

@@ -52,7 +52,7 @@ public static class DataUIE
     /// <summary>
     /// A fixed amount is expressed as a zero-width range so the roll always returns value.
     /// </summary>
-    public static DataUIE_GiveItem GiveItem(string itemId, int value)
+    public static DataUIE_GiveItem GiveItem(string itemId, int value = 1)
     {
         return new DataUIE_GiveItem(itemId, new Vector2(value, value));
     }
@@ -66,14 +66,22 @@ public static class DataUIE
     {
         return new DataUIE_GiveWater(waterType, valueRange);
     }
+    /// <summary>
+    /// Without a range, one unit of water is taken: the cost of an action, which flagged offsets
+    /// can reduce.
+    /// </summary>
+    public static DataUIE_GiveWater GiveWater(E_WaterType waterType)
+    {
+        return new DataUIE_GiveWater(waterType, new Vector2(-1f, -1f));
+    }
     public static DataUIE_GiveWaterCampEntityActionAmmo GiveAmmoWater(E_WaterType waterType, Vector2 valueRange)
     {
         return new DataUIE_GiveWaterCampEntityActionAmmo(waterType, valueRange);
     }
 
-    public static DataUIE_AddToFireIntensity AddToFireIntensity(Vector2 valueRange, bool canIgniteFire = false)
+    public static DataUIE_AddToFireIntensity AddToFireIntensity(Vector2 valueRange, bool forceValue = false)
     {
-        return new DataUIE_AddToFireIntensity(valueRange, canIgniteFire);
+        return new DataUIE_AddToFireIntensity(valueRange, forceValue);
     }
 
     public static DataUIE_TransformItems TransformItems(List<string> sourceItemIds, string targetItemId, Vector2 valueRange)
@@ -125,9 +133,9 @@ public static class DataUIE
     }
 
 
-    public static DataUIE_SetFlag SetFlag(string flagId, bool newVal)
+    public static DataUIE_SetFlag SetFlag(string flagId, bool forceValue = false)
     {
-        return new DataUIE_SetFlag(flagId, newVal);
+        return new DataUIE_SetFlag(flagId, forceValue);
     }
 
     public static DataUIE_StartDialogue StartDialogue(string dialTitle)

@@ -65,7 +65,7 @@ public class DryerPopup : CampEntityBasicPopup
     [Header("SUBCLASS: DryerPopup", order = -1)]
     [Header("Refs")]
     [SerializeField]
-    protected List<DryerSlot> _slots;
+    protected List<DryerSlot> _slots = new List<DryerSlot>();
 
     [Header("Foods")]
     [SerializeField]

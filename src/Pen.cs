@@ -279,7 +279,7 @@ public class Pen : TPBehavior
         Refresh();
     }
 
-    public void AddSheep(bool refresh, bool displayNotification)
+    public void AddSheep(bool refresh = true, bool displayNotification = true)
 	{
 		if (_Empty)
 		{

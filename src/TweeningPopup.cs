@@ -115,6 +115,12 @@ public abstract class TweeningPopup<TTweener> : TPBehavior where TTweener : UITw
     protected virtual void Start()
     {
         _Started = true;
+
+        // Again at Start, for a tweener added after Awake (an enabled tweener would play on its own).
+        if (_state == E_PopupState.Hidden)
+        {
+            JumpTo(false);
+        }
     }
 
     #endregion // Unity methods

@@ -155,7 +155,7 @@ namespace DeadIn
 				for (int i = 0; i < _battleCharacterIDLists.Length; i++)
 				{
 					if (_battleCharacterIDLists[i].value != "#None#")
-						_battleData.AddPlayer2Character(_battleCharacterIDLists[i].value, DoLoadEntities: false);
+						_battleData.AddPlayer2Character(_battleCharacterIDLists[i].value);
 				}
 
 				// Update list

@@ -1,6 +1,7 @@
 // Stand-in for DOTween's static DOTween class: Init, To (a tween of any float or Vector3 reached
 // through a getter and a setter) and Sequence. A new tween plays at once: it reads its start value
 // when it first moves, on the next frame of the engine's clock (or when completed before that).
+using System;
 using DG.Tweening.Core;
 using UnityEngine;
 
@@ -19,6 +20,12 @@ namespace DG.Tweening
             FloatTweener tweener = new FloatTweener(getter, setter, endValue, duration);
             TweenManager.Add(tweener);
             return tweener;
+        }
+
+        public static Tweener To(DOGetter<int> getter, DOSetter<int> setter, int endValue, float duration)
+        {
+            // An int tween runs as a float one whose value is rounded when it is set.
+            return To(() => getter(), v => setter((int)Math.Round(v)), (float)endValue, duration);
         }
 
         public static Tweener To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)

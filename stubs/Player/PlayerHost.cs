@@ -22,6 +22,7 @@ namespace Player
         public static void Setup(string dataFolder)
         {
             Engine.Reset();
+            NGUIStandIn.Reset();
             Engine.DataPath = Path.GetFullPath(dataFolder);
             Directory.CreateDirectory(Engine.DataPath);
             Engine.ResourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
@@ -83,12 +84,28 @@ namespace Player
         /// <summary>Finds an active object by its name or by the end of its path ("Popup/OkButton").</summary>
         public static GameObject Find(string name)
         {
-            List<GameObject> found = Engine.AllGameObjects().Where(go => go.activeInHierarchy && (go.name == name || PathOf(go).EndsWith("/" + name))).ToList();
+            List<GameObject> found = Engine.AllGameObjects().Where(go => IsShown(go) && (go.name == name || PathOf(go).EndsWith("/" + name))).ToList();
             if (found.Count == 0)
-                Console.WriteLine("Player: no active object named '" + name + "'");
+                Console.WriteLine("Player: no object named '" + name + "' on screen");
             else if (found.Count > 1)
                 Console.WriteLine("Player: '" + name + "' names " + found.Count + " objects; the first is used: " + PathOf(found[0]));
             return found.FirstOrDefault();
+        }
+
+        /// <summary>Whether the object is on screen: active, not faded out, not scaled to nothing.</summary>
+        public static bool IsShown(GameObject go)
+        {
+            if (!go.activeInHierarchy || go.transform.lossyScale.x == 0f || go.transform.lossyScale.y == 0f)
+                return false;
+            for (Transform t = go.transform; t != null; t = t.parent)
+            {
+                foreach (UIRect rect in t.gameObject.GetComponents<UIRect>())
+                {
+                    if (rect.enabled && rect.alpha <= 0f)
+                        return false;
+                }
+            }
+            return true;
         }
 
         public static string PathOf(GameObject go)
@@ -104,8 +121,7 @@ namespace Player
             GameObject go = Find(name);
             if (go == null)
                 return;
-            if (!CallUiEntry("Click", go))
-                go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            NGUIStandIn.Click(go);
             Engine.Run(SettleTime, FrameTime);
         }
 
@@ -114,20 +130,9 @@ namespace Player
             GameObject go = Find(name);
             if (go == null)
                 return;
-            if (!CallUiEntry("Submit", go, text))
+            if (!NGUIStandIn.Submit(go, text))
                 Console.WriteLine("Player: '" + name + "' takes no text");
             Engine.Run(SettleTime, FrameTime);
-        }
-
-        // The UI plug-in's own input entry (NGUI's stand-in), where it is in the build.
-        private static bool CallUiEntry(string method, params object[] args)
-        {
-            Type ui = Type.GetType("NGUIStandIn, Stubs", false);
-            MethodInfo m = ui == null ? null : ui.GetMethod(method, BindingFlags.Public | BindingFlags.Static);
-            if (m == null)
-                return false;
-            m.Invoke(null, args);
-            return true;
         }
 
         /// <summary>What the screen shows: the active objects that carry text, by path.</summary>
@@ -136,7 +141,7 @@ namespace Player
             StringBuilder sb = new StringBuilder();
             foreach (GameObject go in Engine.AllGameObjects())
             {
-                if (!go.activeInHierarchy)
+                if (!IsShown(go))
                     continue;
                 foreach (Component c in go.GetComponents<Component>())
                 {
@@ -150,15 +155,18 @@ namespace Player
 
         private static string TextOf(Component c)
         {
-            string kind = c.GetType().Name;
-            if (kind == "UILabel" || kind == "UIInput")
-            {
-                PropertyInfo p = c.GetType().GetProperty(kind == "UILabel" ? "text" : "value");
-                object v = p == null ? null : p.GetValue(c);
-                return v == null ? string.Empty : v.ToString().Replace("\n", " / ");
-            }
-            if (kind == "UIButton" || kind == "UIToggle")
-                return string.Empty;
+            UILabel label = c as UILabel;
+            if (label != null)
+                return (label.text ?? string.Empty).Replace("\n", " / ");
+            UIInput input = c as UIInput;
+            if (input != null)
+                return input.value;
+            UIToggle toggle = c as UIToggle;
+            if (toggle != null)
+                return toggle.value ? "on" : "off";
+            UIButton button = c as UIButton;
+            if (button != null)
+                return button.isEnabled ? string.Empty : "disabled";
             return null;
         }
 

@@ -33,7 +33,7 @@ namespace Player
             return () => Build(sceneName, Scenes.Common.Concat(roots).ToArray());
         }
 
-        private static Dictionary<string, string> s_Data;
+        private static Dictionary<string, List<string>> s_Data;
         private static string s_DataFolder;
 
         private static void Build(string sceneName, string[] roots)
@@ -66,12 +66,12 @@ namespace Player
             foreach (Component c in built)
                 shared[c.GetType()] = c;
             foreach (Component c in built)
-                Link(c, c.gameObject, shared, 0);
+                Link(c, c, shared, 0);
             Console.WriteLine("Player: scene " + sceneName + " loaded (" + built.Count + " objects"
                 + (missing.Count > 0 ? "; not in the build: " + string.Join(", ", missing) : string.Empty) + ")");
         }
 
-        private static void Link(object target, GameObject owner, Dictionary<Type, Component> shared, int depth)
+        private static void Link(object target, Component owner, Dictionary<Type, Component> shared, int depth)
         {
             foreach (FieldInfo f in Serializer.SerializedFields(target.GetType()))
             {
@@ -81,9 +81,12 @@ namespace Player
                 {
                     if ((UnityEngine.Object)value == null)
                     {
-                        UnityEngine.Object linked = Blank(t, f.Name, owner, shared, depth);
+                        UnityEngine.Object linked = Blank(t, f.Name, owner.gameObject, shared, depth);
                         if (linked != null)
+                        {
                             f.SetValue(target, linked);
+                            Wire(linked as Component, f.Name, owner);
+                        }
                     }
                 }
                 else if (value != null && !t.IsValueType && !(value is IEnumerable) && depth < MaxDepth && t.Assembly == s_Game)
@@ -116,32 +119,108 @@ namespace Player
             {
                 // The game's own UI pieces (popups, pages, panels) stand once in a scene.
                 shared[t] = blank;
-                Link(blank, blank.gameObject, shared, depth + 1);
+                Link(blank, blank, shared, depth + 1);
             }
             return blank;
         }
 
-        private static void ReadSceneData(string sceneName)
+        // The scene's wiring of a control to its owner, as the code names them: a field "_optionsBtn"
+        // calls OnOptionsButtonClicked (or OnOptionsBtnClicked, OnOptionsClicked), a "_dogToggle"
+        // OnDogToggleValueChanged (or OnDogValueChanged, OnDogToggleClicked, OnDogChanged)...
+        private static readonly string[] s_Suffixes = { "Button", "Btn", "Toggle", "Slider", "ProgressBar", "Bar", "PopupList", "Popup", "Input", "List" };
+        private static readonly string[] s_Handlers = { "On{0}ButtonClicked", "On{0}BtnClicked", "On{0}Clicked", "On{0}{1}ValueChanged", "On{0}ValueChanged",
+            "On{0}{1}Clicked", "On{0}{1}Changed", "On{0}Changed", "On{0}Submit", "On{0}Submitted" };
+
+        private static void Wire(Component control, string fieldName, Component owner)
         {
-            s_Data = new Dictionary<string, string>();
-            s_DataFolder = Path.Combine(AppContext.BaseDirectory, "SceneData", sceneName);
-            string file = Path.Combine(s_DataFolder, "Components.json");
-            if (!File.Exists(file))
+            List<EventDelegate> list = control is UIButton ? ((UIButton)control).onClick
+                : control is UIToggle ? ((UIToggle)control).onChange
+                : control is UIProgressBar ? ((UIProgressBar)control).onChange
+                : control is UIPopupList ? ((UIPopupList)control).onChange
+                : control is UIInput ? ((UIInput)control).onSubmit : null;
+            if (list == null)
                 return;
-            using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
+            string stem = fieldName.TrimStart('_');
+            string suffix = string.Empty;
+            foreach (string s in s_Suffixes)
             {
-                foreach (JsonProperty p in doc.RootElement.EnumerateObject())
-                    s_Data[p.Name] = p.Value.GetRawText();
+                if (stem.Length > s.Length && stem.EndsWith(s, StringComparison.OrdinalIgnoreCase))
+                {
+                    suffix = s;
+                    stem = stem.Substring(0, stem.Length - s.Length);
+                    break;
+                }
+            }
+            foreach (string pattern in s_Handlers)
+            {
+                string name = string.Format(pattern, stem, suffix);
+                MethodInfo m = owner.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                    .FirstOrDefault(x => string.Equals(x.Name, name, StringComparison.OrdinalIgnoreCase) && x.GetParameters().Length == 0 && x.ReturnType == typeof(void));
+                if (m != null)
+                {
+                    list.Add(new EventDelegate((EventDelegate.Callback)Delegate.CreateDelegate(typeof(EventDelegate.Callback), owner, m)));
+                    return;
+                }
             }
         }
 
+        private static void ReadSceneData(string sceneName)
+        {
+            s_Data = new Dictionary<string, List<string>>();
+            s_DataFolder = Path.Combine(AppContext.BaseDirectory, "SceneData", sceneName);
+            foreach (string file in new[] { Path.Combine(AppContext.BaseDirectory, "SceneData", "Common.json"), Path.Combine(s_DataFolder, "Components.json") })
+            {
+                if (!File.Exists(file))
+                    continue;
+                using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
+                {
+                    foreach (JsonProperty p in doc.RootElement.EnumerateObject())
+                    {
+                        if (!s_Data.ContainsKey(p.Name))
+                            s_Data[p.Name] = new List<string>();
+                        s_Data[p.Name].Add(p.Value.GetRawText());
+                    }
+                }
+            }
+        }
+
+        // Applies the data of each type a component is (its own and its bases, most general first):
+        // "$add" lists the components such an object holds beside it, the rest are field values.
         private static void ApplyData(GameObject go)
         {
             foreach (Component c in go.GetComponents<Component>())
             {
-                string json;
-                if (s_Data.TryGetValue(c.GetType().Name, out json) || s_Data.TryGetValue(c.GetType().FullName, out json))
-                    Serializer.Populate(c, json, ResolveSceneLink);
+                List<Type> types = new List<Type>();
+                for (Type t = c.GetType(); t != null && t != typeof(Component); t = t.BaseType)
+                    types.Insert(0, t);
+                foreach (Type t in types)
+                {
+                    List<string> entries;
+                    if (!s_Data.TryGetValue(t.IsGenericType ? t.Name.Substring(0, t.Name.IndexOf('`')) : t.Name, out entries))
+                        continue;
+                    foreach (string json in entries)
+                        Apply(c, json);
+                }
+            }
+        }
+
+        private static void Apply(Component c, string json)
+        {
+            using (JsonDocument doc = JsonDocument.Parse(json))
+            {
+                JsonElement add;
+                if (doc.RootElement.TryGetProperty("$add", out add))
+                {
+                    foreach (JsonElement name in add.EnumerateArray())
+                    {
+                        Type added = Serializer.FindType(name.GetString());
+                        if (c.gameObject.GetComponent(added) == null)
+                            c.gameObject.AddComponent(added);
+                    }
+                }
+                Dictionary<string, JsonElement> fields = doc.RootElement.EnumerateObject().Where(p => p.Name != "$add").ToDictionary(p => p.Name, p => p.Value);
+                if (fields.Count > 0)
+                    Serializer.Populate(c, JsonSerializer.Serialize(fields), ResolveSceneLink);
             }
         }
 
