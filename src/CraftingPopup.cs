@@ -258,7 +258,7 @@ public class CraftingPopup : CampEntityBasicPopup
 
         if (_selectBtn != null)
         {
-            _selectBtn.isEnabled = focused != null && focused != selected && CanBeSelected(focused);
+            _selectBtn.isEnabled = focused != null && !IsSameRecipe(focused, selected) && CanBeSelected(focused);
         }
         if (_cancelBtn != null)
         {
@@ -272,6 +272,18 @@ public class CraftingPopup : CampEntityBasicPopup
                 _currentRecipeDisplay.Recipe = selected;
             }
         }
+    }
+
+    /// <summary>
+    /// Whether a and b are the same recipe; a recipe restored from a save is a copy of the table's.
+    /// </summary>
+    protected static bool IsSameRecipe(DataCraftingRecipe a, DataCraftingRecipe b)
+    {
+        if (a == null || b == null)
+        {
+            return a == b;
+        }
+        return a == b || (a._LocId == b._LocId && a._Type == b._Type);
     }
 
     protected static bool CanBeSelected(DataCraftingRecipe recipe)
@@ -305,7 +317,7 @@ public class CraftingPopup : CampEntityBasicPopup
             }
             for (int j = 0; j < _categories[i].RecipeIds.Length; j++)
             {
-                if (GetRecipe(_categories[i].RecipeIds[j]) == recipe)
+                if (IsSameRecipe(GetRecipe(_categories[i].RecipeIds[j]), recipe))
                 {
                     return _categories[i].RecipeIds[j];
                 }

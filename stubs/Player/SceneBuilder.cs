@@ -117,8 +117,9 @@ namespace Player
             ApplyData(blank.gameObject);
             if (t.Assembly == s_Game)
             {
-                // The game's own UI pieces (popups, pages, panels) stand once in a scene.
-                shared[t] = blank;
+                // The game's popups and pages stand once in a scene; its other pieces once a link.
+                if (IsUnique(t))
+                    shared[t] = blank;
                 Link(blank, blank, shared, depth + 1);
             }
             return blank;
@@ -244,6 +245,16 @@ namespace Player
             GameObject go = new GameObject(name.TrimStart('_'));
             go.transform.SetParent(owner.transform, false);
             return go;
+        }
+
+        private static bool IsUnique(Type t)
+        {
+            for (Type b = t; b != null; b = b.BaseType)
+            {
+                if (b.Name.StartsWith("TweeningPopup") || b.Name.EndsWith("Popup") || b.Name.EndsWith("Page"))
+                    return true;
+            }
+            return false;
         }
 
         private static bool IsSingleton(Type t)

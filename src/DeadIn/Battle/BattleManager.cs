@@ -547,10 +547,19 @@ namespace DeadIn.Battle
 												E_BattleRowTargeting rowTargeting,
 												E_BattleLaneTargeting laneTargeting)
 		{
+			return GetTargets(caster, caster._GameplayRow, groundTargeting, rowTargeting, laneTargeting);
+		}
+
+		protected List<BattleCharacter> GetTargets(BattleCharacter caster,
+												   E_BattleRow casterRow,
+												   E_BattleGroundTargeting groundTargeting,
+												   E_BattleRowTargeting rowTargeting,
+												   E_BattleLaneTargeting laneTargeting)
+		{
 			bool player1Side = groundTargeting == E_BattleGroundTargeting.Ally ? caster._Player1 : !caster._Player1;
 			E_BattleRow row = rowTargeting == E_BattleRowTargeting.Front ? E_BattleRow.Front
 							: rowTargeting == E_BattleRowTargeting.Back ? E_BattleRow.Back
-							: caster._GameplayRow;
+							: casterRow;
 
 			return _characters.FindAll(c => !c._IsDead
 										 && c._Player1 == player1Side
@@ -608,10 +617,19 @@ namespace DeadIn.Battle
 		/// </summary>
 		public bool IsCornered(BattleCharacter character)
 		{
+			return IsCornered(character, character._GameplayRow);
+		}
+
+		/// <summary>
+		/// Whether none of the character's class skills could be used if it stood in that row.
+		/// </summary>
+		public bool IsCornered(BattleCharacter character, E_BattleRow row)
+		{
 			for (int i = 0; i < character._Skills.Count; i++)
 			{
 				DataBattleSkill skill = character._Skills[i];
-				if (skill.IsUsableFromRow(character._GameplayRow) && GetTargets(character, skill).Count > 0)
+				if (skill.IsUsableFromRow(row)
+					&& GetTargets(character, row, skill._GroundTargeting, skill._RowTargeting, skill._LaneTargeting).Count > 0)
 				{
 					return false;
 				}
@@ -722,6 +740,13 @@ namespace DeadIn.Battle
 			}
 
 			_resolvingSkill = false;
+
+			// The panel comes back to the character who still has to play.
+			if (caster == _currentCharacter && caster.IsHumanControlled && !_turnEnded && !_battleOver)
+			{
+				ShowCharacterInfo(caster);
+			}
+
 			RefreshSkillButtons();
 		}
 

@@ -8,7 +8,8 @@ namespace DeadIn.Battle
 	/// each DataStrategy* constructor. Each time the character may act, every action of the table
 	/// is evaluated and one of those that can be taken is drawn, with a chance in proportion to its
 	/// weight. When none can be taken, the character ends its turn. A character whose table is
-	/// empty uses any of its class skills it can use, on a random target.
+	/// empty uses any of its class skills it can use, on a random target, or else moves to the
+	/// other row when its skills can be used from there.
 	/// </summary>
 	public abstract class Strategy
 	{
@@ -80,7 +81,8 @@ namespace DeadIn.Battle
 		}
 
 		/// <summary>
-		/// Any class skill the caster can use now, on a random target of it; null when there is none.
+		/// Any class skill the caster can use now, on a random target of it; else the move to the
+		/// other row when its class skills can be used from there; null when neither.
 		/// </summary>
 		public static StrategyAction.Choice ChooseDefaultAction(BattleCharacter caster)
 		{
@@ -102,7 +104,24 @@ namespace DeadIn.Battle
 				}
 			}
 
-			return choices.Count > 0 ? choices.RandomElement() : null;
+			if (choices.Count > 0)
+			{
+				return choices.RandomElement();
+			}
+
+			// Cornered: it moves to the other row when its skills can be used from there.
+			DataBattleSkill move = manager._moveDataSkill;
+			E_BattleRow otherRow = caster._GameplayRow == E_BattleRow.Front ? E_BattleRow.Back : E_BattleRow.Front;
+			if (manager.CanUseSkill(caster, move) && !manager.IsCornered(caster, otherRow))
+			{
+				List<BattleCharacter> moveTargets = manager.GetTargets(caster, move);
+				if (moveTargets.Contains(caster))
+				{
+					return new StrategyAction.Choice(move, caster, 1f);
+				}
+			}
+
+			return null;
 		}
 
 		#endregion

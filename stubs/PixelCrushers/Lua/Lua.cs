@@ -71,8 +71,8 @@ namespace PixelCrushers.DialogueSystem
         }
 
         /// <summary>
-        /// Runs the code and returns what it returned. Code that fails is reported and gives no
-        /// value.
+        /// Runs the code and returns what it returned; code that is a bare expression (as in the
+        /// "{lua:...}" text tags) gives its value. Code that fails is reported and gives no value.
         /// </summary>
         public static Result Run(string luaCode)
         {
@@ -84,15 +84,35 @@ namespace PixelCrushers.DialogueSystem
             {
                 return new Result(Environment.DoString(luaCode));
             }
+            catch (SyntaxErrorException e)
+            {
+                try
+                {
+                    return new Result(Environment.DoString("return " + luaCode));
+                }
+                catch (SyntaxErrorException)
+                {
+                    Report(luaCode, e.DecoratedMessage ?? e.Message);
+                }
+                catch (Exception expressionError)
+                {
+                    Report(luaCode, expressionError is InterpreterException ? ((InterpreterException)expressionError).DecoratedMessage ?? expressionError.Message : expressionError.Message);
+                }
+            }
             catch (InterpreterException e)
             {
-                Debug.LogError(string.Format("Dialogue System: Lua code '{0}' threw exception '{1}'", luaCode, e.DecoratedMessage ?? e.Message));
+                Report(luaCode, e.DecoratedMessage ?? e.Message);
             }
             catch (Exception e)
             {
-                Debug.LogError(string.Format("Dialogue System: Lua code '{0}' threw exception '{1}'", luaCode, e.Message));
+                Report(luaCode, e.Message);
             }
             return new Result(null);
+        }
+
+        private static void Report(string luaCode, string message)
+        {
+            Debug.LogError(string.Format("Dialogue System: Lua code '{0}' threw exception '{1}'", luaCode, message));
         }
 
         /// <summary>Evaluates a condition: true when it is empty or its value is true.</summary>

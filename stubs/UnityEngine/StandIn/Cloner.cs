@@ -132,7 +132,7 @@ namespace UnityEngine.StandIn
             }
             if (depth >= 7)
                 return null;
-            object instance = Activator.CreateInstance(t, true);
+            object instance = Serializer.Create(t);
             CopyFields(value, instance, map, depth + 1);
             return instance;
         }

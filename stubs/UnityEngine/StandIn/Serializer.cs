@@ -66,8 +66,16 @@ namespace UnityEngine.StandIn
         {
             return t.IsClass && !t.IsAbstract && t.IsDefined(typeof(SerializableAttribute), false) && !t.ContainsGenericParameters
                 && !typeof(Delegate).IsAssignableFrom(t) && !typeof(Object).IsAssignableFrom(t)
-                && (t.Namespace == null || !t.Namespace.StartsWith("System"))
-                && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+                && (t.Namespace == null || !t.Namespace.StartsWith("System"));
+        }
+
+        // Unity's serializer runs the parameterless constructor where there is one; otherwise it
+        // makes the object without running any.
+        internal static object Create(Type t)
+        {
+            if (t.IsValueType || t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                return Activator.CreateInstance(t, true);
+            return System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
         }
 
         /// <summary>Gives the null serialized fields the values Unity's serializer gives them.</summary>
@@ -98,7 +106,7 @@ namespace UnityEngine.StandIn
                 return Activator.CreateInstance(t);
             if (depth < MaxDepth && IsSerializableClass(t))
             {
-                object instance = Activator.CreateInstance(t, true);
+                object instance = Create(t);
                 InitSerializedFields(instance, depth + 1);
                 return instance;
             }
@@ -279,7 +287,7 @@ namespace UnityEngine.StandIn
                     list.Add(Convert(item, t.GetGenericArguments()[0], resolve));
                 return list;
             }
-            object instance = Activator.CreateInstance(TypeOf(e, t), true);
+            object instance = Create(TypeOf(e, t));
             if (!t.IsValueType)
                 InitSerializedFields(instance);
             Populate(instance, e, resolve);
