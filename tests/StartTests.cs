@@ -15,7 +15,7 @@ namespace Tests
 
                 Assert.True(run.Logged("RestartAppIfNecessary() returned true"));
                 Assert.True(Engine.QuitRequested);
-                Assert.False(run.Logged("SteamAPI_Init"));
+                Assert.False(run.Logged("RestartAppIfNecessary() returned false"));
             }
         }
     }

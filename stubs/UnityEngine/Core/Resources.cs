@@ -56,6 +56,8 @@ namespace UnityEngine
 
         public static Object Load(string path, Type type)
         {
+            if (path == null)
+                return null;
             string key = type.FullName + ":" + path;
             Object cached;
             if (s_Cache.TryGetValue(key, out cached) && cached)
