@@ -3,10 +3,16 @@
 // scene's one instance); a reference to a piece of UI (a label, a button, a popup, a page) goes to
 // a blank object of that type, as in a scene whose art is blank placeholders. Data assets, game
 // state and singletons that the scene does not hold are never made up: those links stay empty.
-// What the scene itself links (its data assets, level files, prefabs, lists of its pieces) stands
-// in SceneData/<Scene>/Components.json: field values by component type, applied to each object of
-// that type the scene holds; a link there names a file of that folder ("<name>.asset.json",
-// "<name>.prefab.json", "<name>.controller.json" or a text file) or "res:<Resources path>".
+// What the scene itself holds (its data assets, level files, prefabs, the pieces of its UI that no
+// field names, its controls' wiring) stands in SceneData/Common.json and SceneData/<Scene>/
+// Components.json: entries by type name ("Type", or "Type@Other": a Type on an object that also holds
+// an Other), applied to each object of that type the scene holds, its own type's entries last:
+//   "$add": [types]      components such an object holds beside it
+//   "$children": [...]   objects under it, in the prefab shape of the engine's Serializer
+//   "field": value       a serialized field; a field given here is never linked to a blank
+// A link names a file of the scene's folder or of SceneData/Common ("<name>.asset.json",
+// "<name>.prefab.json", "<name>.controller.json", a text file), "res:<Resources path>", or "@path":
+// an object below the one the entry applies to ("@" itself, "@.." its parent).
 using System;
 using System.Collections;
 using System.IO;
@@ -34,6 +40,7 @@ namespace Player
         }
 
         private static Dictionary<string, List<string>> s_Data;
+        private static readonly HashSet<string> s_Given = new HashSet<string>();
         private static string s_DataFolder;
 
         private static void Build(string sceneName, string[] roots)
@@ -75,6 +82,9 @@ namespace Player
         {
             foreach (FieldInfo f in Serializer.SerializedFields(target.GetType()))
             {
+                UnityEngine.Object self = target as UnityEngine.Object;
+                if (self != null && s_Given.Contains(self.GetInstanceID() + "." + f.Name))
+                    continue;
                 object value = f.GetValue(target);
                 Type t = f.FieldType;
                 if (typeof(UnityEngine.Object).IsAssignableFrom(t))
@@ -167,9 +177,13 @@ namespace Player
 
         private static void ReadSceneData(string sceneName)
         {
+            s_Given.Clear();
             s_Data = new Dictionary<string, List<string>>();
             s_DataFolder = Path.Combine(AppContext.BaseDirectory, "SceneData", sceneName);
-            foreach (string file in new[] { Path.Combine(AppContext.BaseDirectory, "SceneData", "Common.json"), Path.Combine(s_DataFolder, "Components.json") })
+            List<string> files = new List<string> { Path.Combine(AppContext.BaseDirectory, "SceneData", "Common.json") };
+            if (Directory.Exists(s_DataFolder))
+                files.AddRange(Directory.GetFiles(s_DataFolder, "*.components.json").OrderBy(f => f, StringComparer.Ordinal));
+            foreach (string file in files)
             {
                 if (!File.Exists(file))
                     continue;
@@ -189,20 +203,36 @@ namespace Player
         // "$add" lists the components such an object holds beside it, the rest are field values.
         private static void ApplyData(GameObject go)
         {
-            foreach (Component c in go.GetComponents<Component>())
+            Component[] all = go.GetComponents<Component>();
+            foreach (Component c in all)
             {
-                List<Type> types = new List<Type>();
-                for (Type t = c.GetType(); t != null && t != typeof(Component); t = t.BaseType)
-                    types.Insert(0, t);
-                foreach (Type t in types)
+                List<string> names = TypeNames(c.GetType());
+                foreach (string name in names)
                 {
                     List<string> entries;
-                    if (!s_Data.TryGetValue(t.IsGenericType ? t.Name.Substring(0, t.Name.IndexOf('`')) : t.Name, out entries))
-                        continue;
-                    foreach (string json in entries)
-                        Apply(c, json);
+                    if (s_Data.TryGetValue(name, out entries))
+                        entries.ForEach(json => Apply(c, json));
+                    foreach (Component other in all)
+                    {
+                        if (other == c)
+                            continue;
+                        foreach (string otherName in TypeNames(other.GetType()))
+                        {
+                            if (s_Data.TryGetValue(name + "@" + otherName, out entries))
+                                entries.ForEach(json => Apply(c, json));
+                        }
+                    }
                 }
             }
+        }
+
+        // A type's name and its bases' names, the most general first.
+        private static List<string> TypeNames(Type type)
+        {
+            List<string> names = new List<string>();
+            for (Type t = type; t != null && t != typeof(Component); t = t.BaseType)
+                names.Insert(0, t.IsGenericType ? t.Name.Substring(0, t.Name.IndexOf('`')) : t.Name);
+            return names;
         }
 
         private static void Apply(Component c, string json)
@@ -219,15 +249,36 @@ namespace Player
                             c.gameObject.AddComponent(added);
                     }
                 }
-                Dictionary<string, JsonElement> fields = doc.RootElement.EnumerateObject().Where(p => p.Name != "$add").ToDictionary(p => p.Name, p => p.Value);
-                if (fields.Count > 0)
-                    Serializer.Populate(c, JsonSerializer.Serialize(fields), ResolveSceneLink);
+                Func<string, Type, UnityEngine.Object> resolve = (link, type) => link.StartsWith("@") ? Below(c.gameObject, link.Substring(1)) : ResolveSceneLink(link, type);
+                JsonElement children;
+                if (doc.RootElement.TryGetProperty("$children", out children))
+                {
+                    foreach (JsonElement child in children.EnumerateArray())
+                        ApplyData(Serializer.BuildObject(child.GetRawText(), c.transform, resolve));
+                }
+                Dictionary<string, JsonElement> fields = doc.RootElement.EnumerateObject().Where(p => !p.Name.StartsWith("$")).ToDictionary(p => p.Name, p => p.Value);
+                if (fields.Count == 0)
+                    return;
+                Serializer.Populate(c, JsonSerializer.Serialize(fields), resolve);
+                foreach (string field in fields.Keys)
+                    s_Given.Add(c.GetInstanceID() + "." + field);
             }
+        }
+
+        private static GameObject Below(GameObject from, string path)
+        {
+            Transform t = from.transform;
+            foreach (string part in path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+                t = t == null ? null : part == ".." ? t.parent : t.Find(part);
+            return t == null ? null : t.gameObject;
         }
 
         private static UnityEngine.Object ResolveSceneLink(string link, Type type)
         {
             string stem = Path.Combine(s_DataFolder, link);
+            string common = Path.Combine(AppContext.BaseDirectory, "SceneData", "Common", link);
+            if (!Directory.Exists(s_DataFolder) || Directory.GetFiles(s_DataFolder, link + ".*").Length == 0)
+                stem = common;
             if (File.Exists(stem + ".prefab.json"))
                 return Serializer.LoadPrefabFile(stem + ".prefab.json", ResolveSceneLink);
             foreach (string kind in new[] { ".asset.json", ".controller.json" })
@@ -235,7 +286,8 @@ namespace Player
                 if (File.Exists(stem + kind))
                     return Serializer.LoadAssetFile(stem + kind, type, ResolveSceneLink);
             }
-            foreach (string candidate in Directory.GetFiles(s_DataFolder, link + ".*"))
+            string folder = Path.GetDirectoryName(stem);
+            foreach (string candidate in Directory.Exists(folder) ? Directory.GetFiles(folder, link + ".*") : new string[0])
                 return new TextAsset(File.ReadAllText(candidate)) { name = link };
             return null;
         }

@@ -176,6 +176,19 @@ namespace UnityEngine.StandIn
             }
         }
 
+        /// <summary>Builds scene objects of the prefab shape under a parent; every link goes to `resolve`.</summary>
+        public static GameObject BuildObject(string json, Transform parent, Func<string, Type, Object> resolve)
+        {
+            using (JsonDocument doc = JsonDocument.Parse(json))
+            {
+                List<KeyValuePair<Component, JsonElement>> pending = new List<KeyValuePair<Component, JsonElement>>();
+                GameObject go = BuildObject(doc.RootElement, "GameObject", parent, pending);
+                foreach (KeyValuePair<Component, JsonElement> entry in pending)
+                    Populate(entry.Key, entry.Value, resolve);
+                return go;
+            }
+        }
+
         private static GameObject FindPath(Transform root, string path)
         {
             Transform t = root.Find(path);
@@ -198,8 +211,13 @@ namespace UnityEngine.StandIn
             {
                 foreach (JsonElement ce in p.EnumerateArray())
                 {
-                    Component c = Engine.CreateComponent(go, TypeOf(ce, null));
-                    InitSerializedFields(c);
+                    Type type = TypeOf(ce, null);
+                    Component c = go.GetComponent(type);
+                    if (c == null || c.GetType() != type)
+                    {
+                        c = Engine.CreateComponent(go, type);
+                        InitSerializedFields(c);
+                    }
                     pending.Add(new KeyValuePair<Component, JsonElement>(c, ce.Clone()));
                 }
             }
