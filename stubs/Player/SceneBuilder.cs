@@ -5,7 +5,7 @@
 // state and singletons that the scene does not hold are never made up: those links stay empty.
 // What the scene itself holds (its data assets, level files, prefabs, the pieces of its UI that no
 // field names, its controls' wiring) stands in SceneData/Common.json and SceneData/<Scene>/
-// Components.json: entries by type name ("Type", or "Type@Other": a Type on an object that also holds
+// *.components.json (read in name order): entries by type name ("Type", or "Type@Other": a Type on an object that also holds
 // an Other), applied to each object of that type the scene holds, its own type's entries last:
 //   "$add": [types]      components such an object holds beside it
 //   "$children": [...]   objects under it, in the prefab shape of the engine's Serializer
