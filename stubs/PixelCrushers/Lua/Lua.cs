@@ -65,6 +65,8 @@ namespace PixelCrushers.DialogueSystem
                         Console.SetOut(output);
                     }
                     s_Environment.Globals["Variable"] = new Table(s_Environment);
+                    // A new play session (the host's reset) starts with a new environment.
+                    UnityEngine.StandIn.Engine.Resetting += () => s_Environment = null;
                 }
                 return s_Environment;
             }

@@ -60,6 +60,8 @@ namespace UnityEngine.StandIn
         public static readonly List<Exception> Exceptions = new List<Exception>();
         public static event Action<LogType, string> Logged;
         public static event Action<string> SceneLoaded;
+        /// <summary>Raised by Reset, for the plug-ins' own state of a play session.</summary>
+        public static event Action Resetting;
 
         #region Frame loop
 
@@ -193,6 +195,12 @@ namespace UnityEngine.StandIn
             QuitRequested = false;
             OpenedUrls.Clear();
             Exceptions.Clear();
+            if (Resetting != null)
+            {
+                Action handlers = Resetting;
+                Resetting = null;
+                handlers();
+            }
         }
 
         private static List<SceneData> AllScenes()
