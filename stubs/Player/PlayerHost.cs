@@ -1,5 +1,5 @@
 // The Player's host part: it sets up the engine stand-in (data folder, resources, scenes), starts a
-// scene, and carries out the commands a user types: click, key, text, wait, show, quit.
+// scene, and carries out the commands a user types: click, key, text, slide, wait, show, quit.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -65,11 +65,14 @@ namespace Player
                 case "text":
                     Text(words.Length > 1 ? words[1] : string.Empty, words.Length > 2 ? words[2] : string.Empty);
                     break;
+                case "slide":
+                    Slide(words.Length > 1 ? words[1] : string.Empty, words.Length > 2 ? words[2] : string.Empty);
+                    break;
                 case "show":
                     Console.Write(Show());
                     break;
                 default:
-                    Console.WriteLine("Player: unknown command '" + words[0] + "' (click <object>, key <KeyCode>, text <object> <text>, wait <seconds>, show, quit)");
+                    Console.WriteLine("Player: unknown command '" + words[0] + "' (click <object>, key <KeyCode>, text <object> <text>, slide <object> <0..1>, wait <seconds>, show, quit)");
                     break;
             }
             return !Engine.QuitRequested;
@@ -132,6 +135,23 @@ namespace Player
                 return;
             if (!NGUIStandIn.Submit(go, text))
                 Console.WriteLine("Player: '" + name + "' takes no text");
+            Engine.Run(SettleTime, FrameTime);
+        }
+
+        // Drags a slider's thumb to the value (0 to 1).
+        private static void Slide(string name, string value)
+        {
+            float v;
+            if (!float.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out v))
+            {
+                Console.WriteLine("Player: slide takes a value from 0 to 1");
+                return;
+            }
+            GameObject go = Find(name);
+            if (go == null)
+                return;
+            if (!NGUIStandIn.Slide(go, v))
+                Console.WriteLine("Player: '" + name + "' is no slider");
             Engine.Run(SettleTime, FrameTime);
         }
 

@@ -8,11 +8,17 @@
 // *.components.json (read in name order): entries by type name ("Type", or "Type@Other": a Type on an object that also holds
 // an Other), applied to each object of that type the scene holds, its own type's entries last:
 //   "$add": [types]      components such an object holds beside it
-//   "$children": [...]   objects under it, in the prefab shape of the engine's Serializer
-//   "field": value       a serialized field; a field given here is never linked to a blank
+//   "$active": false     the object starts inactive (until the code activates it)
+//   "$children": [...]   objects under it, in the prefab shape of the engine's Serializer; the
+//                        game's components among them get their unset links as above
+//   "field": value       a serialized field; a field given here is never linked to a blank (the
+//                        fields that a given nested value leaves unset are)
 // A link names a file of the scene's folder or of SceneData/Common ("<name>.asset.json",
 // "<name>.prefab.json", "<name>.controller.json", a text file), "res:<Resources path>", or "@path":
-// an object below the one the entry applies to ("@" itself, "@.." its parent).
+// an object below the one the entry applies to ("@" itself, "@.." its parent); "@path:Type" is the
+// component of that type on it (a callback's target that is not the object's first component).
+// The game's components in a linked prefab get their unset links the same way, to blanks of the
+// prefab's own (a prefab holds no link to the scene's objects).
 using System;
 using System.Collections;
 using System.IO;
@@ -41,6 +47,10 @@ namespace Player
 
         private static Dictionary<string, List<string>> s_Data;
         private static readonly HashSet<string> s_Given = new HashSet<string>();
+        private static readonly List<Component> s_Placed = new List<Component>();
+        // The game's components of the prefabs the scene data links, each prefab with its own
+        // pieces (a prefab holds no link to the scene's objects).
+        private static readonly List<KeyValuePair<Component, Dictionary<Type, Component>>> s_PrefabParts = new List<KeyValuePair<Component, Dictionary<Type, Component>>>();
         private static string s_DataFolder;
 
         private static void Build(string sceneName, string[] roots)
@@ -74,6 +84,15 @@ namespace Player
                 shared[c.GetType()] = c;
             foreach (Component c in built)
                 Link(c, c, shared, 0);
+            // The game's components that the data placed under them ("$children") are linked the
+            // same way; linking may place more.
+            for (int i = 0, j = 0; i < s_Placed.Count || j < s_PrefabParts.Count; )
+            {
+                if (i < s_Placed.Count)
+                    Link(s_Placed[i], s_Placed[i++], shared, 1);
+                else
+                    Link(s_PrefabParts[j].Key, s_PrefabParts[j].Key, s_PrefabParts[j++].Value, 1);
+            }
             Console.WriteLine("Player: scene " + sceneName + " loaded (" + built.Count + " objects"
                 + (missing.Count > 0 ? "; not in the build: " + string.Join(", ", missing) : string.Empty) + ")");
         }
@@ -83,10 +102,11 @@ namespace Player
             foreach (FieldInfo f in Serializer.SerializedFields(target.GetType()))
             {
                 UnityEngine.Object self = target as UnityEngine.Object;
-                if (self != null && s_Given.Contains(self.GetInstanceID() + "." + f.Name))
-                    continue;
                 object value = f.GetValue(target);
                 Type t = f.FieldType;
+                // A given link stays as given; a given nested value still gets its unset links.
+                if (self != null && s_Given.Contains(self.GetInstanceID() + "." + f.Name) && (typeof(UnityEngine.Object).IsAssignableFrom(t) || value == null))
+                    continue;
                 if (typeof(UnityEngine.Object).IsAssignableFrom(t))
                 {
                     if ((UnityEngine.Object)value == null)
@@ -178,6 +198,8 @@ namespace Player
         private static void ReadSceneData(string sceneName)
         {
             s_Given.Clear();
+            s_Placed.Clear();
+            s_PrefabParts.Clear();
             s_Data = new Dictionary<string, List<string>>();
             s_DataFolder = Path.Combine(AppContext.BaseDirectory, "SceneData", sceneName);
             List<string> files = new List<string> { Path.Combine(AppContext.BaseDirectory, "SceneData", "Common.json") };
@@ -249,12 +271,19 @@ namespace Player
                             c.gameObject.AddComponent(added);
                     }
                 }
-                Func<string, Type, UnityEngine.Object> resolve = (link, type) => link.StartsWith("@") ? Below(c.gameObject, link.Substring(1)) : ResolveSceneLink(link, type);
+                JsonElement active;
+                if (doc.RootElement.TryGetProperty("$active", out active))
+                    c.gameObject.SetActive(active.GetBoolean());
+                Func<string, Type, UnityEngine.Object> resolve = (link, type) => link.StartsWith("@") ? BelowAs(c.gameObject, link.Substring(1)) : ResolveSceneLink(link, type);
                 JsonElement children;
                 if (doc.RootElement.TryGetProperty("$children", out children))
                 {
                     foreach (JsonElement child in children.EnumerateArray())
-                        ApplyData(Serializer.BuildObject(child.GetRawText(), c.transform, resolve));
+                    {
+                        GameObject placed = Serializer.BuildObject(child.GetRawText(), c.transform, resolve);
+                        ApplyData(placed);
+                        s_Placed.AddRange(placed.GetComponentsInChildren<Component>(true).Where(p => p.GetType().Assembly == s_Game));
+                    }
                 }
                 Dictionary<string, JsonElement> fields = doc.RootElement.EnumerateObject().Where(p => !p.Name.StartsWith("$")).ToDictionary(p => p.Name, p => p.Value);
                 if (fields.Count == 0)
@@ -263,6 +292,17 @@ namespace Player
                 foreach (string field in fields.Keys)
                     s_Given.Add(c.GetInstanceID() + "." + field);
             }
+        }
+
+        // "path:Type" names the component of that type on the object at path.
+        private static UnityEngine.Object BelowAs(GameObject from, string link)
+        {
+            int colon = link.IndexOf(':');
+            GameObject go = Below(from, colon < 0 ? link : link.Substring(0, colon));
+            if (colon < 0 || go == null)
+                return go;
+            Type type = s_Game.GetType(link.Substring(colon + 1), false) ?? Serializer.FindType(link.Substring(colon + 1));
+            return type == null ? null : go.GetComponent(type);
         }
 
         private static GameObject Below(GameObject from, string path)
@@ -280,7 +320,13 @@ namespace Player
             if (!Directory.Exists(s_DataFolder) || Directory.GetFiles(s_DataFolder, link + ".*").Length == 0)
                 stem = common;
             if (File.Exists(stem + ".prefab.json"))
-                return Serializer.LoadPrefabFile(stem + ".prefab.json", ResolveSceneLink);
+            {
+                GameObject prefab = Serializer.LoadPrefabFile(stem + ".prefab.json", ResolveSceneLink);
+                Dictionary<Type, Component> pieces = new Dictionary<Type, Component>();
+                foreach (Component part in prefab.GetComponentsInChildren<Component>(true).Where(p => p.GetType().Assembly == s_Game))
+                    s_PrefabParts.Add(new KeyValuePair<Component, Dictionary<Type, Component>>(part, pieces));
+                return prefab;
+            }
             foreach (string kind in new[] { ".asset.json", ".controller.json" })
             {
                 if (File.Exists(stem + kind))

@@ -1,0 +1,464 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Player;
+using Steamworks.StandIn;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The main menu's jobs (issue 4), driven from the MainMenu scene with Steam running and owned
+    /// by the test's own call.
+    /// </summary>
+    public class MenuTests
+    {
+        private const uint AppId = 573120;
+        private const ulong SteamId = 76561190000000001UL;
+        // The Steam app ids of the DLC assets of the scene's data (DLC_01_Dog, DLC_02_EndlessMode).
+        private const uint DogDlc = 3000001;
+        private const uint EndlessDlc = 3000002;
+
+        /// <summary>A Player run on the MainMenu scene with the Steam client running and the game owned.</summary>
+        private sealed class Menu : IDisposable
+        {
+            public readonly PlayerRun Run = new PlayerRun();
+            public readonly List<string> Loaded = new List<string>();
+
+            public Menu(params uint[] ownedDlcs)
+            {
+                SteamStandIn.Start(AppId, SteamId, "english", ownedDlcs);
+                Engine.SceneLoaded += OnSceneLoaded;
+                PlayerHost.Start("MainMenu");
+            }
+
+            /// <summary>The Steam user's save folder.</summary>
+            public string SaveRoot
+            {
+                get { return Path.Combine(Run.DataFolder, "Saves", SteamId.ToString()); }
+            }
+
+            /// <summary>The profile as saved, read from its file whatever scene is loaded.</summary>
+            public SavedData_PlayerProfile SavedProfile(int profile)
+            {
+                return ES2.Load<SavedData_PlayerProfile>("Saves/" + SteamId + "/Profile" + profile + "/Profile.dis?tag=Profiles");
+            }
+
+            public string ProfileFolder(int profile)
+            {
+                return Path.Combine(SaveRoot, "Profile" + profile);
+            }
+
+            /// <summary>Loads the scene again, as starting the game anew.</summary>
+            public void Restart()
+            {
+                PlayerHost.Start("MainMenu");
+            }
+
+            public void Do(params string[] commands)
+            {
+                foreach (string command in commands)
+                    PlayerHost.Execute(command);
+            }
+
+            /// <summary>Runs frames until the scene is loaded; false if it isn't within the time.</summary>
+            public bool RunUntilLoaded(string scene, float seconds = 3f)
+            {
+                for (float t = 0f; t < seconds && !Loaded.Contains(scene) && !Engine.QuitRequested; t += PlayerHost.FrameTime)
+                    Engine.Frame(PlayerHost.FrameTime);
+                return Loaded.Contains(scene);
+            }
+
+            private void OnSceneLoaded(string scene)
+            {
+                Loaded.Add(scene);
+            }
+
+            public void Dispose()
+            {
+                Engine.SceneLoaded -= OnSceneLoaded;
+                Run.Dispose();
+                SteamStandIn.Reset();
+            }
+        }
+
+        private static T The<T>() where T : UnityEngine.Object
+        {
+            return UnityEngine.Object.FindObjectOfType<T>();
+        }
+
+        private static bool Enabled(string button)
+        {
+            return PlayerHost.Find(button).GetComponent<UIButton>().isEnabled;
+        }
+
+        /// <summary>A profile as the menu writes it, through the game's own save call.</summary>
+        private static void WriteProfile(int profile, string name)
+        {
+            SavedData_PlayerProfile data = new SavedData_PlayerProfile();
+            data.Name = name;
+            MenuSaveManager.Get().SavePlayerProfileData(profile, data);
+        }
+
+        /// <summary>
+        /// A save file with the sections the menu reads (version, day, time of day, survivors,
+        /// timestamp), at the game's own path for that profile and checkpoint (-1: the quick save).
+        /// </summary>
+        private static void WriteSave(int profile, int checkpoint, int day)
+        {
+            string prefix = SaveManager.GetSavePrefix(profile, checkpoint);
+            SaveManager.SaveVersion(prefix);
+            ES2.Save(day, prefix + "CurrentDay");
+            ES2.Save(0, prefix + "CurrentTimeOfDay");
+            ES2.Save(4, prefix + "Nb_Survivors");
+            ES2.Save("2030-01-0" + day + " 10:00", prefix + "Timestamp");
+        }
+
+        /// <summary>Profile 1 with day checkpoints 1 and 2 and the quick save; the scene then starts anew.</summary>
+        private static void WriteProfileWithSaves(Menu menu)
+        {
+            WriteProfile(1, "Alice");
+            WriteSave(1, 1, 1);
+            WriteSave(1, 2, 2);
+            WriteSave(1, -1, 2);
+            menu.Restart();
+        }
+
+        private static void NewGameUpToTheModePage(Menu menu)
+        {
+            menu.Do("key Space", "click mainPage/NewGameButton", "click profilesPage/Slot1", "click profilesPage/validateBtn", "text InputField Alice");
+        }
+
+        #region Job 1: title screen
+
+        [Fact]
+        public void AnyKeyOnTheTitleScreenShowsTheMainPage()
+        {
+            using (Menu menu = new Menu())
+            {
+                Assert.False(The<MainMenuMainPage>()._IsVisible);
+
+                menu.Do("key Space");
+
+                Assert.True(The<MainMenuMainPage>()._IsVisible);
+                Assert.False(Enabled("mainPage/ContinueButton"));
+                Assert.False(Engine.QuitRequested);
+            }
+        }
+
+        #endregion
+
+        #region Job 2: new game
+
+        [Fact]
+        public void ANewStoryGameWritesItsProfileAndPrefsAndHandsOverToTheLoadingScreen()
+        {
+            using (Menu menu = new Menu())
+            {
+                NewGameUpToTheModePage(menu);
+                menu.Do("click StoryModeButton", "click difficultyPage/HardButton", "click difficultyPage/ValidateButton");
+
+                Assert.True(menu.RunUntilLoaded("LoadingScreen"));
+                Assert.True(File.Exists(Path.Combine(menu.ProfileFolder(1), "Profile.dis")));
+                SavedData_PlayerProfile saved = menu.SavedProfile(1);
+                Assert.Equal("Alice", saved.Name);
+                Assert.Equal(2, saved.Difficulty);
+                Assert.Equal(E_GameMode.Story, saved.GameMode);
+                Assert.Equal(1, PlayerPrefs.GetInt("LoadProfileIndex"));
+                Assert.Equal(-2, PlayerPrefs.GetInt("LoadCheckpointIndex"));
+                Assert.Equal(0, PlayerPrefs.GetInt("SkipTuto"));
+                Assert.Equal(0, PlayerPrefs.GetInt("SkipIntro"));
+                Assert.Equal(0, PlayerPrefs.GetInt("EnableDog"));
+                Assert.Equal("Intro", PlayerPrefs.GetString("SceneToLoad", ""));
+            }
+        }
+
+        [Fact]
+        public void SkippingTheIntroAndTheTutorialGoesStraightToTheGame()
+        {
+            using (Menu menu = new Menu())
+            {
+                NewGameUpToTheModePage(menu);
+                menu.Do("click StoryModeButton", "click difficultyPage/TutoToggle", "click difficultyPage/skipIntroToggle", "click difficultyPage/ValidateButton");
+
+                Assert.True(menu.RunUntilLoaded("LoadingScreen"));
+                Assert.Equal(1, PlayerPrefs.GetInt("SkipTuto"));
+                Assert.Equal(1, PlayerPrefs.GetInt("SkipIntro"));
+                Assert.Equal("Game", PlayerPrefs.GetString("SceneToLoad", ""));
+            }
+        }
+
+        [Fact]
+        public void ANameIsNeededToGoOnAndAnUsedSlotCannotBeTakenForANewGame()
+        {
+            using (Menu menu = new Menu())
+            {
+                WriteProfileWithSaves(menu);
+                menu.Do("key Space", "click mainPage/NewGameButton", "click profilesPage/Slot1", "click profilesPage/validateBtn");
+
+                Assert.Equal(-1, MenuLogic.Get().SelectedProfile);
+                Assert.False(The<NameYourProfilePopup>()._Displayed);
+
+                menu.Do("click profilesPage/Slot2", "click profilesPage/validateBtn", "text InputField ");
+
+                Assert.Equal(2, MenuLogic.Get().SelectedProfile);
+                Assert.True(The<NameYourProfilePopup>()._Displayed);
+                Assert.False(The<MainMenuGameModePage>()._IsVisible);
+            }
+        }
+
+        #endregion
+
+        #region Job 3: custom difficulty and RNG modes
+
+        [Fact]
+        public void ACustomDifficultyIsSavedAndReadBack()
+        {
+            using (Menu menu = new Menu())
+            {
+                NewGameUpToTheModePage(menu);
+                menu.Do("click StoryModeButton", "click difficultyPage/CustomButton");
+                Assert.True(MenuLogic.Get()._DifficultyPopup._Displayed);
+                Assert.False(Enabled("difficultyPopup/validateButton"));
+
+                // Dragging a setting's gauge to 3/4 of its 0..2 range makes the difficulty custom.
+                NGUIStandIn.Slide(PlayerHost.Find("StateGainMultiplier/gauge"), 0.75f);
+                menu.Do("wait 0.5", "click difficultyPopup/validateButton");
+
+                Assert.True(File.Exists(Path.Combine(menu.SaveRoot, "CustomDifficulty.dis")));
+                Assert.Equal(-1, MenuLogic.Get()._DifficultyManager.Difficulty);
+
+                menu.Restart();
+                NewGameUpToTheModePage(menu);
+                menu.Do("click StoryModeButton", "click difficultyPage/CustomButton");
+
+                DifficultyManager manager = MenuLogic.Get()._DifficultyManager;
+                float value = 0f;
+                Assert.True(manager.HasSavedCustomSettings);
+                Assert.Equal(-1, manager.Difficulty);
+                Assert.True(manager.GetDifficultyModifier(E_DifficultyModifierID.StateGainMultiplier, ref value));
+                Assert.Equal(1.5f, value);
+                Assert.False(MenuLogic.Get()._DifficultyPopup._Displayed);
+            }
+        }
+
+        [Fact]
+        public void CancellingTheDifficultyPopupKeepsThePreviousDifficultyAndSavesNothing()
+        {
+            using (Menu menu = new Menu())
+            {
+                NewGameUpToTheModePage(menu);
+                menu.Do("click StoryModeButton", "click difficultyPage/EasyButton", "click difficultyPage/CustomButton");
+                NGUIStandIn.Slide(PlayerHost.Find("StateGainMultiplier/gauge"), 0.75f);
+                menu.Do("click difficultyPopup/CancelButton");
+
+                Assert.Equal(0, MenuLogic.Get()._DifficultyManager.Difficulty);
+                Assert.False(File.Exists(Path.Combine(menu.SaveRoot, "CustomDifficulty.dis")));
+            }
+        }
+
+        [Fact]
+        public void TheRngOptionsAreSavedInTheProfileOnlyWhenValidated()
+        {
+            using (Menu menu = new Menu())
+            {
+                WriteProfileWithSaves(menu);
+                menu.Do("key Space", "click mainPage/ContinueButton", "click profilesPage/Slot1", "click profilesPage/validateBtn");
+
+                menu.Do("click saveFilesPage/RngOptionsButton", "click rngBoolModeToggle", "click rngOptionsPopup/CancelButton");
+                Assert.False(menu.SavedProfile(1).UseAlternativeBoolRandom);
+
+                menu.Do("click saveFilesPage/RngOptionsButton", "click rngBoolModeToggle", "click rngOptionsPopup/ValidateButton");
+                Assert.True(menu.SavedProfile(1).UseAlternativeBoolRandom);
+                Assert.Equal("Alice", menu.SavedProfile(1).Name);
+            }
+        }
+
+        #endregion
+
+        #region Job 4: continue or load
+
+        [Fact]
+        public void ContinueLoadsTheLatestSaveOfAProfile()
+        {
+            using (Menu menu = new Menu())
+            {
+                WriteProfileWithSaves(menu);
+                menu.Do("key Space");
+                Assert.True(Enabled("mainPage/ContinueButton"));
+
+                menu.Do("click mainPage/ContinueButton", "click profilesPage/Slot1", "click profilesPage/validateBtn");
+                Assert.True(The<MainMenuSaveFilesPage>()._IsVisible);
+                Assert.Equal(-1, MenuLogic.Get().SelectedSaveFile);
+                menu.Do("click saveFilesPage/validateBtn");
+
+                Assert.True(menu.RunUntilLoaded("LoadingScreen"));
+                Assert.Equal(1, PlayerPrefs.GetInt("LoadProfileIndex"));
+                Assert.Equal(-1, PlayerPrefs.GetInt("LoadCheckpointIndex"));
+                Assert.Equal("Game", PlayerPrefs.GetString("SceneToLoad", ""));
+                Assert.Equal(3, Directory.GetFiles(menu.ProfileFolder(1), "DeadInSave*").Length);
+            }
+        }
+
+        [Fact]
+        public void LoadingAnOlderDayDeletesTheLaterSavesAfterConfirmation()
+        {
+            using (Menu menu = new Menu())
+            {
+                WriteProfileWithSaves(menu);
+                menu.Do("key Space", "click mainPage/ContinueButton", "click profilesPage/Slot1", "click profilesPage/validateBtn");
+
+                // The checkpoints' buttons are copies of one prefab: day 1's shows its save's timestamp.
+                GameObject day1 = Engine.AllGameObjects().First(go => go.name == "TimeStamp" && go.GetComponent<UILabel>().text == "2030-01-01 10:00").transform.parent.gameObject;
+                NGUIStandIn.Click(day1);
+                menu.Do("click saveFilesPage/validateBtn");
+                Assert.True(The<DeleteSubsequentSavesPopup>()._Displayed);
+                Assert.True(File.Exists(Path.Combine(menu.ProfileFolder(1), "DeadInSave_002.dis")));
+
+                menu.Do("click deleteSubsequentSavesPopup/ValidateButton");
+
+                Assert.True(menu.RunUntilLoaded("LoadingScreen"));
+                Assert.Equal(1, PlayerPrefs.GetInt("LoadCheckpointIndex"));
+                Assert.Equal(new[] { "DeadInSave_001.dis", "Profile.dis" },
+                    Directory.GetFiles(menu.ProfileFolder(1)).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal).ToArray());
+            }
+        }
+
+        #endregion
+
+        #region Job 5: delete a profile
+
+        [Fact]
+        public void AProfileIsDeletedFromDiskAfterConfirmation()
+        {
+            using (Menu menu = new Menu())
+            {
+                WriteProfileWithSaves(menu);
+                menu.Do("key Space", "click mainPage/NewGameButton");
+                Assert.True(Enabled("profilesPage/Slot1/deleteProfileBtn"));
+
+                menu.Do("click profilesPage/Slot1/deleteProfileBtn", "click overwriteProfilePopup/CancelButton");
+                Assert.True(Directory.Exists(menu.ProfileFolder(1)));
+
+                menu.Do("click profilesPage/Slot1/deleteProfileBtn", "click overwriteProfilePopup/ValidateButton");
+                Assert.False(Directory.Exists(menu.ProfileFolder(1)));
+                Assert.True(Enabled("profilesPage/Slot1"));
+            }
+        }
+
+        [Fact]
+        public void EmptyProfileFoldersArePurgedAtStartOnlyInSlots0To2()
+        {
+            using (Menu menu = new Menu())
+            {
+                Directory.CreateDirectory(menu.ProfileFolder(1));
+                Directory.CreateDirectory(menu.ProfileFolder(4));
+                menu.Restart();
+
+                Assert.False(Directory.Exists(menu.ProfileFolder(1)));
+                Assert.True(Directory.Exists(menu.ProfileFolder(4)));
+            }
+        }
+
+        #endregion
+
+        #region Job 7: credits, quit
+
+        [Fact]
+        public void CreditsHandOverToTheCreditsScene()
+        {
+            using (Menu menu = new Menu())
+            {
+                menu.Do("key Space", "click mainPage/CreditsButton");
+
+                Assert.Equal("Credits", PlayerPrefs.GetString("SceneToLoad", ""));
+                Assert.True(menu.RunUntilLoaded("Credits"));
+                Assert.Equal(new[] { "MainMenu", "LoadingScreen", "Credits" }, menu.Loaded.ToArray());
+            }
+        }
+
+        [Fact]
+        public void QuitAsksFirstThenQuits()
+        {
+            using (Menu menu = new Menu())
+            {
+                menu.Do("key Space", "click mainPage/QuitButton", "click quitPopup/CancelButton");
+                Assert.False(Engine.QuitRequested);
+
+                menu.Do("click mainPage/QuitButton", "click quitPopup/ValidateButton");
+                Assert.True(Engine.QuitRequested);
+            }
+        }
+
+        #endregion
+
+        #region Job 8: links and buy buttons
+
+        [Fact]
+        public void TheLinksAndTheDlcBuyButtonOpenTheirUrls()
+        {
+            using (Menu menu = new Menu())
+            {
+                menu.Do("key Space");
+                foreach (string link in new[] { "Lorvizo", "Obnotra", "Facebook", "Discord", "Twitter", "Instagram", "Website" })
+                    menu.Do("click " + link + "Button");
+                menu.Do("click DLC_02_EndlessMode");
+
+                Assert.Equal(8, Engine.OpenedUrls.Count);
+                Assert.Equal(8, Engine.OpenedUrls.Distinct().Count());
+                Assert.Equal("https://store.steampowered.com/app/" + EndlessDlc, Engine.OpenedUrls[7]);
+                // The buy-game button is a demo's; the Steam build hides it.
+                Assert.Null(PlayerHost.Find("BuyGameButton"));
+            }
+        }
+
+        #endregion
+
+        #region Job 9: DLC gates
+
+        [Fact]
+        public void EndlessStaysLockedWithoutItsDlc()
+        {
+            using (Menu menu = new Menu())
+            {
+                NewGameUpToTheModePage(menu);
+                Assert.False(Enabled("EndlessModeButton"));
+
+                menu.Do("click EndlessModeButton");
+
+                Assert.False(The<MainMenuDifficultyPage>()._IsVisible);
+                Assert.Equal(E_GameMode.Story, MenuLogic.Get().GameMode);
+                Assert.Equal("UI_MainMenu_DLC_02_EndlessMode_Locked_Off", PlayerHost.Find("DLC_02_EndlessMode").GetComponent<UIButton>().normalSprite);
+                Assert.Equal(0, PlayerPrefs.GetInt("EnableDog"));
+            }
+        }
+
+        [Fact]
+        public void OwningTheEndlessDlcOpensEndlessWhichSkipsTheTutorialAndIntro()
+        {
+            using (Menu menu = new Menu(EndlessDlc, DogDlc))
+            {
+                NewGameUpToTheModePage(menu);
+                Assert.True(Enabled("EndlessModeButton"));
+
+                Assert.Equal("UI_MainMenu_DLC_02_EndlessMode_Unlocked_Activated", PlayerHost.Find("DLC_02_EndlessMode").GetComponent<UIButton>().normalSprite);
+
+                menu.Do("click EndlessModeButton");
+                Assert.True(Enabled("difficultyPage/EnableDogToggle"));
+                menu.Do("click difficultyPage/ValidateButton");
+
+                Assert.True(menu.RunUntilLoaded("LoadingScreen"));
+                Assert.Equal(E_GameMode.Endless, menu.SavedProfile(1).GameMode);
+                Assert.Equal(1, PlayerPrefs.GetInt("SkipTuto"));
+                Assert.Equal(1, PlayerPrefs.GetInt("SkipIntro"));
+                Assert.Equal(1, PlayerPrefs.GetInt("EnableDog"));
+                Assert.Equal("Game", PlayerPrefs.GetString("SceneToLoad", ""));
+            }
+        }
+
+        #endregion
+    }
+}
