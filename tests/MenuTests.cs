@@ -409,6 +409,7 @@ namespace Tests
 
                 Assert.Equal(8, Engine.OpenedUrls.Count);
                 Assert.Equal(8, Engine.OpenedUrls.Distinct().Count());
+                Assert.Equal("https://studio.example/", Engine.OpenedUrls[0]);
                 Assert.Equal("https://store.steampowered.com/app/" + EndlessDlc, Engine.OpenedUrls[7]);
                 // The buy-game button is a demo's; the Steam build hides it.
                 Assert.Null(PlayerHost.Find("BuyGameButton"));

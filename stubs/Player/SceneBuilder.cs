@@ -281,6 +281,7 @@ namespace Player
                     foreach (JsonElement child in children.EnumerateArray())
                     {
                         GameObject placed = Serializer.BuildObject(child.GetRawText(), c.transform, resolve);
+                        MarkGiven(child, placed);
                         ApplyData(placed);
                         s_Placed.AddRange(placed.GetComponentsInChildren<Component>(true).Where(p => p.GetType().Assembly == s_Game));
                     }
@@ -291,6 +292,34 @@ namespace Player
                 Serializer.Populate(c, JsonSerializer.Serialize(fields), resolve);
                 foreach (string field in fields.Keys)
                     s_Given.Add(c.GetInstanceID() + "." + field);
+            }
+        }
+
+        // The fields that the data of a placed object gives (null too) are never linked to a blank.
+        private static void MarkGiven(JsonElement e, GameObject go)
+        {
+            JsonElement p;
+            if (e.TryGetProperty("components", out p))
+            {
+                foreach (JsonElement ce in p.EnumerateArray())
+                {
+                    JsonElement typeName;
+                    Type type = ce.TryGetProperty("$type", out typeName) ? Serializer.FindType(typeName.GetString()) : null;
+                    Component c = type == null ? null : go.GetComponents<Component>().FirstOrDefault(x => x.GetType() == type);
+                    if (c == null)
+                        continue;
+                    foreach (JsonProperty field in ce.EnumerateObject())
+                    {
+                        if (field.Name != "$type")
+                            s_Given.Add(c.GetInstanceID() + "." + field.Name);
+                    }
+                }
+            }
+            if (e.TryGetProperty("children", out p))
+            {
+                int i = 0;
+                foreach (JsonElement child in p.EnumerateArray())
+                    MarkGiven(child, go.transform.GetChild(i++).gameObject);
             }
         }
 
