@@ -213,7 +213,10 @@ public class BuildSettings : TPSingleton<BuildSettings>
             }
         }
 
-        // Clearing the handle lets the next key press start a fresh attempt.
+        // Cleared a frame later, once StartCoroutine has returned the handle (an attempt that ends
+        // on its first key would otherwise leave the handle set for good); the next key press then
+        // starts a fresh attempt.
+        yield return null;
         _verifyConsoleKeywordCoroutine = null;
     }
 }

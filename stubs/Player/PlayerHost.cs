@@ -1,5 +1,6 @@
 // The Player's host part: it sets up the engine stand-in (data folder, resources, scenes), starts a
-// scene, and carries out the commands a user types: click, key, text, slide, wait, show, quit.
+// scene, and carries out the commands a user types: click, key, text, slide, wait, show, quit;
+// any other line goes to the GUI text field that has the keyboard focus (the game's console).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -72,7 +73,10 @@ namespace Player
                     Console.Write(Show());
                     break;
                 default:
-                    Console.WriteLine("Player: unknown command '" + words[0] + "' (click <object>, key <KeyCode>, text <object> <text>, slide <object> <0..1>, wait <seconds>, show, quit)");
+                    if (FocusedGuiTextField() != null)
+                        TypeLine(line.Trim());
+                    else
+                        Console.WriteLine("Player: unknown command '" + words[0] + "' (click <object>, key <KeyCode>, text <object> <text>, slide <object> <0..1>, wait <seconds>, show, quit; any other line is typed into the GUI text field that has the keyboard focus, such as the game's console)");
                     break;
             }
             return !Engine.QuitRequested;
@@ -82,6 +86,26 @@ namespace Player
         {
             Engine.PressKey(key);
             Engine.Run(SettleTime, FrameTime);
+        }
+
+        /// <summary>
+        /// The name of the immediate-mode GUI text field that has the keyboard focus and was drawn
+        /// in the last frame (the game's console while it is shown), or null.
+        /// </summary>
+        public static string FocusedGuiTextField()
+        {
+            string focused = GUI.GetNameOfFocusedControl();
+            if (string.IsNullOrEmpty(focused))
+                return null;
+            return GuiHost.Controls.Any(c => c.Key == "textfield " + focused) ? focused : null;
+        }
+
+        /// <summary>Types the line into the focused GUI text field, then presses Return.</summary>
+        public static void TypeLine(string line)
+        {
+            Engine.TypeText(line);
+            Engine.Run(FrameTime, FrameTime);
+            Press(KeyCode.Return);
         }
 
         /// <summary>Finds an active object by its name or by the end of its path ("Popup/OkButton").</summary>
@@ -169,6 +193,12 @@ namespace Player
                     if (text != null)
                         sb.AppendLine("[" + c.GetType().Name + "] " + PathOf(go) + (text.Length > 0 ? ": " + text : string.Empty));
                 }
+            }
+            // The immediate-mode GUI drawn in the last frame (the game's console), a line each line.
+            foreach (KeyValuePair<string, string> control in GuiHost.Controls)
+            {
+                string text = (control.Value ?? string.Empty).TrimEnd('\n', '\r').Replace("\r", string.Empty);
+                sb.AppendLine("[GUI " + control.Key + "]" + (text.Length > 0 ? " " + text.Replace("\n", "\n    ") : string.Empty));
             }
             return sb.ToString();
         }

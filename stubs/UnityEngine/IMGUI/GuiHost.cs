@@ -19,10 +19,11 @@ namespace UnityEngine.StandIn
         }
 
         // The controls drawn in the last frame's Repaint pass, in order: the kind ("label", "button",
-        // "textarea", "textfield" or "textfield <name>") and the text shown.
+        // "textarea", "textfield" or "textfield <name>") and the text shown; none if that pass drew
+        // nothing.
         public static IList<KeyValuePair<string, string>> Controls
         {
-            get { return s_Controls.AsReadOnly(); }
+            get { return s_ControlsFrame == Time.frameCount ? s_Controls.AsReadOnly() : new List<KeyValuePair<string, string>>().AsReadOnly(); }
         }
 
         // Forgets clicks, drawn controls, focus, text field states, skin and the current event (between tests).

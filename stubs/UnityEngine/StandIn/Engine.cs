@@ -37,6 +37,7 @@ namespace UnityEngine.StandIn
         private static readonly List<SceneRequest> s_SceneRequests = new List<SceneRequest>();
         private static readonly List<PendingDestroy> s_Destroys = new List<PendingDestroy>();
         private static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
+        private static readonly List<char> s_Typed = new List<char>();
         private static SceneData s_LoadingScene;
         private static SceneData s_DontDestroyScene;
         private static int s_Deferring;
@@ -102,9 +103,12 @@ namespace UnityEngine.StandIn
         }
 
         // IMGUI: the keys of this frame as KeyDown (its code, then its character) and KeyUp events,
-        // then the Repaint pass; each event after a Layout pass, as Unity sends them.
+        // then the characters typed since the last frame (see TypeText) the same way, then the
+        // Repaint pass; each event after a Layout pass, as Unity sends them.
         private static void CallOnGui()
         {
+            List<char> typed = new List<char>(s_Typed);
+            s_Typed.Clear();
             List<Component> receivers = s_Components.FindAll(c => !c.m_Destroyed && c.m_Started && c.m_EnabledCalled && FindMethod(c.GetType(), "OnGUI", 0) != null);
             if (receivers.Count == 0)
                 return;
@@ -116,6 +120,15 @@ namespace UnityEngine.StandIn
                 if (character != '\0')
                     events.Add(new Event { type = EventType.KeyDown, character = character });
                 events.Add(new Event { type = EventType.KeyUp, keyCode = key });
+            }
+            foreach (char character in typed)
+            {
+                KeyCode key = KeyOf(character);
+                if (key != KeyCode.None)
+                    events.Add(new Event { type = EventType.KeyDown, keyCode = key });
+                events.Add(new Event { type = EventType.KeyDown, character = character });
+                if (key != KeyCode.None)
+                    events.Add(new Event { type = EventType.KeyUp, keyCode = key });
             }
             events.Add(new Event { type = EventType.Repaint });
             foreach (Event e in events)
@@ -139,6 +152,28 @@ namespace UnityEngine.StandIn
             if (key >= KeyCode.Alpha0 && key <= KeyCode.Alpha9)
                 return (char)('0' + (key - KeyCode.Alpha0));
             return key == KeyCode.Space ? ' ' : '\0';
+        }
+
+        // The key that types a character (its letter, digit or the space bar), None for others.
+        private static KeyCode KeyOf(char character)
+        {
+            char c = char.ToLowerInvariant(character);
+            if (c >= 'a' && c <= 'z')
+                return KeyCode.A + (c - 'a');
+            if (c >= '0' && c <= '9')
+                return KeyCode.Alpha0 + (c - '0');
+            return c == ' ' ? KeyCode.Space : KeyCode.None;
+        }
+
+        /// <summary>
+        /// Text typed into the GUI (not through Input): the next frame's OnGUI gets each character
+        /// as a KeyDown with its key code, a KeyDown with the character and a KeyUp, in order, so
+        /// the focused text field takes it.
+        /// </summary>
+        public static void TypeText(string text)
+        {
+            if (!string.IsNullOrEmpty(text))
+                s_Typed.AddRange(text);
         }
 
         /// <summary>Runs frames of dt seconds for the given time, or until the game quits.</summary>
@@ -186,6 +221,7 @@ namespace UnityEngine.StandIn
             s_LoadingScene = null;
             s_Deferring = 0;
             Coroutines.Clear();
+            s_Typed.Clear();
             Time.Reset();
             Input.Reset();
             PlayerPrefs.Reset();

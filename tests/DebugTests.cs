@@ -1,0 +1,249 @@
+using System;
+using System.Linq;
+using Player;
+using Steamworks.StandIn;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Issue 12: debug mode (job 40), the developer console (job 39), achievements and store stats
+    /// (job 38).
+    /// </summary>
+    public class DebugTests
+    {
+        private const uint AppId = 573120;
+        private const ulong SteamId = 76561190000000001UL;
+        // The passphrase of the Steam build's settings (SceneData/MainMenu/BuildSettings_Steam).
+        private const string Passphrase = "debug";
+
+        /// <summary>A Player run; debug mode and the Steam client are off again afterwards.</summary>
+        private sealed class Session : IDisposable
+        {
+            public readonly PlayerRun Run = new PlayerRun();
+
+            public void Do(params string[] commands)
+            {
+                foreach (string command in commands)
+                    PlayerHost.Execute(command);
+            }
+
+            public void Type(string keys)
+            {
+                foreach (char c in keys)
+                    PlayerHost.Execute("key " + c);
+            }
+
+            public void Dispose()
+            {
+                Run.Dispose();
+                TPDebug.EnableAllInputs(false);
+                TPDebug.EnableFPS(false);
+                SteamStandIn.Reset();
+            }
+        }
+
+        /// <summary>The MainMenu scene with Steam running and the game owned.</summary>
+        private static Session Menu()
+        {
+            Session session = new Session();
+            SteamStandIn.Start(AppId, SteamId, "english");
+            PlayerHost.Start("MainMenu");
+            return session;
+        }
+
+        /// <summary>
+        /// The Game scene played alone. With storeObjects, the test's own call first adds what the
+        /// first scene would hold for it: the Steam client's manager and, with checker, the Steam
+        /// store's checker, kept across the scene load.
+        /// </summary>
+        private static Session Game(bool storeObjects = false, bool checker = true)
+        {
+            Session session = new Session();
+            if (storeObjects)
+            {
+                GameObject store = new GameObject("Store");
+                store.SetActive(false);
+                store.AddComponent(typeof(Logic).Assembly.GetType("SteamManager"));
+                if (checker)
+                    store.AddComponent<SteamChecker>();
+                UnityEngine.Object.DontDestroyOnLoad(store);
+                store.SetActive(true);
+            }
+            PlayerHost.Start("Game");
+            PlayerHost.Execute("wait 2");
+            return session;
+        }
+
+        /// <summary>The console's log as drawn in the last frame, or null when it is not drawn.</summary>
+        private static string ConsoleText
+        {
+            get { return GuiHost.Controls.Where(c => c.Key == "textarea").Select(c => c.Value).FirstOrDefault(); }
+        }
+
+        private static CharacterEntity Character(string name)
+        {
+            return CharactersManager.Get()._Characters.First(c => c.name == name);
+        }
+
+        #region Job 40: debug mode
+
+        [Fact]
+        public void ThePassphraseTurnsDebugModeOnSoTheMenusDebugKeysActAndEndTurnsItOff()
+        {
+            using (Session menu = Menu())
+            {
+                string language = Localization.language;
+                menu.Do("key L");
+                Assert.Equal(language, Localization.language);
+
+                menu.Type(Passphrase);
+
+                Assert.True(TPDebug.__GlobalInputs);
+                menu.Do("key L");
+                Assert.NotEqual(language, Localization.language);
+
+                menu.Do("key End");
+
+                Assert.False(TPDebug.__GlobalInputs);
+                string switched = Localization.language;
+                menu.Do("key L");
+                Assert.Equal(switched, Localization.language);
+            }
+        }
+
+        [Fact]
+        public void AWrongKeyOrTheTimeRunningOutEndsTheAttemptAndTheNextKeyStartsAnother()
+        {
+            using (Session menu = Menu())
+            {
+                // A wrong key in the middle: the rest alone is no passphrase.
+                menu.Type("dex" + Passphrase.Substring(2));
+                Assert.False(TPDebug.__GlobalInputs);
+
+                // The time limit (10 s in the Steam build) runs out half way.
+                menu.Type(Passphrase.Substring(0, 3));
+                menu.Do("wait 10");
+                menu.Type(Passphrase.Substring(3));
+                Assert.False(TPDebug.__GlobalInputs);
+
+                // A fresh attempt after a wrong key succeeds.
+                menu.Type("x" + Passphrase);
+                Assert.True(TPDebug.__GlobalInputs);
+            }
+        }
+
+        [Fact]
+        public void WithoutBuildSettingsTheGameScenesPauseKeyTogglesDebugModeAndItsFKeysAct()
+        {
+            using (Session game = Game())
+            {
+                string item = DataLookup._ItemsDic.Keys.First();
+                int quantity = Inventory.Get().GetItemQuantity(item);
+
+                // The Game scene played alone holds no build settings: the passphrase does nothing.
+                game.Type(Passphrase);
+                Assert.False(TPDebug.__GlobalInputs);
+                game.Do("key F3");
+                Assert.Equal(quantity, Inventory.Get().GetItemQuantity(item));
+
+                game.Do("key Pause");
+                Assert.True(TPDebug.__GlobalInputs);
+
+                // F3 gives some of every item; F10 shows the frame rate.
+                game.Do("key F3", "key F10");
+                Assert.Equal(quantity + Inventory.Get().CustomDebug.QuantityAll, Inventory.Get().GetItemQuantity(item));
+                Assert.True(TPDebug.__FPSDisplayed);
+
+                game.Do("key Pause");
+                Assert.False(TPDebug.__GlobalInputs);
+                game.Do("key F3");
+                Assert.Equal(quantity + Inventory.Get().CustomDebug.QuantityAll, Inventory.Get().GetItemQuantity(item));
+            }
+        }
+
+        #endregion
+
+        #region Job 39: the developer console
+
+        [Fact]
+        public void InDebugModeF2ShowsTheConsoleWhichRunsATypedCommandAndPrintsItsOutput()
+        {
+            using (Session menu = Menu())
+            {
+                menu.Do("key F2");
+                Assert.False(DevConsoleHolder.Get().Visible);
+
+                menu.Type(Passphrase);
+                menu.Do("key F2");
+                Assert.True(DevConsoleHolder.Get().Visible);
+                Assert.Equal("CommandInputField", PlayerHost.FocusedGuiTextField());
+
+                menu.Do("Help");
+                Assert.Contains("> Help\n", ConsoleText);
+                Assert.Contains("--- Hotkeys ---", ConsoleText);
+                Assert.DoesNotContain("--- Commands ---", ConsoleText);
+                Assert.Contains("> Help", PlayerHost.Show());
+
+                menu.Do("SetDifficultyModifier StateGainMultiplier 1.5");
+                float value = 0f;
+                Assert.True(MenuLogic.Get()._DifficultyManager.GetDifficultyModifier(E_DifficultyModifierID.StateGainMultiplier, ref value));
+                Assert.Equal(1.5f, value);
+
+                menu.Do("Help --all");
+                Assert.Contains("--- Commands ---", ConsoleText);
+                Assert.Contains("SetDifficultyModifier(", ConsoleText);
+                Assert.Contains("AddToSkillValue(", ConsoleText);
+
+                menu.Do("Clear");
+                Assert.Equal(string.Empty, ConsoleText);
+
+                menu.Do("Hide");
+                Assert.False(DevConsoleHolder.Get().Visible);
+                Assert.Null(ConsoleText);
+                Assert.Null(PlayerHost.FocusedGuiTextField());
+            }
+        }
+
+        [Fact]
+        public void AMistypedArgumentIsRefusedWithTheConsolesMessageAndAMistypedNameRunsNothing()
+        {
+            using (Session menu = Menu())
+            {
+                menu.Type(Passphrase);
+                menu.Do("key F2");
+
+                menu.Do("SetDifficultyModifier NoSuchModifier 1.5");
+                Assert.Contains("<color=red>Error</color> : parameter <b>NoSuchModifier</b> cannot be converted to <b>E_DifficultyModifierID</b>", ConsoleText);
+
+                menu.Do("SetDifficultyModifier StateGainMultiplier many");
+                Assert.Contains("parameter <b>many</b> cannot be converted to <b>System.Single</b>", ConsoleText);
+
+                menu.Do("SetDificultyModifier StateGainMultiplier 1.5");
+                Assert.EndsWith("> SetDificultyModifier StateGainMultiplier 1.5\n", ConsoleText);
+                float value = 0f;
+                MenuLogic.Get()._DifficultyManager.GetDifficultyModifier(E_DifficultyModifierID.StateGainMultiplier, ref value);
+                Assert.NotEqual(1.5f, value);
+            }
+        }
+
+        [Fact]
+        public void TheConsolesHistoryBringsBackTheLastCommands()
+        {
+            using (Session menu = Menu())
+            {
+                menu.Type(Passphrase);
+                menu.Do("key F2", "Help", "Clear", "key UpArrow", "key UpArrow");
+
+                Assert.Contains(GuiHost.Controls, c => c.Key == "textfield CommandInputField" && c.Value == "Help");
+
+                menu.Do("key Return");
+                Assert.Contains("--- Hotkeys ---", ConsoleText);
+            }
+        }
+
+        #endregion
+    }
+}
