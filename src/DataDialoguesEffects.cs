@@ -19,7 +19,7 @@ public static class DataDialoguesEffects
 		// Entity dialogue (Rune01): the runes were read, by the dialogue's actor.
 		{
 			"DIALOGUE_D0002_008",
-			new DataUIEList_And(DataUIE.AddToSkill("Knowledge", new UnityEngine.Vector2(1f, 1f)))
+			new DataUIEList_And(DataUIE.AddToSkill("Intelligence", new UnityEngine.Vector2(1f, 1f)))
 		},
 		// First night's dialogue: the watch kept the fire going.
 		{

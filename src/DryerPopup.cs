@@ -22,6 +22,8 @@ public class DryerPopup : CampEntityBasicPopup
         public string DryEffectListId;
         [Tooltip("Effect list run when the dried food is collected.")]
         public string CollectEffectListId;
+        [Tooltip("What the inventory must hold, beside the food, to put it to dry (what its drying effect list takes).")]
+        public DataInventoryEntry[] RequiredItems;
         [Tooltip("The button putting this food to dry.")]
         public UIButton DryBtn;
         [Tooltip("The slots this food can dry in; none for any slot of the rack.")]
@@ -195,7 +197,8 @@ public class DryerPopup : CampEntityBasicPopup
     }
 
     /// <summary>
-    /// A food can be put to dry while a slot for it is empty and the inventory holds some.
+    /// A food can be put to dry while a slot for it is empty and the inventory holds some, and what
+    /// drying it takes.
     /// </summary>
     protected void RefreshDryButtons()
     {
@@ -229,7 +232,21 @@ public class DryerPopup : CampEntityBasicPopup
 
     protected bool CanDry(DryableFood food)
     {
-        return food != null && GetEmptySlot(food) != null && TPSingleton<Inventory>.Get().GetItemQuantity(food.ItemId) > 0;
+        if (food == null || GetEmptySlot(food) == null || TPSingleton<Inventory>.Get().GetItemQuantity(food.ItemId) <= 0)
+        {
+            return false;
+        }
+        if (food.RequiredItems != null)
+        {
+            for (int i = 0; i < food.RequiredItems.Length; i++)
+            {
+                if (food.RequiredItems[i] != null && TPSingleton<Inventory>.Get().GetItemQuantity(food.RequiredItems[i].ItemId) < food.RequiredItems[i].Quantity)
+                {
+                    return false;
+                }
+            }
+        }
+        return true;
     }
 
     /// <summary>

@@ -70,8 +70,8 @@ public class GameOverInfosCreator : TPBehavior
 
             // The version tag is saved beside the data, and both keys share the game-over prefix
             // so they land in the same file.
-            global::ES2.Save<float>(1.05f, SaveManager.GetGameOverSavePrefix() + "?tag=SaveVersion");
-            global::ES2.Save<DataGameOverInfos>(gameOverInfos, SaveManager.GetGameOverSavePrefix() + "?tag=GameOverInfos");
+            global::ES2.Save<float>(1.05f, SaveManager.GetGameOverSavePrefix() + "SaveVersion");
+            global::ES2.Save<DataGameOverInfos>(gameOverInfos, SaveManager.GetGameOverSavePrefix() + "GameOverInfos");
         }
     }
 }

@@ -30,7 +30,7 @@ namespace Tests
                     PlayerHost.Execute(command);
             }
 
-            public void Type(string keys)
+            public void PressKeys(string keys)
             {
                 foreach (char c in keys)
                     PlayerHost.Execute("key " + c);
@@ -55,15 +55,16 @@ namespace Tests
         }
 
         /// <summary>
-        /// The Game scene played alone. With storeObjects, the test's own call first adds what the
-        /// first scene would hold for it: the Steam client's manager and, with checker, the Steam
-        /// store's checker, kept across the scene load.
+        /// The Game scene played alone. With steam, the test's own calls first set Steam running
+        /// and owned and add what the first scene would hold for the Game scene: the Steam
+        /// client's manager and, with checker, the Steam store's checker, kept across the load.
         /// </summary>
-        private static Session Game(bool storeObjects = false, bool checker = true)
+        private static Session Game(bool steam = false, bool checker = true)
         {
             Session session = new Session();
-            if (storeObjects)
+            if (steam)
             {
+                SteamStandIn.Start(AppId, SteamId, "english");
                 GameObject store = new GameObject("Store");
                 store.SetActive(false);
                 store.AddComponent(typeof(Logic).Assembly.GetType("SteamManager"));
@@ -99,7 +100,7 @@ namespace Tests
                 menu.Do("key L");
                 Assert.Equal(language, Localization.language);
 
-                menu.Type(Passphrase);
+                menu.PressKeys(Passphrase);
 
                 Assert.True(TPDebug.__GlobalInputs);
                 menu.Do("key L");
@@ -120,17 +121,17 @@ namespace Tests
             using (Session menu = Menu())
             {
                 // A wrong key in the middle: the rest alone is no passphrase.
-                menu.Type("dex" + Passphrase.Substring(2));
+                menu.PressKeys("dex" + Passphrase.Substring(2));
                 Assert.False(TPDebug.__GlobalInputs);
 
                 // The time limit (10 s in the Steam build) runs out half way.
-                menu.Type(Passphrase.Substring(0, 3));
+                menu.PressKeys(Passphrase.Substring(0, 3));
                 menu.Do("wait 10");
-                menu.Type(Passphrase.Substring(3));
+                menu.PressKeys(Passphrase.Substring(3));
                 Assert.False(TPDebug.__GlobalInputs);
 
                 // A fresh attempt after a wrong key succeeds.
-                menu.Type("x" + Passphrase);
+                menu.PressKeys("x" + Passphrase);
                 Assert.True(TPDebug.__GlobalInputs);
             }
         }
@@ -144,7 +145,7 @@ namespace Tests
                 int quantity = Inventory.Get().GetItemQuantity(item);
 
                 // The Game scene played alone holds no build settings: the passphrase does nothing.
-                game.Type(Passphrase);
+                game.PressKeys(Passphrase);
                 Assert.False(TPDebug.__GlobalInputs);
                 game.Do("key F3");
                 Assert.Equal(quantity, Inventory.Get().GetItemQuantity(item));
@@ -152,10 +153,11 @@ namespace Tests
                 game.Do("key Pause");
                 Assert.True(TPDebug.__GlobalInputs);
 
-                // F3 gives some of every item; F10 shows the frame rate.
+                // F3 gives some of every item; F10 shows or hides the frame rate.
+                bool fps = TPDebug.__FPSDisplayed;
                 game.Do("key F3", "key F10");
                 Assert.Equal(quantity + Inventory.Get().CustomDebug.QuantityAll, Inventory.Get().GetItemQuantity(item));
-                Assert.True(TPDebug.__FPSDisplayed);
+                Assert.Equal(!fps, TPDebug.__FPSDisplayed);
 
                 game.Do("key Pause");
                 Assert.False(TPDebug.__GlobalInputs);
@@ -176,7 +178,7 @@ namespace Tests
                 menu.Do("key F2");
                 Assert.False(DevConsoleHolder.Get().Visible);
 
-                menu.Type(Passphrase);
+                menu.PressKeys(Passphrase);
                 menu.Do("key F2");
                 Assert.True(DevConsoleHolder.Get().Visible);
                 Assert.Equal("CommandInputField", PlayerHost.FocusedGuiTextField());
@@ -212,7 +214,7 @@ namespace Tests
         {
             using (Session menu = Menu())
             {
-                menu.Type(Passphrase);
+                menu.PressKeys(Passphrase);
                 menu.Do("key F2");
 
                 menu.Do("SetDifficultyModifier NoSuchModifier 1.5");
@@ -230,17 +232,106 @@ namespace Tests
         }
 
         [Fact]
+        public void TheGameScenesConsoleChangesACharactersSkillStateAndTraitsAndRefusesAnUnknownCharacter()
+        {
+            using (Session game = Game())
+            {
+                CharacterEntity blodeuwedd = Character("Blodeuwedd");
+                float strength = blodeuwedd.GetSkillOriginalValue("Strength", false, true);
+                game.Do("key Pause", "key F2");
+                Assert.True(DevConsoleHolder.Get().Visible);
+
+                game.Do("AddToSkillValue Blodeuwedd Strength 10");
+                Assert.Equal(strength + 10f, blodeuwedd.GetSkillOriginalValue("Strength", false, true));
+
+                game.Do("SetStateValueFromId Blodeuwedd Hunger 0.5", "GetStateValueFromId Blodeuwedd Hunger");
+                Assert.Equal(0.5f, blodeuwedd.GetStateValueFromId("Hunger"));
+                Assert.EndsWith("> GetStateValueFromId Blodeuwedd Hunger\n0.5\n", ConsoleText);
+
+                // The trait (Charisma +5) is the command's result, printed by the console.
+                float charisma = blodeuwedd.GetSkillModifiedValue("Charisma", false, true);
+                game.Do("AddTrait Blodeuwedd Gentleman");
+                Assert.True(blodeuwedd._SavedData.Traits.ContainsKey("Gentleman"));
+                Assert.Equal(charisma + 5f, blodeuwedd.GetSkillModifiedValue("Charisma", false, true));
+                Assert.EndsWith("> AddTrait Blodeuwedd Gentleman\nCharacterTrait\n", ConsoleText);
+
+                game.Do("AddToSkillValue Nobody Strength 10", "AddToSkillValue Blodeuwedd Strength ten");
+                Assert.Contains("<color=red>Error</color> : target <b>Nobody</b> cannot be converted to <b>CharacterEntity</b>", ConsoleText);
+                Assert.Contains("<color=red>Error</color> : parameter <b>ten</b> cannot be converted to <b>System.Single</b>", ConsoleText);
+                Assert.Equal(strength + 10f, blodeuwedd.GetSkillOriginalValue("Strength", false, true));
+            }
+        }
+
+        [Fact]
         public void TheConsolesHistoryBringsBackTheLastCommands()
         {
             using (Session menu = Menu())
             {
-                menu.Type(Passphrase);
+                menu.PressKeys(Passphrase);
                 menu.Do("key F2", "Help", "Clear", "key UpArrow", "key UpArrow");
 
                 Assert.Contains(GuiHost.Controls, c => c.Key == "textfield CommandInputField" && c.Value == "Help");
 
                 menu.Do("key Return");
                 Assert.Contains("--- Hotkeys ---", ConsoleText);
+            }
+        }
+
+        #endregion
+
+        #region Job 38: achievements and store stats
+
+        // The game's triggers of this session: a flag that an achievement's condition follows
+        // (Exploration_05) and an item forged (the ItemsForgedCount stat; rope comes 5 at a time).
+        private static void FlagAndForge()
+        {
+            CActionEffect.SetFlag("VOLCANO-SURVIVOR", true);
+            Crafting.Get().SetRecipeValue(DataForgingRecipes.GetForgingRecipe("Recipe_Rope1"), 30f);
+            PlayerHost.Execute("wait 0.5");
+        }
+
+        [Fact]
+        public void WithSteamRunningTheSessionsAchievementsAndStatsReachSteamOnTheirTriggers()
+        {
+            using (Session game = Game(steam: true))
+            {
+                Assert.True(game.Run.Logged("Received stats and achievements from Steam"));
+                Assert.False(SteamStandIn.StoredAchievement("Exploration_05"));
+
+                FlagAndForge();
+
+                Assert.True(SteamStandIn.StoredAchievement("Exploration_05"));
+                Assert.True(game.Run.Logged("Achievement 'Exploration_05' unlocked!"));
+                Assert.Equal(5, SteamStandIn.StoredStat("ItemsForgedCount"));
+                Assert.Equal(5, Inventory.Get().GetItemQuantity("Rope"));
+            }
+        }
+
+        [Fact]
+        public void WithoutSteamNothingIsSentAndNothingFails()
+        {
+            using (Session game = Game())
+            {
+                int exceptions = Engine.Exceptions.Count;
+
+                FlagAndForge();
+
+                Assert.Equal(exceptions, Engine.Exceptions.Count);
+                Assert.Equal(5, Inventory.Get().GetItemQuantity("Rope"));
+                Assert.False(SteamStandIn.StoredAchievement("Exploration_05"));
+                Assert.Equal(0, SteamStandIn.StoredStat("ItemsForgedCount"));
+            }
+        }
+
+        [Fact]
+        public void WithoutTheSteamStoresCheckerTheSessionsConditionsAreNotFollowedButStatsStillGo()
+        {
+            using (Session game = Game(steam: true, checker: false))
+            {
+                FlagAndForge();
+
+                Assert.False(SteamStandIn.StoredAchievement("Exploration_05"));
+                Assert.Equal(5, SteamStandIn.StoredStat("ItemsForgedCount"));
             }
         }
 

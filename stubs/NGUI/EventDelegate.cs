@@ -4,7 +4,8 @@
 // as that object and the method's name, the serialized form Unity copies (Instantiate points it at
 // the copy's component) and prefab data holds; another callback (a lambda) is kept as is. Two
 // delegates for the same method of the same object are equal, so List.Contains and Add find an
-// existing one.
+// existing one. A delegate the data names with parameters (mParameters: each an object, or a field or
+// property of it) calls the target's method that takes that many arguments.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -17,6 +18,7 @@ public class EventDelegate
 
     [SerializeField] private MonoBehaviour mTarget;
     [SerializeField] private string mMethodName;
+    [SerializeField] private Parameter[] mParameters;
 
     public bool oneShot;
 
@@ -59,13 +61,49 @@ public class EventDelegate
     {
         if (mCallback != null || ReferenceEquals(mTarget, null) || string.IsNullOrEmpty(mMethodName))
             return mCallback;
+        int count = mParameters != null ? mParameters.Length : 0;
         for (Type t = mTarget.GetType(); t != null && mCallback == null; t = t.BaseType)
         {
-            MethodInfo m = t.GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-            if (m != null && m.ReturnType == typeof(void))
-                mCallback = (Callback)Delegate.CreateDelegate(typeof(Callback), mTarget, m);
+            foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (m.Name != mMethodName || m.ReturnType != typeof(void) || m.GetParameters().Length != count)
+                    continue;
+                if (count == 0)
+                {
+                    mCallback = (Callback)Delegate.CreateDelegate(typeof(Callback), mTarget, m);
+                }
+                else
+                {
+                    MonoBehaviour target = mTarget;
+                    Parameter[] parameters = mParameters;
+                    mCallback = () => m.Invoke(target, Array.ConvertAll(parameters, p => p.value));
+                }
+                break;
+            }
         }
         return mCallback;
+    }
+
+    /// <summary>An argument of a delegate the data names: the object, or its field or property named `field`.</summary>
+    [Serializable]
+    public class Parameter
+    {
+        public UnityEngine.Object obj;
+        public string field;
+
+        public object value
+        {
+            get
+            {
+                if (obj == null || string.IsNullOrEmpty(field))
+                    return obj;
+                FieldInfo f = obj.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (f != null)
+                    return f.GetValue(obj);
+                PropertyInfo p = obj.GetType().GetProperty(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                return p != null ? p.GetValue(obj, null) : null;
+            }
+        }
     }
 
     private bool Execute()

@@ -52,6 +52,8 @@ namespace Player
         // pieces (a prefab holds no link to the scene's objects).
         private static readonly List<KeyValuePair<Component, Dictionary<Type, Component>>> s_PrefabParts = new List<KeyValuePair<Component, Dictionary<Type, Component>>>();
         private static string s_DataFolder;
+        // The data assets the scene links, one object a file and type, as a scene's asset is one object.
+        private static readonly Dictionary<string, UnityEngine.Object> s_Assets = new Dictionary<string, UnityEngine.Object>();
 
         private static void Build(string sceneName, string[] roots)
         {
@@ -70,7 +72,6 @@ namespace Player
                 if (type == typeof(Camera))
                     go.tag = "MainCamera";
                 built.Add(go.AddComponent(type));
-                ApplyData(go);
             }
             // The scene's UI and managers stand under NGUI's root, as in the game's scenes.
             Component uiRoot = built.Find(c => c.GetType().Name == "UIRoot");
@@ -79,6 +80,9 @@ namespace Player
                 if (uiRoot != null && c.GetType().Assembly == s_Game)
                     c.transform.SetParent(uiRoot.transform, false);
             }
+            // The roots' data, once every root stands in place: a link may name another root ("@../DayManager").
+            foreach (Component c in built)
+                ApplyData(c.gameObject);
             Dictionary<Type, Component> shared = new Dictionary<Type, Component>();
             foreach (Component c in built)
                 shared[c.GetType()] = c;
@@ -200,6 +204,7 @@ namespace Player
             s_Given.Clear();
             s_Placed.Clear();
             s_PrefabParts.Clear();
+            s_Assets.Clear();
             s_Data = new Dictionary<string, List<string>>();
             s_DataFolder = Path.Combine(AppContext.BaseDirectory, "SceneData", sceneName);
             List<string> files = new List<string> { Path.Combine(AppContext.BaseDirectory, "SceneData", "Common.json") };
@@ -359,7 +364,12 @@ namespace Player
             foreach (string kind in new[] { ".asset.json", ".controller.json" })
             {
                 if (File.Exists(stem + kind))
-                    return Serializer.LoadAssetFile(stem + kind, type, ResolveSceneLink);
+                {
+                    UnityEngine.Object asset;
+                    if (!s_Assets.TryGetValue(stem + kind + "|" + type.FullName, out asset) || asset == null)
+                        s_Assets[stem + kind + "|" + type.FullName] = asset = Serializer.LoadAssetFile(stem + kind, type, ResolveSceneLink);
+                    return asset;
+                }
             }
             string folder = Path.GetDirectoryName(stem);
             foreach (string candidate in Directory.Exists(folder) ? Directory.GetFiles(folder, link + ".*") : new string[0])

@@ -271,6 +271,16 @@ namespace UnityEngine.StandIn
                     : fields.Find(f => f.Name == p.Name);
                 if (field == null)
                     throw new InvalidDataException("No serialized field '" + p.Name + "' in " + target.GetType().Name);
+                // A nested serializable object that the data gives in parts (several entries or
+                // files) takes each part in turn: its other fields keep their values.
+                object current = field.GetValue(target);
+                JsonElement typeName;
+                if (current != null && p.Value.ValueKind == JsonValueKind.Object && IsSerializableClass(field.FieldType)
+                    && (!p.Value.TryGetProperty("$type", out typeName) || FindType(typeName.GetString()) == current.GetType()))
+                {
+                    Populate(current, p.Value, resolve);
+                    continue;
+                }
                 field.SetValue(target, Convert(p.Value, field.FieldType, resolve));
             }
         }
