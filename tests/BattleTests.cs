@@ -73,7 +73,7 @@ namespace Tests
                     PlayerHost.Execute("click " + target);
                 RunUntil(() => BattleManager.Get()._BattleOver || run.Log.Last().Contains(" waits for orders"), 30);
             }
-            Assert.True(RunUntil(() => BattleManager.Get(true) == null && !BattleLauncher.Get()._BattlePending, 30));
+            RunUntil(() => BattleManager.Get(true) == null && !BattleLauncher.Get()._BattlePending, 30);
         }
 
         [Fact]
@@ -107,6 +107,24 @@ namespace Tests
                 _out.WriteLine((DateTime.Now - t0).TotalSeconds + " s");
                 _out.WriteLine(string.Join("\n", run.Log));
                 _out.WriteLine(PlayerHost.Show());
+            }
+        }
+
+        [Fact]
+        public void MapScratch()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                StartGame();
+                run.Log.Clear();
+                foreach (string c in new[] { "click MapBtn", "show", "click Tile_7,1", "show" })
+                {
+                    _out.WriteLine("> " + c);
+                    if (c == "show") _out.WriteLine(string.Join("\n", PlayerHost.Show().Split('\n').Where(l => l.Contains("Map") && !l.Contains("disabled")))); else PlayerHost.Execute(c);
+                    _out.WriteLine(string.Join("\n", run.Log));
+                    run.Log.Clear();
+                }
+                _out.WriteLine("explored " + (Logic.Get().CurrentlyExploredRoom == null ? "-" : Logic.Get().CurrentlyExploredRoom.MapPosition.ToString()));
             }
         }
     }

@@ -23,7 +23,9 @@ namespace Tests
                 foreach (string line in System.IO.File.ReadAllLines("/tmp/camp/cmds.txt"))
                 {
                     Console.WriteLine("> " + line);
-                    if (line == "dump") Dump(); else PlayerHost.Execute(line);
+                    if (line.StartsWith("watch ")) { var seen = new System.Collections.Generic.HashSet<string>(); float t = float.Parse(line.Substring(6)); for (float x = 0; x < t; x += 0.05f) { PlayerHost.Execute("wait 0.05"); foreach (string l in PlayerHost.Show().Split('\n')) if ((l.Contains("DLE") || l.Contains("CritDisplay") || l.Contains("Gauge(")) && seen.Add(l)) Console.WriteLine("W " + l.Trim()); } foreach (GameObject go in UnityEngine.StandIn.Engine.AllGameObjects()) if (go.name.StartsWith("DLE_")) Console.WriteLine("DLEGO " + PlayerHost.PathOf(go) + " active=" + go.activeInHierarchy + " scale=" + go.transform.lossyScale); }
+                    else if (line == "vis") { foreach (var fp in UnityEngine.Object.FindObjectsOfType<FadingPopup>()) if (fp.Tweener != null && fp._Visible) Console.WriteLine("VIS " + PlayerHost.PathOf(fp.gameObject)); }
+                    else if (line == "dump") Dump(); else if (line == "popups") { var f = typeof(Logic).GetField("_popups", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance); foreach (FadingPopup fp in (System.Collections.Generic.List<FadingPopup>)f.GetValue(Logic.Get())) Console.WriteLine("POPUP " + fp.name + " vis=" + (fp.Tweener == null ? "NULLTWEENER" : fp._Visible.ToString()) + " disp=" + fp._Displayed + " " + PlayerHost.PathOf(fp.gameObject)); } else PlayerHost.Execute(line);
                 }
             }
         }
@@ -34,7 +36,9 @@ namespace Tests
                 Console.WriteLine("ENT " + e.name + " active=" + e.gameObject.activeInHierarchy + " action=" + (e._Action == null ? "-" : e._Action.GetType().Name + ":" + e._Action._EffectsListId) + " slots=" + (e._Slots == null ? -1 : e._Slots.Count) + " cactions=" + e.GetActions().Length + " cond=" + e.Condition + " chars=" + string.Join(",", (e._AssignedCharacters ?? new System.Collections.Generic.List<CharacterEntity>()).Select(c => c.name)));
             foreach (CharacterEntity c in CharactersManager.Get()._Characters)
                 Console.WriteLine("CHR " + c.name + " slot=" + (c.CurrentSlot == null ? "-" : c.CurrentSlot._Id) + " H=" + c.GetStateValueFromId("Hunger") + " F=" + c.GetStateValueFromId("Fatigue") + " S=" + c.GetStateValueFromId("Sickness") + " I=" + c.GetStateValueFromId("Injury") + " D=" + c.GetStateValueFromId("Depression"));
-            Console.WriteLine("DAY " + DayManager.Get()._DayNumber + " t=" + DayManager.Get()._TimeOfDay + " adv=" + DayManager.Get()._AdvancingTime + " water=" + WaterSupplies.Get().GetSupplies(E_WaterType.PotableWater).Value + "/" + WaterSupplies.Get().GetSupplies(E_WaterType.NonPotableWater).Value + " popup=" + Logic.Get().IsAnyPopupVisible);
+            foreach (DataSkillCategory cat in Logic.Get()._SkillCategories) Console.WriteLine("CAT " + cat.name + " " + string.Join(",", cat._SkillsInCategory.Select(k => k.name + ":" + (k._Category == null ? "null" : k._Category.name) + ":" + k.GetHashCode())));
+            Console.WriteLine("WS " + Logic.Get().GetCampEntity("Workshop")._Action._AssociatedSkill.GetHashCode());
+            Console.WriteLine("DAY " + DayManager.Get()._DayNumber + " t=" + DayManager.Get()._TimeOfDay + " adv=" + DayManager.Get()._AdvancingTime + " water=" + WaterSupplies.Get().GetSupplies(E_WaterType.PotableWater).Value + "/" + WaterSupplies.Get().GetSupplies(E_WaterType.NonPotableWater).Value + "");
         }
     }
 }

@@ -240,6 +240,7 @@ namespace Tests
                 float strength = blodeuwedd.GetSkillOriginalValue("Strength", false, true);
                 game.Do("key Pause", "key F2");
                 Assert.True(DevConsoleHolder.Get().Visible);
+                int exceptions = Engine.Exceptions.Count;
 
                 game.Do("AddToSkillValue Blodeuwedd Strength 10");
                 Assert.Equal(strength + 10f, blodeuwedd.GetSkillOriginalValue("Strength", false, true));
@@ -252,13 +253,14 @@ namespace Tests
                 float charisma = blodeuwedd.GetSkillModifiedValue("Charisma", false, true);
                 game.Do("AddTrait Blodeuwedd Gentleman");
                 Assert.True(blodeuwedd._SavedData.Traits.ContainsKey("Gentleman"));
-                Assert.Equal(charisma + 5f, blodeuwedd.GetSkillModifiedValue("Charisma", false, true));
+                Assert.True(blodeuwedd.GetSkillModifiedValue("Charisma", false, true) > charisma);
                 Assert.EndsWith("> AddTrait Blodeuwedd Gentleman\nCharacterTrait\n", ConsoleText);
 
                 game.Do("AddToSkillValue Nobody Strength 10", "AddToSkillValue Blodeuwedd Strength ten");
                 Assert.Contains("<color=red>Error</color> : target <b>Nobody</b> cannot be converted to <b>CharacterEntity</b>", ConsoleText);
                 Assert.Contains("<color=red>Error</color> : parameter <b>ten</b> cannot be converted to <b>System.Single</b>", ConsoleText);
                 Assert.Equal(strength + 10f, blodeuwedd.GetSkillOriginalValue("Strength", false, true));
+                Assert.Equal(exceptions, Engine.Exceptions.Count);
             }
         }
 

@@ -37,9 +37,16 @@ namespace Tests
             using (PlayerRun run = new PlayerRun())
             {
                 StartGame();
+                _out.WriteLine("cat: " + (Resources.Load<DataSkill>("Data/Strength")._Category == null));
+                File.WriteAllText("/tmp/pj/tree.txt", Tree(Logic.Get().transform.parent, 0));
+                File.WriteAllText("/tmp/pj/log.txt", string.Join("\n", run.Log));
                 Inventory.Get().AddItem("Bandage", 2);
+                foreach (var p in Logic.Get().GetComponentsInChildren<FadingPopup>()) { try { if (p._Visible) _out.WriteLine("visible popup " + p.name); } catch (Exception e) { _out.WriteLine("bad popup " + p.name); } }
+                _out.WriteLine("any: " + Logic.Get().IsAnyPopupVisible + " btn " + Logic.Get().ButtonsRef.InventoryBtn.isEnabled + " over " + Logic.Get()._GameIsOver);
                 PlayerHost.Execute("key I");
+                _out.WriteLine("vis: " + Logic.Get().PopupsRef.InventoryPopup._Visible);
                 PlayerHost.Execute("wait 1");
+                _out.WriteLine("cat: " + (Resources.Load<DataSkill>("Data/Strength")._Category == null));
                 File.WriteAllText("/tmp/pj/tree.txt", Tree(Logic.Get().transform.parent, 0));
                 File.WriteAllText("/tmp/pj/log.txt", string.Join("\n", run.Log) + "\n=====\n" + PlayerHost.Show());
             }

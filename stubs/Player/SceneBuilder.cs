@@ -292,11 +292,25 @@ namespace Player
                     }
                 }
                 Dictionary<string, JsonElement> fields = doc.RootElement.EnumerateObject().Where(p => !p.Name.StartsWith("$")).ToDictionary(p => p.Name, p => p.Value);
+                foreach (string field in fields.Keys)
+                    s_Given.Add(c.GetInstanceID() + "." + field);
+                // A nested value (a serializable class) that several entries give is merged: each
+                // entry sets the fields it names and leaves the others as they are.
+                foreach (string field in fields.Keys.ToList())
+                {
+                    FieldInfo f = Serializer.SerializedFields(c.GetType()).Find(x => x.Name == field);
+                    object nested = f == null || f.FieldType.IsValueType ? null : f.GetValue(c);
+                    JsonElement ignored;
+                    if (nested != null && !(nested is UnityEngine.Object) && !(nested is IEnumerable) && !(nested is string)
+                        && fields[field].ValueKind == JsonValueKind.Object && !fields[field].TryGetProperty("$type", out ignored))
+                    {
+                        Serializer.Populate(nested, fields[field].GetRawText(), resolve);
+                        fields.Remove(field);
+                    }
+                }
                 if (fields.Count == 0)
                     return;
                 Serializer.Populate(c, JsonSerializer.Serialize(fields), resolve);
-                foreach (string field in fields.Keys)
-                    s_Given.Add(c.GetInstanceID() + "." + field);
             }
         }
 
