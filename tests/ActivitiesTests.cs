@@ -71,14 +71,17 @@ namespace Tests
             return PlayerHost.Show().Contains(text);
         }
 
-        // Runs a coroutine of the game on Logic, as the game does, until it ends.
-        private static void Run(IEnumerator routine)
+        // Runs a coroutine of the game on Logic, as the game does, until it ends; the player
+        // answers the popups it waits for.
+        private static void Run(IEnumerator routine, Action answer = null)
         {
             bool done = false;
             Logic.Get().StartCoroutine(Then(routine, () => done = true));
             for (int i = 0; i < 120 && !done; i++)
             {
                 PlayerHost.Execute("wait 0.5");
+                if (answer != null)
+                    answer();
                 // The night's rotten food popup waits for the player.
                 if (Logic.Get().PopupsRef.RottenFoodPopup._Displayed)
                     Logic.Get().PopupsRef.RottenFoodPopup.Hide();
@@ -113,8 +116,13 @@ namespace Tests
         // The entity's action at execution, as time advancing runs it, for these characters.
         private static void Execute(string entity, params string[] actors)
         {
+            Execute(entity, null, actors);
+        }
+
+        private static void Execute(string entity, Action answer, params string[] actors)
+        {
             List<CharacterEntity> characters = actors.Select(id => CharactersManager.Get().GetCharacter(id)).ToList();
-            Run(Entity(entity)._Action.Execute(characters));
+            Run(Entity(entity)._Action.Execute(characters), answer);
         }
 
         private static T Field<T>(object target, string name)
@@ -224,11 +232,24 @@ namespace Tests
                 Assert.Equal(0, Items("Wood"));
                 Assert.Equal(0, Items("Stone"));
                 Assert.True(recipe.CurrentCraftValue > 0);
-                for (int i = 0; i < 5 && !recipe._CraftValueIsFull; i++)
-                    Execute("Workshop", "Eirik");
 
+                // Full: the flag goes up, the finished craft's popup waits for the player, then the
+                // new entity appears.
+                bool finished = false;
+                Action answer = () =>
+                {
+                    if (Logic.Get().PopupsRef.CraftingFinishedPopup._Displayed && !finished)
+                    {
+                        finished = Shows("CraftingFinishedPopup/titleLbl: Craftable_Name_CookingPot");
+                        Click("CraftingFinishedPopup/OkBtn");
+                    }
+                };
+                for (int i = 0; i < 5 && !recipe._CraftValueIsFull; i++)
+                    Execute("Workshop", answer, "Eirik");
+                Assert.True(finished);
                 Assert.True(GameFlags.Get().GetFlag("CAMP_ENTITY_CookingPot").value);
                 Assert.True(Entity("CookingPot").gameObject.activeSelf);
+                Assert.False(Entity("CookingPot")._WaitingToAppear);
                 Assert.Null(Crafting.Get().CurrentlySelectedRecipe);
                 Assert.True(recipe._IsAlreadyCrafted);
             }

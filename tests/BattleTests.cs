@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
+using DeadIn;
 using DeadIn.Battle;
 using Player;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace Tests
 {
@@ -16,15 +15,10 @@ namespace Tests
     /// </summary>
     public class BattleTests
     {
-        private readonly ITestOutputHelper _out;
-
-        public BattleTests(ITestOutputHelper output)
-        {
-            _out = output;
-        }
+        #region Helpers
 
         // A new Story game in profile 1 with the intro and the tutorial skipped, as the menu
-        // starts it: nothing stands between the camp and its player.
+        // starts it, and the battle effects at their fastest setting.
         private static void StartGame()
         {
             MenuSaveManager.SavePlayerProfileData_Internal(1, new SavedData_PlayerProfile());
@@ -42,7 +36,7 @@ namespace Tests
             return CharactersManager.Get().GetCharacter(id);
         }
 
-        // Runs the game until the condition holds (or the seconds run out).
+        // Runs the game until the condition holds, or the seconds run out.
         private static bool RunUntil(Func<bool> condition, float seconds)
         {
             for (float t = 0f; t < seconds && !condition(); t += 0.5f)
@@ -50,31 +44,42 @@ namespace Tests
             return condition();
         }
 
-        // The debug key's battle (debug mode on with Pause, then B), with the fighters of those
-        // cards of the choice popup; returns once the first fighter waits for orders.
-        private static void LaunchDebugBattle(PlayerRun run, params int[] cards)
+        private static bool WaitsForOrders(PlayerRun run)
         {
-            PlayerHost.Execute("key Pause");
-            PlayerHost.Execute("key B");
+            return run.Log.Count > 0 && run.Log.Last().Contains(" waits for orders");
+        }
+
+        // Picks the fighters of those cards in the choice popup and validates; returns once the
+        // first fighter waits for orders.
+        private static void ChooseFighters(PlayerRun run, params int[] cards)
+        {
             foreach (int card in cards)
                 PlayerHost.Execute("click Choice" + card);
             PlayerHost.Execute("click ValidateButton");
-            Assert.True(RunUntil(() => run.Log.Count > 0 && run.Log.Last().Contains(" waits for orders"), 20));
+            Assert.True(RunUntil(() => WaitsForOrders(run), 20));
         }
 
-        // Plays the human player's turns with the key of that skill (on the enemy when it
-        // targets someone) until the battle is over and the camp is back.
+        // Plays the human player's turns with the key of a skill (then a click on its target,
+        // when it has one) until the battle is over and the camp is back.
         private static void PlayBattle(PlayerRun run, string key, string target)
         {
-            for (int i = 0; i < 100 && BattleManager.Get(true) != null && !BattleManager.Get()._BattleOver; i++)
+            for (int i = 0; i < 100 && !BattleManager.Get()._BattleOver; i++)
             {
                 PlayerHost.Execute("key " + key);
                 if (target != null)
                     PlayerHost.Execute("click " + target);
-                RunUntil(() => BattleManager.Get()._BattleOver || run.Log.Last().Contains(" waits for orders"), 30);
+                RunUntil(() => BattleManager.Get()._BattleOver || WaitsForOrders(run), 30);
             }
-            RunUntil(() => BattleManager.Get(true) == null && !BattleLauncher.Get()._BattlePending, 30);
         }
+
+        private static bool BackToCamp()
+        {
+            return BattleManager.Get(true) == null && !BattleLauncher.Get()._BattlePending;
+        }
+
+        #endregion
+
+        #region Job 21: battles in the camp
 
         [Fact]
         public void ABattleOfTheDebugKeyIsPlayedTurnByTurnToAVictoryThatTheCampSees()
@@ -85,47 +90,357 @@ namespace Tests
                 float xp = Character("Blodeuwedd")._SavedData.XP;
                 run.Log.Clear();
 
-                LaunchDebugBattle(run, 0, 1);
+                PlayerHost.Execute("key Pause");
+                PlayerHost.Execute("key B");
+                Assert.True(Logic.Get().PopupsRef.BattleCharactersChoicePopup._Visible);
+                Assert.True(SaveManager.Get()._SaveBlocked);
+                ChooseFighters(run, 0, 1);
+
                 Assert.Contains("Battle: the battle starts (Sun, time of day 0): Ally1_Blodeuwedd (HP 15, AP 5, init 5, Front row), Ally2_Eirik (HP 15, AP 5, init 5, Front row) against Enemy1_Test (HP 10, AP 3, init 0, Front row)", run.Log);
                 Assert.Contains("Battle: round 1, turn order: Ally1_Blodeuwedd (init 5), Ally2_Eirik (init 5), Enemy1_Test (init 0)", run.Log);
+                Assert.Equal("Battle: Ally1_Blodeuwedd waits for orders; skills: 1. Melee Strike (1 AP), 2. Move (1 AP), 3. End Turn (0 AP)", run.Log.Last());
+                Assert.Contains("selectedCharacterInfoDisplay/Skills/Skill1/nameLbl: Melee Strike", PlayerHost.Show());
+
+                PlayerHost.Execute("key Alpha1");
+                Assert.Equal("Battle: Melee Strike selected; targets: Enemy1_Test", run.Log.Last());
+                PlayerHost.Execute("click Enemy1_Test");
+                Assert.True(RunUntil(() => run.Logged("Battle: Ally1_Blodeuwedd hits Enemy1_Test for 1 damage: HP 9/10"), 10));
+                Assert.Contains("Battle: Ally1_Blodeuwedd uses Melee Strike on Enemy1_Test (AP left 4)", run.Log);
+                Assert.Contains("Hud_Enemy1_Test/hpGauge/hpLbl: 9", PlayerHost.Show());
+
                 PlayBattle(run, "Alpha1", "Enemy1_Test");
-                _out.WriteLine(string.Join("\n", run.Log));
+                Assert.Contains("Battle: Ally2_Eirik's turn: HP 15/15, AP 5/5, Front row", run.Log);
+                Assert.Contains("Battle: Ally2_Eirik hits Enemy1_Test for 1 damage: HP 0/10", run.Log);
+                Assert.Contains("Battle: Enemy1_Test dies", run.Log);
+                Assert.Contains("Battle: victory", run.Log);
+
+                // The camp is back: the fight's scene is gone, and the fighters have fought.
+                Assert.True(RunUntil(BackToCamp, 30));
+                Assert.True(Logic.Get().KeyboardInputsAllowed);
+                Assert.False(SaveManager.Get()._SaveBlocked);
+                Assert.Equal(1, Character("Blodeuwedd")._SavedData.Statistics.FightCount);
+                Assert.Equal(5, Character("Blodeuwedd")._SavedData.Statistics.HitCount);
+                Assert.Equal(1, Character("Eirik")._SavedData.Statistics.KillCount);
+                Assert.Equal(0, Character("Kari")._SavedData.Statistics.FightCount);
+                Assert.Equal(xp + DataLookupBattle.__VICTORY_XPGAIN, Character("Blodeuwedd")._SavedData.XP, 3);
+                Assert.DoesNotContain("Hud_Enemy1_Test", PlayerHost.Show());
             }
         }
 
         [Fact]
-        public void ABattleLostEndsWithTheFightersDeadInTheCamp()
+        public void ABattleLostKillsItsFightersAndTheCampLosesThem()
         {
             using (PlayerRun run = new PlayerRun())
             {
                 StartGame();
                 run.Log.Clear();
-                DateTime t0 = DateTime.Now;
-                LaunchDebugBattle(run, 3);
+
+                PlayerHost.Execute("key Pause");
+                PlayerHost.Execute("key B");
+                ChooseFighters(run, 3);
+                // Moira ends each of her turns; the enemy's strategy strikes her every turn.
                 PlayBattle(run, "Alpha3", null);
-                PlayerHost.Execute("wait 5");
-                _out.WriteLine((DateTime.Now - t0).TotalSeconds + " s");
-                _out.WriteLine(string.Join("\n", run.Log));
-                _out.WriteLine(PlayerHost.Show());
+
+                Assert.Contains("Battle: Ally1_Moira ends its turn", run.Log);
+                Assert.Contains("Battle: Enemy1_Test hits Ally1_Moira for 1 damage: HP 14/15", run.Log);
+                Assert.Contains("Battle: round 5, turn order: Ally1_Moira (init 5), Enemy1_Test (init 0)", run.Log);
+                Assert.Contains("Battle: Ally1_Moira dies", run.Log);
+                Assert.Contains("Battle: defeat", run.Log);
+
+                // Back in the camp, her death is told; once it is read the battle is over.
+                Assert.True(RunUntil(() => Logic.Get().PopupsRef.CharacterDeathPopup._Visible, 30));
+                Assert.Contains("CharacterDeathPopup/deathCauseLbl: DeathCause_Battle", PlayerHost.Show());
+                Logic.Get().PopupsRef.CharacterDeathPopup.Hide();
+                Assert.True(RunUntil(BackToCamp, 10));
+                Assert.Null(Character("Moira"));
+                Assert.Equal(new[] { "Blodeuwedd", "Eirik", "Kari" }, CharactersManager.Get()._Characters.Select(c => c.name));
+                Assert.Equal(3, Logic.Get().CampRoom.GetCampEntity("Shelter")._AssignedCharacters.Count);
             }
         }
 
         [Fact]
-        public void MapScratch()
+        public void ARegisteredBattleWaitsForItsLaunchWithItsTargetsLockedInTheChoice()
         {
             using (PlayerRun run = new PlayerRun())
             {
                 StartGame();
-                run.Log.Clear();
-                foreach (string c in new[] { "click MapBtn", "show", "click Tile_7,1", "show" })
-                {
-                    _out.WriteLine("> " + c);
-                    if (c == "show") _out.WriteLine(string.Join("\n", PlayerHost.Show().Split('\n').Where(l => l.Contains("Map") && !l.Contains("disabled")))); else PlayerHost.Execute(c);
-                    _out.WriteLine(string.Join("\n", run.Log));
-                    run.Log.Clear();
-                }
-                _out.WriteLine("explored " + (Logic.Get().CurrentlyExploredRoom == null ? "-" : Logic.Get().CurrentlyExploredRoom.MapPosition.ToString()));
+                BattleLauncher launcher = BattleLauncher.Get();
+                List<CharacterEntity> kari = new List<CharacterEntity> { Character("Kari") };
+
+                // The effect lists the conversations run: a battle by ID, then none.
+                DataLookup.GetEffectsList("REGISTER_BATTLE").Execute(kari);
+                Assert.True(launcher._BattleWaiting);
+                Assert.Equal("Test", launcher._BattleData._Player2Characters.Single()._CharacterID);
+                DataLookup.GetEffectsList("UNREGISTER_BATTLE").Execute(kari);
+                Assert.False(launcher._BattlePending);
+                Assert.False(launcher.SetBattle("NoSuchBattle", kari) && launcher._BattlePending);
+                Assert.Null(launcher.TryLaunchBattle());
+
+                // Registered again, it starts when the conversation's end asks for it: Kari is
+                // chosen and locked; two more make three, and the other cards lock.
+                DataLookup.GetEffectsList("REGISTER_BATTLE").Execute(kari);
+                Assert.NotNull(launcher.TryLaunchBattle());
+                PlayerHost.Execute("wait 1");
+                BattleCharacterChoice[] cards = Logic.Get().PopupsRef.BattleCharactersChoicePopup.GetComponentsInChildren<BattleCharacterChoice>();
+                Assert.True(cards[2].Selected && cards[2].Locked);
+                Assert.False(cards[0].Selected || cards[0].Locked);
+                PlayerHost.Execute("click Choice2");
+                Assert.True(cards[2].Selected);
+                PlayerHost.Execute("click Choice0");
+                PlayerHost.Execute("click Choice1");
+                Assert.True(cards[3].Locked && !cards[3].Selected);
+                Assert.Equal(3, Logic.Get().PopupsRef.BattleCharactersChoicePopup._SelectedChoices.Count);
+
+                // A second battle can't be set while this one runs.
+                Assert.False(launcher.SetBattle("TEST", null));
+                PlayerHost.Execute("click ValidateButton");
+                Assert.True(RunUntil(() => WaitsForOrders(run), 20));
+                Assert.Contains(run.Log, l => l.StartsWith("Battle: the battle starts") && l.Contains("Ally1_Kari") && l.Contains("Ally2_Blodeuwedd") && l.Contains("Ally3_Eirik"));
+                Assert.Equal(1, Character("Kari")._SavedData.Statistics.FightCount);
             }
         }
+
+        [Fact]
+        public void TheCustomBattleOfShiftBFightsTheChosenEnemiesAndItsVictoryLootGoesToTheInventory()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                StartGame();
+                PlayerHost.Execute("key Pause");
+                Engine.PressKey(KeyCode.LeftShift);
+                PlayerHost.Execute("key B");
+                GameObject window = PlayerHost.Find("CustomBattlePopup/Window");
+                Assert.NotNull(window);
+                Assert.Equal(new[] { "TEST" }, window.transform.Find("BattleID").GetComponent<UIPopupList>().items);
+
+                Assert.True(NGUIStandIn.Select(window.transform.Find("BattleID").gameObject, "TEST"));
+                Assert.Equal("Test", window.transform.Find("Character1").GetComponent<UIPopupList>().value);
+                Assert.True(NGUIStandIn.Select(window.transform.Find("Character1").gameObject, DataBattlesList.__NPC_PLUNDERER));
+                Assert.Equal("#Custom#", window.transform.Find("BattleID").GetComponent<UIPopupList>().value);
+                int[] before = new[] { "Hemp", "Wheat", "Wool" }.Select(i => Inventory.Get().GetItemQuantity(i)).ToArray();
+                PlayerHost.Execute("click OkButton");
+                Assert.False(window.activeSelf);
+
+                run.Log.Clear();
+                ChooseFighters(run, 0);
+                Assert.Contains(run.Log, l => l.StartsWith("Battle: the battle starts") && l.EndsWith("against Enemy1_Plunderer (HP 10, AP 3, init 0, Front row)"));
+                PlayBattle(run, "Alpha1", "Enemy1_Plunderer");
+                Assert.Contains("Battle: victory", run.Log);
+
+                // The Plunderer's loot always holds hemp, wheat or wool for its looters.
+                Assert.Contains(run.Log, l => l.StartsWith("Battle: loot: "));
+                int[] after = new[] { "Hemp", "Wheat", "Wool" }.Select(i => Inventory.Get().GetItemQuantity(i)).ToArray();
+                Assert.True(after.Sum() > before.Sum());
+                Assert.True(RunUntil(BackToCamp, 30));
+            }
+        }
+
+        #endregion
+
+        #region Job 21: the battle's rules (the Fight scene alone)
+
+        // A fighter of the default class, standing in the fight scene's battlefield.
+        private static BattleCharacter Fighter(string id, bool player1, int lane, E_BattleRow row, int hp = 10, int ap = 3, int init = 0, int effectsRes = 0)
+        {
+            BattleLane battleLane = new GameObject(id + "Lane").AddComponent<BattleLane>();
+            battleLane.Setup(player1, lane, Vector3.zero, Vector3.right);
+            BattleCharacter fighter = new GameObject(id).AddComponent<BattleCharacter>();
+            DataBattleCharacterInfos infos = new DataBattleCharacterInfos(id).SetStats(hp, ap, init, effectsRes).SetClass(Resources.Load<DataBattleClass>("Data/Battle/Classes/Default"));
+            fighter.Init(infos, null, player1, battleLane, row, null);
+            BattleManager.Get()._Characters.Add(fighter);
+            return fighter;
+        }
+
+        // A skill as its asset file writes it.
+        private static DataBattleSkill Skill(string json)
+        {
+            DataBattleSkill skill = ScriptableObject.CreateInstance<DataBattleSkill>();
+            skill.name = "Skill";
+            Serializer.Populate(skill, json, null);
+            return skill;
+        }
+
+        private static DataBattleSkill Attack(int hit, int damageMin, int damageMax, int crit)
+        {
+            return Skill("{\"_attackFromFront\": {\"Hit\": " + hit + ", \"Damage\": {\"x\": " + damageMin + ", \"y\": " + damageMax + "}, \"Crit\": " + crit + "}}");
+        }
+
+        private static void Use(BattleCharacter caster, DataBattleSkill skill, BattleCharacter target)
+        {
+            BattleManager.Get().StartCoroutine(BattleManager.Get().UseSkill(caster, skill, target));
+            PlayerHost.Execute("wait 5");
+        }
+
+        [Fact]
+        public void TheTurnOrderGoesByInitiativeThenThePlayersSideThenTheLane()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                PlayerHost.Start("Fight");
+                BattleCharacter slow = Fighter("Slow", true, 0, E_BattleRow.Front, init: 2);
+                BattleCharacter enemy = Fighter("Enemy", false, 0, E_BattleRow.Front, init: 7);
+                BattleCharacter lane2 = Fighter("Lane2", true, 2, E_BattleRow.Front, init: 7);
+                BattleCharacter lane1 = Fighter("Lane1", true, 1, E_BattleRow.Back, init: 7);
+                BattleCharacter dead = Fighter("Dead", false, 1, E_BattleRow.Front, init: 9);
+                dead.Die();
+
+                Assert.Equal(new[] { lane1, lane2, enemy, slow }, BattleManager.Get().GetTurnOrder());
+
+                // An initiative debuff puts its bearer behind, never below 0.
+                enemy.AddBuff(new DataBattleBuff("Slowed").AddStatOffset(E_BuffEffectStat.Init, -10).SetIsDebuff(), 1);
+                Assert.Equal(0, enemy._InitWithOffsets);
+                Assert.Equal(new[] { lane1, lane2, slow, enemy }, BattleManager.Get().GetTurnOrder());
+                enemy.EndTurn();
+                Assert.Equal(7, enemy._InitWithOffsets);
+            }
+        }
+
+        [Fact]
+        public void AnAttackHitsWithItsHitChanceCritsWithItsCritChanceAndDealsItsDamageLessResistances()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                PlayerHost.Start("Fight");
+                BattleManager manager = BattleManager.Get();
+                BattleCharacter caster = Fighter("Caster", true, 0, E_BattleRow.Front);
+                BattleCharacter target = Fighter("Target", false, 0, E_BattleRow.Front);
+                BattleCharacter guardian = Fighter("Guardian", false, 1, E_BattleRow.Front);
+
+                Assert.All(Enumerable.Range(0, 20), i => Assert.Equal(E_AttackResultType.Miss, manager.ComputeAttackResult(caster, Attack(0, 2, 4, 0), target).ResultType));
+                List<DataBattleSkillAttackResult> hits = Enumerable.Range(0, 60).Select(i => manager.ComputeAttackResult(caster, Attack(100, 2, 4, 0), target)).ToList();
+                Assert.All(hits, r => Assert.Equal(E_AttackResultType.Hit, r.ResultType));
+                Assert.Equal(new[] { 2, 3, 4 }, hits.Select(r => r.Damage).Distinct().OrderBy(d => d));
+
+                // A crit multiplies the damage by the crit multiplier: 2 x 1.5 = 3.
+                DataBattleSkillAttackResult crit = manager.ComputeAttackResult(caster, Attack(100, 2, 2, 100), target);
+                Assert.Equal(E_AttackResultType.Crit, crit.ResultType);
+                Assert.Equal(3, crit.Damage);
+
+                // The caster's buffs add to the attack; the target's resistances take off it.
+                caster.AddBuff(new DataBattleBuff("Aim").AddStatOffset(E_BuffEffectStat.Hit, 100), 1);
+                Assert.Equal(E_AttackResultType.Hit, manager.ComputeAttackResult(caster, Attack(0, 2, 2, 0), target).ResultType);
+                target.AddBuff(new DataBattleBuff("Dodge").AddStatOffset(E_BuffEffectStat.HitResist, 200), 1);
+                Assert.Equal(E_AttackResultType.Miss, manager.ComputeAttackResult(caster, Attack(100, 2, 2, 0), target).ResultType);
+                target.Purge(E_BuffType.Buffs);
+                target.AddBuff(new DataBattleBuff("Armour").AddStatOffset(E_BuffEffectStat.DmgResist, 1), 1);
+                Assert.Equal(1, manager.ComputeAttackResult(caster, Attack(100, 2, 2, 0), target).Damage);
+                target.Purge(E_BuffType.All);
+
+                // A guarded target passes two thirds of the damage to its guardian.
+                target.SetGuardian(guardian);
+                Assert.True(target._Guarded);
+                Use(caster, Attack(100, 3, 3, 0), target);
+                Assert.Equal(9, target._Hp);
+                Assert.Equal(8, guardian._Hp);
+                Assert.True(run.Logged("Battle: Caster hits Target for 1 damage: HP 9/10"));
+                Assert.True(run.Logged("Battle: Guardian guards Target and takes 2 damage: HP 8/10"));
+                guardian.Die();
+                Assert.False(target._Guarded);
+            }
+        }
+
+        [Fact]
+        public void ASkillTakesItsApFromARowItAllowsOnTheTargetsItsRowAndLaneReach()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                PlayerHost.Start("Fight");
+                BattleManager manager = BattleManager.Get();
+                DataBattleSkill strike = Resources.Load<DataBattleClass>("Data/Battle/Classes/Default")._Skills[0];
+                BattleCharacter caster = Fighter("Caster", true, 0, E_BattleRow.Front);
+                BattleCharacter front0 = Fighter("Front0", false, 0, E_BattleRow.Front);
+                BattleCharacter front1 = Fighter("Front1", false, 1, E_BattleRow.Front);
+                BattleCharacter back2 = Fighter("Back2", false, 2, E_BattleRow.Back);
+
+                // Melee Strike: from the front row, on the enemies' front row, any lane.
+                Assert.Equal(new[] { front0, front1 }, manager.GetTargets(caster, strike));
+                Assert.Equal(new[] { front0 }, manager.GetTargets(caster, E_BattleGroundTargeting.Enemy, E_BattleRowTargeting.Front, E_BattleLaneTargeting.Self));
+                Assert.Equal(new[] { back2 }, manager.GetTargets(caster, E_BattleGroundTargeting.Enemy, E_BattleRowTargeting.Back, E_BattleLaneTargeting.Any));
+                Assert.Equal(new[] { front0, front1 }, manager.GetAffectedCharacters(Skill("{\"_hitsWholeRow\": true}"), front1));
+                Assert.True(manager.CanUseSkill(caster, strike));
+                Assert.False(manager.IsCornered(caster));
+
+                // The move takes the caster to the other row, from where the strike can't be used.
+                Use(caster, manager._moveDataSkill, caster);
+                Assert.Equal(E_BattleRow.Back, caster._GameplayRow);
+                Assert.Equal(2, caster.Ap);
+                Assert.True(run.Logged("Battle: Caster moves to the back row"));
+                Assert.False(manager.CanUseSkill(caster, strike));
+                Assert.True(manager.IsCornered(caster));
+                Assert.False(manager.IsCornered(caster, E_BattleRow.Front));
+
+                // Out of AP, nothing can be used; a new turn gives it all back.
+                caster.Ap = 0;
+                Assert.False(manager.CanUseSkill(caster, manager._moveDataSkill));
+                Assert.True(manager.CanUseSkill(caster, manager._endTurnDataSkill));
+                caster.StartTurn();
+                Assert.Equal(3, caster.Ap);
+            }
+        }
+
+        [Fact]
+        public void EffectsLastTheirTurnsAndAnOpponentMayResistTheHarmfulOnes()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                PlayerHost.Start("Fight");
+                BattleCharacter caster = Fighter("Caster", true, 0, E_BattleRow.Front);
+                BattleCharacter ally = Fighter("Ally", true, 1, E_BattleRow.Front, effectsRes: 100);
+                BattleCharacter enemy = Fighter("Enemy", false, 0, E_BattleRow.Front);
+                BattleCharacter resistant = Fighter("Resistant", false, 1, E_BattleRow.Front, effectsRes: 100);
+                DataBattleSkill debuff = Skill("{\"_noAttack\": true, \"_effects\": [{\"_buffID\": \"ArrowToTheKnee_Debuff\", \"_buffDuration\": 2}, {\"_healthOffset\": -3}]}");
+                DataBattleSkill buff = Skill("{\"_noAttack\": true, \"_groundTargeting\": \"Ally\", \"_effects\": [{\"_buffID\": \"FightForMe_Buff\"}, {\"_healthOffset\": 2}]}");
+
+                Use(caster, debuff, enemy);
+                Assert.Equal(1, enemy.GetBuffStacks("ArrowToTheKnee_Debuff"));
+                Assert.True(enemy._HasDebuffs);
+                Assert.Equal(7, enemy._Hp);
+                Assert.True(run.Logged("Battle: Enemy gets ArrowToTheKnee_Debuff for 2 turn(s)"));
+                Assert.True(run.Logged("Battle: Enemy's health changes by -3: HP 7/10"));
+                enemy.EndTurn();
+                Assert.True(enemy._HasDebuffs);
+                enemy.EndTurn();
+                Assert.False(enemy._HasDebuffs);
+
+                // An opponent resists harmful effects with its effects resistance; an ally doesn't
+                // resist help, and health never goes above its maximum.
+                Use(caster, debuff, resistant);
+                Assert.True(run.Logged("Battle: Resistant resists the effects"));
+                Assert.Equal(0, resistant.GetBuffStacks("ArrowToTheKnee_Debuff"));
+                Assert.Equal(10, resistant._Hp);
+                ally.TakeDamage(1);
+                Use(caster, buff, ally);
+                Assert.Equal(1, ally.GetBuffStacks("FightForMe_Buff"));
+                Assert.Equal(10, ally._Hp);
+            }
+        }
+
+        [Fact]
+        public void TheBattleIsWonWhenTheEnemiesAreDownAndLostWhenThePlayersAre()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                PlayerHost.Start("Fight");
+                BattleManager manager = BattleManager.Get();
+                BattleCharacter ally = Fighter("Ally", true, 0, E_BattleRow.Front);
+                BattleCharacter enemy1 = Fighter("Enemy1", false, 0, E_BattleRow.Front);
+                BattleCharacter enemy2 = Fighter("Enemy2", false, 1, E_BattleRow.Front);
+                DataBattleSkill lethal = Attack(100, 99, 99, 0);
+
+                Use(ally, lethal, enemy1);
+                Assert.True(enemy1._IsDead);
+                Assert.True(run.Logged("Battle: Enemy1 dies"));
+                Assert.Equal(1, ally._KillCount);
+                Assert.False(manager._BattleOver);
+                Assert.DoesNotContain(enemy1, manager.GetTurnOrder());
+
+                Use(enemy2, lethal, ally);
+                Assert.True(manager._BattleOver);
+                Assert.False(manager._PlayerWon);
+                Assert.Equal(10, ally._DamageReceived);
+            }
+        }
+
+        #endregion
     }
 }

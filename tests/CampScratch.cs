@@ -18,7 +18,8 @@ namespace Tests
                 foreach (string pref in new[] { "LoadProfileIndex=1", "LoadCheckpointIndex=-2", "SkipIntro=1", "SkipTuto=1" })
                     PlayerPrefs.SetInt(pref.Split('=')[0], int.Parse(pref.Split('=')[1]));
                 PlayerHost.Start("Game");
-                PlayerHost.Execute("wait 2");
+                for (int i = 0; i < 200 && !(Logic.Get()._IsStarted && Logic.Get().KeyboardInputsAllowed); i++) PlayerHost.Execute("wait 0.1");
+                PlayerHost.Execute("wait 1");
                 Dump();
                 foreach (string line in System.IO.File.ReadAllLines("/tmp/camp/cmds.txt"))
                 {

@@ -306,6 +306,12 @@ namespace Tests
                 Assert.True(game.Run.Logged("Achievement 'Exploration_05' unlocked!"));
                 Assert.Equal(5, SteamStandIn.StoredStat("ItemsForgedCount"));
                 Assert.Equal(5, Inventory.Get().GetItemQuantity("Rope"));
+
+                // A skill brought to its maximum unlocks Levels_01 by its id.
+                Assert.False(SteamStandIn.StoredAchievement("Levels_01"));
+                Character("Blodeuwedd").AddToSkillValue("Strength", 100f);
+                game.Do("wait 0.5");
+                Assert.True(SteamStandIn.StoredAchievement("Levels_01"));
             }
         }
 

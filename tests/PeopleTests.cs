@@ -41,14 +41,22 @@ namespace Tests
                 File.WriteAllText("/tmp/pj/tree.txt", Tree(Logic.Get().transform.parent, 0));
                 File.WriteAllText("/tmp/pj/log.txt", string.Join("\n", run.Log));
                 Inventory.Get().AddItem("Bandage", 2);
-                foreach (var p in Logic.Get().GetComponentsInChildren<FadingPopup>()) { try { if (p._Visible) _out.WriteLine("visible popup " + p.name); } catch (Exception e) { _out.WriteLine("bad popup " + p.name); } }
-                _out.WriteLine("any: " + Logic.Get().IsAnyPopupVisible + " btn " + Logic.Get().ButtonsRef.InventoryBtn.isEnabled + " over " + Logic.Get()._GameIsOver);
-                PlayerHost.Execute("key I");
-                _out.WriteLine("vis: " + Logic.Get().PopupsRef.InventoryPopup._Visible);
+                foreach (string c in new[] { "key I", "click SwitchToUseItemModeBtn", "click ItemSlot(Clone)", "click OkButton", "click FlagToQuickBarBtn", "click InventoryPopup/CloseButton", "wait 1" })
+                {
+                    PlayerHost.Execute(c);
+                    _out.WriteLine(c + " -> vis " + Logic.Get().PopupsRef.InventoryPopup._Visible + " use " + Logic.Get().PopupsRef.InventoryPopup._IsInUseItemMode + " sel " + (Logic.Get().PopupsRef.InventoryPopup.SelectedItemSlot == null ? "-" : Logic.Get().PopupsRef.InventoryPopup.SelectedItemSlot.AssignedItemId) + " bandages " + Inventory.Get().GetItemQuantity("Bandage") + " qv " + Logic.Get()._ItemsQuickView.Contains("Bandage"));
+                }
+                string before = PlayerHost.Show();
+                CharacterEntity kari = CharactersManager.Get().GetCharacter("Kari");
+                Logic.Get().PopupsRef.CharacterSheetPopup.Display("Kari");
                 PlayerHost.Execute("wait 1");
-                _out.WriteLine("cat: " + (Resources.Load<DataSkill>("Data/Strength")._Category == null));
-                File.WriteAllText("/tmp/pj/tree.txt", Tree(Logic.Get().transform.parent, 0));
-                File.WriteAllText("/tmp/pj/log.txt", string.Join("\n", run.Log) + "\n=====\n" + PlayerHost.Show());
+                kari.LevelUp(1);
+                foreach (string c in new[] { "click TraitsTab", "click CharacterSheetPopup/LevelUpPopup/OpenPopupButton", "click Choice0", "click LevelUpPopup/ValidateButton", "wait 1" })
+                {
+                    PlayerHost.Execute(c);
+                    _out.WriteLine(c + " -> traits " + string.Join(",", kari._TraitsManager._Traits.Keys) + " lvlups " + kari._LevelUpCount);
+                }
+                File.WriteAllText("/tmp/pj/log.txt", string.Join("\n", run.Log) + "\n=====\n" + before + "\n=====\n" + PlayerHost.Show());
             }
         }
     }

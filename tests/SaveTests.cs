@@ -69,5 +69,35 @@ namespace Tests
                 File.WriteAllText("/tmp/save/log.txt", "t " + t1 + " " + ms1 + " / " + t2 + " " + ms2 + "\n" + before + "\n-----\n" + after + "\n" + string.Join("\n", run.Log));
             }
         }
+    
+        [Fact]
+        public void ExploreDeath()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                List<string> loaded = new List<string>();
+                Engine.SceneLoaded += loaded.Add;
+                MenuSaveManager.SavePlayerProfileData_Internal(1, new SavedData_PlayerProfile());
+                PlayerPrefs.SetInt("LoadProfileIndex", 1);
+                PlayerPrefs.SetInt("LoadCheckpointIndex", -2);
+                PlayerPrefs.SetInt("SkipIntro", 1);
+                PlayerPrefs.SetInt("SkipTuto", 1);
+                StartGame();
+                var log = new System.Text.StringBuilder();
+                foreach (string id in new[] { "Blodeuwedd", "Eirik", "Kari", "Moira" })
+                    new DataUIE_RemoveCharacter(id, "Hunger").Execute(null);
+                for (int i = 0; i < 12; i++)
+                {
+                    PlayerHost.Execute("wait 2");
+                    log.AppendLine("T" + i + " scenes " + string.Join(",", loaded) + " dead " + string.Join(",", CharactersManager.Get(true) == null ? new string[0] : CharactersManager.Get()._Characters.Select(c => c.name + c._IsDead + c._IsDeathFinalized)));
+                    string show = PlayerHost.Show();
+                    if (i == 6) File.WriteAllText("/tmp/save/show6.txt", show);
+                    log.AppendLine(string.Join("\n", show.Split('\n').Where(l => l.Contains("DeathPopup") || l.Contains("BadEnd") || l.Contains("GameOver"))));
+                    if (show.Contains("CharacterDeathPopup/ContinueButton")) PlayerHost.Execute("click CharacterDeathPopup/ContinueButton");
+                }
+                File.WriteAllText("/tmp/save/death.txt", log + "\n-----\n" + string.Join("\n", run.Log));
+                Engine.SceneLoaded -= loaded.Add;
+            }
+        }
     }
 }

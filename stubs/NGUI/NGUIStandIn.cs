@@ -67,8 +67,9 @@ public static class NGUIStandIn
 
     /// <summary>
     /// A drag of `from` onto `to` with the left mouse button: press on from, OnDragStart, OnDrag (by the
-    /// distance between the two), OnDragOut/OnDragOver as the pointer reaches `to`, then on release
-    /// OnDragOut, OnDragEnd (UICamera.currentTouch.last being `to`), OnPress(false) and OnDrop.
+    /// distance between the two), OnDragOut/OnDragOver as the pointer reaches `to` (which becomes the
+    /// hovered object), then on release OnDragOut, OnDragEnd (UICamera.currentTouch.last being `to`),
+    /// OnPress(false), OnDrop, and the hover moving from `from` to `to`.
     /// </summary>
     public static bool Drag(GameObject from, GameObject to)
     {
@@ -86,7 +87,10 @@ public static class NGUIStandIn
         if (to != from)
         {
             UICamera.Notify(from, "OnDragOut", from);
+            // The pointer is over `to` now; while a drag goes on, NGUI sends drag events there
+            // instead of hover events.
             UICamera.currentTouch.last = to;
+            UICamera.hoveredObject = to;
             UICamera.Notify(to, "OnDragOver", from);
             UICamera.Notify(to, "OnDragOut", from);
         }
@@ -94,7 +98,12 @@ public static class NGUIStandIn
         UICamera.Notify(from, "OnPress", false);
         UICamera.Notify(to, "OnDrop", from);
         UICamera.currentTouch = null;
-        PointAt(to);
+        // Released, the hover follows the pointer again.
+        if (to != from)
+        {
+            UICamera.Notify(from, "OnHover", false);
+            UICamera.Notify(to, "OnHover", true);
+        }
         return true;
     }
 

@@ -1,5 +1,5 @@
 // The Player's host part: it sets up the engine stand-in (data folder, resources, scenes), starts a
-// scene, and carries out the commands a user types: click, key, text, slide, wait, show, quit;
+// scene, and carries out the commands a user types: click, key, text, drag, slide, wait, show, quit;
 // any other line goes to the GUI text field that has the keyboard focus (the game's console).
 using System;
 using System.Collections.Generic;
@@ -66,6 +66,9 @@ namespace Player
                 case "text":
                     Text(words.Length > 1 ? words[1] : string.Empty, words.Length > 2 ? words[2] : string.Empty);
                     break;
+                case "drag":
+                    Drag(words.Length > 1 ? words[1] : string.Empty, words.Length > 2 ? words[2] : string.Empty);
+                    break;
                 case "slide":
                     Slide(words.Length > 1 ? words[1] : string.Empty, words.Length > 2 ? words[2] : string.Empty);
                     break;
@@ -76,7 +79,7 @@ namespace Player
                     if (FocusedGuiTextField() != null)
                         TypeLine(line.Trim());
                     else
-                        Console.WriteLine("Player: unknown command '" + words[0] + "' (click <object>, key <KeyCode>, text <object> <text>, slide <object> <0..1>, wait <seconds>, show, quit; any other line is typed into the GUI text field that has the keyboard focus, such as the game's console)");
+                        Console.WriteLine("Player: unknown command '" + words[0] + "' (click <object>, key <KeyCode>, text <object> <text>, drag <object> <object>, slide <object> <0..1>, wait <seconds>, show, quit; any other line is typed into the GUI text field that has the keyboard focus, such as the game's console)");
                     break;
             }
             return !Engine.QuitRequested;
@@ -159,6 +162,22 @@ namespace Player
                 return;
             if (!NGUIStandIn.Submit(go, text))
                 Console.WriteLine("Player: '" + name + "' takes no text");
+            Engine.Run(SettleTime, FrameTime);
+        }
+
+        // Drags an object with the left mouse button and drops it on another (names without spaces).
+        private static void Drag(string fromName, string toName)
+        {
+            if (fromName.Length == 0 || toName.Length == 0)
+            {
+                Console.WriteLine("Player: drag takes two objects: drag <object> <object>");
+                return;
+            }
+            GameObject from = Find(fromName);
+            GameObject to = from == null ? null : Find(toName);
+            if (to == null)
+                return;
+            NGUIStandIn.Drag(from, to);
             Engine.Run(SettleTime, FrameTime);
         }
 
