@@ -53,7 +53,7 @@ public static class StringConverters
                 if (converterResult._ConvertibleToType == typeToConvert)
                 {
                     converterType = _converterTypes[i];
-                    break;
+                    return CreateConverter(converterType, typeToConvert);
                 }
                 else if (converterResult.CanConvertSubClass && typeToConvert.IsSubclassOf(converterResult._ConvertibleToType))
                 {

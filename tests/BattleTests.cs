@@ -44,9 +44,12 @@ namespace Tests
             return condition();
         }
 
+        // Whether the battle waits for the human player's orders: his fighter's turn, nothing
+        // being resolved (so he could at least end the turn).
         private static bool WaitsForOrders(PlayerRun run)
         {
-            return run.Log.Count > 0 && run.Log.Last().Contains(" waits for orders");
+            BattleManager manager = BattleManager.Get(true);
+            return manager != null && manager._CurrentCharacter != null && manager.CanPlayerUseSkill(manager._CurrentCharacter, manager._endTurnDataSkill);
         }
 
         // Picks the fighters of those cards in the choice popup and validates; returns once the
@@ -138,12 +141,25 @@ namespace Tests
                 PlayerHost.Execute("key Pause");
                 PlayerHost.Execute("key B");
                 ChooseFighters(run, 3);
-                // Moira ends each of her turns; the enemy's strategy strikes her every turn.
-                PlayBattle(run, "Alpha3", null);
 
-                Assert.Contains("Battle: Ally1_Moira ends its turn", run.Log);
+                // Moira steps back out of the enemy's reach: its strategy finds nothing to strike
+                // and it ends its turn.
+                PlayerHost.Execute("key Alpha2");
+                Assert.True(RunUntil(() => WaitsForOrders(run), 10));
+                Assert.Contains("Battle: Ally1_Moira moves to the back row", run.Log);
+                Assert.Contains("selectedCharacterInfoDisplay/Skills/Skill1: disabled", PlayerHost.Show());
+                PlayerHost.Execute("key Alpha3");
+                Assert.True(RunUntil(() => WaitsForOrders(run), 20));
+                Assert.Contains("Battle: Enemy1_Test ends its turn", run.Log);
+                Assert.DoesNotContain(run.Log, l => l.StartsWith("Battle: Enemy1_Test uses Melee Strike"));
+
+                // Back in front, she ends each of her turns; the enemy strikes her every turn.
+                PlayerHost.Execute("key Alpha2");
+                Assert.True(RunUntil(() => WaitsForOrders(run), 10));
+                PlayBattle(run, "Alpha3", null);
+                Assert.Contains("Battle: Ally1_Moira moves to the front row", run.Log);
                 Assert.Contains("Battle: Enemy1_Test hits Ally1_Moira for 1 damage: HP 14/15", run.Log);
-                Assert.Contains("Battle: round 5, turn order: Ally1_Moira (init 5), Enemy1_Test (init 0)", run.Log);
+                Assert.Contains("Battle: round 6, turn order: Ally1_Moira (init 5), Enemy1_Test (init 0)", run.Log);
                 Assert.Contains("Battle: Ally1_Moira dies", run.Log);
                 Assert.Contains("Battle: defeat", run.Log);
 
@@ -442,5 +458,42 @@ namespace Tests
         }
 
         #endregion
+
+        [Fact]
+        public void ExploreScratch()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                StartGame();
+                run.Log.Clear();
+                DateTime t0 = DateTime.Now;
+                CampEntity ex = Logic.Get().CampRoom.GetCampEntity("Exploration");
+                for (Transform t = ex.transform.Find("Slot0"); t != null; t = t.parent)
+                    Console.WriteLine(PlayerHost.PathOf(t.gameObject) + " active " + t.gameObject.activeSelf + " scale " + t.lossyScale + " shown " + PlayerHost.IsShown(t.gameObject) + " " + string.Join(",", t.GetComponents<Component>().Select(x => x.GetType().Name)));
+                Console.WriteLine("shelter slot shown " + PlayerHost.IsShown(Logic.Get().CampRoom.GetCampEntity("Shelter").transform.Find("Slot0").gameObject));
+                foreach (string c in new[] { "drag Kari Exploration/Slot0", "drag Eirik Exploration/Slot1" })
+                    PlayerHost.Execute(c);
+                Console.WriteLine(string.Join("\n", run.Log)); run.Log.Clear();
+                Console.WriteLine("kari " + PlayerHost.PathOf(Character("Kari").gameObject) + " eirik " + PlayerHost.PathOf(Character("Eirik").gameObject));
+                Character("Kari").AddToSkillValue("Stealth", 50);
+                Character("Eirik").AddToSkillValue("Stealth", 50);
+                foreach (string c in new[] { "key M", "click Tile_7,1", "key M", "click AdvanceTimeBtn" })
+                    PlayerHost.Execute(c);
+                RunUntil(() => !DayManager.Get()._AdvancingTime, 60);
+                Console.WriteLine("advance took " + (DateTime.Now - t0).TotalSeconds);
+                Console.WriteLine(string.Join("\n", run.Log.Where(l => !l.StartsWith("DataUIE")))); run.Log.Clear();
+                Room room = LevelData.Get().GetRoomAtPos(new Vector2Int(7, 1));
+                Console.WriteLine("explored " + room._IsExplored + " value " + room.ExploredValue + "/" + room._ExplorationNeededValue + " current explored " + Logic.Get().CurrentlyExploredRoom + " notif " + Logic.Get().MapButtonNotif._Value);
+                foreach (string c in new[] { "key M", "show", "click Tile_7,1", "wait 5", "show", "click BackToCampBtn", "wait 5" })
+                {
+                    Console.WriteLine("> " + c);
+                    if (c == "show") Console.WriteLine(string.Join("\n", PlayerHost.Show().Split('\n').Where(l => !l.Contains("disabled") && !l.Contains("CampEntitiesOnlyArh") && !l.Contains("questHud") && !l.Contains("DayManager")))); else PlayerHost.Execute(c);
+                    Console.WriteLine(string.Join("\n", run.Log));
+                    run.Log.Clear();
+                    Console.WriteLine("current " + Logic.Get().CurrentRoom.MapPosition);
+                }
+                Console.WriteLine("took " + (DateTime.Now - t0).TotalSeconds);
+            }
+        }
     }
 }

@@ -26,6 +26,8 @@ namespace Tests
                     Console.WriteLine("> " + line);
                     if (line.StartsWith("watch ")) { var seen = new System.Collections.Generic.HashSet<string>(); float t = float.Parse(line.Substring(6)); for (float x = 0; x < t; x += 0.05f) { PlayerHost.Execute("wait 0.05"); foreach (string l in PlayerHost.Show().Split('\n')) if ((l.Contains("DLE") || l.Contains("CritDisplay") || l.Contains("Gauge(")) && seen.Add(l)) Console.WriteLine("W " + l.Trim()); } foreach (GameObject go in UnityEngine.StandIn.Engine.AllGameObjects()) if (go.name.StartsWith("DLE_")) Console.WriteLine("DLEGO " + PlayerHost.PathOf(go) + " active=" + go.activeInHierarchy + " scale=" + go.transform.lossyScale); }
                     else if (line == "vis") { foreach (var fp in UnityEngine.Object.FindObjectsOfType<FadingPopup>()) if (fp.Tweener != null && fp._Visible) Console.WriteLine("VIS " + PlayerHost.PathOf(fp.gameObject)); }
+                    else if (line.StartsWith("flag ")) GameFlags.Get().GetFlag(line.Substring(5)).value = true;
+                    else if (line.StartsWith("give ")) { string[] w = line.Substring(5).Split(':'); Inventory.Get().AddItem(w[0], int.Parse(w[1])); }
                     else if (line == "dump") Dump(); else if (line == "popups") { var f = typeof(Logic).GetField("_popups", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance); foreach (FadingPopup fp in (System.Collections.Generic.List<FadingPopup>)f.GetValue(Logic.Get())) Console.WriteLine("POPUP " + fp.name + " vis=" + (fp.Tweener == null ? "NULLTWEENER" : fp._Visible.ToString()) + " disp=" + fp._Displayed + " " + PlayerHost.PathOf(fp.gameObject)); } else PlayerHost.Execute(line);
                 }
             }

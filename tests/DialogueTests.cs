@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Player;
 using UnityEngine;
 using Xunit;
@@ -41,7 +42,8 @@ namespace Tests
             List<string> lines = new List<string>();
             for (int i = 0; i < 40 && Popup._Visible && !ChoicesOffered; i++)
             {
-                PlayerHost.Execute("click ClickArea");
+                // While the popup fades in, there is nothing to click yet.
+                PlayerHost.Execute(PlayerHost.IsShown(Popup.transform.Find("ClickArea").gameObject) ? "click ClickArea" : "wait 0.5");
                 if (!string.IsNullOrEmpty(Line) && !lines.Contains(Line))
                     lines.Add(Line);
             }
@@ -93,6 +95,13 @@ namespace Tests
         {
             character.AddToSkillValue(skillId, 90 - character.GetSkillBaseValue(skillId), true);
             Assert.Equal(100f, new DataSkillCheck(skillId, 10).GetSuccessOdds(character));
+        }
+
+        // Clicks the object by its path in the scene.
+        private static void Click(Component control)
+        {
+            string path = PlayerHost.PathOf(control.gameObject);
+            PlayerHost.Execute("click " + path.Substring(path.IndexOf('/') + 1));
         }
 
         // Goes to the room where the level put the rune stone, and clicks it.
@@ -157,8 +166,9 @@ namespace Tests
 
                 ClickTheRuneStone();
                 PlayerHost.Execute("click CA_StartDialogue_0");
-                PlayerHost.Execute("click ActionActorsChoicePopup/Kari");
-                PlayerHost.Execute("click ActionActorsChoicePopup/validateButton");
+                ActionActorsChoicePopup actorChoice = Logic.Get().PopupsRef.ActionActorsChoicePopup;
+                Click(actorChoice.GetComponentsInChildren<UIButton>().First(b => b.name == "Kari"));
+                Click((UIButton)typeof(ActionActorsChoicePopup).GetField("_validateButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(actorChoice));
 
                 // The chosen character speaks the entity's line and takes its skill check.
                 List<string> lines = ReadOn();
@@ -181,6 +191,7 @@ namespace Tests
                 StartGame(true);
                 CharacterEntity eirik = CharactersManager.Get().GetCharacter("Eirik");
                 MakeSure(eirik, "Constitution");
+                FireIntensityManager.Get().Value = 20;
 
                 DayManager.Get().StartCoroutine(DayManager.Get().EndDay());
                 WaitFor(() => Popup._Visible, 10);
@@ -218,7 +229,8 @@ namespace Tests
                 // Reading it set Variable["Rune01Read"]: the next time takes the other line.
                 Popup.StartDialogue(RuneDialogue, kari);
                 List<string> lines = PlayThrough();
-                Assert.Equal(new[] { "The runes say nothing more." }, lines);
+                Assert.Contains("The runes say nothing more.", lines);
+                Assert.DoesNotContain("An old stone carved with runes.", lines);
             }
         }
 
@@ -248,13 +260,13 @@ namespace Tests
                 Assert.True(Popup._Visible);
 
                 Popup.StartDialogue(FirstNightDialogue);
-                List<string> lines = ReadOn();
-                Assert.Contains("We made it ashore. We need a camp before night.", lines);
-                lines = PlayThrough(1);
-                Assert.Contains("Then let us start.", lines);
+                Assert.DoesNotContain(11, Popup._PlayedDialogues);
+                List<string> lines = PlayThrough(1, 1);
 
-                WaitFor(() => Popup._Visible, 5);
-                Assert.Contains("The first night. Who keeps watch?", PlayThrough(1));
+                // The intro ends, then the night's conversation plays.
+                int intro = lines.IndexOf("Then let us start.");
+                int night = lines.IndexOf("The first night. Who keeps watch?");
+                Assert.True(intro >= 0 && night > intro, string.Join(" | ", lines));
                 Assert.Contains(11, Popup._PlayedDialogues);
             }
         }

@@ -2,102 +2,407 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Player;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 using Xunit;
 
 namespace Tests
 {
+    /// <summary>
+    /// Saving and loading a game, death and the game over (issue 6): save and quit with the
+    /// morning autosave and the day checkpoints (job 36), a save loaded into the Game scene
+    /// (job 4), the GameOver scene and its endings (job 37), the demo and convention builds (job 43).
+    /// </summary>
     public class SaveTests
     {
-        static string Dump()
-        {
-            var sb = new System.Text.StringBuilder();
-            sb.AppendLine("day " + DayManager.Get()._DayNumber + " tod " + DayManager.Get()._TimeOfDay + " weather " + DayManager.Get()._WeatherManager.Weather);
-            foreach (var c in CharactersManager.Get()._Characters)
-                sb.AppendLine(c.name + " states " + string.Join(",", c._SavedData.StatesValues) + " traits " + (c._SavedData.Traits == null ? "null" : string.Join(",", c._SavedData.Traits.Keys)) + " slot " + c._SavedData.SlotId + " H " + c.GetStateValueFromId("Hunger") + " skills " + string.Join(",", c._SavedData.Skills.Values));
-            foreach (var e in Logic.Get().CampRoom._Entities.OfType<CampEntity>())
-                sb.AppendLine("entity " + e.name + " cond " + e.Condition + " active " + e.gameObject.activeSelf);
-            foreach (var r in LevelData.Get()._Rooms.Cast<Room>().Where(r => r != null && r._IsExplored))
-                sb.Append(r.MapPosition + ":" + r._IsExplored + " ");
-            sb.AppendLine();
-            sb.AppendLine("inv " + string.Join(",", Inventory.Get()._Entries.Select(e => e.ItemId + "x" + e.Quantity)));
-            return sb.ToString();
-        }
+        private static readonly string[] StartingCharacters = { "Blodeuwedd", "Eirik", "Kari", "Moira" };
 
-        static float StartGame()
+        /// <summary>
+        /// A Player run of the Game scene in profile 1, with the PlayerPrefs the main menu leaves
+        /// (no intro, no tutorial) and, for a special build, the build settings the test's own
+        /// scene data adds to the scene.
+        /// </summary>
+        private sealed class Session : IDisposable
         {
-            PlayerHost.Start("Game");
-            float t = 0.5f;
-            while (t < 20f && !(Logic.Get(true) != null && Logic.Get()._IsStarted))
-            {
-                Engine.Frame(PlayerHost.FrameTime);
-                t += PlayerHost.FrameTime;
-            }
-            return t;
-        }
+            public readonly PlayerRun Run = new PlayerRun();
+            public readonly List<string> Loaded = new List<string>();
+            private readonly string _ownSceneData;
 
-        [Fact]
-        public void Explore()
-        {
-            using (PlayerRun run = new PlayerRun())
+            public Session(string buildSettings = null)
             {
-                MenuSaveManager.SavePlayerProfileData_Internal(1, new SavedData_PlayerProfile());
-                PlayerPrefs.SetInt("LoadProfileIndex", 1);
-                PlayerPrefs.SetInt("LoadCheckpointIndex", -2);
-                PlayerPrefs.SetInt("SkipIntro", 1);
-                PlayerPrefs.SetInt("SkipTuto", 1);
-                var sw = System.Diagnostics.Stopwatch.StartNew();
-                float t1 = StartGame();
-                long ms1 = sw.ElapsedMilliseconds;
-                var kari = CharactersManager.Get().GetCharacter("Kari");
-                kari.SetStateValueFromId("Hunger", 40);
-                kari.AddTrait("Gentleman");
-                Inventory.Get().AddItem("Wood", 3);
-                string before = Dump();
-                PlayerHost.Execute("click OptionsBtn");
-                File.WriteAllText("/tmp/save/show.txt", PlayerHost.Show() + "\nKIA " + Logic.Get().KeyboardInputsAllowed + " popup " + Logic.Get().IsAnyPopupVisible + " opt " + Logic.Get().ButtonsRef.OptionsBtn.isEnabled + " visible: " + string.Join(",", UnityEngine.Object.FindObjectsOfType<FadingPopup>().Where(p => { try { return p._Visible; } catch { return false; } }).Select(p => p.name)));
-                PlayerHost.Execute("click SaveAndQuitBtn");
-                PlayerHost.Execute("wait 3");
-                PlayerPrefs.SetInt("LoadCheckpointIndex", -1);
-                sw.Restart();
-                float t2 = StartGame();
-                long ms2 = sw.ElapsedMilliseconds;
-                string after; try { after = Dump(); } catch (Exception ex) { after = ex.ToString(); }
-                File.WriteAllText("/tmp/save/log.txt", "t " + t1 + " " + ms1 + " / " + t2 + " " + ms2 + "\n" + before + "\n-----\n" + after + "\n" + string.Join("\n", run.Log));
-            }
-        }
-    
-        [Fact]
-        public void ExploreDeath()
-        {
-            using (PlayerRun run = new PlayerRun())
-            {
-                List<string> loaded = new List<string>();
-                Engine.SceneLoaded += loaded.Add;
-                MenuSaveManager.SavePlayerProfileData_Internal(1, new SavedData_PlayerProfile());
-                PlayerPrefs.SetInt("LoadProfileIndex", 1);
-                PlayerPrefs.SetInt("LoadCheckpointIndex", -2);
-                PlayerPrefs.SetInt("SkipIntro", 1);
-                PlayerPrefs.SetInt("SkipTuto", 1);
-                StartGame();
-                var log = new System.Text.StringBuilder();
-                foreach (string id in new[] { "Blodeuwedd", "Eirik", "Kari", "Moira" })
-                    new DataUIE_RemoveCharacter(id, "Hunger").Execute(null);
-                for (int i = 0; i < 12; i++)
+                if (buildSettings != null)
                 {
-                    PlayerHost.Execute("wait 2");
-                    log.AppendLine("T" + i + " scenes " + string.Join(",", loaded) + " dead " + string.Join(",", CharactersManager.Get(true) == null ? new string[0] : CharactersManager.Get()._Characters.Select(c => c.name + c._IsDead + c._IsDeathFinalized)));
-                    string show = PlayerHost.Show();
-                    if (i == 6) File.WriteAllText("/tmp/save/show6.txt", show);
-                    log.AppendLine(string.Join("\n", show.Split('\n').Where(l => l.Contains("DeathPopup") || l.Contains("BadEnd") || l.Contains("GameOver"))));
-                    if (show.Contains("CharacterDeathPopup/ContinueButton")) PlayerHost.Execute("click CharacterDeathPopup/ContinueButton");
+                    // A BuildSettings under the scene's DemoManager, as a special build's Game scene holds.
+                    _ownSceneData = Path.Combine(AppContext.BaseDirectory, "SceneData", "Game", "SaveTests.BuildSettings.components.json");
+                    File.WriteAllText(_ownSceneData, "{\"DemoManager\": {\"$children\": [{\"name\": \"BuildSettings\", \"components\": [{\"$type\": \"BuildSettings\", "
+                        + buildSettings + ", \"_conventionScreenSaver\": null}]}]}}");
                 }
-                File.WriteAllText("/tmp/save/death.txt", log + "\n-----\n" + string.Join("\n", run.Log));
-                Engine.SceneLoaded -= loaded.Add;
+                Engine.SceneLoaded += OnSceneLoaded;
+            }
+
+            public string Profile
+            {
+                get { return Path.Combine(Run.DataFolder, "Profile1"); }
+            }
+
+            /// <summary>A new game in profile 1, as the main menu starts it.</summary>
+            public void NewGame(bool ironMan = false)
+            {
+                MenuSaveManager.SavePlayerProfileData_Internal(1, new SavedData_PlayerProfile { IronMan = ironMan });
+                PlayerPrefs.SetInt("LoadProfileIndex", 1);
+                PlayerPrefs.SetInt("SkipIntro", 1);
+                PlayerPrefs.SetInt("SkipTuto", 1);
+                Play(-2);
+            }
+
+            /// <summary>Plays the Game scene anew on the profile's quick save (-1) or a day's checkpoint.</summary>
+            public void Play(int checkpoint = -1)
+            {
+                PlayerPrefs.SetInt("LoadCheckpointIndex", checkpoint);
+                // A new launch: the main menu of the run before quits, having no Steam client.
+                Engine.QuitRequested = false;
+                Loaded.Clear();
+                PlayerHost.Start("Game");
+                RunUntil(() => SaveManager.Get(true) != null && (SaveManager.Get()._LoadFailed || Logic.Get()._IsStarted || Logic.Get()._GameIsOver), 20f);
+            }
+
+            public void Do(params string[] commands)
+            {
+                foreach (string command in commands)
+                    PlayerHost.Execute(command);
+            }
+
+            /// <summary>Runs frames until the condition holds; false if it doesn't within the time.</summary>
+            public bool RunUntil(Func<bool> condition, float seconds)
+            {
+                for (float t = 0f; t < seconds && !condition() && !Engine.QuitRequested; t += PlayerHost.FrameTime)
+                    Engine.Frame(PlayerHost.FrameTime);
+                return condition();
+            }
+
+            public bool RunUntilLoaded(string scene, float seconds = 10f)
+            {
+                return RunUntil(() => Loaded.Contains(scene), seconds);
+            }
+
+            /// <summary>A section of a save file, read from the file whatever scene is loaded.</summary>
+            public T Saved<T>(string file, string tag)
+            {
+                return ES2.Load<T>(file + "?tag=" + tag);
+            }
+
+            public Dictionary<string, SavedData_Character> SavedCharacters(string file)
+            {
+                return ES2.LoadDictionary<string, SavedData_Character>(file + "?tag=Characters");
+            }
+
+            private void OnSceneLoaded(string scene)
+            {
+                Loaded.Add(scene);
+            }
+
+            public void Dispose()
+            {
+                Engine.SceneLoaded -= OnSceneLoaded;
+                if (_ownSceneData != null)
+                    File.Delete(_ownSceneData);
+                Run.Dispose();
             }
         }
+
+        private static CharacterEntity Character(string id)
+        {
+            return CharactersManager.Get().GetCharacter(id);
+        }
+
+        // Clicks the death popups away until the game leaves the Game scene or the time is up.
+        private static void CloseDeathPopups(Session game, float seconds)
+        {
+            for (float t = 0f; t < seconds && !game.Loaded.Contains("GameOver"); t += 1f)
+            {
+                if (PlayerHost.Show().Contains("CharacterDeathPopup/ContinueButton"))
+                    game.Do("click CharacterDeathPopup/ContinueButton");
+                else
+                    game.Do("wait 0.5");
+            }
+        }
+
+        #region Job 36: save and quit, autosave
+
+        [Fact]
+        public void SaveAndQuitWritesTheQuickSaveAndItsBackupThenGoesToTheMainMenu()
+        {
+            using (Session game = new Session())
+            {
+                game.NewGame();
+                Character("Kari").SetStateValueFromId("Hunger", 40f);
+
+                game.Do("click OptionsBtn", "click SaveAndQuitBtn");
+
+                Assert.True(game.RunUntilLoaded("MainMenu"));
+                Assert.Equal(new[] { "Game", "LoadingScreen", "MainMenu" }, game.Loaded);
+                Assert.Equal("MainMenu", PlayerPrefs.GetString("SceneToLoad", string.Empty));
+                Assert.Equal(40f, game.SavedCharacters("Profile1/DeadInSave.dis")["Kari"].StatesValues[0]);
+                Assert.Equal(File.ReadAllText(Path.Combine(game.Profile, "DeadInSave.dis")), File.ReadAllText(Path.Combine(game.Profile, "DeadInSave(1).dis")));
+                Assert.True(File.Exists(Path.Combine(game.Run.DataFolder, "Global.dis")));
+            }
+        }
+
+        [Fact]
+        public void QuitLeavesTheLastSaveAsItWas()
+        {
+            using (Session game = new Session())
+            {
+                game.NewGame();
+                string saved = File.ReadAllText(Path.Combine(game.Profile, "DeadInSave.dis"));
+                Character("Kari").SetStateValueFromId("Hunger", 40f);
+
+                game.Do("click OptionsBtn", "click QuitBtn");
+
+                Assert.True(game.RunUntilLoaded("MainMenu"));
+                Assert.Equal(saved, File.ReadAllText(Path.Combine(game.Profile, "DeadInSave.dis")));
+            }
+        }
+
+        [Fact]
+        public void EachMorningSavesAndKeepsADayCheckpointUnlessIronMan()
+        {
+            using (Session game = new Session())
+            {
+                game.NewGame();
+                Assert.True(File.Exists(Path.Combine(game.Profile, "DeadInSave_001.dis")));
+
+                DayManager.Get().Load(2, 0);
+                DayManager.Get().StartDay();
+
+                Assert.Equal(2, game.Saved<int>("Profile1/DeadInSave_002.dis", "CurrentDay"));
+                Assert.Equal(2, game.Saved<int>("Profile1/DeadInSave.dis", "CurrentDay"));
+                Assert.True(game.Run.Logged("Day 2 checkpoint save on Profile1/DeadInSave_002.dis"));
+            }
+            using (Session game = new Session())
+            {
+                game.NewGame(ironMan: true);
+
+                DayManager.Get().Load(2, 0);
+                DayManager.Get().StartDay();
+
+                Assert.Equal(2, game.Saved<int>("Profile1/DeadInSave.dis", "CurrentDay"));
+                Assert.Empty(Directory.GetFiles(game.Profile, "DeadInSave_*"));
+            }
+        }
+
+        [Fact]
+        public void NothingIsSavedWhileTimeAdvancesNorAfterTheGameIsOver()
+        {
+            using (Session game = new Session())
+            {
+                game.NewGame();
+                string saved = File.ReadAllText(Path.Combine(game.Profile, "DeadInSave.dis"));
+
+                SaveManager.Get().BlockSave();
+                SaveManager.Get().Save();
+                Assert.Equal(saved, File.ReadAllText(Path.Combine(game.Profile, "DeadInSave.dis")));
+                SaveManager.Get().UnblockSave();
+
+                Logic.Get().GameOverInfos = DataGameOverInfos.CreateBadGameOverInfos(1, "AllCharactersDead");
+                Logic.Get().Quit(true);
+                Assert.Equal(saved, File.ReadAllText(Path.Combine(game.Profile, "DeadInSave.dis")));
+            }
+        }
+
+        #endregion
+
+        #region Job 4: a save loaded into the Game scene
+
+        [Fact]
+        public void ASaveLoadedIntoTheGameSceneRestoresTheDayTheCharactersTheRoomsTheCampAndTheInventory()
+        {
+            using (Session game = new Session())
+            {
+                game.NewGame();
+                DayManager.Get().Load(3, 1);
+                CharacterEntity kari = Character("Kari");
+                kari.SetStateValueFromId("Hunger", 40f);
+                kari.AddTrait("Gentleman");
+                Room room = LevelData.Get()._Rooms.Cast<Room>().First(r => r != null && !r._IsExplored && r.RoomType != E_RoomType.Unreachable);
+                LevelData.Get().SetRoomExplorationValue(ref room, room._ExplorationNeededValue);
+                Vector2Int roomPos = room.MapPosition;
+                Logic.Get().GetCampEntity("Workshop").Condition = 42f;
+                Inventory.Get().AddItem("Rope", 7);
+                int rope = Inventory.Get().GetItemQuantity("Rope");
+                string slot = Character("Moira")._SavedData.SlotId;
+                game.Do("click OptionsBtn", "click SaveAndQuitBtn");
+                Assert.True(game.RunUntilLoaded("MainMenu"));
+
+                game.Play();
+
+                Assert.True(SaveManager.Get()._LoadedGame);
+                Assert.False(SaveManager.Get()._LoadFailed);
+                Assert.Equal(3, DayManager.Get()._DayNumber);
+                Assert.Equal(1, DayManager.Get()._TimeOfDay);
+                Assert.Equal(StartingCharacters, CharactersManager.Get()._Characters.Select(c => c.name));
+                Assert.Equal(40f, Character("Kari").GetStateValueFromId("Hunger"));
+                Assert.True(Character("Kari")._SavedData.Traits.ContainsKey("Gentleman"));
+                Assert.Equal(slot, Character("Moira")._SavedData.SlotId);
+                Assert.True(LevelData.Get().GetRoomAtPos(roomPos)._IsExplored);
+                Assert.Equal(42f, Logic.Get().GetCampEntity("Workshop").Condition);
+                Assert.Equal(rope, Inventory.Get().GetItemQuantity("Rope"));
+            }
+        }
+
+        [Fact]
+        public void ADayCheckpointLoadsThatDayAndAMissingOneFailsBackToTheMainMenu()
+        {
+            using (Session game = new Session())
+            {
+                game.NewGame();
+                DayManager.Get().Load(2, 0);
+                SaveManager.Get().Save(true);
+
+                game.Play(1);
+                Assert.False(SaveManager.Get()._LoadFailed);
+                Assert.Equal(1, DayManager.Get()._DayNumber);
+
+                game.Play(5);
+                Assert.True(SaveManager.Get()._LoadFailed);
+                Assert.Contains("DeadInSave_005.dis) of day 5 in profile 1: [c][FF0000]FAILURE", SaveManager.Get()._LoadInfos);
+                Assert.False(Logic.Get()._IsStarted);
+                Assert.True(Logic.Get().CustomDebug.FatalErrorPopup._Displayed);
+                game.Do("click FatalErrorPopup/Panel/OkButton");
+                Assert.True(game.RunUntilLoaded("MainMenu"));
+            }
+        }
+
+        #endregion
+
+        #region Job 37: death, game over and the endings
+
+        [Fact]
+        public void WhenEveryCharacterDiesTheGameOverSceneShowsTheBadEndAndTheEndingsThenTheMainMenu()
+        {
+            using (Session game = new Session())
+            {
+                game.NewGame();
+                foreach (string id in StartingCharacters)
+                    new DataUIE_RemoveCharacter(id, "Hunger").Execute(null);
+
+                game.Do("wait 1");
+                Assert.Contains("CharacterDeathPopup/deathCauseLbl: DeathCause_Hunger", PlayerHost.Show());
+                CloseDeathPopups(game, 20f);
+
+                Assert.True(game.RunUntilLoaded("GameOver"));
+                game.Do("wait 2");
+                string screen = PlayerHost.Show();
+                Assert.Contains("badEndPopup/causeLbl: BadEndPopup_Cause_AllCharactersDead", screen);
+                Assert.False(File.Exists(Path.Combine(game.Run.DataFolder, "GameOverSave.dis")));
+
+                game.Do("click badEndPopup/charactersBtn");
+                Assert.Contains("charactersEndingPopup/pageLbl: 1/4", PlayerHost.Show());
+                Assert.Contains("charactersEndingPopup/endingLbl: DeathCause_Hunger", PlayerHost.Show());
+                game.Do("key RightArrow");
+                Assert.Contains("charactersEndingPopup/pageLbl: 2/4", PlayerHost.Show());
+                game.Do("click charactersEndingPopup/closeBtn", "click badEndPopup/continueBtn");
+
+                Assert.True(game.RunUntilLoaded("MainMenu"));
+                Assert.Equal("MainMenu", PlayerPrefs.GetString("SceneToLoad", string.Empty));
+            }
+        }
+
+        [Fact]
+        public void OneDeathLeavesTheGameGoingUnlessItIsTheMainCharacterWithTheDebugOption()
+        {
+            using (Session game = new Session())
+            {
+                game.NewGame();
+                new DataUIE_RemoveCharacter("Kari", "Injury").Execute(null);
+                CloseDeathPopups(game, 3f);
+
+                Assert.False(Logic.Get()._GameIsOver);
+                Assert.Equal(new[] { "Blodeuwedd", "Eirik", "Moira" }, CharactersManager.Get()._Characters.Select(c => c.name));
+                Assert.Equal("Injury", CharactersManager.Get()._CharactersSavedData["Kari"].Statistics.DeathCause);
+
+                // The level data names no main character; the flag is set here as the editor would.
+                typeof(CharacterEntity).GetField("_mainCharacter", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Character("Eirik"), true);
+                Logic.Get().CustomDebug.GameOverWhenMainCharacterDie = true;
+                new DataUIE_RemoveCharacter("Eirik", "Injury").Execute(null);
+                CloseDeathPopups(game, 10f);
+
+                Assert.True(game.RunUntilLoaded("GameOver"));
+                game.Do("wait 2");
+                Assert.Contains("badEndPopup/causeLbl: BadEndPopup_Cause_MainCharacterDead", PlayerHost.Show());
+            }
+        }
+
+        [Fact]
+        public void ANeutralEndPlaysTheEndVideosAndTheCharactersEndingsThenTheCredits()
+        {
+            using (Session game = new Session())
+            {
+                game.NewGame();
+                // Nothing in the game's code sets a neutral end; the test does it as that code would.
+                Logic.Get().GameOverInfos = new DataGameOverInfos { GameOverType = DataGameOverInfos.E_GameOverType.NeutralEnd, DaySurvived = 1 };
+                Logic.Get().GameOver();
+
+                Assert.True(game.RunUntilLoaded("GameOver"));
+                Assert.True(game.RunUntil(() => PlayerHost.Show().Contains("charactersEndingPopup/pageLbl: 1/4"), 10f));
+                Assert.Contains("charactersEndingPopup/endingLbl: CharacterEnding_Blodeuwedd_00", PlayerHost.Show());
+                game.Do("click charactersEndingPopup/closeBtn");
+
+                Assert.True(game.RunUntilLoaded("Credits", 10f));
+                Assert.Equal("Credits", PlayerPrefs.GetString("SceneToLoad", string.Empty));
+            }
+        }
+
+        #endregion
+
+        #region Job 43: demo and convention builds
+
+        [Fact]
+        public void InADemoTheAfternoonOfDayFiveEndsTheRunWithTheDemoGameOverAndItsSaveGoesStraightThere()
+        {
+            using (Session game = new Session("\"_demo\": true"))
+            {
+                game.NewGame();
+                Assert.True(DemoManager.Get()._Demo);
+                DayManager.Get().Load(5, 0);
+
+                game.Do("click AdvanceTimeBtn");
+
+                Assert.True(game.RunUntilLoaded("GameOver", 30f));
+                Assert.Equal(1, game.Saved<int>("Profile1/DeadInSave.dis", "CurrentTimeOfDay"));
+                game.Do("wait 2");
+                Assert.Contains("badEndPopup/causeLbl: BadEndPopup_Cause_Demo", PlayerHost.Show());
+
+                // The save of the demo's end, loaded, goes to the demo game over before the game loads.
+                game.Run.Log.Clear();
+                game.Play();
+                Assert.True(game.RunUntilLoaded("GameOver"));
+                Assert.False(game.Run.Logged("Characters loaded"));
+                game.Do("wait 2");
+                Assert.Contains("badEndPopup/causeLbl: BadEndPopup_Cause_Demo", PlayerHost.Show());
+            }
+        }
+
+        [Fact]
+        public void AConventionBuildNeitherLoadsNorSavesAndItsRestartButtonPlaysAnew()
+        {
+            using (Session game = new Session("\"_convention\": true"))
+            {
+                game.NewGame();
+                Assert.Empty(Directory.GetFiles(game.Run.DataFolder, "DeadInSave*", SearchOption.AllDirectories));
+                Assert.False(File.Exists(Path.Combine(game.Run.DataFolder, "Global.dis")));
+
+                game.Do("click restartButton");
+                Assert.True(game.RunUntil(() => game.Loaded.Contains("Game") && Logic.Get()._IsStarted, 20f));
+
+                game.Do("click OptionsBtn", "click SaveAndQuitBtn");
+                Assert.True(game.RunUntilLoaded("MainMenu"));
+                Assert.Empty(Directory.GetFiles(game.Run.DataFolder, "DeadInSave*", SearchOption.AllDirectories));
+            }
+        }
+
+        #endregion
     }
 }

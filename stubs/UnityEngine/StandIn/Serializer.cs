@@ -209,15 +209,20 @@ namespace UnityEngine.StandIn
                 go.transform.SetParent(parent, false);
             if (e.TryGetProperty("components", out p))
             {
+                // An entry takes a component of its type that the object already holds (one a
+                // [RequireComponent] brought) and no earlier entry took; a second entry of a type
+                // is a second component.
+                List<Component> taken = new List<Component>();
                 foreach (JsonElement ce in p.EnumerateArray())
                 {
                     Type type = TypeOf(ce, null);
-                    Component c = go.GetComponent(type);
-                    if (c == null || c.GetType() != type)
+                    Component c = Array.Find(go.GetComponents<Component>(), x => x.GetType() == type && !taken.Contains(x));
+                    if (c == null)
                     {
                         c = Engine.CreateComponent(go, type);
                         InitSerializedFields(c);
                     }
+                    taken.Add(c);
                     pending.Add(new KeyValuePair<Component, JsonElement>(c, ce.Clone()));
                 }
             }
