@@ -5,8 +5,8 @@ using UnityEngine;
 /// <summary>
 /// Asks who will carry out a CAction: one card per living character, showing its levels in the
 /// skills and its values in the states the action relates to. The player picks a card, then
-/// validates: the popup closes and the action runs with that character as its actor. The cards are
-/// made from a template, named after the characters' ids.
+/// validates: the popup closes, the action runs with that character as its actor and the dynamic log
+/// shows what it changed. The cards are made from a template, named after the characters' ids.
 /// </summary>
 public class ActionActorsChoicePopup : FadingPopup
 {
@@ -215,6 +215,10 @@ public class ActionActorsChoicePopup : FadingPopup
         List<CharacterEntity> actors = new List<CharacterEntity> { _selectedActor };
         Hide();
         action.PrepareAndExecute(actors);
+
+        // The action ran on a flushed dynamic log: what it changed is shown now.
+        EffectsLog effectsLog = TPSingleton<EffectsLog>.Get();
+        effectsLog.StartCoroutine(effectsLog.DisplayCurrentDynamicLog());
     }
 
     #endregion

@@ -224,8 +224,15 @@ namespace Tests
                 Click("CraftingPopup/selectBtn");
                 DataCraftingRecipe recipe = DataCraftingRecipes.GetCraftingRecipe("Recipe_CookingPot");
                 Assert.Same(recipe, Crafting.Get().CurrentlySelectedRecipe);
-                Assert.True(Shows("CraftingPopup/cancelBtn"));
-                Logic.Get().PopupsRef.CraftingPopup.Hide();
+                Assert.True(Shows("CraftingPopup/CurrentRecipe/progressLbl: 0/75"));
+                // A recipe whose upgrade isn't unlocked can't be chosen; the choice can be undone.
+                Assert.True(Shows("CraftingPopup/Recipes/Recipe_CookingPot_CookingPot2: disabled"));
+                Click("CraftingPopup/cancelBtn");
+                Assert.Null(Crafting.Get().CurrentlySelectedRecipe);
+                Click("CraftingPopup/selectBtn");
+                Assert.Same(recipe, Crafting.Get().CurrentlySelectedRecipe);
+                Click("CraftingPopup/CloseBtn");
+                Assert.False(Logic.Get().PopupsRef.CraftingPopup._Displayed);
 
                 // The workshop's action at execution: the first step takes the materials.
                 Execute("Workshop", "Eirik");
@@ -328,11 +335,15 @@ namespace Tests
                 GardenPopup garden = Logic.Get().PopupsRef.GardenPopup;
                 Assert.True(garden._Displayed);
                 GardenParcel parcel = garden._Parcels[0];
+                // Only the first parcel is there before the garden's upgrades; nothing can be
+                // planted before it is plowed.
+                Assert.False(garden._Parcels[1].gameObject.activeSelf);
+                Assert.False(Shows("GardenPopup/Parcel 1/PlantSeedHolder/Wheat"));
 
                 // Tending plows the parcel first.
                 while (parcel._SavedData.Plowing < 100f)
                     CActionEffect.TendToGarden(1f);
-                garden.Hide();
+                Click("GardenPopup/CloseBtn");
                 Open("Crops");
 
                 Click("GardenPopup/Parcel 1/PlantSeedHolder/Wheat");
@@ -435,6 +446,7 @@ namespace Tests
                 Assert.Equal(0, Items("Traps"));
                 Assert.Equal(0, Items("Raw Meat"));
                 Assert.Equal(new[] { E_HuntingTrapState.Waiting, E_HuntingTrapState.Empty }, hunting.GetTrapStates());
+                Assert.True(Shows("HuntingPopup/Traps/Trap 1/iconSprt: Waiting"));
                 Assert.True(Shows("HuntingPopup/PlaceTrapBtn: disabled"));
 
                 // Each night a waiting trap may catch an animal or lose its bait.
@@ -442,6 +454,7 @@ namespace Tests
                     Night();
                 E_HuntingTrapState state = hunting.GetTrapStates()[0];
                 Assert.Contains(state, new[] { E_HuntingTrapState.Food, E_HuntingTrapState.Stolen });
+                Assert.True(Shows("HuntingPopup/Traps/Trap 1/iconSprt: " + state));
 
                 Click("HuntingPopup/Traps/Trap 1");
                 Assert.Equal(E_HuntingTrapState.Empty, hunting.GetTrapStates()[0]);
@@ -481,6 +494,7 @@ namespace Tests
                 Assert.Equal(50f, dryer.GetDryerSlotsSavedData()[0].Dryness);
                 Night();
                 Assert.Equal(E_DryerSlotState.Dried, dryer.GetDryerSlotsSavedData()[0].State);
+                Assert.True(Shows("DryerPopup/Slots/Slot 1/iconSprt: Dried"));
 
                 Click("DryerPopup/Slots/Slot 1");
                 Assert.Equal(1, Items("Dried Meal"));

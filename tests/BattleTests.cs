@@ -82,6 +82,121 @@ namespace Tests
 
         #endregion
 
+        #region Job 20: the map and exploration
+
+        private static readonly Vector2Int Meadow = new Vector2Int(7, 1);
+
+        // Sends the camp characters to the exploration camp, as the actions menu does; their
+        // stealth decides whether the exploration runs into a battle.
+        private static void SendExploring(float stealthOffset, params string[] ids)
+        {
+            foreach (string id in ids)
+            {
+                Character(id).AddToSkillValue("Stealth", stealthOffset, true);
+                Character(id).SendToCampEntity("Exploration");
+            }
+        }
+
+        private static void AdvanceTime()
+        {
+            PlayerHost.Execute("click AdvanceTimeBtn");
+            Assert.True(RunUntil(() => !DayManager.Get()._AdvancingTime, 90));
+        }
+
+        [Fact]
+        public void TheMapPicksTheRoomToExploreTheExplorersRevealItAndTheCampTravelsThereAndBack()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                StartGame();
+                Room camp = Logic.Get().CampRoom;
+                Room meadow = LevelData.Get().GetRoomAtPos(Meadow);
+                Assert.True(meadow._IsExplorable);
+                Assert.False(meadow._IsExplored);
+
+                // The map shows the camp and the room next to it, the only one that can be explored.
+                PlayerHost.Execute("key M");
+                Assert.True(Logic.Get().PopupsRef.Map._Visible);
+                string map = PlayerHost.Show();
+                Assert.Contains("Map/TilesContainer/Tile_7,0\n", map);
+                Assert.Contains("Map/TilesContainer/Tile_7,1\n", map);
+                Assert.Contains("Map/TilesContainer/Tile_7,2: disabled", map);
+                PlayerHost.Execute("click Tile_7,1");
+                Assert.Same(meadow, Logic.Get().CurrentlyExploredRoom);
+                Assert.True(Logic.Get().PopupsRef.Map._Visible);
+                PlayerHost.Execute("key M");
+                Assert.False(Logic.Get().PopupsRef.Map._Visible);
+
+                // Each time of day, the exploration camp's action adds to the room's exploration.
+                SendExploring(100f, "Kari");
+                AdvanceTime();
+                Assert.True(meadow.ExploredValue > 0f);
+                if (!meadow._IsExplored)
+                {
+                    PlayerHost.Execute("click MapBtn");
+                    Assert.Contains("Tile_7,1/ExplorationAmount: " + Mathf.FloorToInt(meadow._ExploredValuePercentage) + "%", PlayerHost.Show());
+                    PlayerHost.Execute("key M");
+                    SendExploring(100f, "Eirik", "Moira");
+                    AdvanceTime();
+                }
+                Assert.True(meadow._IsExplored);
+                Assert.NotSame(meadow, Logic.Get().CurrentlyExploredRoom);
+                Assert.Equal(1, LevelData.Get().ExplorationCounter);
+                Assert.False(BattleLauncher.Get()._BattlePending);
+
+                // Explored, its tile takes the camp there; the back-to-camp button comes back.
+                PlayerHost.Execute("click MapBtn");
+                Assert.DoesNotContain("Tile_7,1/ExplorationAmount", PlayerHost.Show());
+                PlayerHost.Execute("click Tile_7,1");
+                Assert.True(RunUntil(() => Logic.Get().RoomIsLoaded, 10));
+                Assert.Same(meadow, Logic.Get().CurrentRoom);
+                Assert.False(Logic.Get().PopupsRef.Map._Visible);
+                Assert.True(meadow._HasBeenVisitedOnce);
+                Assert.True(meadow.gameObject.activeSelf);
+                Assert.False(camp.gameObject.activeSelf);
+                Assert.False(Logic.Get()._CurrentRoomIsCampRoom);
+
+                PlayerHost.Execute("click BackToCampBtn");
+                Assert.True(RunUntil(() => Logic.Get().RoomIsLoaded, 10));
+                Assert.Same(camp, Logic.Get().CurrentRoom);
+                Assert.True(Logic.Get()._CurrentRoomIsCampRoom);
+                Assert.True(GameFlags.Get().GetFlag("MISC_CurrentRoomIsCamp").value);
+            }
+        }
+
+        [Fact]
+        public void AnExplorationThatFailsItsStealthCheckStartsABattleWithTheExplorersInIt()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                StartGame();
+                SendExploring(-100f, "Kari");
+                CampEntity exploration = Logic.Get().CampRoom.GetCampEntity("Exploration");
+                ExplorationEntityAction action = (ExplorationEntityAction)((CampEntityChangingAction)exploration._Action).CurrentAction;
+                Assert.Equal("95", action._EstimatedResultCustomText);
+
+                // The explorers' failed stealth check (95% of the time) sets a battle of the
+                // game mode's encounter table and launches it once the log is shown.
+                for (int i = 0; i < 4 && !BattleLauncher.Get()._BattlePending; i++)
+                {
+                    Logic.Get().StartCoroutine(action.Execute(exploration._AssignedCharacters));
+                    PlayerHost.Execute("wait 20");
+                }
+                Assert.True(Logic.Get().PopupsRef.BattleCharactersChoicePopup._Visible);
+                Assert.Contains(run.Log, l => l.StartsWith("SkillCheck: target 5 => Fail"));
+                Assert.Equal("Test", BattleLauncher.Get()._BattleData._Player2Characters.Single()._CharacterID);
+                BattleCharacterChoice kari = Logic.Get().PopupsRef.BattleCharactersChoicePopup.GetComponentsInChildren<BattleCharacterChoice>()[2];
+                Assert.True(kari.Selected && kari.Locked);
+                Assert.True(LevelData.Get().GetRoomAtPos(Meadow).ExploredValue > 0f);
+
+                PlayerHost.Execute("click ValidateButton");
+                Assert.True(RunUntil(() => WaitsForOrders(run), 20));
+                Assert.Equal("Ally1_Kari", BattleManager.Get()._CurrentCharacter.name);
+            }
+        }
+
+        #endregion
+
         #region Job 21: battles in the camp
 
         [Fact]
@@ -459,41 +574,5 @@ namespace Tests
 
         #endregion
 
-        [Fact]
-        public void ExploreScratch()
-        {
-            using (PlayerRun run = new PlayerRun())
-            {
-                StartGame();
-                run.Log.Clear();
-                DateTime t0 = DateTime.Now;
-                CampEntity ex = Logic.Get().CampRoom.GetCampEntity("Exploration");
-                for (Transform t = ex.transform.Find("Slot0"); t != null; t = t.parent)
-                    Console.WriteLine(PlayerHost.PathOf(t.gameObject) + " active " + t.gameObject.activeSelf + " scale " + t.lossyScale + " shown " + PlayerHost.IsShown(t.gameObject) + " " + string.Join(",", t.GetComponents<Component>().Select(x => x.GetType().Name)));
-                Console.WriteLine("shelter slot shown " + PlayerHost.IsShown(Logic.Get().CampRoom.GetCampEntity("Shelter").transform.Find("Slot0").gameObject));
-                foreach (string c in new[] { "drag Kari Exploration/Slot0", "drag Eirik Exploration/Slot1" })
-                    PlayerHost.Execute(c);
-                Console.WriteLine(string.Join("\n", run.Log)); run.Log.Clear();
-                Console.WriteLine("kari " + PlayerHost.PathOf(Character("Kari").gameObject) + " eirik " + PlayerHost.PathOf(Character("Eirik").gameObject));
-                Character("Kari").AddToSkillValue("Stealth", 50);
-                Character("Eirik").AddToSkillValue("Stealth", 50);
-                foreach (string c in new[] { "key M", "click Tile_7,1", "key M", "click AdvanceTimeBtn" })
-                    PlayerHost.Execute(c);
-                RunUntil(() => !DayManager.Get()._AdvancingTime, 60);
-                Console.WriteLine("advance took " + (DateTime.Now - t0).TotalSeconds);
-                Console.WriteLine(string.Join("\n", run.Log.Where(l => !l.StartsWith("DataUIE")))); run.Log.Clear();
-                Room room = LevelData.Get().GetRoomAtPos(new Vector2Int(7, 1));
-                Console.WriteLine("explored " + room._IsExplored + " value " + room.ExploredValue + "/" + room._ExplorationNeededValue + " current explored " + Logic.Get().CurrentlyExploredRoom + " notif " + Logic.Get().MapButtonNotif._Value);
-                foreach (string c in new[] { "key M", "show", "click Tile_7,1", "wait 5", "show", "click BackToCampBtn", "wait 5" })
-                {
-                    Console.WriteLine("> " + c);
-                    if (c == "show") Console.WriteLine(string.Join("\n", PlayerHost.Show().Split('\n').Where(l => !l.Contains("disabled") && !l.Contains("CampEntitiesOnlyArh") && !l.Contains("questHud") && !l.Contains("DayManager")))); else PlayerHost.Execute(c);
-                    Console.WriteLine(string.Join("\n", run.Log));
-                    run.Log.Clear();
-                    Console.WriteLine("current " + Logic.Get().CurrentRoom.MapPosition);
-                }
-                Console.WriteLine("took " + (DateTime.Now - t0).TotalSeconds);
-            }
-        }
     }
 }

@@ -28,6 +28,7 @@ namespace Tests
                     else if (line == "vis") { foreach (var fp in UnityEngine.Object.FindObjectsOfType<FadingPopup>()) if (fp.Tweener != null && fp._Visible) Console.WriteLine("VIS " + PlayerHost.PathOf(fp.gameObject)); }
                     else if (line.StartsWith("flag ")) GameFlags.Get().GetFlag(line.Substring(5)).value = true;
                     else if (line.StartsWith("give ")) { string[] w = line.Substring(5).Split(':'); Inventory.Get().AddItem(w[0], int.Parse(w[1])); }
+                    else if (line.StartsWith("find ")) { foreach (GameObject go in UnityEngine.StandIn.Engine.AllGameObjects()) if (PlayerHost.PathOf(go).EndsWith(line.Substring(5))) Console.WriteLine("FOUND " + PlayerHost.PathOf(go) + " active=" + go.activeInHierarchy + " comps=" + string.Join(",", go.GetComponents<Component>().Select(c => c.GetType().Name))); }
                     else if (line == "dump") Dump(); else if (line == "popups") { var f = typeof(Logic).GetField("_popups", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance); foreach (FadingPopup fp in (System.Collections.Generic.List<FadingPopup>)f.GetValue(Logic.Get())) Console.WriteLine("POPUP " + fp.name + " vis=" + (fp.Tweener == null ? "NULLTWEENER" : fp._Visible.ToString()) + " disp=" + fp._Displayed + " " + PlayerHost.PathOf(fp.gameObject)); } else PlayerHost.Execute(line);
                 }
             }
@@ -41,6 +42,7 @@ namespace Tests
                 Console.WriteLine("CHR " + c.name + " slot=" + (c.CurrentSlot == null ? "-" : c.CurrentSlot._Id) + " H=" + c.GetStateValueFromId("Hunger") + " F=" + c.GetStateValueFromId("Fatigue") + " S=" + c.GetStateValueFromId("Sickness") + " I=" + c.GetStateValueFromId("Injury") + " D=" + c.GetStateValueFromId("Depression"));
             foreach (DataSkillCategory cat in Logic.Get()._SkillCategories) Console.WriteLine("CAT " + cat.name + " " + string.Join(",", cat._SkillsInCategory.Select(k => k.name + ":" + (k._Category == null ? "null" : k._Category.name) + ":" + k.GetHashCode())));
             Console.WriteLine("WS " + Logic.Get().GetCampEntity("Workshop")._Action._AssociatedSkill.GetHashCode());
+            Console.WriteLine("PICK " + CampEntitiesSlotsManager.Get()._SlotPickingMode + " popupvis=" + Logic.Get().IsAnyPopupVisible + " inited=" + Logic.Get()._IsInited + " kb=" + Logic.Get().KeyboardInputsAllowed);
             Console.WriteLine("DAY " + DayManager.Get()._DayNumber + " t=" + DayManager.Get()._TimeOfDay + " adv=" + DayManager.Get()._AdvancingTime + " water=" + WaterSupplies.Get().GetSupplies(E_WaterType.PotableWater).Value + "/" + WaterSupplies.Get().GetSupplies(E_WaterType.NonPotableWater).Value + "");
         }
     }

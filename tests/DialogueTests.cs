@@ -37,7 +37,7 @@ namespace Tests
         /// Reads the dialogue on, a click at a time, until it offers responses or closes; returns
         /// the lines it showed.
         /// </summary>
-        internal static List<string> ReadOn()
+        private static List<string> ReadOn()
         {
             List<string> lines = new List<string>();
             for (int i = 0; i < 40 && Popup._Visible && !ChoicesOffered; i++)
@@ -54,7 +54,7 @@ namespace Tests
         /// Plays the dialogue shown to its end, clicking at each response menu the choice of the next
         /// index given; returns the lines it showed.
         /// </summary>
-        internal static List<string> PlayThrough(params int[] choices)
+        private static List<string> PlayThrough(params int[] choices)
         {
             List<string> lines = new List<string>();
             int next = 0;
@@ -63,11 +63,24 @@ namespace Tests
                 lines.AddRange(ReadOn());
                 if (!ChoicesOffered)
                     break;
+                Assert.True(next < choices.Length, "an unexpected response menu");
                 PlayerHost.Execute("click Choice" + choices[next++]);
                 PlayerHost.Execute("wait 1");
             }
             Assert.False(Popup._Visible, "the dialogue did not end");
             return lines;
+        }
+
+        /// <summary>
+        /// Waits for a new Story game to be ready, then plays its first dialogue through by its
+        /// choice without a skill check.
+        /// </summary>
+        internal static void PlayTheFirstDialogue()
+        {
+            WaitFor(() => Logic.Get()._IsStarted, 10);
+            Assert.True(Popup._Visible);
+            PlayThrough(1);
+            PlayerHost.Execute("wait 1");
         }
 
         private static void WaitFor(Func<bool> condition, float seconds)

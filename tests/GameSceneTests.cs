@@ -23,6 +23,15 @@ namespace Tests
             PlayerHost.Execute("wait 2");
         }
 
+        // A new Story game in profile 1, past its first dialogue (DialogueTests): the camp as the
+        // player gets it.
+        private static void StartInCamp()
+        {
+            MenuSaveManager.SavePlayerProfileData_Internal(1, new SavedData_PlayerProfile());
+            StartGame("LoadProfileIndex=1", "LoadCheckpointIndex=-2");
+            DialogueTests.PlayTheFirstDialogue();
+        }
+
         private static bool Flag(string id)
         {
             return GameFlags.Get().GetFlag(id).value;
@@ -126,7 +135,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame();
+                StartInCamp();
 
                 Assert.True(Flag("MISC_Tutorial_Introduction"));
                 Assert.True(Flag("MISC_Tutorial_LightFire"));
@@ -156,7 +165,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame();
+                StartInCamp();
                 Assert.Equal(0, Screen);
 
                 PlayerHost.Execute("key LeftArrow");
@@ -185,7 +194,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame();
+                StartInCamp();
                 CharactersSideBar sideBar = Logic.Get().CampHudMiscRef.CharactersSideBar;
                 bool shown = sideBar._Displayed;
 
@@ -195,6 +204,11 @@ namespace Tests
                 PlayerHost.Execute("key RightControl");
                 Assert.Equal(shown, sideBar._Displayed);
 
+                // Fast forward can change while a dialogue shows or time advances, not in the idle camp.
+                Engine.PressMouse(1);
+                PlayerHost.Execute("wait 0.5");
+                Assert.False(FastForwardManager.Get()._FastForward);
+                FastForwardManager.Get().AllowChange = true;
                 Engine.PressMouse(1);
                 PlayerHost.Execute("wait 0.5");
                 Assert.True(FastForwardManager.Get()._FastForward);
@@ -210,7 +224,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame();
+                StartInCamp();
                 Logic.Get().PopupsRef.PausePopup_GC.Display();
                 PlayerHost.Execute("wait 1");
 

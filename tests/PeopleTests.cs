@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
@@ -7,34 +8,37 @@ using Steamworks.StandIn;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace Tests
 {
+    /// <summary>
+    /// Issue 9, the camp's people: the inventory and the quick bar (job 30), the character sheet and
+    /// the level-up (job 31), recruiting and dismissing survivors (job 32), the dog (job 33), the
+    /// quests and the tribute (job 34).
+    /// </summary>
     public class PeopleTests
     {
-        private readonly ITestOutputHelper _out;
-        public PeopleTests(ITestOutputHelper o) { _out = o; }
+        private const uint EndlessDlc = 3000002;
+        private const uint DogDlc = 3000001;
 
-        private static void StartGame()
+        /// <summary>
+        /// A new game in profile 1, as the menu starts it with the intro and the tutorial skipped
+        /// (the menu writes these keys); "Key=1" adds a PlayerPref.
+        /// </summary>
+        private static void StartGame(E_GameMode mode, params string[] prefs)
         {
-            MenuSaveManager.SavePlayerProfileData_Internal(1, new SavedData_PlayerProfile());
-            foreach (string pref in new[] { "LoadProfileIndex=1", "LoadCheckpointIndex=-2", "SkipIntro=1", "SkipTuto=1" })
+            MenuSaveManager.SavePlayerProfileData_Internal(1, new SavedData_PlayerProfile { GameMode = mode });
+            foreach (string pref in new[] { "LoadProfileIndex=1", "LoadCheckpointIndex=-2", "SkipIntro=1", "SkipTuto=1" }.Concat(prefs))
                 PlayerPrefs.SetInt(pref.Split('=')[0], int.Parse(pref.Split('=')[1]));
             PlayerHost.Start("Game");
             PlayerHost.Execute("wait 2");
         }
 
-        private static string Tree(Transform t, int depth)
-        {
-            string s = new string(' ', depth * 2) + t.gameObject.name + (t.gameObject.activeSelf ? "" : " (off)") + " [" + string.Join(",", t.gameObject.GetComponents<Component>().Where(c => !(c is Transform)).Select(c => c.GetType().Name)) + "]\n";
-            foreach (Transform c in t)
-                s += Tree(c, depth + 1);
-            return s;
-        }
-
-        // The store objects the first scene holds for the Game scene, kept across the load: Steam's
-        // client manager, the build settings and the DLC manager, with the first scene's data.
+        /// <summary>
+        /// The test's own call: Steam runs and owns the given DLC; and what the first scene holds for
+        /// the Game scene, kept across the load: Steam's client manager, the build settings and the
+        /// DLC manager, with the first scene's data (SceneData/MainMenu).
+        /// </summary>
         private static void OwnedDlcs(params uint[] appIds)
         {
             SteamStandIn.Start(573120, 76561190000000001UL, "english", appIds);
@@ -52,107 +56,525 @@ namespace Tests
             store.SetActive(true);
         }
 
+        private static void Do(params string[] commands)
+        {
+            foreach (string command in commands)
+                PlayerHost.Execute(command);
+        }
+
+        private static bool Shown(string name)
+        {
+            GameObject go = UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject)
+                .FirstOrDefault(g => PlayerHost.PathOf(g).EndsWith("/" + name));
+            return go != null && PlayerHost.IsShown(go);
+        }
+
+        private static Logic.PopupsRefs Popups
+        {
+            get { return Logic.Get().PopupsRef; }
+        }
+
+        private static CharacterEntity Character(string id)
+        {
+            return CharactersManager.Get().GetCharacter(id);
+        }
+
+        private static int Quantity(string itemId)
+        {
+            return Inventory.Get().GetItemQuantity(itemId);
+        }
+
+        private static void RunCoroutine(IEnumerator routine)
+        {
+            Logic.Get().StartCoroutine(routine);
+            PlayerHost.Execute("wait 2");
+        }
+
+        // ----------------------------------------------------------------- 30: inventory
+
         [Fact]
-        public void ProbeDog()
+        public void AnItemUsedFromTheInventoryIsSpentOnTheCharacter()
         {
             using (PlayerRun run = new PlayerRun())
             {
-                OwnedDlcs(3000002, 3000001);
-                MenuSaveManager.SavePlayerProfileData_Internal(1, new SavedData_PlayerProfile { GameMode = E_GameMode.Endless });
-                foreach (string pref in new[] { "LoadProfileIndex=1", "LoadCheckpointIndex=-2", "SkipIntro=1", "SkipTuto=1", "EnableDog=1" })
-                    PlayerPrefs.SetInt(pref.Split('=')[0], int.Parse(pref.Split('=')[1]));
-                PlayerHost.Start("Game");
+                StartGame(E_GameMode.Story);
+                Inventory.Get().AddItem("Bandage", 2);
+                InventoryPopup inventory = Popups.InventoryPopup;
+
+                // I opens the inventory: every item, the first one selected, nothing to use it on.
+                PlayerHost.Execute("key I");
+                Assert.True(inventory._Visible);
+                Assert.False(inventory._IsInUseItemMode);
+                string[] listed = inventory.GetComponentsInChildren<ItemSlot>().Select(s => s.AssignedItemId).ToArray();
+                Assert.Equal(Inventory.Get()._Entries.Select(e => e.ItemId), listed);
+                Assert.Equal(listed[0], inventory.SelectedItemSlot.AssignedItemId);
+
+                // The use mode targets the first character and lists the usable items only.
+                PlayerHost.Execute("click SwitchToUseItemModeBtn");
+                Assert.True(inventory._IsInUseItemMode);
+                Assert.Contains("InventoryPopup/charNameLbl: [b]Entity_Name_Blodeuwedd[/b]", PlayerHost.Show());
+                Assert.Equal(new[] { "Bandage" }, inventory.GetComponentsInChildren<ItemSlot>().Select(s => s.AssignedItemId));
+
+                PlayerHost.Execute("click ItemSlot(Clone)");
+                Assert.Equal("Bandage", inventory.SelectedItemSlot.AssignedItemId);
+                Assert.True(Flag("MISC_CanUseItem"));
+                PlayerHost.Execute("click InventoryPopup/OkButton");
+                Assert.Equal(1, Quantity("Bandage"));
+                Assert.Contains("ItemsGrid/ItemSlot(Clone)/ItemStock(Clone)/Quantity: 1", PlayerHost.Show());
+
+                // The last one: the slot stays, shown empty, and OK is off.
+                PlayerHost.Execute("click InventoryPopup/OkButton");
+                Assert.Equal(0, Quantity("Bandage"));
+                Assert.False(Flag("MISC_CanUseItem"));
+                Assert.Contains("ItemsGrid/ItemSlot(Clone)/ItemStock(Clone)/Quantity: [FF0000]0", PlayerHost.Show());
+                Assert.Contains("InventoryPopup/OkButton: disabled", PlayerHost.Show());
+            }
+        }
+
+        [Fact]
+        public void TheSideBarOpensTheUseModeAndTheArrowsChangeTheTarget()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                StartGame(E_GameMode.Story);
+                InventoryPopup inventory = Popups.InventoryPopup;
+
+                // The first side bar entry is the first character's.
+                PlayerHost.Execute("click CharacterSideBarEntry(Clone)/UseItemBtn");
+                PlayerHost.Execute("wait 1");
+                Assert.True(inventory._IsInUseItemMode);
+                Assert.Contains("charNameLbl: [b]Entity_Name_Blodeuwedd[/b]", PlayerHost.Show());
+
+                PlayerHost.Execute("key RightArrow");
+                Assert.Contains("charNameLbl: [b]Entity_Name_Eirik[/b]", PlayerHost.Show());
+                PlayerHost.Execute("key LeftArrow");
+                PlayerHost.Execute("key LeftArrow");
+                Assert.Contains("charNameLbl: [b]Entity_Name_Moira[/b]", PlayerHost.Show());
+
+                // Back to the inventory mode: nothing can be used without a target.
+                PlayerHost.Execute("click SwitchToInventoryModeBtn");
+                Assert.False(inventory._IsInUseItemMode);
+                string item = inventory.SelectedItemSlot.AssignedItemId;
+                int before = Quantity(item);
+                PlayerHost.Execute("click InventoryPopup/OkButton");
+                Assert.True(run.Logged("Target is null. Aborting..."));
+                Assert.Equal(before, Quantity(item));
+
+                PlayerHost.Execute("key I");
+                PlayerHost.Execute("wait 1");
+                Assert.False(inventory._Visible);
+            }
+        }
+
+        [Fact]
+        public void TheQuickBarTakesTheFlaggedItems()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                StartGame(E_GameMode.Story);
+                ItemsQuickView quickView = Logic.Get()._ItemsQuickView;
+                PlayerHost.Execute("key I");
+                string item = Popups.InventoryPopup.SelectedItemSlot.AssignedItemId;
+
+                // Flagged, the item joins the bar, which opens; the choice is kept.
+                PlayerHost.Execute("click FlagToQuickBarBtn");
+                Assert.True(quickView.Contains(item));
+                Assert.Equal(new[] { item }, quickView.GetEntriesSavedData());
+                Assert.Contains("ItemsQuickView/Grid/ItemsQuickViewEntry(Clone)/Quantity: " + Quantity(item), PlayerHost.Show());
+                Assert.True(quickView._Displayed);
+                Assert.Equal(1, PlayerPrefs.GetInt("SidebarPinned"));
+
+                // Flagged again, it leaves; a right click on its entry takes it off as well.
+                PlayerHost.Execute("click FlagToQuickBarBtn");
+                Assert.False(quickView.Contains(item));
+                PlayerHost.Execute("click FlagToQuickBarBtn");
+                PlayerHost.Execute("key I");
+                PlayerHost.Execute("wait 1");
+                NGUIStandIn.RightClick(PlayerHost.Find("ItemsQuickViewEntry(Clone)"));
+                PlayerHost.Execute("wait 1");
+                Assert.True(quickView._IsEmpty);
+
+                // A full bar takes no new item.
+                foreach (string id in DataLookup._ItemsDic.Keys.Take(quickView._MaxNbEntries))
+                    quickView.AddEntry(id);
+                Assert.True(quickView._IsFull);
+                quickView.AddEntry(DataLookup._ItemsDic.Keys.Last());
+                Assert.Equal(quickView._MaxNbEntries, quickView._NbEntries);
+                Assert.True(run.Logged("because it's full"));
+            }
+        }
+
+        // ----------------------------------------------------------------- 31: character sheet
+
+        [Fact]
+        public void ALevelUpAddsTheChosenTrait()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                StartGame(E_GameMode.Story);
+                CharacterEntity kari = Character("Kari");
+                int traits = kari._TraitsManager._Traits.Values.Sum(l => l.Count);
+                kari.LevelUp(1);
+                Assert.Equal(1, kari._LevelUpCount);
+
+                // The side bar's level-up button opens the sheet and then the trait choice.
+                PlayerHost.Execute("click lvlUpNotifButton/levelUpButton");
+                PlayerHost.Execute("wait 1");
+                Assert.True(Popups.CharacterSheetPopup._Visible);
+                LevelUpPopup levelUp = Popups.CharacterSheetPopup.GetComponentInChildren<LevelUpPopup>();
+                Assert.True(levelUp._Visible);
+                string[] offered = kari.GetLevelUpTraitsSelection().Select(t => t._ID).ToArray();
+                Assert.True(offered.Length >= 5);
+                Assert.All(offered, id => Assert.StartsWith("LevelUp_", id));
+                Assert.Contains("Choice2/Content/TraitDisplay/traitName: " + offered[2], PlayerHost.Show());
+                Assert.Contains("LevelUpPopup/ValidateButton: disabled", PlayerHost.Show());
+
+                PlayerHost.Execute("click Choice2");
+                PlayerHost.Execute("click LevelUpPopup/ValidateButton");
+                Assert.NotNull(kari._TraitsManager.GetTrait(offered[2]));
+                Assert.Equal(traits + 1, kari._TraitsManager._Traits.Values.Sum(l => l.Count));
+                Assert.Equal(0, kari._LevelUpCount);
+                Assert.Contains(offered[2], kari._SavedData.UsedLevelUpTraits);
+
+                // The sheet shows it on the traits page, and the level.
+                PlayerHost.Execute("wait 1");
+                PlayerHost.Execute("click TraitsTab");
+                Assert.Contains("TraitsPage/GoodTraits/TraitDisplay(Clone)/traitName: " + offered[2], PlayerHost.Show());
+                Assert.Contains("CharacterSheetPopup/levelDisplay: 2", PlayerHost.Show());
+                Assert.False(Shown("lvlUpNotifButton/levelUpButton"));
+            }
+        }
+
+        [Fact]
+        public void ARerollDrawsOtherTraitsForABadOneFiveTimesALevel()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                StartGame(E_GameMode.Story);
+                CharacterEntity eirik = Character("Eirik");
+                eirik.LevelUp(1);
+                Popups.CharacterSheetPopup.DisplayAndOpenLvlUp(eirik);
+                PlayerHost.Execute("wait 1");
+
+                for (int i = 1; i <= 5; i++)
+                {
+                    PlayerHost.Execute("click RerollButton");
+                    Assert.Equal(i, eirik._TraitsManager.GetTraitsByType(E_TraitType.XP).Count(t => t._Data._ID == "RerollBadTrait"));
+                }
+                Assert.False(eirik._CanReroll);
+                Assert.Contains("LevelUpPopup/RerollButton: disabled", PlayerHost.Show());
+                Assert.Equal(1, eirik._LevelUpCount);
+
+                // Choosing gives five rerolls again for the next level.
+                PlayerHost.Execute("click Choice0");
+                PlayerHost.Execute("click LevelUpPopup/ValidateButton");
+                Assert.True(eirik._CanReroll);
+            }
+        }
+
+        [Fact]
+        public void TheSheetShowsOnePageAtATimeForEachCharacter()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                StartGame(E_GameMode.Story);
+                CharacterSheetPopup sheet = Popups.CharacterSheetPopup;
+
+                PlayerHost.Execute("click CharacterSideBarEntry(Clone)/CharSheetBtn");
+                PlayerHost.Execute("wait 1");
+                Assert.True(sheet._Visible);
+                Assert.Contains("CharacterSheetPopup/nameDisplay: Entity_Name_Blodeuwedd", PlayerHost.Show());
+                string[] pages = { "BioPage", "SkillsPage", "TraitsPage", "FightPage", "RelationshipsPage", "StatisticsPage" };
+                Assert.Equal(new[] { "SkillsPage" }, pages.Where(p => Shown("CharacterSheetPopup/" + p)));
+
+                // The statistics rows rank the character among the recruits; the relationships
+                // list the other three.
+                PlayerHost.Execute("click StatisticsTab");
+                Assert.Equal(new[] { "StatisticsPage" }, pages.Where(p => Shown("CharacterSheetPopup/" + p)));
+                Assert.Contains("StatisticsPage/Stats/FinalLevel/valueDisplay: [b]1[/b]", PlayerHost.Show());
+                PlayerHost.Execute("click RelationshipsTab");
+                Assert.Equal(3, sheet.GetComponentsInChildren<CharOpinionDisplay>().Length);
+
+                // The arrows browse the living characters.
+                PlayerHost.Execute("key RightArrow");
+                Assert.Contains("CharacterSheetPopup/nameDisplay: Entity_Name_Eirik", PlayerHost.Show());
+                Assert.Contains("Opinion0/nameLabel: Entity_Name_Blodeuwedd", PlayerHost.Show());
+
+                PlayerHost.Execute("click CharacterSheetPopup/CloseButton");
+                PlayerHost.Execute("wait 1");
+                Assert.False(sheet._Visible);
+                Assert.Empty(pages.Where(p => Shown("CharacterSheetPopup/" + p)));
+            }
+        }
+
+        // ----------------------------------------------------------------- 32: recruitment
+
+        [Fact]
+        public void InEndlessTheRecruitsJoinFromTheRecruitmentPopup()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                OwnedDlcs(EndlessDlc);
+                StartGame(E_GameMode.Endless);
+                RecruitmentPopup recruitment = Popups.RecruitmentPopup;
+
+                // A new Endless game starts without anyone; the popup can't be left yet.
+                Assert.True(Logic.Get()._EndlessMode);
+                Assert.Empty(CharactersManager.Get()._Characters);
+                Assert.True(recruitment._Visible);
+                Assert.Contains("RecruitmentPopup/CloseButton: disabled", PlayerHost.Show());
+                Assert.Contains("RecruitmentPopup/Population/populationLbl: 0/", PlayerHost.Show());
+
+                // A candidate's sheet has no relationships and offers to recruit.
+                PlayerHost.Execute("click Recruits/Kari/RecruitButton");
+                Assert.True(Popups.CharacterSheetPopup._Visible);
+                Assert.Contains("CharacterSheetPopup/nameDisplay: Entity_Name_Kari", PlayerHost.Show());
+                Assert.False(Shown("Tabs/RelationshipsTab"));
+                PlayerHost.Execute("click RecruitPage/Holder/RecruitButton");
+                PlayerHost.Execute("wait 1");
+                Assert.Equal(new[] { "Kari" }, CharactersManager.Get()._Characters.Select(c => c.name));
+                Assert.False(Shown("Recruits/Kari/RecruitButton"));
+
+                foreach (string id in new[] { "Knut", "Solveig", "Gudrun" })
+                    Do("click Recruits/" + id + "/RecruitButton", "click RecruitPage/Holder/RecruitButton", "wait 1");
+                Assert.Equal(4, CharactersManager.Get()._NbCharactersAlive);
+                Assert.Contains("RecruitmentPopup/Population/populationLbl: 4/", PlayerHost.Show());
+                PlayerHost.Execute("click RecruitmentPopup/CloseButton");
+                PlayerHost.Execute("wait 1");
+                Assert.False(recruitment._Visible);
+                SteamStandIn.Reset();
+            }
+        }
+
+        [Fact]
+        public void WithoutTheEndlessDlcAnEndlessProfileDoesNotLoad()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                OwnedDlcs();
+                StartGame(E_GameMode.Endless);
+
+                Assert.True(SaveManager.Get()._LoadFailed);
+                Assert.False(Logic.Get()._EndlessMode);
+                Assert.False(Popups.RecruitmentPopup._Visible);
+                SteamStandIn.Reset();
+            }
+        }
+
+        [Fact]
+        public void AKickedCharacterLeavesInEndlessAndTalksInStory()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                OwnedDlcs(EndlessDlc);
+                StartGame(E_GameMode.Endless);
+                foreach (string id in new[] { "Kari", "Knut", "Solveig", "Gudrun", "Moira" })
+                    CharactersManager.Get().AddCharacter(id, false);
+                Popups.RecruitmentPopup.Hide();
+                PlayerHost.Execute("wait 1");
+
+                // From the recruitment popup, after a confirmation.
+                Popups.RecruitmentPopup.Display();
+                PlayerHost.Execute("wait 1");
+                PlayerHost.Execute("click Recruits/Kari/KickButton");
+                Assert.Contains("RecruitmentPopup/kickPopupDynamicLabel: Warning_Kick_2", PlayerHost.Show());
+                PlayerHost.Execute("click RecruitmentPopup/KickPopup/ValidateButton");
+                Assert.True(Character("Kari")._IsDead);
+                Assert.False(Shown("Recruits/Kari/KickButton"));
+                PlayerHost.Execute("click RecruitmentPopup/CloseButton");
+                PlayerHost.Execute("wait 1");
+
+                // From the sheet.
+                Popups.CharacterSheetPopup.Display("Knut");
+                PlayerHost.Execute("wait 1");
+                PlayerHost.Execute("click DismissButton");
+                PlayerHost.Execute("click CharacterSheetPopup/KickPopup/ValidateButton");
                 PlayerHost.Execute("wait 2");
-                DogManager dog = DogManager.Get();
-                _out.WriteLine("dog in camp " + dog.IsDogInCamp + " aff " + dog.Affection + " en " + dog.Energy + " bones " + Inventory.Get().GetItemQuantity("Bones"));
-                dog.Affection = 21;
-                dog.Energy = 20;
-                Inventory.Get().AddItem("Bones", 4);
+                Assert.DoesNotContain("Knut", CharactersManager.Get()._Characters.Select(c => c.name));
+                Assert.Equal(3, CharactersManager.Get()._NbCharactersAlive);
+                SteamStandIn.Reset();
+            }
+
+            using (PlayerRun run = new PlayerRun())
+            {
+                // In the story the character's kick conversation decides.
+                StartGame(E_GameMode.Story);
+                Popups.CharacterSheetPopup.Display("Kari");
+                PlayerHost.Execute("wait 1");
+                PlayerHost.Execute("click DismissButton");
+                PlayerHost.Execute("wait 2");
+                Assert.False(Popups.CharacterSheetPopup._Visible);
+                Assert.False(Character("Kari")._IsDead);
+                string title = DialogueHelpers.GetConversationTitleFromId(Character("Kari").KickDialogueId);
+                if (title == null)
+                    Assert.True(run.Logged("KickDialogueId doesnt correspond to any existing dialogue"));
+                else
+                    Assert.True(Popups.DialoguePopup._Visible);
+            }
+        }
+
+        // ----------------------------------------------------------------- 33: the dog
+
+        private static DogManager StartWithTheDog()
+        {
+            OwnedDlcs(EndlessDlc, DogDlc);
+            StartGame(E_GameMode.Endless, "EnableDog=1");
+            return DogManager.Get();
+        }
+
+        [Fact]
+        public void TheDogTrainsAnUpgradeWithItsResources()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                DogManager dog = StartWithTheDog();
+                Assert.True(dog.IsDogInCamp);
+                DogUpgrade upgrade = dog._DogUpgrades.GetDogUpgrade("01");
                 CActionEffect.OpenPopupById("Dog");
                 PlayerHost.Execute("wait 1");
-                foreach (string c in new[] { "click TrainTab", "click Upgrades/01", "click TrainButton", "click RenameBtn", "text RenamePopup/Input Rex", "click ActionLockToggle", "wait 1" })
-                {
-                    PlayerHost.Execute(c);
-                    _out.WriteLine(c + " -> vis " + Logic.Get().PopupsRef.DogPopup._Visible + " 01 " + dog._DogUpgrades.GetDogUpgrade("01")._Crafted + " name " + dog._DogName + " lock " + dog.ActionLockEnabled + " bones " + Inventory.Get().GetItemQuantity("Bones") + " en " + dog.Energy);
-                }
-                File.WriteAllText("/tmp/pj/dlog.txt", string.Join("\n", run.Log) + "\n=====\n" + PlayerHost.Show());
+                Assert.True(Popups.DogPopup._Visible);
+
+                // Not yet: too little affection.
+                PlayerHost.Execute("click TrainTab");
+                PlayerHost.Execute("click Upgrades/01");
+                Assert.Contains("DogPopup/Train/Selected/TrainButton: disabled", PlayerHost.Show());
+
+                dog.Affection = 21;
+                dog.Energy = 25;
+                Inventory.Get().AddItem("Bones", 4 - Quantity("Bones") + 1);
+                PlayerHost.Execute("click Upgrades/01B");
+                PlayerHost.Execute("click Upgrades/01");
+                PlayerHost.Execute("click TrainButton");
+                Assert.True(upgrade._Crafted);
+                Assert.True(dog._SavedData.UpgradesState["01"]);
+                Assert.Equal(1, Quantity("Bones"));
+                Assert.Equal(5, dog.Energy);
                 SteamStandIn.Reset();
             }
         }
 
         [Fact]
-        public void ProbeQuests()
+        public void TheDogIsRenamedAndItsActionLocked()
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame();
-                string s0 = PlayerHost.Show();
+                DogManager dog = StartWithTheDog();
+                CActionEffect.OpenPopupById("Dog");
+                PlayerHost.Execute("wait 1");
+                Assert.Equal("Dog_Name", dog._DogName);
+
+                PlayerHost.Execute("click RenameBtn");
+                Assert.Contains("RenamePopup/OkBtn: disabled", PlayerHost.Show());
+                PlayerHost.Execute("text RenamePopup/Input Fenrir");
+                Assert.Equal("Fenrir", dog._DogName);
+                Assert.Equal("Fenrir", dog._SavedData.CustomName);
+                Assert.Contains("DogPopup/dogNameLbl: Fenrir", PlayerHost.Show());
+
+                // Unlocked, the action falls back to the default after it ran; locked, it stays.
+                DogAction other = dog._DogActions.GetDogAction("02");
+                dog.Energy = 20;
+                dog.CurrentAction = other;
+                dog.ExecuteCurrentAction();
+                Assert.Same(dog._DefaultAction, dog.CurrentAction);
+                PlayerHost.Execute("click ActionLockToggle");
+                Assert.True(dog.ActionLockEnabled);
+                dog.CurrentAction = other;
+                dog.ExecuteCurrentAction();
+                Assert.Same(other, dog.CurrentAction);
+                SteamStandIn.Reset();
+            }
+        }
+
+        [Fact]
+        public void AtNightTheDogLosesAffectionAndGetsEnergyBack()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                DogManager dog = StartWithTheDog();
+                dog.Affection = 50;
+                dog.Energy = 10;
+
+                RunCoroutine(dog.ExecuteNightEffects());
+                Assert.InRange(dog.Affection, 40, 45);
+                Assert.True(dog.Energy > 10);
+                SteamStandIn.Reset();
+            }
+        }
+
+        [Fact]
+        public void WithoutTheDogDlcTheDogStaysLocked()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                OwnedDlcs(EndlessDlc);
+                StartGame(E_GameMode.Endless, "EnableDog=1");
+
+                Assert.True(Logic.Get()._EndlessMode);
+                Assert.False(Flag("CAMP_ENTITY_Dog"));
+                Assert.False(DogManager.Get().IsDogInCamp);
+                Assert.False(Logic.Get().CampRoom.GetCampEntity("Dog").gameObject.activeInHierarchy);
+                DogManager.Get().Affection = 30;
+                Assert.Equal(0, DogManager.Get().Affection);
+                SteamStandIn.Reset();
+            }
+        }
+
+        // ----------------------------------------------------------------- 34: quests, tribute
+
+        private static bool Flag(string id)
+        {
+            return GameFlags.Get().GetFlag(id).value;
+        }
+
+        [Fact]
+        public void ANewQuestShowsOnTheHudAndInTheQuestsLog()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                StartGame(E_GameMode.Story);
+                // The new game's quests played on the HUD.
+                Assert.Contains("QuestHudDisplay/Category/nameLbl: QuestCategory_GENERAL_Name", PlayerHost.Show());
+
                 GameFlags.Get().GetFlag("QUEST_ELOF-STEP-3").value = true;
                 Logic.Get().DisplayQuestsChangesAnim();
-                PlayerHost.Execute("wait 3");
-                string s1 = PlayerHost.Show();
-                PlayerHost.Execute("click QuestsLogBtn");
-                string s2 = PlayerHost.Show();
-                PlayerHost.Execute("click HideCompletedToggle");
-                string s3 = PlayerHost.Show();
-                PlayerHost.Execute("click QuestsPopup/CloseButton");
-                DayManager.Get()._TributeManager.NextTribute();
-                PlayerHost.Execute("wait 1");
-                string s4 = PlayerHost.Show();
-                File.WriteAllText("/tmp/pj/qlog.txt", string.Join("\n", run.Log) + "\n=====0\n" + s0 + "\n=====1\n" + s1 + "\n=====2\n" + s2 + "\n=====3\n" + s3 + "\n=====4\n" + s4);
-            }
-        }
-
-        [Fact]
-        public void ProbeEndless()
-        {
-            using (PlayerRun run = new PlayerRun())
-            {
-                OwnedDlcs(3000002);
-                MenuSaveManager.SavePlayerProfileData_Internal(1, new SavedData_PlayerProfile { GameMode = E_GameMode.Endless });
-                foreach (string pref in new[] { "LoadProfileIndex=1", "LoadCheckpointIndex=-2", "SkipIntro=1", "SkipTuto=1" })
-                    PlayerPrefs.SetInt(pref.Split('=')[0], int.Parse(pref.Split('=')[1]));
-                PlayerHost.Start("Game");
                 PlayerHost.Execute("wait 2");
-                _out.WriteLine("endless " + Logic.Get()._EndlessMode + " rec vis " + Logic.Get().PopupsRef.RecruitmentPopup._Visible + " chars " + CharactersManager.Get()._Characters.Count);
-                foreach (string c in new[] { "click Recruits/Kari/RecruitButton", "click RecruitPage/Holder/RecruitButton", "wait 1" })
-                {
-                    PlayerHost.Execute(c);
-                    _out.WriteLine(c + " -> sheet " + Logic.Get().PopupsRef.CharacterSheetPopup._Visible + " chars " + string.Join(",", CharactersManager.Get()._Characters.Select(x => x.name)));
-                }
-                File.WriteAllText("/tmp/pj/elog.txt", string.Join("\n", run.Log) + "\n=====\n" + PlayerHost.Show());
-                SteamStandIn.Reset();
+                Assert.Contains("QuestHudDisplay/Category/nameLbl: QuestCategory_ELOF_Name", PlayerHost.Show());
+                Assert.Contains("QuestHudDisplay/Quest/nameLbl: Quest_ELOF-STEP-3_Description", PlayerHost.Show());
+
+                // The log lists the categories that have a quest given, each with its quests.
+                PlayerHost.Execute("click QuestsLogBtn");
+                string screen = PlayerHost.Show();
+                Assert.Contains("Categories/QuestCategoryEntry(Clone)/nameLbl: QuestCategory_ELOF_Name", screen);
+                Assert.Contains("QuestCategoryEntry(Clone)/questsGrid/QuestEntry(Clone)/nameLbl: Quest_GENERAL-CAMP-1_Description", screen);
+                Assert.DoesNotContain("QuestCategory_FREYJA_Name", screen);
+
+                PlayerHost.Execute("click HideCompletedToggle");
+                Assert.Equal(1, PlayerPrefs.GetInt("HideCompletedQuests"));
+                PlayerHost.Execute("click QuestsPopup/CloseButton");
+                PlayerHost.Execute("wait 1");
+                Assert.DoesNotContain("Categories/QuestCategoryEntry", PlayerHost.Show());
             }
         }
 
         [Fact]
-        public void Probe()
+        public void TheTributeShowsItsDeadlineAndIsTakenFromTheStock()
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame();
-                _out.WriteLine("cat: " + (Resources.Load<DataSkill>("Data/Strength")._Category == null));
-                File.WriteAllText("/tmp/pj/tree.txt", Tree(Logic.Get().transform.parent, 0));
-                File.WriteAllText("/tmp/pj/log.txt", string.Join("\n", run.Log));
-                Inventory.Get().AddItem("Bandage", 2);
-                foreach (string c in new[] { "key I", "click SwitchToUseItemModeBtn", "click ItemSlot(Clone)", "click OkButton", "click FlagToQuickBarBtn", "click InventoryPopup/CloseButton", "wait 1" })
-                {
-                    PlayerHost.Execute(c);
-                    _out.WriteLine(c + " -> vis " + Logic.Get().PopupsRef.InventoryPopup._Visible + " use " + Logic.Get().PopupsRef.InventoryPopup._IsInUseItemMode + " sel " + (Logic.Get().PopupsRef.InventoryPopup.SelectedItemSlot == null ? "-" : Logic.Get().PopupsRef.InventoryPopup.SelectedItemSlot.AssignedItemId) + " bandages " + Inventory.Get().GetItemQuantity("Bandage") + " qv " + Logic.Get()._ItemsQuickView.Contains("Bandage"));
-                }
-                string before = PlayerHost.Show();
-                CharacterEntity kari = CharactersManager.Get().GetCharacter("Kari");
-                kari.LevelUp(1);
-                Logic.Get().PopupsRef.CharacterSheetPopup.Display("Kari");
-                PlayerHost.Execute("wait 1");
-                foreach (string c in new[] { "click TraitsTab", "click CharacterSheetPopup/LevelUpPopup/OpenPopupButton", "click Choice0", "click LevelUpPopup/ValidateButton", "wait 1" })
-                {
-                    PlayerHost.Execute(c);
-                    LevelUpPopup lup = Logic.Get().PopupsRef.CharacterSheetPopup.GetComponentInChildren<LevelUpPopup>();
-                    _out.WriteLine("  lup vis " + lup._Visible + " found " + (PlayerHost.Find(c.Substring(6)) != null) + " sel " + string.Join(",", kari.GetLevelUpTraitsSelection() == null ? new string[0] : kari.GetLevelUpTraitsSelection().Select(t => t._ID)));
-                    _out.WriteLine(c + " -> traits " + string.Join(",", kari._TraitsManager._Traits.Keys) + " lvlups " + kari._LevelUpCount);
-                }
-                File.WriteAllText("/tmp/pj/log.txt", string.Join("\n", run.Log) + "\n=====\n" + before + "\n=====\n" + PlayerHost.Show());
+                StartGame(E_GameMode.Story);
+                TributeManager tribute = DayManager.Get()._TributeManager;
+                Assert.False(Shown("DayManager/Tribute"));
+
+                tribute.NextTribute();
+                Assert.Equal(7, tribute._CurrentTribute.DayNumber);
+                Assert.Equal("Wood", tribute._CurrentTribute.Resource);
+                Assert.True(Shown("DayManager/Tribute"));
+                Assert.Contains("DayManager/Tribute/Item/quantityLbl: 10", PlayerHost.Show());
+
+                Inventory.Get().AddItem("Wood", 20);
+                int wood = Quantity("Wood");
+                tribute.GiveTribute(1f);
+                Assert.Equal(wood - 10, Quantity("Wood"));
             }
         }
     }

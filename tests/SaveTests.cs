@@ -201,13 +201,22 @@ namespace Tests
                 game.NewGame();
                 string saved = File.ReadAllText(Path.Combine(game.Profile, "DeadInSave.dis"));
 
-                SaveManager.Get().BlockSave();
+                game.Do("click AdvanceTimeBtn");
+                Assert.True(DayManager.Get()._AdvancingTime);
                 SaveManager.Get().Save();
+
+                Assert.True(SaveManager.Get()._SaveBlocked);
                 Assert.Equal(saved, File.ReadAllText(Path.Combine(game.Profile, "DeadInSave.dis")));
-                SaveManager.Get().UnblockSave();
+            }
+            using (Session game = new Session())
+            {
+                game.NewGame();
+                string saved = File.ReadAllText(Path.Combine(game.Profile, "DeadInSave.dis"));
 
                 Logic.Get().GameOverInfos = DataGameOverInfos.CreateBadGameOverInfos(1, "AllCharactersDead");
-                Logic.Get().Quit(true);
+                game.Do("click OptionsBtn", "click SaveAndQuitBtn");
+
+                Assert.True(game.RunUntilLoaded("MainMenu"));
                 Assert.Equal(saved, File.ReadAllText(Path.Combine(game.Profile, "DeadInSave.dis")));
             }
         }

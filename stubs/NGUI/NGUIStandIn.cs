@@ -69,12 +69,13 @@ public static class NGUIStandIn
     /// A drag of `from` onto `to` with the left mouse button: press on from, OnDragStart, OnDrag (by the
     /// distance between the two), OnDragOut/OnDragOver as the pointer reaches `to` (which becomes the
     /// hovered object), then on release OnDragOut, OnDragEnd (UICamera.currentTouch.last being `to`),
-    /// OnPress(false), OnDrop, and the hover moving from `from` to `to`.
+    /// OnPress(false), OnDrop, and the hover moving from `from` to `to`. `to` may be hidden until the
+    /// drag starts (a drop zone the drag reveals); false when it is still hidden then.
     /// </summary>
     public static bool Drag(GameObject from, GameObject to)
     {
         const int touchId = LeftButton;
-        if (!IsLive(from) || !IsLive(to))
+        if (!IsLive(from) || to == null)
             return false;
         PointAt(from);
         HideTooltip();
@@ -84,6 +85,11 @@ public static class NGUIStandIn
         UICamera.Notify(from, "OnDragStart", null);
         Vector3 distance = to.transform.position - from.transform.position;
         UICamera.Notify(from, "OnDrag", new Vector2(distance.x, distance.y));
+        // A drop zone may show only once the drag has started (the drag reveals it); one still
+        // hidden is not reached and the drop falls where the drag began.
+        bool reached = IsLive(to);
+        if (!reached)
+            to = from;
         if (to != from)
         {
             UICamera.Notify(from, "OnDragOut", from);
@@ -104,7 +110,7 @@ public static class NGUIStandIn
             UICamera.Notify(from, "OnHover", false);
             UICamera.Notify(to, "OnHover", true);
         }
-        return true;
+        return reached;
     }
 
     /// <summary>Types the text in the object's UIInput (its onChange runs) and presses Enter (its onSubmit runs).</summary>

@@ -174,10 +174,20 @@ namespace Player
                 return;
             }
             GameObject from = Find(fromName);
-            GameObject to = from == null ? null : Find(toName);
-            if (to == null)
+            if (from == null)
                 return;
-            NGUIStandIn.Drag(from, to);
+            // The drop zone may show only once the drag starts (a camp slot): a hidden one counts.
+            List<GameObject> named = Engine.AllGameObjects().Where(go => go.name == toName || PathOf(go).EndsWith("/" + toName)).ToList();
+            GameObject to = named.FirstOrDefault(IsShown) ?? named.FirstOrDefault();
+            if (to == null)
+            {
+                Console.WriteLine("Player: no object named '" + toName + "'");
+                return;
+            }
+            if (!IsShown(to) && named.Count > 1)
+                Console.WriteLine("Player: '" + toName + "' names " + named.Count + " hidden objects; the first is used: " + PathOf(to));
+            if (!NGUIStandIn.Drag(from, to))
+                Console.WriteLine("Player: '" + toName + "' didn't show during the drag; nothing was dropped on it");
             Engine.Run(SettleTime, FrameTime);
         }
 
@@ -236,6 +246,10 @@ namespace Player
             UIButton button = c as UIButton;
             if (button != null)
                 return button.isEnabled ? string.Empty : "disabled";
+            // A sprite the code names shows that image (a state's icon): its name stands for it.
+            UISprite sprite = c as UISprite;
+            if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName))
+                return sprite.spriteName;
             return null;
         }
 

@@ -1,0 +1,341 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Player;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The camp and the day (issue 7): characters in the camp entities' slots (job 14), an
+    /// entity's action chosen through its action menu (jobs 15 and 19), time advancing through the
+    /// day with the dynamic log (job 16), the night with its water and food sharing and the next
+    /// morning (jobs 17 and 18), the camp's condition and an entity's action removed (job 29).</summary>
+    public class CampTests
+    {
+        // A new game in profile 1 without the intro and the tutorial: the camp as the player gets
+        // it, the quick start's supplies in stock.
+        private static void StartCamp()
+        {
+            MenuSaveManager.SavePlayerProfileData_Internal(1, new SavedData_PlayerProfile());
+            foreach (string pref in new[] { "LoadProfileIndex=1", "LoadCheckpointIndex=-2", "SkipIntro=1", "SkipTuto=1" })
+                PlayerPrefs.SetInt(pref.Split('=')[0], int.Parse(pref.Split('=')[1]));
+            PlayerHost.Start("Game");
+            WaitUntil(() => Logic.Get()._IsStarted && Logic.Get().KeyboardInputsAllowed && !Logic.Get().IsAnyPopupVisible, 30);
+            // The dynamic log's animations are skipped (an option of the game), so a day runs fast.
+            SettingsManager.Get().DLE_SkipAnims = true;
+        }
+
+        private static void WaitUntil(Func<bool> condition, float seconds)
+        {
+            for (float t = 0; t < seconds && !condition(); t += 0.1f)
+                PlayerHost.Execute("wait 0.1");
+            Assert.True(condition(), "still waiting after " + seconds + " s");
+        }
+
+        // Runs the game until the condition holds and returns what the screen showed meanwhile
+        // (the dynamic log entries come and go).
+        private static string ShownUntil(Func<bool> condition, float seconds)
+        {
+            HashSet<string> shown = new HashSet<string>();
+            for (float t = 0; t < seconds && !condition(); t += PlayerHost.FrameTime)
+            {
+                Engine.Run(PlayerHost.FrameTime, PlayerHost.FrameTime);
+                foreach (string line in PlayerHost.Show().Split('\n'))
+                    shown.Add(line.Trim());
+            }
+            Assert.True(condition(), "still waiting after " + seconds + " s");
+            return string.Join("\n", shown);
+        }
+
+        private static CharacterEntity Character(string id)
+        {
+            return CharactersManager.Get().GetCharacter(id);
+        }
+
+        private static CampEntity Entity(string id)
+        {
+            return Logic.Get().GetCampEntity(id);
+        }
+
+        private static GameObject Pose(string id)
+        {
+            return Character(id).GetComponentInChildren<UIEventTrigger>().gameObject;
+        }
+
+        private static bool Advancing
+        {
+            get { return DayManager.Get()._AdvancingTime; }
+        }
+
+        // The HUD's advance button, until the day part has gone by.
+        private static string AdvanceTime()
+        {
+            PlayerHost.Execute("click AdvanceTimeBtn");
+            return ShownUntil(() => !Advancing, 120);
+        }
+
+        [Fact]
+        public void CharactersAreClickedOrDraggedIntoSlotsAndBackspaceSendsThemBack()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                StartCamp();
+                Assert.All(CharactersManager.Get()._Characters, c => Assert.Equal("Shelter", c.CurrentSlot._OwnerEntity.name));
+
+                // A number key picks the character up (its place in the side bar), the slot clicked
+                // takes it.
+                PlayerHost.Execute("key Alpha3");
+                Assert.True(CampEntitiesSlotsManager.Get()._SlotPickingMode);
+                PlayerHost.Execute("click WaterSupplies/Slot0");
+                Assert.False(CampEntitiesSlotsManager.Get()._SlotPickingMode);
+                Assert.Equal("WaterSupplies|0", Character("Kari").CurrentSlot._Id);
+                Assert.Contains("CampEntitiesOnlyArh/WaterSupplies/Slot0/characterNameLbl: Entity_Name_Kari", PlayerHost.Show());
+
+                // A drag: the slots show once it starts; dropped on a taken slot, the two swap.
+                GameObject workshopSlot = Entity("Workshop")._Slots[1].gameObject;
+                Assert.True(NGUIStandIn.Drag(Pose("Moira"), workshopSlot));
+                PlayerHost.Execute("wait 0.5");
+                Assert.Equal("Workshop|1", Character("Moira").CurrentSlot._Id);
+                Assert.True(NGUIStandIn.Drag(Pose("Eirik"), Entity("WaterSupplies")._Slots[0].gameObject));
+                PlayerHost.Execute("wait 0.5");
+                Assert.Equal("WaterSupplies|0", Character("Eirik").CurrentSlot._Id);
+                Assert.Equal("Shelter|1", Character("Kari").CurrentSlot._Id);
+
+                // Escape drops a character picked up where it was.
+                PlayerHost.Execute("key Alpha1");
+                PlayerHost.Execute("key Escape");
+                Assert.False(CampEntitiesSlotsManager.Get()._SlotPickingMode);
+                Assert.Equal("Shelter|0", Character("Blodeuwedd").CurrentSlot._Id);
+
+                // A character's action menu sends it back to the last entity it left.
+                PlayerHost.Execute("click Moira/Visual/Standing(Clone)");
+                Assert.Contains("CActionsPopup/Actions/CA_SendToCampEntity_0", PlayerHost.Show());
+                PlayerHost.Execute("click CActionsPopup/Actions/CA_SendToCampEntity_0");
+                PlayerHost.Execute("wait 1");
+                Assert.Equal("Shelter", Character("Moira").CurrentSlot._OwnerEntity.name);
+
+                // Backspace sends everybody back to the shelter.
+                PlayerHost.Execute("key Backspace");
+                Assert.All(CharactersManager.Get()._Characters, c => Assert.True(Logic.Get().CampRoom.IsCharacterInADefaultSlot(c)));
+                Assert.Empty(Entity("WaterSupplies")._AssignedCharacters);
+            }
+        }
+
+        [Fact]
+        public void AnEntitysActionIsChosenThroughItsActionMenu()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                StartCamp();
+                // The medical tent is built (its flag, as crafting it sets it).
+                GameFlags.Get().GetFlag("CAMP_ENTITY_MedicalTent").value = true;
+                PlayerHost.Execute("wait 0.5");
+                CampEntityChangingAction action = (CampEntityChangingAction)Entity("MedicalTent")._Action;
+                Assert.Equal("CAMP_HealDefaultPatientPart", action._EffectsListId);
+
+                PlayerHost.Execute("click MedicalTent/Colliders");
+                string menu = PlayerHost.Show();
+                Assert.Contains("CActionsPopup/Title: Entity_Name_MedicalTent", menu);
+                Assert.Contains("CActionsPopup/Actions/CA_ChangeCurrentCampAction_3", menu);
+                PlayerHost.Execute("click CActionsPopup/Actions/CA_ChangeCurrentCampAction_3");
+                PlayerHost.Execute("wait 0.5");
+                Assert.False(Logic.Get().PopupsRef.CActionsPopup._Visible);
+                Assert.Equal(2, action.CurrentActionIndex);
+                Assert.Equal("CAMP_HealInjuryPatientPart", action._EffectsListId);
+                Assert.Equal(2, Entity("MedicalTent")._SavedData.CurrentActionIndex);
+
+                // The menu shows the action chosen; an entity without actions has no menu.
+                PlayerHost.Execute("click MedicalTent/Colliders");
+                Assert.True(((CA_ChangeCurrentCampAction)Entity("MedicalTent").GetActions()[3])._IsMyActionTheOneCurrentlySelected);
+                PlayerHost.Execute("click CActionsPopup/Actions/CA_ChangeCurrentCampAction_1");
+                Assert.Equal("CAMP_HealDefaultPatientPart", action._EffectsListId);
+                Logic.Get().PopupsRef.CActionsPopup.Display(Entity("NightFireCamp"));
+                Assert.False(Logic.Get().PopupsRef.CActionsPopup._Displayed);
+            }
+        }
+
+        [Fact]
+        public void AnActionWithAnActorRunsOnTheActorChosenAndLogsWhatChanged()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                StartCamp();
+                GameFlags.Get().GetFlag("CAMP_ENTITY_MedicalTent").value = true;
+                Inventory.Get().AddItem("Healing Plants", 3);
+                Inventory.Get().AddItem("Fabric", 1);
+                PlayerHost.Execute("wait 0.5");
+
+                PlayerHost.Execute("click MedicalTent/Colliders");
+                PlayerHost.Execute("click CActionsPopup/Actions/CA_ApplyEffectsList_4");
+                PlayerHost.Execute("wait 1");
+                string choice = PlayerHost.Show();
+                Assert.Contains("ActionActorsChoicePopup/Title: Entity_MedicalTent_CAction_Name_4", choice);
+                foreach (CharacterEntity c in CharactersManager.Get()._Characters)
+                    Assert.Contains("ActionActorsChoicePopup/Actors/" + c.name + "/Name: Entity_Name_" + c.name, choice);
+                Assert.Contains("ActionActorsChoicePopup/ValidateBtn: disabled", choice);
+
+                PlayerHost.Execute("click ActionActorsChoicePopup/Actors/Kari");
+                Assert.Contains("ActionActorsChoicePopup/Actors/Kari/Selected: on", PlayerHost.Show());
+                PlayerHost.Execute("click ActionActorsChoicePopup/ValidateBtn");
+                string log = ShownUntil(() => !EffectsLog.Get()._IsPlayingDLE, 20);
+
+                Assert.Equal(0, Inventory.Get().GetItemQuantity("Healing Plants"));
+                Assert.Equal(0, Inventory.Get().GetItemQuantity("Fabric"));
+                Assert.Equal(1, Inventory.Get().GetItemQuantity("Bandage"));
+                Assert.Contains("DLE_GiveItem(Clone)/ItemNameLbl: BANDAGE", log);
+                Assert.Contains("DLE_GiveItem(Clone)/Labels/AddedQuantityLbl: [FF0000]-3[-]", log);
+                Assert.False(Logic.Get().PopupsRef.ActionActorsChoicePopup._Visible);
+            }
+        }
+
+        [Fact]
+        public void TimeAdvancesThroughTheDayAndEachEntityRunsItsAction()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                StartCamp();
+                CharacterEntity blodeuwedd = Character("Blodeuwedd");
+                PlayerHost.Execute("key Alpha1");
+                PlayerHost.Execute("click WaterSupplies/Slot0");
+                float water = WaterSupplies.Get().GetSupplies(E_WaterType.NonPotableWater).Value;
+                float fatigue = blodeuwedd.GetStateValueFromId("Fatigue");
+                float condition = Entity("WaterSupplies").Condition;
+                Assert.Equal(0, DayManager.Get()._TimeOfDay);
+
+                string log = AdvanceTime();
+
+                Assert.Equal(1, DayManager.Get()._TimeOfDay);
+                Assert.Equal("DayTime_1", Logic.Get().transform.parent.Find("DayManager/TimeOfDayLabel").GetComponent<UILabel>().text);
+                Assert.True(Logic.Get().ButtonsRef.AdvanceTimeBtn.isEnabled);
+                // Fetching water: the water, the fetcher's fatigue and the entity's wear.
+                Assert.True(WaterSupplies.Get().GetSupplies(E_WaterType.NonPotableWater).Value > water);
+                Assert.True(blodeuwedd.GetStateValueFromId("Fatigue") > fatigue);
+                Assert.True(Entity("WaterSupplies").Condition < condition);
+                Assert.Equal(1, blodeuwedd._SavedData.Statistics.ActivitiesCount["WaterSupplies"]);
+                Assert.Contains("DLE_GiveWater(Clone)/Labels/NameLbl: NonPotableWater", log);
+                Assert.Contains("DLE_CharStateMiniGauge(Clone)/NameLbl: STATE_NAME_FATIGUE", log);
+                Assert.Contains("DLE_CampEntityCondition(Clone)/NameLbl: ENTITY_NAME_WATERSUPPLIES", log);
+            }
+        }
+
+        [Fact]
+        public void ASkillGainsALevelForEachStandardXpGain()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                StartCamp();
+                CharacterEntity kari = Character("Kari");
+                float scavenging = kari.GetSkillBaseValue("Scavenging");
+                Assert.Equal(8f, kari.GetDataSkill("Scavenging").GetXpThresholdPerLevelForSkillValue(scavenging));
+
+                // A use's XP (8, scaled by traits and intelligence) against 8 a level: a level or
+                // so, with the XP left toward the next.
+                kari.SkillGainStandardXp("Scavenging");
+                Vector2 saved = kari._SavedData.Skills["Scavenging"];
+                Assert.Equal(kari.GetSkillBaseValue("Scavenging"), saved.x);
+                Assert.InRange(saved.x - scavenging, 0, 2);
+                Assert.True(saved.x > scavenging || saved.y > 0);
+                Assert.InRange(saved.y, 0, 8);
+            }
+        }
+
+        [Fact]
+        public void TheNightSharesWaterAndFoodAndDayTwoStarts()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                StartCamp();
+                Inventory.Get().AddItem("Cheese", 2);
+                AdvanceTime();
+                AdvanceTime();
+                Assert.True(DayManager.Get()._IsEvening);
+                Assert.True(Logic.Get().ButtonsRef.EndDayBtn.isEnabled);
+
+                // The evening's end: everybody at the fire, a dialogue maybe, then the sharing.
+                PlayerHost.Execute("click EndDayBtn");
+                WaitUntil(() => DayManager.Get()._IsNight, 20);
+                Assert.All(CharactersManager.Get()._Characters, c => Assert.Equal("NightFireCamp", c.CurrentSlot._OwnerEntity.name));
+                ShareTheWaterPopup water = Logic.Get().PopupsRef.ShareTheWaterPopup;
+                for (int i = 0; i < 600 && !water._Displayed; i++)
+                {
+                    if (Logic.Get().PopupsRef.DialoguePopup._Visible)
+                        PlayerHost.Execute(PlayerHost.Find("DialoguePopup/Responses/Grid/Choice0") != null ? "click DialoguePopup/Responses/Grid/Choice0" : "click DialoguePopup/ClickArea");
+                    PlayerHost.Execute("wait 0.2");
+                }
+                Assert.True(water._Displayed);
+
+                // The night made everybody thirsty; the potable water goes to all.
+                List<CharacterEntity> thirsty = CharactersManager.Get()._Characters.Where(c => c._Thirst > 0).ToList();
+                Assert.NotEmpty(thirsty);
+                float potable = WaterSupplies.Get().GetSupplies(E_WaterType.PotableWater).Value;
+                PlayerHost.Execute("drag Stock/Potable ShareTheWaterPopup/AllocateToAll");
+                Assert.True(WaterSupplies.Get().GetSupplies(E_WaterType.PotableWater).Value < potable);
+                Dictionary<CharacterEntity, int> thirst = thirsty.ToDictionary(c => c, c => c._Thirst);
+                PlayerHost.Execute("click ShareTheWaterPopup/FinishButton");
+
+                ShareTheFoodPopup food = Logic.Get().PopupsRef.ShareTheFoodPopup;
+                WaitUntil(() => food._Displayed, 60);
+                Assert.True(thirsty.Count(c => c._Thirst < thirst[c]) == Math.Min(thirsty.Count, (int)potable));
+                Assert.Contains("ShareTheFoodPopup/NonPerishable/Cheese", PlayerHost.Show());
+                PlayerHost.Execute("drag NonPerishable/Cheese Kari/Visual/Standing(Clone)");
+                Assert.Equal(1, Inventory.Get().GetItemQuantity("Cheese"));
+                PlayerHost.Execute("click ShareTheFoodPopup/FinishButton");
+
+                // The rest of the night, then the morning and its weather.
+                WaitUntil(() => Logic.Get().PopupsRef.WeatherPopup._Displayed, 120);
+                Assert.Equal(2, DayManager.Get()._DayNumber);
+                Assert.True(DayManager.Get()._IsMorning);
+                Assert.True(File.Exists(Path.Combine(run.DataFolder, "Profile1", "DeadInSave_002.dis")));
+                Assert.All(CharactersManager.Get()._Characters, c => Assert.Equal("Shelter", c.CurrentSlot._OwnerEntity.name));
+                Assert.All(CharactersManager.Get()._Characters, c => Assert.True(c.GetStateValueFromId("Hunger") > 0));
+                PlayerHost.Execute("click WeatherPopup/CloseButton");
+                WaitUntil(() => !Advancing, 10);
+                Assert.True(Logic.Get().ButtonsRef.AdvanceTimeBtn.isEnabled);
+            }
+        }
+
+        [Fact]
+        public void TheCampsConditionShowsAndWearsAndAnEntitysLastUseRemovesItsAction()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                StartCamp();
+                PlayerHost.Execute("click RepairsBtn");
+                PlayerHost.Execute("wait 1");
+                Assert.True(Logic.Get().PopupsRef.CampEntitiesConditionPopup._Displayed);
+                Assert.Contains("CampEntitiesConditionPopup/Tabs/Tab0: on", PlayerHost.Show());
+                PlayerHost.Execute("click CampEntitiesConditionPopup/CloseButton");
+                PlayerHost.Execute("click AttritionPopupBtn");
+                PlayerHost.Execute("wait 1");
+                Assert.True(Logic.Get().PopupsRef.CampEntitiesAttritionPopup._Displayed);
+                PlayerHost.Execute("click CampEntitiesAttritionPopup/CloseButton");
+                PlayerHost.Execute("wait 1");
+
+                // A repair (the condition effect) raises the condition and logs it.
+                CampEntity shelter = Entity("Shelter");
+                float condition = shelter.Condition;
+                EffectsLog.Get().FlushDynamicLog();
+                CActionEffect.AddToEntityCondition(shelter, 10);
+                Assert.Equal(Mathf.Min(100, condition + 10), shelter.Condition);
+                Assert.True(EffectsLog.Get()._HasLogs);
+                EffectsLog.Get().FlushDynamicLog();
+
+                // The water supplies' last use: the removal popup, then the action goes and its
+                // characters go back to the shelter.
+                PlayerHost.Execute("key Alpha4");
+                PlayerHost.Execute("click WaterSupplies/Slot0");
+                Entity("WaterSupplies")._Action.NbUses = 1;
+                PlayerHost.Execute("click AdvanceTimeBtn");
+                WaitUntil(() => Logic.Get().PopupsRef.EntityRemovePopup._Displayed, 60);
+                PlayerHost.Execute("click EntityRemovePopup/CloseButton");
+                WaitUntil(() => !Advancing, 60);
+                Assert.Null(Entity("WaterSupplies")._Action);
+                Assert.False(Entity("WaterSupplies").UsesConditionSystem);
+                Assert.True(Logic.Get().CampRoom.IsCharacterInADefaultSlot(Character("Moira")));
+            }
+        }
+    }
+}
