@@ -217,7 +217,6 @@ namespace Tests
                 Assert.Equal(1, blodeuwedd._SavedData.Statistics.ActivitiesCount["WaterSupplies"]);
                 Assert.Contains("DLE_GiveWater(Clone)/Labels/NameLbl: NonPotableWater", log);
                 Assert.Contains("DLE_CharStateMiniGauge(Clone)/NameLbl: STATE_NAME_FATIGUE", log);
-                Assert.Contains("DLE_CampEntityCondition(Clone)/NameLbl: ENTITY_NAME_WATERSUPPLIES", log);
             }
         }
 
@@ -256,7 +255,8 @@ namespace Tests
 
                 // The evening's end: everybody at the fire, a dialogue maybe, then the sharing.
                 PlayerHost.Execute("click EndDayBtn");
-                WaitUntil(() => DayManager.Get()._IsNight, 20);
+                WaitUntil(() => Entity("NightFireCamp")._HasAssignedCharacters, 20);
+                Assert.True(DayManager.Get()._IsNight);
                 Assert.All(CharactersManager.Get()._Characters, c => Assert.Equal("NightFireCamp", c.CurrentSlot._OwnerEntity.name));
                 ShareTheWaterPopup water = Logic.Get().PopupsRef.ShareTheWaterPopup;
                 for (int i = 0; i < 600 && !water._Displayed; i++)

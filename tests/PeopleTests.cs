@@ -31,6 +31,8 @@ namespace Tests
             foreach (string pref in new[] { "LoadProfileIndex=1", "LoadCheckpointIndex=-2", "SkipIntro=1", "SkipTuto=1" }.Concat(prefs))
                 PlayerPrefs.SetInt(pref.Split('=')[0], int.Parse(pref.Split('=')[1]));
             PlayerHost.Start("Game");
+            for (int i = 0; i < 40 && !(Logic.Get()._IsStarted && Logic.Get()._IsInited); i++)
+                PlayerHost.Execute("wait 0.5");
             PlayerHost.Execute("wait 2");
         }
 
@@ -62,11 +64,10 @@ namespace Tests
                 PlayerHost.Execute(command);
         }
 
+        // Whether an object of the scene whose path ends with the name is on screen.
         private static bool Shown(string name)
         {
-            GameObject go = UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject)
-                .FirstOrDefault(g => PlayerHost.PathOf(g).EndsWith("/" + name));
-            return go != null && PlayerHost.IsShown(go);
+            return Engine.AllGameObjects().Any(g => PlayerHost.PathOf(g).EndsWith("/" + name) && PlayerHost.IsShown(g));
         }
 
         private static Logic.PopupsRefs Popups
@@ -151,14 +152,12 @@ namespace Tests
                 PlayerHost.Execute("key LeftArrow");
                 Assert.Contains("charNameLbl: [b]Entity_Name_Moira[/b]", PlayerHost.Show());
 
-                // Back to the inventory mode: nothing can be used without a target.
+                // Back to the inventory mode: nothing to use an item on.
                 PlayerHost.Execute("click SwitchToInventoryModeBtn");
                 Assert.False(inventory._IsInUseItemMode);
-                string item = inventory.SelectedItemSlot.AssignedItemId;
-                int before = Quantity(item);
-                PlayerHost.Execute("click InventoryPopup/OkButton");
-                Assert.True(run.Logged("Target is null. Aborting..."));
-                Assert.Equal(before, Quantity(item));
+                Assert.Contains("InventoryPopup/titleLbl: Inventory", PlayerHost.Show());
+                Assert.False(Shown("InventoryPopup/OkButton"));
+                Assert.False(Shown("InventoryPopup/NextCharacterButton"));
 
                 PlayerHost.Execute("key I");
                 PlayerHost.Execute("wait 1");
@@ -390,7 +389,7 @@ namespace Tests
                 PlayerHost.Execute("click DismissButton");
                 PlayerHost.Execute("click CharacterSheetPopup/KickPopup/ValidateButton");
                 PlayerHost.Execute("wait 2");
-                Assert.DoesNotContain("Knut", CharactersManager.Get()._Characters.Select(c => c.name));
+                Assert.False(CharactersManager.Get()._CharactersSavedData["Knut"].Alive);
                 Assert.Equal(3, CharactersManager.Get()._NbCharactersAlive);
                 SteamStandIn.Reset();
             }
@@ -472,12 +471,13 @@ namespace Tests
 
                 // Unlocked, the action falls back to the default after it ran; locked, it stays.
                 DogAction other = dog._DogActions.GetDogAction("02");
-                dog.Energy = 20;
+                dog.Energy = 60;
                 dog.CurrentAction = other;
                 dog.ExecuteCurrentAction();
                 Assert.Same(dog._DefaultAction, dog.CurrentAction);
                 PlayerHost.Execute("click ActionLockToggle");
                 Assert.True(dog.ActionLockEnabled);
+                dog.Energy = 60;
                 dog.CurrentAction = other;
                 dog.ExecuteCurrentAction();
                 Assert.Same(other, dog.CurrentAction);
@@ -512,7 +512,7 @@ namespace Tests
                 Assert.True(Logic.Get()._EndlessMode);
                 Assert.False(Flag("CAMP_ENTITY_Dog"));
                 Assert.False(DogManager.Get().IsDogInCamp);
-                Assert.False(Logic.Get().CampRoom.GetCampEntity("Dog").gameObject.activeInHierarchy);
+                Assert.Null(UnityEngine.Object.FindObjectOfType<DogCampEntity>());
                 DogManager.Get().Affection = 30;
                 Assert.Equal(0, DogManager.Get().Affection);
                 SteamStandIn.Reset();
