@@ -28,7 +28,7 @@ namespace Tests
             PlayerPrefs.SetInt("SkipTuto", 1);
             PlayerPrefs.SetFloat("BattleFeedbacksSpeed", 2f);
             PlayerHost.Start("Game");
-            PlayerHost.Execute("wait 2");
+            Assert.True(RunUntil(() => Logic.Get()._IsStarted && Logic.Get().KeyboardInputsAllowed, 30));
         }
 
         private static CharacterEntity Character(string id)
@@ -86,21 +86,35 @@ namespace Tests
 
         private static readonly Vector2Int Meadow = new Vector2Int(7, 1);
 
-        // Sends the camp characters to the exploration camp, as the actions menu does; their
-        // stealth decides whether the exploration runs into a battle.
+        // Sends camp characters to the exploration camp: the number key picks one up (its place
+        // in the camp), a click on a free slot of the camp places it. Their stealth, set first,
+        // decides whether the exploration runs into a battle.
         private static void SendExploring(float stealthOffset, params string[] ids)
         {
+            CampEntity exploration = Logic.Get().CampRoom.GetCampEntity("Exploration");
             foreach (string id in ids)
             {
                 Character(id).AddToSkillValue("Stealth", stealthOffset, true);
-                Character(id).SendToCampEntity("Exploration");
+                PlayerHost.Execute("key Alpha" + (CharactersManager.Get()._Characters.IndexOf(Character(id)) + 1));
+                PlayerHost.Execute("click Exploration/" + exploration._Slots.First(slot => slot.AssignedCharacter == null).name);
+                Assert.Same(exploration, Character(id).CurrentSlot._OwnerEntity);
             }
         }
 
-        private static void AdvanceTime()
+        // Advances the time of day; should the explorers' stealth fail them (a few percent of
+        // the time, whatever their skill), the battle is fought and won first.
+        private static void AdvanceTime(PlayerRun run)
         {
             PlayerHost.Execute("click AdvanceTimeBtn");
-            Assert.True(RunUntil(() => !DayManager.Get()._AdvancingTime, 90));
+            Func<bool> battle = () => Logic.Get().PopupsRef.BattleCharactersChoicePopup._Visible;
+            Assert.True(RunUntil(() => !DayManager.Get()._AdvancingTime || battle(), 90));
+            if (battle())
+            {
+                PlayerHost.Execute("click ValidateButton");
+                Assert.True(RunUntil(() => WaitsForOrders(run), 20));
+                PlayBattle(run, "Alpha1", "Enemy1_Test");
+                Assert.True(RunUntil(() => !DayManager.Get()._AdvancingTime, 90));
+            }
         }
 
         [Fact]
@@ -125,11 +139,11 @@ namespace Tests
                 Assert.Same(meadow, Logic.Get().CurrentlyExploredRoom);
                 Assert.True(Logic.Get().PopupsRef.Map._Visible);
                 PlayerHost.Execute("key M");
-                Assert.False(Logic.Get().PopupsRef.Map._Visible);
+                Assert.True(RunUntil(() => !Logic.Get().PopupsRef.Map._Visible, 5));
 
                 // Each time of day, the exploration camp's action adds to the room's exploration.
                 SendExploring(100f, "Kari");
-                AdvanceTime();
+                AdvanceTime(run);
                 Assert.True(meadow.ExploredValue > 0f);
                 if (!meadow._IsExplored)
                 {
@@ -137,7 +151,7 @@ namespace Tests
                     Assert.Contains("Tile_7,1/ExplorationAmount: " + Mathf.FloorToInt(meadow._ExploredValuePercentage) + "%", PlayerHost.Show());
                     PlayerHost.Execute("key M");
                     SendExploring(100f, "Eirik", "Moira");
-                    AdvanceTime();
+                    AdvanceTime(run);
                 }
                 Assert.True(meadow._IsExplored);
                 Assert.NotSame(meadow, Logic.Get().CurrentlyExploredRoom);
@@ -148,9 +162,8 @@ namespace Tests
                 PlayerHost.Execute("click MapBtn");
                 Assert.DoesNotContain("Tile_7,1/ExplorationAmount", PlayerHost.Show());
                 PlayerHost.Execute("click Tile_7,1");
-                Assert.True(RunUntil(() => Logic.Get().RoomIsLoaded, 10));
+                Assert.True(RunUntil(() => Logic.Get().RoomIsLoaded && !Logic.Get().PopupsRef.Map._Visible, 10));
                 Assert.Same(meadow, Logic.Get().CurrentRoom);
-                Assert.False(Logic.Get().PopupsRef.Map._Visible);
                 Assert.True(meadow._HasBeenVisitedOnce);
                 Assert.True(meadow.gameObject.activeSelf);
                 Assert.False(camp.gameObject.activeSelf);
@@ -170,6 +183,10 @@ namespace Tests
             using (PlayerRun run = new PlayerRun())
             {
                 StartGame();
+                PlayerHost.Execute("key M");
+                PlayerHost.Execute("click Tile_7,1");
+                PlayerHost.Execute("key M");
+                Assert.True(RunUntil(() => !Logic.Get().PopupsRef.Map._Visible, 5));
                 SendExploring(-100f, "Kari");
                 CampEntity exploration = Logic.Get().CampRoom.GetCampEntity("Exploration");
                 ExplorationEntityAction action = (ExplorationEntityAction)((CampEntityChangingAction)exploration._Action).CurrentAction;

@@ -50,6 +50,12 @@ namespace Tests
             return string.Join("\n", shown);
         }
 
+        // Until the popup is on screen, its display tween over.
+        private static void WaitShown(FadingPopup popup, float seconds)
+        {
+            WaitUntil(() => popup._Displayed && !popup.Tweener.enabled, seconds);
+        }
+
         private static CharacterEntity Character(string id)
         {
             return CharactersManager.Get().GetCharacter(id);
@@ -253,39 +259,44 @@ namespace Tests
                 Assert.True(DayManager.Get()._IsEvening);
                 Assert.True(Logic.Get().ButtonsRef.EndDayBtn.isEnabled);
 
+                // Kari is thirsty already (the night's thirst comes by chance).
+                for (int i = 0; i < 20 && Character("Kari")._Thirst == 0; i++)
+                    Character("Kari").ApplyNightThirstEffects();
+
                 // The evening's end: everybody at the fire, a dialogue maybe, then the sharing.
                 PlayerHost.Execute("click EndDayBtn");
                 WaitUntil(() => Entity("NightFireCamp")._HasAssignedCharacters, 20);
                 Assert.True(DayManager.Get()._IsNight);
                 Assert.All(CharactersManager.Get()._Characters, c => Assert.Equal("NightFireCamp", c.CurrentSlot._OwnerEntity.name));
                 ShareTheWaterPopup water = Logic.Get().PopupsRef.ShareTheWaterPopup;
-                for (int i = 0; i < 600 && !water._Displayed; i++)
+                for (int i = 0; i < 600 && !(water._Displayed && !water.Tweener.enabled); i++)
                 {
                     if (Logic.Get().PopupsRef.DialoguePopup._Visible)
                         PlayerHost.Execute(PlayerHost.Find("DialoguePopup/Responses/Grid/Choice0") != null ? "click DialoguePopup/Responses/Grid/Choice0" : "click DialoguePopup/ClickArea");
                     PlayerHost.Execute("wait 0.2");
                 }
-                Assert.True(water._Displayed);
+                WaitShown(water, 1);
 
-                // The night made everybody thirsty; the potable water goes to all.
+                // The thirsty get a ration each, as far as the potable water goes.
                 List<CharacterEntity> thirsty = CharactersManager.Get()._Characters.Where(c => c._Thirst > 0).ToList();
-                Assert.NotEmpty(thirsty);
+                Assert.Contains(Character("Kari"), thirsty);
+                int thirst = thirsty.Sum(c => c._Thirst);
                 float potable = WaterSupplies.Get().GetSupplies(E_WaterType.PotableWater).Value;
+                int rations = Math.Min(thirsty.Count, (int)potable);
                 PlayerHost.Execute("drag Stock/Potable ShareTheWaterPopup/AllocateToAll");
-                Assert.True(WaterSupplies.Get().GetSupplies(E_WaterType.PotableWater).Value < potable);
-                Dictionary<CharacterEntity, int> thirst = thirsty.ToDictionary(c => c, c => c._Thirst);
+                Assert.Equal(potable - rations, WaterSupplies.Get().GetSupplies(E_WaterType.PotableWater).Value);
                 PlayerHost.Execute("click ShareTheWaterPopup/FinishButton");
 
                 ShareTheFoodPopup food = Logic.Get().PopupsRef.ShareTheFoodPopup;
-                WaitUntil(() => food._Displayed, 60);
-                Assert.True(thirsty.Count(c => c._Thirst < thirst[c]) == Math.Min(thirsty.Count, (int)potable));
+                WaitShown(food, 60);
+                Assert.Equal(thirst - rations, thirsty.Sum(c => c._Thirst));
                 Assert.Contains("ShareTheFoodPopup/NonPerishable/Cheese", PlayerHost.Show());
                 PlayerHost.Execute("drag NonPerishable/Cheese Kari/Visual/Standing(Clone)");
                 Assert.Equal(1, Inventory.Get().GetItemQuantity("Cheese"));
                 PlayerHost.Execute("click ShareTheFoodPopup/FinishButton");
 
                 // The rest of the night, then the morning and its weather.
-                WaitUntil(() => Logic.Get().PopupsRef.WeatherPopup._Displayed, 120);
+                WaitShown(Logic.Get().PopupsRef.WeatherPopup, 120);
                 Assert.Equal(2, DayManager.Get()._DayNumber);
                 Assert.True(DayManager.Get()._IsMorning);
                 Assert.True(File.Exists(Path.Combine(run.DataFolder, "Profile1", "DeadInSave_002.dis")));
@@ -329,7 +340,7 @@ namespace Tests
                 PlayerHost.Execute("click WaterSupplies/Slot0");
                 Entity("WaterSupplies")._Action.NbUses = 1;
                 PlayerHost.Execute("click AdvanceTimeBtn");
-                WaitUntil(() => Logic.Get().PopupsRef.EntityRemovePopup._Displayed, 60);
+                WaitShown(Logic.Get().PopupsRef.EntityRemovePopup, 60);
                 PlayerHost.Execute("click EntityRemovePopup/CloseButton");
                 WaitUntil(() => !Advancing, 60);
                 Assert.Null(Entity("WaterSupplies")._Action);

@@ -248,6 +248,27 @@ namespace Tests
         }
 
         [Fact]
+        public void ALinesSequenceCheckPicksTheLineThatFollows()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                StartGame(true);
+
+                // "Then rest well." plays SkillCheck(persuasion): its result, in Variable["TestBool"],
+                // is what the conditions of the next lines read.
+                Popup.StartDialogue(FirstNightDialogue);
+                List<string> lines = PlayThrough(1);
+
+                Assert.Contains("Then rest well.", lines);
+                bool success = run.Logged("Checking skill: persuasion, need at least 50%, success=True");
+                Assert.True(success || run.Logged("Checking skill: persuasion, need at least 50%, success=False"));
+                Assert.Equal(success, lines.Contains("Nobody argues."));
+                Assert.Equal(!success, lines.Contains("Not everyone agrees."));
+                Assert.True(run.Logged("SkillCheckDisplay finished"));
+            }
+        }
+
+        [Fact]
         public void ASkillCheckWithoutAnActorFails()
         {
             using (PlayerRun run = new PlayerRun())

@@ -18,6 +18,24 @@ namespace Tests
     /// </summary>
     public class PeopleTests
     {
+        /// <summary>A Player run; the Steam client is off again afterwards.</summary>
+        private sealed class Session : IDisposable
+        {
+            private readonly PlayerRun _run = new PlayerRun();
+
+            public bool Logged(string part)
+            {
+                return _run.Logged(part);
+            }
+
+            public void Dispose()
+            {
+                System.IO.File.WriteAllText("/tmp/pj/last-" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".txt", string.Join("\n", _run.Log));
+                _run.Dispose();
+                SteamStandIn.Reset();
+            }
+        }
+
         private const uint EndlessDlc = 3000002;
         private const uint DogDlc = 3000001;
 
@@ -96,7 +114,7 @@ namespace Tests
         [Fact]
         public void AnItemUsedFromTheInventoryIsSpentOnTheCharacter()
         {
-            using (PlayerRun run = new PlayerRun())
+            using (Session run = new Session())
             {
                 StartGame(E_GameMode.Story);
                 Inventory.Get().AddItem("Bandage", 2);
@@ -135,7 +153,7 @@ namespace Tests
         [Fact]
         public void TheSideBarOpensTheUseModeAndTheArrowsChangeTheTarget()
         {
-            using (PlayerRun run = new PlayerRun())
+            using (Session run = new Session())
             {
                 StartGame(E_GameMode.Story);
                 InventoryPopup inventory = Popups.InventoryPopup;
@@ -168,7 +186,7 @@ namespace Tests
         [Fact]
         public void TheQuickBarTakesTheFlaggedItems()
         {
-            using (PlayerRun run = new PlayerRun())
+            using (Session run = new Session())
             {
                 StartGame(E_GameMode.Story);
                 ItemsQuickView quickView = Logic.Get()._ItemsQuickView;
@@ -208,7 +226,7 @@ namespace Tests
         [Fact]
         public void ALevelUpAddsTheChosenTrait()
         {
-            using (PlayerRun run = new PlayerRun())
+            using (Session run = new Session())
             {
                 StartGame(E_GameMode.Story);
                 CharacterEntity kari = Character("Kari");
@@ -247,7 +265,7 @@ namespace Tests
         [Fact]
         public void ARerollDrawsOtherTraitsForABadOneFiveTimesALevel()
         {
-            using (PlayerRun run = new PlayerRun())
+            using (Session run = new Session())
             {
                 StartGame(E_GameMode.Story);
                 CharacterEntity eirik = Character("Eirik");
@@ -274,7 +292,7 @@ namespace Tests
         [Fact]
         public void TheSheetShowsOnePageAtATimeForEachCharacter()
         {
-            using (PlayerRun run = new PlayerRun())
+            using (Session run = new Session())
             {
                 StartGame(E_GameMode.Story);
                 CharacterSheetPopup sheet = Popups.CharacterSheetPopup;
@@ -311,7 +329,7 @@ namespace Tests
         [Fact]
         public void InEndlessTheRecruitsJoinFromTheRecruitmentPopup()
         {
-            using (PlayerRun run = new PlayerRun())
+            using (Session run = new Session())
             {
                 OwnedDlcs(EndlessDlc);
                 StartGame(E_GameMode.Endless);
@@ -341,14 +359,13 @@ namespace Tests
                 PlayerHost.Execute("click RecruitmentPopup/CloseButton");
                 PlayerHost.Execute("wait 1");
                 Assert.False(recruitment._Visible);
-                SteamStandIn.Reset();
             }
         }
 
         [Fact]
         public void WithoutTheEndlessDlcAnEndlessProfileDoesNotLoad()
         {
-            using (PlayerRun run = new PlayerRun())
+            using (Session run = new Session())
             {
                 OwnedDlcs();
                 StartGame(E_GameMode.Endless);
@@ -356,14 +373,13 @@ namespace Tests
                 Assert.True(SaveManager.Get()._LoadFailed);
                 Assert.False(Logic.Get()._EndlessMode);
                 Assert.False(Popups.RecruitmentPopup._Visible);
-                SteamStandIn.Reset();
             }
         }
 
         [Fact]
         public void AKickedCharacterLeavesInEndlessAndTalksInStory()
         {
-            using (PlayerRun run = new PlayerRun())
+            using (Session run = new Session())
             {
                 OwnedDlcs(EndlessDlc);
                 StartGame(E_GameMode.Endless);
@@ -391,10 +407,9 @@ namespace Tests
                 PlayerHost.Execute("wait 2");
                 Assert.False(CharactersManager.Get()._CharactersSavedData["Knut"].Alive);
                 Assert.Equal(3, CharactersManager.Get()._NbCharactersAlive);
-                SteamStandIn.Reset();
             }
 
-            using (PlayerRun run = new PlayerRun())
+            using (Session run = new Session())
             {
                 // In the story the character's kick conversation decides.
                 StartGame(E_GameMode.Story);
@@ -424,7 +439,7 @@ namespace Tests
         [Fact]
         public void TheDogTrainsAnUpgradeWithItsResources()
         {
-            using (PlayerRun run = new PlayerRun())
+            using (Session run = new Session())
             {
                 DogManager dog = StartWithTheDog();
                 Assert.True(dog.IsDogInCamp);
@@ -448,14 +463,13 @@ namespace Tests
                 Assert.True(dog._SavedData.UpgradesState["01"]);
                 Assert.Equal(1, Quantity("Bones"));
                 Assert.Equal(5, dog.Energy);
-                SteamStandIn.Reset();
             }
         }
 
         [Fact]
         public void TheDogIsRenamedAndItsActionLocked()
         {
-            using (PlayerRun run = new PlayerRun())
+            using (Session run = new Session())
             {
                 DogManager dog = StartWithTheDog();
                 CActionEffect.OpenPopupById("Dog");
@@ -481,14 +495,13 @@ namespace Tests
                 dog.CurrentAction = other;
                 dog.ExecuteCurrentAction();
                 Assert.Same(other, dog.CurrentAction);
-                SteamStandIn.Reset();
             }
         }
 
         [Fact]
         public void AtNightTheDogLosesAffectionAndGetsEnergyBack()
         {
-            using (PlayerRun run = new PlayerRun())
+            using (Session run = new Session())
             {
                 DogManager dog = StartWithTheDog();
                 dog.Affection = 50;
@@ -497,14 +510,13 @@ namespace Tests
                 RunCoroutine(dog.ExecuteNightEffects());
                 Assert.InRange(dog.Affection, 40, 45);
                 Assert.True(dog.Energy > 10);
-                SteamStandIn.Reset();
             }
         }
 
         [Fact]
         public void WithoutTheDogDlcTheDogStaysLocked()
         {
-            using (PlayerRun run = new PlayerRun())
+            using (Session run = new Session())
             {
                 OwnedDlcs(EndlessDlc);
                 StartGame(E_GameMode.Endless, "EnableDog=1");
@@ -515,7 +527,6 @@ namespace Tests
                 Assert.Null(UnityEngine.Object.FindObjectOfType<DogCampEntity>());
                 DogManager.Get().Affection = 30;
                 Assert.Equal(0, DogManager.Get().Affection);
-                SteamStandIn.Reset();
             }
         }
 
@@ -529,7 +540,7 @@ namespace Tests
         [Fact]
         public void ANewQuestShowsOnTheHudAndInTheQuestsLog()
         {
-            using (PlayerRun run = new PlayerRun())
+            using (Session run = new Session())
             {
                 StartGame(E_GameMode.Story);
                 // The new game's quests played on the HUD.
@@ -559,7 +570,7 @@ namespace Tests
         [Fact]
         public void TheTributeShowsItsDeadlineAndIsTakenFromTheStock()
         {
-            using (PlayerRun run = new PlayerRun())
+            using (Session run = new Session())
             {
                 StartGame(E_GameMode.Story);
                 TributeManager tribute = DayManager.Get()._TributeManager;
