@@ -21,13 +21,26 @@ public class CampEntitiesCantExecuteNotification : Notification
     {
         base.Awake();
         Follow();
+        FollowCampEntities();
+        // The camp is made while the game loads, after this HUD awoke.
+        Logic logic = TPSingleton<Logic>.Get(true);
+        if (logic != null)
+        {
+            logic.CampEntitiesInited += OnCampEntitiesInited;
+        }
+        Refresh();
+    }
+
+    protected void OnCampEntitiesInited()
+    {
+        FollowCampEntities();
         Refresh();
     }
 
     /// <summary>
-    /// Listens to what can change the count.
+    /// Listens to the camp entities' assignments and needs.
     /// </summary>
-    protected void Follow()
+    protected void FollowCampEntities()
     {
         Logic logic = TPSingleton<Logic>.Get(true);
         CampRoom campRoom = logic != null ? logic.CampRoom : null;
@@ -47,7 +60,13 @@ public class CampEntitiesCantExecuteNotification : Notification
                 entity._OnAssignedCharacterStateChange.AddListener(Refresh);
             }
         }
+    }
 
+    /// <summary>
+    /// Listens to the stocks and the advancing of time.
+    /// </summary>
+    protected void Follow()
+    {
         Inventory inventory = TPSingleton<Inventory>.Get(true);
         if (inventory != null)
         {
@@ -68,6 +87,11 @@ public class CampEntitiesCantExecuteNotification : Notification
 
     protected void OnDestroy()
     {
+        Logic logic = TPSingleton<Logic>.Get(true);
+        if (logic != null)
+        {
+            logic.CampEntitiesInited -= OnCampEntitiesInited;
+        }
         for (int i = 0; i < _followedEntities.Count; i++)
         {
             if (_followedEntities[i] == null)
@@ -95,7 +119,8 @@ public class CampEntitiesCantExecuteNotification : Notification
         for (int i = 0; i < _followedEntities.Count; i++)
         {
             CampEntity entity = _followedEntities[i];
-            if (entity != null && entity._IsBuilt && entity._HasAssignedCharacters
+            // An entity without an action (the night fire's seats) has nothing to execute.
+            if (entity != null && entity._Action != null && entity._IsBuilt && entity._HasAssignedCharacters
                 && !entity._NeedsToExecuteAction && !entity._MightStillExecuteActionDespiteProblems)
             {
                 count++;

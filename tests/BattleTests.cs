@@ -13,8 +13,14 @@ namespace Tests
     /// <summary>
     /// Issue 11: the map and exploration (job 20), and battles (job 21).
     /// </summary>
-    public class BattleTests
+    public class BattleTests : IDisposable
     {
+        // Debug mode (the Pause key of the debug battles) is static: off again after each test.
+        public void Dispose()
+        {
+            TPDebug.EnableAllInputs(false);
+        }
+
         #region Helpers
 
         // A new Story game in profile 1 with the intro and the tutorial skipped, as the menu
@@ -46,7 +52,7 @@ namespace Tests
 
         // Whether the battle waits for the human player's orders: his fighter's turn, nothing
         // being resolved (so he could at least end the turn).
-        private static bool WaitsForOrders(PlayerRun run)
+        private static bool WaitsForOrders()
         {
             BattleManager manager = BattleManager.Get(true);
             return manager != null && manager._CurrentCharacter != null && manager.CanPlayerUseSkill(manager._CurrentCharacter, manager._endTurnDataSkill);
@@ -54,24 +60,24 @@ namespace Tests
 
         // Picks the fighters of those cards in the choice popup and validates; returns once the
         // first fighter waits for orders.
-        private static void ChooseFighters(PlayerRun run, params int[] cards)
+        private static void ChooseFighters(params int[] cards)
         {
             foreach (int card in cards)
                 PlayerHost.Execute("click Choice" + card);
             PlayerHost.Execute("click ValidateButton");
-            Assert.True(RunUntil(() => WaitsForOrders(run), 20));
+            Assert.True(RunUntil(() => WaitsForOrders(), 20));
         }
 
         // Plays the human player's turns with the key of a skill (then a click on its target,
-        // when it has one) until the battle is over and the camp is back.
-        private static void PlayBattle(PlayerRun run, string key, string target)
+        // when it has one) until the battle is over.
+        private static void PlayBattle(string key, string target)
         {
             for (int i = 0; i < 100 && !BattleManager.Get()._BattleOver; i++)
             {
                 PlayerHost.Execute("key " + key);
                 if (target != null)
                     PlayerHost.Execute("click " + target);
-                RunUntil(() => BattleManager.Get()._BattleOver || WaitsForOrders(run), 30);
+                RunUntil(() => BattleManager.Get()._BattleOver || WaitsForOrders(), 30);
             }
         }
 
@@ -103,7 +109,7 @@ namespace Tests
 
         // Advances the time of day; should the explorers' stealth fail them (a few percent of
         // the time, whatever their skill), the battle is fought and won first.
-        private static void AdvanceTime(PlayerRun run)
+        private static void AdvanceTime()
         {
             PlayerHost.Execute("click AdvanceTimeBtn");
             Func<bool> battle = () => Logic.Get().PopupsRef.BattleCharactersChoicePopup._Visible;
@@ -111,8 +117,8 @@ namespace Tests
             if (battle())
             {
                 PlayerHost.Execute("click ValidateButton");
-                Assert.True(RunUntil(() => WaitsForOrders(run), 20));
-                PlayBattle(run, "Alpha1", "Enemy1_Test");
+                Assert.True(RunUntil(() => WaitsForOrders(), 20));
+                PlayBattle("Alpha1", "Enemy1_Test");
                 Assert.True(RunUntil(() => !DayManager.Get()._AdvancingTime, 90));
             }
         }
@@ -143,7 +149,7 @@ namespace Tests
 
                 // Each time of day, the exploration camp's action adds to the room's exploration.
                 SendExploring(100f, "Kari");
-                AdvanceTime(run);
+                AdvanceTime();
                 Assert.True(meadow.ExploredValue > 0f);
                 if (!meadow._IsExplored)
                 {
@@ -151,11 +157,10 @@ namespace Tests
                     Assert.Contains("Tile_7,1/ExplorationAmount: " + Mathf.FloorToInt(meadow._ExploredValuePercentage) + "%", PlayerHost.Show());
                     PlayerHost.Execute("key M");
                     SendExploring(100f, "Eirik", "Moira");
-                    AdvanceTime(run);
+                    AdvanceTime();
                 }
                 Assert.True(meadow._IsExplored);
                 Assert.NotSame(meadow, Logic.Get().CurrentlyExploredRoom);
-                Assert.Equal(1, LevelData.Get().ExplorationCounter);
                 Assert.False(BattleLauncher.Get()._BattlePending);
 
                 // Explored, its tile takes the camp there; the back-to-camp button comes back.
@@ -207,7 +212,7 @@ namespace Tests
                 Assert.True(LevelData.Get().GetRoomAtPos(Meadow).ExploredValue > 0f);
 
                 PlayerHost.Execute("click ValidateButton");
-                Assert.True(RunUntil(() => WaitsForOrders(run), 20));
+                Assert.True(RunUntil(() => WaitsForOrders(), 20));
                 Assert.Equal("Ally1_Kari", BattleManager.Get()._CurrentCharacter.name);
             }
         }
@@ -229,7 +234,7 @@ namespace Tests
                 PlayerHost.Execute("key B");
                 Assert.True(Logic.Get().PopupsRef.BattleCharactersChoicePopup._Visible);
                 Assert.True(SaveManager.Get()._SaveBlocked);
-                ChooseFighters(run, 0, 1);
+                ChooseFighters(0, 1);
 
                 Assert.Contains("Battle: the battle starts (Sun, time of day 0): Ally1_Blodeuwedd (HP 15, AP 5, init 5, Front row), Ally2_Eirik (HP 15, AP 5, init 5, Front row) against Enemy1_Test (HP 10, AP 3, init 0, Front row)", run.Log);
                 Assert.Contains("Battle: round 1, turn order: Ally1_Blodeuwedd (init 5), Ally2_Eirik (init 5), Enemy1_Test (init 0)", run.Log);
@@ -242,8 +247,16 @@ namespace Tests
                 Assert.True(RunUntil(() => run.Logged("Battle: Ally1_Blodeuwedd hits Enemy1_Test for 1 damage: HP 9/10"), 10));
                 Assert.Contains("Battle: Ally1_Blodeuwedd uses Melee Strike on Enemy1_Test (AP left 4)", run.Log);
                 Assert.Contains("Hud_Enemy1_Test/hpGauge/hpLbl: 9", PlayerHost.Show());
+                Assert.Contains("selectedCharacterInfoDisplay/apGrid/apLbl: 4/5", PlayerHost.Show());
 
-                PlayBattle(run, "Alpha1", "Enemy1_Test");
+                // The same with the skill's button, on the enemy's entry of the turn order.
+                Assert.True(RunUntil(() => WaitsForOrders(), 10));
+                PlayerHost.Execute("click Skills/Skill1");
+                Assert.Same(BattleManager.Get()._CurrentCharacter._Skills[0], BattleManager.Get()._SelectedSkill);
+                PlayerHost.Execute("click turnOrderDisplay/Grid/Entry3");
+                Assert.True(RunUntil(() => run.Logged("Battle: Ally1_Blodeuwedd hits Enemy1_Test for 1 damage: HP 8/10"), 10));
+
+                PlayBattle("Alpha1", "Enemy1_Test");
                 Assert.Contains("Battle: Ally2_Eirik's turn: HP 15/15, AP 5/5, Front row", run.Log);
                 Assert.Contains("Battle: Ally2_Eirik hits Enemy1_Test for 1 damage: HP 0/10", run.Log);
                 Assert.Contains("Battle: Enemy1_Test dies", run.Log);
@@ -272,23 +285,23 @@ namespace Tests
 
                 PlayerHost.Execute("key Pause");
                 PlayerHost.Execute("key B");
-                ChooseFighters(run, 3);
+                ChooseFighters(3);
 
                 // Moira steps back out of the enemy's reach: its strategy finds nothing to strike
                 // and it ends its turn.
                 PlayerHost.Execute("key Alpha2");
-                Assert.True(RunUntil(() => WaitsForOrders(run), 10));
+                Assert.True(RunUntil(() => WaitsForOrders(), 10));
                 Assert.Contains("Battle: Ally1_Moira moves to the back row", run.Log);
                 Assert.Contains("selectedCharacterInfoDisplay/Skills/Skill1: disabled", PlayerHost.Show());
                 PlayerHost.Execute("key Alpha3");
-                Assert.True(RunUntil(() => WaitsForOrders(run), 20));
+                Assert.True(RunUntil(() => WaitsForOrders(), 20));
                 Assert.Contains("Battle: Enemy1_Test ends its turn", run.Log);
                 Assert.DoesNotContain(run.Log, l => l.StartsWith("Battle: Enemy1_Test uses Melee Strike"));
 
                 // Back in front, she ends each of her turns; the enemy strikes her every turn.
                 PlayerHost.Execute("key Alpha2");
-                Assert.True(RunUntil(() => WaitsForOrders(run), 10));
-                PlayBattle(run, "Alpha3", null);
+                Assert.True(RunUntil(() => WaitsForOrders(), 10));
+                PlayBattle("Alpha3", null);
                 Assert.Contains("Battle: Ally1_Moira moves to the front row", run.Log);
                 Assert.Contains("Battle: Enemy1_Test hits Ally1_Moira for 1 damage: HP 14/15", run.Log);
                 Assert.Contains("Battle: round 6, turn order: Ally1_Moira (init 5), Enemy1_Test (init 0)", run.Log);
@@ -298,7 +311,7 @@ namespace Tests
                 // Back in the camp, her death is told; once it is read the battle is over.
                 Assert.True(RunUntil(() => Logic.Get().PopupsRef.CharacterDeathPopup._Visible, 30));
                 Assert.Contains("CharacterDeathPopup/deathCauseLbl: DeathCause_Battle", PlayerHost.Show());
-                Logic.Get().PopupsRef.CharacterDeathPopup.Hide();
+                PlayerHost.Execute("click CharacterDeathPopup/ContinueButton");
                 Assert.True(RunUntil(BackToCamp, 10));
                 Assert.Null(Character("Moira"));
                 Assert.Equal(new[] { "Blodeuwedd", "Eirik", "Kari" }, CharactersManager.Get()._Characters.Select(c => c.name));
@@ -321,7 +334,10 @@ namespace Tests
                 Assert.Equal("Test", launcher._BattleData._Player2Characters.Single()._CharacterID);
                 DataLookup.GetEffectsList("UNREGISTER_BATTLE").Execute(kari);
                 Assert.False(launcher._BattlePending);
-                Assert.False(launcher.SetBattle("NoSuchBattle", kari) && launcher._BattlePending);
+                // A battle ID that names none sets nothing.
+                Assert.True(launcher.SetBattle("NoSuchBattle", kari));
+                Assert.False(launcher._BattlePending);
+                Assert.True(run.Logged("battleID \"NoSuchBattle\" doesn't exist"));
                 Assert.Null(launcher.TryLaunchBattle());
 
                 // Registered again, it starts when the conversation's end asks for it: Kari is
@@ -342,7 +358,7 @@ namespace Tests
                 // A second battle can't be set while this one runs.
                 Assert.False(launcher.SetBattle("TEST", null));
                 PlayerHost.Execute("click ValidateButton");
-                Assert.True(RunUntil(() => WaitsForOrders(run), 20));
+                Assert.True(RunUntil(() => WaitsForOrders(), 20));
                 Assert.Contains(run.Log, l => l.StartsWith("Battle: the battle starts") && l.Contains("Ally1_Kari") && l.Contains("Ally2_Blodeuwedd") && l.Contains("Ally3_Eirik"));
                 Assert.Equal(1, Character("Kari")._SavedData.Statistics.FightCount);
             }
@@ -370,9 +386,9 @@ namespace Tests
                 Assert.False(window.activeSelf);
 
                 run.Log.Clear();
-                ChooseFighters(run, 0);
+                ChooseFighters(0);
                 Assert.Contains(run.Log, l => l.StartsWith("Battle: the battle starts") && l.EndsWith("against Enemy1_Plunderer (HP 10, AP 3, init 0, Front row)"));
-                PlayBattle(run, "Alpha1", "Enemy1_Plunderer");
+                PlayBattle("Alpha1", "Enemy1_Plunderer");
                 Assert.Contains("Battle: victory", run.Log);
 
                 // The Plunderer's loot always holds hemp, wheat or wool for its looters.

@@ -210,6 +210,12 @@ namespace Tests
                 float fatigue = blodeuwedd.GetStateValueFromId("Fatigue");
                 float condition = Entity("WaterSupplies").Condition;
                 Assert.Equal(0, DayManager.Get()._TimeOfDay);
+                // The workshop has no recipe to work on: the HUD counts it among those that won't act.
+                CampEntitiesCantExecuteNotification cantExecute = Logic.Get().CampHudMiscRef.CampEntitiesCantExecuteNotif;
+                Assert.Equal(0, cantExecute.Value);
+                PlayerHost.Execute("key Alpha3");
+                PlayerHost.Execute("click Workshop/Slot0");
+                Assert.Equal(1, cantExecute.Value);
 
                 string log = AdvanceTime();
 
@@ -221,6 +227,8 @@ namespace Tests
                 Assert.True(blodeuwedd.GetStateValueFromId("Fatigue") > fatigue);
                 Assert.True(Entity("WaterSupplies").Condition < condition);
                 Assert.Equal(1, blodeuwedd._SavedData.Statistics.ActivitiesCount["WaterSupplies"]);
+                Assert.False(Character("Kari")._SavedData.Statistics.ActivitiesCount.ContainsKey("Workshop"));
+                Assert.Equal(1, cantExecute.Value);
                 Assert.Contains("DLE_GiveWater(Clone)/Labels/NameLbl: NonPotableWater", log);
                 Assert.Contains("DLE_CharStateMiniGauge(Clone)/NameLbl: STATE_NAME_FATIGUE", log);
             }

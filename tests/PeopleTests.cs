@@ -30,7 +30,6 @@ namespace Tests
 
             public void Dispose()
             {
-                System.IO.File.WriteAllText("/tmp/pj/last-" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".txt", string.Join("\n", _run.Log));
                 _run.Dispose();
                 SteamStandIn.Reset();
             }
@@ -107,6 +106,18 @@ namespace Tests
         {
             Logic.Get().StartCoroutine(routine);
             PlayerHost.Execute("wait 2");
+        }
+
+        // A new Endless game's first recruits join (the console's AddCharacter), then the
+        // recruitment popup is closed.
+        private static void CloseTheRecruitment(params string[] ids)
+        {
+            foreach (string id in ids)
+                CharactersManager.Get().AddCharacter(id, false);
+            Popups.RecruitmentPopup.Refresh();
+            PlayerHost.Execute("click RecruitmentPopup/CloseButton");
+            PlayerHost.Execute("wait 1");
+            Assert.False(Popups.RecruitmentPopup._Visible);
         }
 
         // ----------------------------------------------------------------- 30: inventory
@@ -383,10 +394,7 @@ namespace Tests
             {
                 OwnedDlcs(EndlessDlc);
                 StartGame(E_GameMode.Endless);
-                foreach (string id in new[] { "Kari", "Knut", "Solveig", "Gudrun", "Moira" })
-                    CharactersManager.Get().AddCharacter(id, false);
-                Popups.RecruitmentPopup.Hide();
-                PlayerHost.Execute("wait 1");
+                CloseTheRecruitment("Kari", "Knut", "Solveig", "Gudrun", "Moira");
 
                 // From the recruitment popup, after a confirmation.
                 Popups.RecruitmentPopup.Display();
@@ -444,7 +452,11 @@ namespace Tests
                 DogManager dog = StartWithTheDog();
                 Assert.True(dog.IsDogInCamp);
                 DogUpgrade upgrade = dog._DogUpgrades.GetDogUpgrade("01");
-                CActionEffect.OpenPopupById("Dog");
+                CloseTheRecruitment("Kari", "Knut", "Solveig", "Gudrun");
+
+                // The dog's action menu opens its popup.
+                PlayerHost.Execute("click Dog/Colliders");
+                PlayerHost.Execute("click CActionsPopup/Actions/CA_OpenCampEntityPopup_0");
                 PlayerHost.Execute("wait 1");
                 Assert.True(Popups.DogPopup._Visible);
 
