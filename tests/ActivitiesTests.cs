@@ -84,7 +84,7 @@ namespace Tests
                     answer();
                 // The night's rotten food popup waits for the player.
                 if (Logic.Get().PopupsRef.RottenFoodPopup._Displayed)
-                    Logic.Get().PopupsRef.RottenFoodPopup.Hide();
+                    Click("RottenFoodPopup/CloseButton");
             }
             Assert.True(done, "the coroutine did not end");
         }
@@ -125,11 +125,7 @@ namespace Tests
             Run(Entity(entity)._Action.Execute(characters), answer);
         }
 
-        private static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
-        }
-
+        // Sets a serialized field of a component, as its scene data would.
         private static void SetField(object target, string name, object value)
         {
             target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
@@ -354,6 +350,8 @@ namespace Tests
                 Click("GardenPopup/Parcel 1/HumidifyBtn");
                 Assert.Equal(0f, Water(E_WaterType.NonPotableWater));
                 Assert.InRange(parcel._Humidity, 10f, 20f);
+                PlayerHost.Execute("wait 1");
+                Assert.True(Shows("GardenPopup/Parcel 1/humidityGauge/ValueLbl: " + Mathf.Floor(parcel._Humidity) + "%"));
 
                 // Each night the plant grows; far from its best humidity it grows less.
                 Night();

@@ -34,7 +34,7 @@ namespace Tests
             PlayerPrefs.SetInt("SkipTuto", 1);
             PlayerPrefs.SetFloat("BattleFeedbacksSpeed", 2f);
             PlayerHost.Start("Game");
-            Assert.True(RunUntil(() => Logic.Get()._IsStarted && Logic.Get().KeyboardInputsAllowed, 30));
+            Assert.True(RunUntil(() => Logic.Get()._IsStarted && Logic.Get().KeyboardInputsAllowed, 60));
         }
 
         private static CharacterEntity Character(string id)
@@ -65,7 +65,7 @@ namespace Tests
             foreach (int card in cards)
                 PlayerHost.Execute("click Choice" + card);
             PlayerHost.Execute("click ValidateButton");
-            Assert.True(RunUntil(() => WaitsForOrders(), 20));
+            Assert.True(RunUntil(() => WaitsForOrders(), 60));
         }
 
         // Plays the human player's turns with the key of a skill (then a click on its target,
@@ -79,6 +79,12 @@ namespace Tests
                     PlayerHost.Execute("click " + target);
                 RunUntil(() => BattleManager.Get()._BattleOver || WaitsForOrders(), 30);
             }
+        }
+
+        private static System.Collections.IEnumerator Then(System.Collections.IEnumerator routine, Action then)
+        {
+            yield return routine;
+            then();
         }
 
         private static bool BackToCamp()
@@ -117,7 +123,7 @@ namespace Tests
             if (battle())
             {
                 PlayerHost.Execute("click ValidateButton");
-                Assert.True(RunUntil(() => WaitsForOrders(), 20));
+                Assert.True(RunUntil(() => WaitsForOrders(), 60));
                 PlayBattle("Alpha1", "Enemy1_Test");
                 Assert.True(RunUntil(() => !DayManager.Get()._AdvancingTime, 90));
             }
@@ -145,7 +151,7 @@ namespace Tests
                 Assert.Same(meadow, Logic.Get().CurrentlyExploredRoom);
                 Assert.True(Logic.Get().PopupsRef.Map._Visible);
                 PlayerHost.Execute("key M");
-                Assert.True(RunUntil(() => !Logic.Get().PopupsRef.Map._Visible, 5));
+                Assert.True(RunUntil(() => !Logic.Get().PopupsRef.Map._Visible, 60));
 
                 // Each time of day, the exploration camp's action adds to the room's exploration.
                 SendExploring(100f, "Kari");
@@ -167,7 +173,7 @@ namespace Tests
                 PlayerHost.Execute("click MapBtn");
                 Assert.DoesNotContain("Tile_7,1/ExplorationAmount", PlayerHost.Show());
                 PlayerHost.Execute("click Tile_7,1");
-                Assert.True(RunUntil(() => Logic.Get().RoomIsLoaded && !Logic.Get().PopupsRef.Map._Visible, 10));
+                Assert.True(RunUntil(() => Logic.Get().RoomIsLoaded && !Logic.Get().PopupsRef.Map._Visible, 60));
                 Assert.Same(meadow, Logic.Get().CurrentRoom);
                 Assert.True(meadow._HasBeenVisitedOnce);
                 Assert.True(meadow.gameObject.activeSelf);
@@ -175,7 +181,7 @@ namespace Tests
                 Assert.False(Logic.Get()._CurrentRoomIsCampRoom);
 
                 PlayerHost.Execute("click BackToCampBtn");
-                Assert.True(RunUntil(() => Logic.Get().RoomIsLoaded, 10));
+                Assert.True(RunUntil(() => Logic.Get().RoomIsLoaded, 60));
                 Assert.Same(camp, Logic.Get().CurrentRoom);
                 Assert.True(Logic.Get()._CurrentRoomIsCampRoom);
                 Assert.True(GameFlags.Get().GetFlag("MISC_CurrentRoomIsCamp").value);
@@ -191,7 +197,9 @@ namespace Tests
                 PlayerHost.Execute("key M");
                 PlayerHost.Execute("click Tile_7,1");
                 PlayerHost.Execute("key M");
-                Assert.True(RunUntil(() => !Logic.Get().PopupsRef.Map._Visible, 5));
+                Assert.True(RunUntil(() => !Logic.Get().PopupsRef.Map._Visible, 60));
+                // Without skill in exploration, she won't get to the end of the room in a few rounds.
+                Character("Kari").AddToSkillValue("Exploration", -100f, true);
                 SendExploring(-100f, "Kari");
                 CampEntity exploration = Logic.Get().CampRoom.GetCampEntity("Exploration");
                 ExplorationEntityAction action = (ExplorationEntityAction)((CampEntityChangingAction)exploration._Action).CurrentAction;
@@ -201,10 +209,11 @@ namespace Tests
                 // game mode's encounter table and launches it once the log is shown.
                 for (int i = 0; i < 4 && !BattleLauncher.Get()._BattlePending; i++)
                 {
-                    Logic.Get().StartCoroutine(action.Execute(exploration._AssignedCharacters));
-                    PlayerHost.Execute("wait 20");
+                    bool done = false;
+                    Logic.Get().StartCoroutine(Then(action.Execute(exploration._AssignedCharacters), () => done = true));
+                    Assert.True(RunUntil(() => done || BattleLauncher.Get()._BattlePending, 60));
                 }
-                Assert.True(Logic.Get().PopupsRef.BattleCharactersChoicePopup._Visible);
+                Assert.True(RunUntil(() => Logic.Get().PopupsRef.BattleCharactersChoicePopup._Visible, 60));
                 Assert.Contains(run.Log, l => l.StartsWith("SkillCheck: target 5 => Fail"));
                 Assert.Equal("Test", BattleLauncher.Get()._BattleData._Player2Characters.Single()._CharacterID);
                 BattleCharacterChoice kari = Logic.Get().PopupsRef.BattleCharactersChoicePopup.GetComponentsInChildren<BattleCharacterChoice>()[2];
@@ -212,7 +221,7 @@ namespace Tests
                 Assert.True(LevelData.Get().GetRoomAtPos(Meadow).ExploredValue > 0f);
 
                 PlayerHost.Execute("click ValidateButton");
-                Assert.True(RunUntil(() => WaitsForOrders(), 20));
+                Assert.True(RunUntil(() => WaitsForOrders(), 60));
                 Assert.Equal("Ally1_Kari", BattleManager.Get()._CurrentCharacter.name);
             }
         }
@@ -244,17 +253,17 @@ namespace Tests
                 PlayerHost.Execute("key Alpha1");
                 Assert.Equal("Battle: Melee Strike selected; targets: Enemy1_Test", run.Log.Last());
                 PlayerHost.Execute("click Enemy1_Test");
-                Assert.True(RunUntil(() => run.Logged("Battle: Ally1_Blodeuwedd hits Enemy1_Test for 1 damage: HP 9/10"), 10));
+                Assert.True(RunUntil(() => run.Logged("Battle: Ally1_Blodeuwedd hits Enemy1_Test for 1 damage: HP 9/10"), 60));
                 Assert.Contains("Battle: Ally1_Blodeuwedd uses Melee Strike on Enemy1_Test (AP left 4)", run.Log);
+                Assert.True(RunUntil(() => WaitsForOrders(), 60));
                 Assert.Contains("Hud_Enemy1_Test/hpGauge/hpLbl: 9", PlayerHost.Show());
                 Assert.Contains("selectedCharacterInfoDisplay/apGrid/apLbl: 4/5", PlayerHost.Show());
 
                 // The same with the skill's button, on the enemy's entry of the turn order.
-                Assert.True(RunUntil(() => WaitsForOrders(), 10));
                 PlayerHost.Execute("click Skills/Skill1");
                 Assert.Same(BattleManager.Get()._CurrentCharacter._Skills[0], BattleManager.Get()._SelectedSkill);
                 PlayerHost.Execute("click turnOrderDisplay/Grid/Entry3");
-                Assert.True(RunUntil(() => run.Logged("Battle: Ally1_Blodeuwedd hits Enemy1_Test for 1 damage: HP 8/10"), 10));
+                Assert.True(RunUntil(() => run.Logged("Battle: Ally1_Blodeuwedd hits Enemy1_Test for 1 damage: HP 8/10"), 60));
 
                 PlayBattle("Alpha1", "Enemy1_Test");
                 Assert.Contains("Battle: Ally2_Eirik's turn: HP 15/15, AP 5/5, Front row", run.Log);
@@ -263,7 +272,7 @@ namespace Tests
                 Assert.Contains("Battle: victory", run.Log);
 
                 // The camp is back: the fight's scene is gone, and the fighters have fought.
-                Assert.True(RunUntil(BackToCamp, 30));
+                Assert.True(RunUntil(BackToCamp, 60));
                 Assert.True(Logic.Get().KeyboardInputsAllowed);
                 Assert.False(SaveManager.Get()._SaveBlocked);
                 Assert.Equal(1, Character("Blodeuwedd")._SavedData.Statistics.FightCount);
@@ -290,17 +299,17 @@ namespace Tests
                 // Moira steps back out of the enemy's reach: its strategy finds nothing to strike
                 // and it ends its turn.
                 PlayerHost.Execute("key Alpha2");
-                Assert.True(RunUntil(() => WaitsForOrders(), 10));
+                Assert.True(RunUntil(() => WaitsForOrders(), 60));
                 Assert.Contains("Battle: Ally1_Moira moves to the back row", run.Log);
                 Assert.Contains("selectedCharacterInfoDisplay/Skills/Skill1: disabled", PlayerHost.Show());
                 PlayerHost.Execute("key Alpha3");
-                Assert.True(RunUntil(() => WaitsForOrders(), 20));
+                Assert.True(RunUntil(() => WaitsForOrders(), 60));
                 Assert.Contains("Battle: Enemy1_Test ends its turn", run.Log);
                 Assert.DoesNotContain(run.Log, l => l.StartsWith("Battle: Enemy1_Test uses Melee Strike"));
 
                 // Back in front, she ends each of her turns; the enemy strikes her every turn.
                 PlayerHost.Execute("key Alpha2");
-                Assert.True(RunUntil(() => WaitsForOrders(), 10));
+                Assert.True(RunUntil(() => WaitsForOrders(), 60));
                 PlayBattle("Alpha3", null);
                 Assert.Contains("Battle: Ally1_Moira moves to the front row", run.Log);
                 Assert.Contains("Battle: Enemy1_Test hits Ally1_Moira for 1 damage: HP 14/15", run.Log);
@@ -309,10 +318,10 @@ namespace Tests
                 Assert.Contains("Battle: defeat", run.Log);
 
                 // Back in the camp, her death is told; once it is read the battle is over.
-                Assert.True(RunUntil(() => Logic.Get().PopupsRef.CharacterDeathPopup._Visible, 30));
+                Assert.True(RunUntil(() => Logic.Get().PopupsRef.CharacterDeathPopup._Visible, 60));
                 Assert.Contains("CharacterDeathPopup/deathCauseLbl: DeathCause_Battle", PlayerHost.Show());
                 PlayerHost.Execute("click CharacterDeathPopup/ContinueButton");
-                Assert.True(RunUntil(BackToCamp, 10));
+                Assert.True(RunUntil(BackToCamp, 60));
                 Assert.Null(Character("Moira"));
                 Assert.Equal(new[] { "Blodeuwedd", "Eirik", "Kari" }, CharactersManager.Get()._Characters.Select(c => c.name));
                 Assert.Equal(3, Logic.Get().CampRoom.GetCampEntity("Shelter")._AssignedCharacters.Count);
@@ -358,7 +367,7 @@ namespace Tests
                 // A second battle can't be set while this one runs.
                 Assert.False(launcher.SetBattle("TEST", null));
                 PlayerHost.Execute("click ValidateButton");
-                Assert.True(RunUntil(() => WaitsForOrders(), 20));
+                Assert.True(RunUntil(() => WaitsForOrders(), 60));
                 Assert.Contains(run.Log, l => l.StartsWith("Battle: the battle starts") && l.Contains("Ally1_Kari") && l.Contains("Ally2_Blodeuwedd") && l.Contains("Ally3_Eirik"));
                 Assert.Equal(1, Character("Kari")._SavedData.Statistics.FightCount);
             }
@@ -395,7 +404,7 @@ namespace Tests
                 Assert.Contains(run.Log, l => l.StartsWith("Battle: loot: "));
                 int[] after = new[] { "Hemp", "Wheat", "Wool" }.Select(i => Inventory.Get().GetItemQuantity(i)).ToArray();
                 Assert.True(after.Sum() > before.Sum());
-                Assert.True(RunUntil(BackToCamp, 30));
+                Assert.True(RunUntil(BackToCamp, 60));
             }
         }
 

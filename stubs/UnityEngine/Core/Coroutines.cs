@@ -228,6 +228,9 @@ namespace UnityEngine.StandIn
         {
             c.m_Wait = null;
             c.m_EndOfFrame = false;
+            // A nested routine started here that ends without ever waiting still costs its parent a
+            // frame, as yielding a routine does in Unity.
+            IEnumerator startedHere = null;
             while (c.m_Stack.Count > 0)
             {
                 IEnumerator top = c.m_Stack.Peek();
@@ -247,13 +250,20 @@ namespace UnityEngine.StandIn
                 if (!more)
                 {
                     c.m_Stack.Pop();
+                    if (ReferenceEquals(top, startedHere) && c.m_Stack.Count > 0)
+                    {
+                        c.m_ResumeFrame = Time.frameCount + 1;
+                        return;
+                    }
                     continue;
                 }
+                startedHere = null;
                 object current = top.Current;
                 IEnumerator nested = current as IEnumerator;
                 if (nested != null)
                 {
                     c.m_Stack.Push(nested);
+                    startedHere = nested;
                     continue;
                 }
                 c.m_Wait = current;
