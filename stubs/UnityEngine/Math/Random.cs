@@ -6,7 +6,15 @@ namespace UnityEngine
 {
     public static class Random
     {
-        private static readonly System.Random s_random = new System.Random();
+        private static System.Random s_random = new System.Random(Seed);
+
+        // Each play session draws the same sequence, so that a run of the simulation can be replayed.
+        private const int Seed = 12345;
+
+        internal static void Reset()
+        {
+            s_random = new System.Random(Seed);
+        }
 
         // A float in [0, 1], both ends included.
         public static float value

@@ -227,6 +227,7 @@ namespace UnityEngine.StandIn
             PlayerPrefs.Reset();
             Resources.Reset();
             Screen.Reset();
+            Random.Reset();
             GuiHost.Reset();
             QuitRequested = false;
             OpenedUrls.Clear();
