@@ -37,11 +37,11 @@ namespace Tests
             return GameFlags.Get().GetFlag(id).value;
         }
 
-        // A room as the level file writes it: "c" the camp, "!" out of reach, else type and severity.
+        // A room as the level file writes it: "c" the camp, "!" out of reach, else type; then severity.
         private static string Code(Room room)
         {
-            return room.RoomType == E_RoomType.Camp ? "c" : room.RoomType == E_RoomType.Unreachable ? "!"
-                : char.ToLowerInvariant(room.RoomType.ToString()[0]) + room.Severity.ToString();
+            return room.RoomType == E_RoomType.Camp ? "c" : (room.RoomType == E_RoomType.Unreachable ? "!"
+                : char.ToLowerInvariant(room.RoomType.ToString()[0]).ToString()) + room.Severity.ToString();
         }
 
         private static int Screen
