@@ -170,9 +170,10 @@ public class CActionsPopup : ScalingPopup
     }
 
     /// <summary>
-    /// A copy of template beside it, active, named objectName, whose button calls onClick.
+    /// A copy of template beside it, active, named objectName, whose button calls onClick (the
+    /// crafting popups make their buttons with it too).
     /// </summary>
-    protected static UIButton CreateBtn(GameObject template, string objectName, EventDelegate.Callback onClick)
+    internal static UIButton CreateBtn(GameObject template, string objectName, EventDelegate.Callback onClick)
     {
         GameObject go = NGUITools.AddChild(template.transform.parent != null ? template.transform.parent.gameObject : template, template);
         go.name = objectName;

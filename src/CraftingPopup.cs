@@ -164,7 +164,7 @@ public class CraftingPopup : CampEntityBasicPopup
         for (int i = 0; i < _categories.Length; i++)
         {
             string categoryId = _categories[i].CategoryId;
-            UIButton btn = CreateBtn(_categoryBtnTemplate, categoryId, () => DisplayCategory(categoryId));
+            UIButton btn = CActionsPopup.CreateBtn(_categoryBtnTemplate, categoryId, () => DisplayCategory(categoryId));
             InitCategoryBtn(btn, categoryId);
             _categoryBtns.Add(btn);
         }
@@ -203,7 +203,7 @@ public class CraftingPopup : CampEntityBasicPopup
                 continue;
             }
 
-            UIButton btn = CreateBtn(_recipeBtnTemplate, recipeId, () => FocusRecipe(recipeId));
+            UIButton btn = CActionsPopup.CreateBtn(_recipeBtnTemplate, recipeId, () => FocusRecipe(recipeId));
             UILabel label = btn.GetComponentInChildren<UILabel>(true);
             if (label != null)
             {
@@ -324,20 +324,6 @@ public class CraftingPopup : CampEntityBasicPopup
             }
         }
         return null;
-    }
-
-    /// <summary>
-    /// A copy of template beside it, active, named objectName, whose button calls onClick.
-    /// </summary>
-    protected static UIButton CreateBtn(GameObject template, string objectName, EventDelegate.Callback onClick)
-    {
-        GameObject go = NGUITools.AddChild(template.transform.parent != null ? template.transform.parent.gameObject : template, template);
-        go.name = objectName;
-        go.SetActive(true);
-        UIButton btn = NGUITools.AddMissingComponent<UIButton>(go);
-        btn.onClick.Clear();
-        btn.onClick.Add(new EventDelegate(onClick));
-        return btn;
     }
 
     #endregion
