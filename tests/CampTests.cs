@@ -299,8 +299,10 @@ namespace Tests
                 WaitShown(food, 60);
                 Assert.Equal(thirst - rations, thirsty.Sum(c => c._Thirst));
                 Assert.Contains("ShareTheFoodPopup/NonPerishable/Cheese", PlayerHost.Show());
+                float hunger = Character("Kari").GetStateValueFromId("Hunger");
                 PlayerHost.Execute("drag NonPerishable/Cheese Kari/Visual/Standing(Clone)");
                 Assert.Equal(1, Inventory.Get().GetItemQuantity("Cheese"));
+                Assert.True(Character("Kari").GetStateValueFromId("Hunger") < hunger);
                 PlayerHost.Execute("click ShareTheFoodPopup/FinishButton");
 
                 // The rest of the night, then the morning and its weather.

@@ -148,8 +148,11 @@ namespace Tests
                 PlayerHost.Execute("click ItemSlot(Clone)");
                 Assert.Equal("Bandage", inventory.SelectedItemSlot.AssignedItemId);
                 Assert.True(Flag("MISC_CanUseItem"));
+                CharacterEntity blodeuwedd = CharactersManager.Get().GetCharacter("Blodeuwedd");
+                blodeuwedd.SetStateValueFromId("Injury", 50f);
                 PlayerHost.Execute("click InventoryPopup/OkButton");
                 Assert.Equal(1, Quantity("Bandage"));
+                Assert.True(blodeuwedd.GetStateValueFromId("Injury") < 50f);
                 Assert.Contains("ItemsGrid/ItemSlot(Clone)/ItemStock(Clone)/Quantity: 1", PlayerHost.Show());
 
                 // The last one: the slot stays, shown empty, and OK is off.
