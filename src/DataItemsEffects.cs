@@ -8,8 +8,8 @@ using UnityEngine;
 /// have an empty list. The amounts follow the files beside it: a meal takes off what a night adds
 /// to hunger (Night_Hunger_Effects), a healing item heals as the medical tent's default patient
 /// part, and one forged from two powders as its specialised parts; a whetstone or an armor gives
-/// the Sharp Weapon or Strong Armor trait of its tier, and a relic raises the one skill it is
-/// named after by the first skill-trait tier.
+/// the Sharp Weapon or Strong Armor trait of its tier, and a relic raises the one skill its name
+/// points to (Tyr Gauntlets: Strength) by the first skill-trait tier's 5.
 /// </summary>
 public static class DataItemsEffects
 {
