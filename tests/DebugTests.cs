@@ -16,7 +16,7 @@ namespace Tests
     {
         private const uint AppId = 573120;
         private const ulong SteamId = 76561190000000001UL;
-        // The passphrase of the Steam build's settings (SceneData/MainMenu/BuildSettings_Steam).
+        // The passphrase of the Steam build's settings (src/Scenes/MainMenu/BuildSettings_Steam).
         private const string Passphrase = "debug";
 
         /// <summary>A Player run; debug mode and the Steam client are off again afterwards.</summary>

@@ -68,7 +68,7 @@ namespace Tests
 
                 // The rooms are the level file's, the camp is the current room, and the story
                 // distribution placed all its entities.
-                string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "SceneData", "Game", "LevelStory.txt")).Where(l => !l.StartsWith("//")).ToArray();
+                string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Scenes", "Game", "LevelStory.txt")).Where(l => !l.StartsWith("//")).ToArray();
                 Room[,] rooms = LevelData.Get()._Rooms;
                 Assert.Equal(lines.Length, rooms.GetLength(1));
                 for (int y = 0; y < lines.Length; y++)

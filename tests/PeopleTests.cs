@@ -56,12 +56,12 @@ namespace Tests
         /// <summary>
         /// The test's own call: Steam runs and owns the given DLC; and what the first scene holds for
         /// the Game scene, kept across the load: Steam's client manager, the build settings and the
-        /// DLC manager, with the first scene's data (SceneData/MainMenu).
+        /// DLC manager, with the first scene's data (src/Scenes/MainMenu).
         /// </summary>
         private static void OwnedDlcs(params uint[] appIds)
         {
             SteamStandIn.Start(573120, 76561190000000001UL, "english", appIds);
-            string folder = Path.Combine(AppContext.BaseDirectory, "SceneData", "MainMenu");
+            string folder = Path.Combine(AppContext.BaseDirectory, "Scenes", "MainMenu");
             Func<string, Type, UnityEngine.Object> resolve = (link, type) => Serializer.LoadAssetFile(Path.Combine(folder, link + ".asset.json"), type);
             GameObject store = new GameObject("Store");
             store.SetActive(false);

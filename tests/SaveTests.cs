@@ -35,7 +35,7 @@ namespace Tests
                 if (buildSettings != null)
                 {
                     // A BuildSettings under the scene's DemoManager, as a special build's Game scene holds.
-                    _ownSceneData = Path.Combine(AppContext.BaseDirectory, "SceneData", "Game", "SaveTests.BuildSettings.components.json");
+                    _ownSceneData = Path.Combine(AppContext.BaseDirectory, "Scenes", "Game", "SaveTests.BuildSettings.components.json");
                     File.WriteAllText(_ownSceneData, "{\"DemoManager\": {\"$children\": [{\"name\": \"BuildSettings\", \"components\": [{\"$type\": \"BuildSettings\", "
                         + buildSettings + ", \"_conventionScreenSaver\": null}]}]}}");
                 }

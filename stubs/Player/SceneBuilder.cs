@@ -4,7 +4,7 @@
 // a blank object of that type, as in a scene whose art is blank placeholders. Data assets, game
 // state and singletons that the scene does not hold are never made up: those links stay empty.
 // What the scene itself holds (its data assets, level files, prefabs, the pieces of its UI that no
-// field names, its controls' wiring) stands in SceneData/Common.json and SceneData/<Scene>/
+// field names, its controls' wiring) stands in the game's src/Scenes/Common.json and src/Scenes/<Scene>/
 // *.components.json (read in name order): entries by type name ("Type", or "Type@Other": a Type on an object that also holds
 // an Other), applied to each object of that type the scene holds, its own type's entries last:
 //   "$add": [types]      components such an object holds beside it
@@ -13,7 +13,7 @@
 //                        game's components among them get their unset links as above
 //   "field": value       a serialized field; a field given here is never linked to a blank (the
 //                        fields that a given nested value leaves unset are)
-// A link names a file of the scene's folder or of SceneData/Common ("<name>.asset.json",
+// A link names a file of the scene's folder or of Scenes/Common ("<name>.asset.json",
 // "<name>.prefab.json", "<name>.controller.json", a text file), "res:<Resources path>", or "@path":
 // an object below the one the entry applies to ("@" itself, "@.." its parent); "@path:Type" is the
 // component of that type on it (a callback's target that is not the object's first component).
@@ -206,8 +206,8 @@ namespace Player
             s_PrefabParts.Clear();
             s_Assets.Clear();
             s_Data = new Dictionary<string, List<string>>();
-            s_DataFolder = Path.Combine(AppContext.BaseDirectory, "SceneData", sceneName);
-            List<string> files = new List<string> { Path.Combine(AppContext.BaseDirectory, "SceneData", "Common.json") };
+            s_DataFolder = Path.Combine(AppContext.BaseDirectory, "Scenes", sceneName);
+            List<string> files = new List<string> { Path.Combine(AppContext.BaseDirectory, "Scenes", "Common.json") };
             if (Directory.Exists(s_DataFolder))
                 files.AddRange(Directory.GetFiles(s_DataFolder, "*.components.json").OrderBy(f => f, StringComparer.Ordinal));
             foreach (string file in files)
@@ -364,7 +364,7 @@ namespace Player
         private static UnityEngine.Object ResolveSceneLink(string link, Type type)
         {
             string stem = Path.Combine(s_DataFolder, link);
-            string common = Path.Combine(AppContext.BaseDirectory, "SceneData", "Common", link);
+            string common = Path.Combine(AppContext.BaseDirectory, "Scenes", "Common", link);
             if (!Directory.Exists(s_DataFolder) || Directory.GetFiles(s_DataFolder, link + ".*").Length == 0)
                 stem = common;
             if (File.Exists(stem + ".prefab.json"))
