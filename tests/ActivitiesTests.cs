@@ -18,14 +18,6 @@ namespace Tests
     {
         #region Helpers
 
-        // A new game without the tutorial, as the editor plays the Game scene.
-        private static void StartGame()
-        {
-            PlayerPrefs.SetInt("SkipTuto", 1);
-            PlayerHost.Start("Game");
-            PlayerHost.Execute("wait 2");
-        }
-
         private static CampEntity Entity(string id)
         {
             return Logic.Get().GetCampEntity(id);
@@ -140,7 +132,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame();
+                run.NewGame(intro: true);
                 Unlock("CookingPot");
                 FireIntensityManager.Get().Value = 100;
                 Give("Raw Meat", 2);
@@ -172,7 +164,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame();
+                run.NewGame(intro: true);
                 Unlock("CookingPot");
                 Give("Raw Vegetables", 1);
                 Open("CookingPot");
@@ -209,7 +201,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame();
+                run.NewGame(intro: true);
                 Give("Wood", 10);
                 Give("Stone", 5);
                 Open("Workshop");
@@ -263,7 +255,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame();
+                run.NewGame(intro: true);
                 Unlock("Forge");
                 Give("Hemp", 15);
                 Open("Forge");
@@ -294,7 +286,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame();
+                run.NewGame(intro: true);
                 FireIntensityManager.Get().Value = 100;
                 WaterSupplies.Get().AddToSupplies(E_WaterType.NonPotableWater, 2f);
                 Give("Fresh Fruits", 1);
@@ -323,7 +315,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame();
+                run.NewGame(intro: true);
                 Unlock("Crops");
                 Give("Seeds", 10);
                 WaterSupplies.Get().AddToSupplies(E_WaterType.NonPotableWater, 1f);
@@ -379,7 +371,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame();
+                run.NewGame(intro: true);
                 Unlock("Pens");
                 Give("Wild Sheep", 1);
                 Give("Wheat", 1);
@@ -432,7 +424,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame();
+                run.NewGame(intro: true);
                 Unlock("Hunting");
                 Give("Traps", 1);
                 Give("Raw Meat", 1);
@@ -469,7 +461,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame();
+                run.NewGame(intro: true);
                 Unlock("MeatDryer");
                 Give("Raw Meat", 2);
                 Give("Salt", 4);

@@ -25,15 +25,10 @@ namespace Tests
 
         // A new Story game in profile 1 with the intro and the tutorial skipped, as the menu
         // starts it, and the battle effects at their fastest setting.
-        private static void StartGame()
+        private static void StartGame(PlayerRun run)
         {
-            MenuSaveManager.SavePlayerProfileData_Internal(1, new SavedData_PlayerProfile());
-            PlayerPrefs.SetInt("LoadProfileIndex", 1);
-            PlayerPrefs.SetInt("LoadCheckpointIndex", -2);
-            PlayerPrefs.SetInt("SkipIntro", 1);
-            PlayerPrefs.SetInt("SkipTuto", 1);
             PlayerPrefs.SetFloat("BattleFeedbacksSpeed", 2f);
-            PlayerHost.Start("Game");
+            run.NewGame();
             Assert.True(RunUntil(() => Logic.Get()._IsStarted && Logic.Get().KeyboardInputsAllowed, 60));
         }
 
@@ -134,7 +129,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame();
+                StartGame(run);
                 Room camp = Logic.Get().CampRoom;
                 Room meadow = LevelData.Get().GetRoomAtPos(Meadow);
                 Assert.True(meadow._IsExplorable);
@@ -193,7 +188,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame();
+                StartGame(run);
                 PlayerHost.Execute("key M");
                 PlayerHost.Execute("click Tile_7,1");
                 PlayerHost.Execute("key M");
@@ -235,11 +230,11 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame();
+                StartGame(run);
                 float xp = Character("Blodeuwedd")._SavedData.XP;
                 run.Log.Clear();
 
-                PlayerHost.Execute("key Pause");
+                run.TypeDebugPassphrase();
                 PlayerHost.Execute("key B");
                 Assert.True(Logic.Get().PopupsRef.BattleCharactersChoicePopup._Visible);
                 Assert.True(SaveManager.Get()._SaveBlocked);
@@ -289,10 +284,10 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame();
+                StartGame(run);
                 run.Log.Clear();
 
-                PlayerHost.Execute("key Pause");
+                run.TypeDebugPassphrase();
                 PlayerHost.Execute("key B");
                 ChooseFighters(3);
 
@@ -333,7 +328,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame();
+                StartGame(run);
                 BattleLauncher launcher = BattleLauncher.Get();
                 List<CharacterEntity> kari = new List<CharacterEntity> { Character("Kari") };
 
@@ -378,8 +373,8 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame();
-                PlayerHost.Execute("key Pause");
+                StartGame(run);
+                run.TypeDebugPassphrase();
                 Engine.PressKey(KeyCode.LeftShift);
                 PlayerHost.Execute("key B");
                 GameObject window = PlayerHost.Find("CustomBattlePopup/Window");

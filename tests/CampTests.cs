@@ -17,12 +17,9 @@ namespace Tests
     {
         // A new game in profile 1 without the intro and the tutorial: the camp as the player gets
         // it, the quick start's supplies in stock.
-        private static void StartCamp()
+        private static void StartCamp(PlayerRun run)
         {
-            MenuSaveManager.SavePlayerProfileData_Internal(1, new SavedData_PlayerProfile());
-            foreach (string pref in new[] { "LoadProfileIndex=1", "LoadCheckpointIndex=-2", "SkipIntro=1", "SkipTuto=1" })
-                PlayerPrefs.SetInt(pref.Split('=')[0], int.Parse(pref.Split('=')[1]));
-            PlayerHost.Start("Game");
+            run.NewGame();
             WaitUntil(() => Logic.Get()._IsStarted && Logic.Get().KeyboardInputsAllowed && !Logic.Get().IsAnyPopupVisible, 30);
             // The dynamic log's animations are skipped (an option of the game), so a day runs fast.
             SettingsManager.Get().DLE_SkipAnims = true;
@@ -88,7 +85,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartCamp();
+                StartCamp(run);
                 Assert.All(CharactersManager.Get()._Characters, c => Assert.Equal("Shelter", c.CurrentSlot._OwnerEntity.name));
 
                 // A number key picks the character up (its place in the side bar), the slot clicked
@@ -135,7 +132,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartCamp();
+                StartCamp(run);
                 // The medical tent is built (its flag, as crafting it sets it).
                 GameFlags.Get().GetFlag("CAMP_ENTITY_MedicalTent").value = true;
                 PlayerHost.Execute("wait 0.5");
@@ -168,7 +165,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartCamp();
+                StartCamp(run);
                 GameFlags.Get().GetFlag("CAMP_ENTITY_MedicalTent").value = true;
                 Inventory.Get().AddItem("Healing Plants", 3);
                 Inventory.Get().AddItem("Fabric", 1);
@@ -202,7 +199,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartCamp();
+                StartCamp(run);
                 CharacterEntity blodeuwedd = Character("Blodeuwedd");
                 PlayerHost.Execute("key Alpha1");
                 PlayerHost.Execute("click WaterSupplies/Slot0");
@@ -220,7 +217,7 @@ namespace Tests
                 string log = AdvanceTime();
 
                 Assert.Equal(1, DayManager.Get()._TimeOfDay);
-                Assert.Equal("DayTime_1", Logic.Get().transform.parent.Find("DayManager/TimeOfDayLabel").GetComponent<UILabel>().text);
+                Assert.Equal("Midday", Logic.Get().transform.parent.Find("DayManager/TimeOfDayLabel").GetComponent<UILabel>().text);
                 Assert.True(Logic.Get().ButtonsRef.AdvanceTimeBtn.isEnabled);
                 // Fetching water: the water, the fetcher's fatigue and the entity's wear.
                 Assert.True(WaterSupplies.Get().GetSupplies(E_WaterType.NonPotableWater).Value > water);
@@ -229,8 +226,8 @@ namespace Tests
                 Assert.Equal(1, blodeuwedd._SavedData.Statistics.ActivitiesCount["WaterSupplies"]);
                 Assert.False(Character("Kari")._SavedData.Statistics.ActivitiesCount.ContainsKey("Workshop"));
                 Assert.Equal(1, cantExecute.Value);
-                Assert.Contains("DLE_GiveWater(Clone)/Labels/NameLbl: NonPotableWater", log);
-                Assert.Contains("DLE_CharStateMiniGauge(Clone)/NameLbl: STATE_NAME_FATIGUE", log);
+                Assert.Contains("DLE_GiveWater(Clone)/Labels/NameLbl: Non-drinking water", log);
+                Assert.Contains("DLE_CharStateMiniGauge(Clone)/NameLbl: FATIGUE", log);
             }
         }
 
@@ -239,7 +236,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartCamp();
+                StartCamp(run);
                 CharacterEntity kari = Character("Kari");
                 float scavenging = kari.GetSkillBaseValue("Scavenging");
                 Assert.Equal(8f, kari.GetDataSkill("Scavenging").GetXpThresholdPerLevelForSkillValue(scavenging));
@@ -260,7 +257,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartCamp();
+                StartCamp(run);
                 Inventory.Get().AddItem("Cheese", 2);
                 AdvanceTime();
                 AdvanceTime();
@@ -309,7 +306,7 @@ namespace Tests
                 WaitShown(Logic.Get().PopupsRef.WeatherPopup, 120);
                 Assert.Equal(2, DayManager.Get()._DayNumber);
                 Assert.True(DayManager.Get()._IsMorning);
-                Assert.True(File.Exists(Path.Combine(run.DataFolder, "Profile1", "DeadInSave_002.dis")));
+                Assert.True(File.Exists(run.SavePath("Profile1/DeadInSave_002.dis")));
                 Assert.All(CharactersManager.Get()._Characters, c => Assert.Equal("Shelter", c.CurrentSlot._OwnerEntity.name));
                 Assert.All(CharactersManager.Get()._Characters, c => Assert.True(c.GetStateValueFromId("Hunger") > 0));
                 PlayerHost.Execute("click WeatherPopup/CloseButton");
@@ -323,7 +320,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartCamp();
+                StartCamp(run);
                 PlayerHost.Execute("click RepairsBtn");
                 PlayerHost.Execute("wait 1");
                 Assert.True(Logic.Get().PopupsRef.CampEntitiesConditionPopup._Displayed);

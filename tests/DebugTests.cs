@@ -14,12 +14,10 @@ namespace Tests
     /// </summary>
     public class DebugTests
     {
-        private const uint AppId = 573120;
-        private const ulong SteamId = 76561190000000001UL;
-        // The passphrase of the Steam build's settings (src/Scenes/MainMenu/BuildSettings_Steam).
+        // The passphrase of the Steam build's settings (src/Scenes/Common/BuildSettings_Steam).
         private const string Passphrase = "debug";
 
-        /// <summary>A Player run; debug mode and the Steam client are off again afterwards.</summary>
+        /// <summary>A Player run; debug mode is off again afterwards.</summary>
         private sealed class Session : IDisposable
         {
             public readonly PlayerRun Run = new PlayerRun();
@@ -41,7 +39,6 @@ namespace Tests
                 Run.Dispose();
                 TPDebug.EnableAllInputs(false);
                 TPDebug.EnableFPS(false);
-                SteamStandIn.Reset();
             }
         }
 
@@ -49,32 +46,16 @@ namespace Tests
         private static Session Menu()
         {
             Session session = new Session();
-            SteamStandIn.Start(AppId, SteamId, "english");
             PlayerHost.Start("MainMenu");
             return session;
         }
 
-        /// <summary>
-        /// The Game scene played alone. With steam, the test's own calls first set Steam running
-        /// and owned and add what the first scene would hold for the Game scene: the Steam
-        /// client's manager and, with checker, the Steam store's checker, kept across the load.
-        /// </summary>
-        private static Session Game(bool steam = false, bool checker = true)
+        /// <summary>A new game from the main menu, with Steam running and the game owned.</summary>
+        private static Session Game()
         {
             Session session = new Session();
-            if (steam)
-            {
-                SteamStandIn.Start(AppId, SteamId, "english");
-                GameObject store = new GameObject("Store");
-                store.SetActive(false);
-                store.AddComponent(typeof(Logic).Assembly.GetType("SteamManager"));
-                if (checker)
-                    store.AddComponent<SteamChecker>();
-                UnityEngine.Object.DontDestroyOnLoad(store);
-                store.SetActive(true);
-            }
-            PlayerHost.Start("Game");
-            PlayerHost.Execute("wait 2");
+            session.Run.NewGame();
+            PlayerHost.Execute("wait 1");
             return session;
         }
 
@@ -137,20 +118,16 @@ namespace Tests
         }
 
         [Fact]
-        public void WithoutBuildSettingsTheGameScenesPauseKeyTogglesDebugModeAndItsFKeysAct()
+        public void TheGameScenesDebugModeLetsItsFKeysAct()
         {
             using (Session game = Game())
             {
                 string item = DataLookup._ItemsDic.Keys.First();
                 int quantity = Inventory.Get().GetItemQuantity(item);
-
-                // The Game scene played alone holds no build settings: the passphrase does nothing.
-                game.PressKeys(Passphrase);
-                Assert.False(TPDebug.__GlobalInputs);
                 game.Do("key F3");
                 Assert.Equal(quantity, Inventory.Get().GetItemQuantity(item));
 
-                game.Do("key Pause");
+                game.PressKeys(Passphrase);
                 Assert.True(TPDebug.__GlobalInputs);
 
                 // F3 gives some of every item; F10 shows or hides the frame rate.
@@ -159,7 +136,7 @@ namespace Tests
                 Assert.Equal(quantity + Inventory.Get().CustomDebug.QuantityAll, Inventory.Get().GetItemQuantity(item));
                 Assert.Equal(!fps, TPDebug.__FPSDisplayed);
 
-                game.Do("key Pause");
+                game.Do("key End");
                 Assert.False(TPDebug.__GlobalInputs);
                 game.Do("key F3");
                 Assert.Equal(quantity + Inventory.Get().CustomDebug.QuantityAll, Inventory.Get().GetItemQuantity(item));
@@ -238,7 +215,8 @@ namespace Tests
             {
                 CharacterEntity blodeuwedd = Character("Blodeuwedd");
                 float strength = blodeuwedd.GetSkillOriginalValue("Strength", false, true);
-                game.Do("key Pause", "key F2");
+                game.PressKeys(Passphrase);
+                game.Do("key F2");
                 Assert.True(DevConsoleHolder.Get().Visible);
                 int exceptions = Engine.Exceptions.Count;
 
@@ -295,51 +273,24 @@ namespace Tests
         [Fact]
         public void WithSteamRunningTheSessionsAchievementsAndStatsReachSteamOnTheirTriggers()
         {
-            using (Session game = Game(steam: true))
+            using (Session game = Game())
             {
                 Assert.True(game.Run.Logged("Received stats and achievements from Steam"));
                 Assert.False(SteamStandIn.StoredAchievement("Exploration_05"));
+                int rope = Inventory.Get().GetItemQuantity("Rope");
 
                 FlagAndForge();
 
                 Assert.True(SteamStandIn.StoredAchievement("Exploration_05"));
                 Assert.True(game.Run.Logged("Achievement 'Exploration_05' unlocked!"));
                 Assert.Equal(5, SteamStandIn.StoredStat("ItemsForgedCount"));
-                Assert.Equal(5, Inventory.Get().GetItemQuantity("Rope"));
+                Assert.Equal(rope + 5, Inventory.Get().GetItemQuantity("Rope"));
 
                 // A skill brought to its maximum unlocks Levels_01 by its id.
                 Assert.False(SteamStandIn.StoredAchievement("Levels_01"));
                 Character("Blodeuwedd").AddToSkillValue("Strength", 100f);
                 game.Do("wait 0.5");
                 Assert.True(SteamStandIn.StoredAchievement("Levels_01"));
-            }
-        }
-
-        [Fact]
-        public void WithoutSteamNothingIsSentAndNothingFails()
-        {
-            using (Session game = Game())
-            {
-                int exceptions = Engine.Exceptions.Count;
-
-                FlagAndForge();
-
-                Assert.Equal(exceptions, Engine.Exceptions.Count);
-                Assert.Equal(5, Inventory.Get().GetItemQuantity("Rope"));
-                Assert.False(SteamStandIn.StoredAchievement("Exploration_05"));
-                Assert.Equal(0, SteamStandIn.StoredStat("ItemsForgedCount"));
-            }
-        }
-
-        [Fact]
-        public void WithoutTheSteamStoresCheckerTheSessionsConditionsAreNotFollowedButStatsStillGo()
-        {
-            using (Session game = Game(steam: true, checker: false))
-            {
-                FlagAndForge();
-
-                Assert.False(SteamStandIn.StoredAchievement("Exploration_05"));
-                Assert.Equal(5, SteamStandIn.StoredStat("ItemsForgedCount"));
             }
         }
 

@@ -90,19 +90,6 @@ namespace Tests
             Assert.True(condition());
         }
 
-        // A new Story game in profile 1, as the main menu starts it.
-        private static void StartGame(bool skipIntro)
-        {
-            MenuSaveManager.SavePlayerProfileData_Internal(1, new SavedData_PlayerProfile());
-            PlayerPrefs.SetInt("LoadProfileIndex", 1);
-            PlayerPrefs.SetInt("LoadCheckpointIndex", -2);
-            PlayerPrefs.SetInt("SkipIntro", skipIntro ? 1 : 0);
-            PlayerPrefs.SetInt("SkipTuto", skipIntro ? 1 : 0);
-            PlayerHost.Start("Game");
-            WaitFor(() => Logic.Get()._IsStarted, 10);
-            PlayerHost.Execute("wait 1");
-        }
-
         // Raises the character's skill so that a check against it at difficulty 10 cannot fail.
         private static void MakeSure(CharacterEntity character, string skillId)
         {
@@ -131,7 +118,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame(false);
+                run.NewGame(tutorial: true, intro: true);
 
                 // Logic._StartDialogue names the intro conversation; its line is Eirik's.
                 Assert.True(Popup._Visible);
@@ -162,7 +149,7 @@ namespace Tests
                 // Once it has closed, the game saves its first day and the tutorial starts.
                 PlayerHost.Execute("wait 2");
                 Assert.Contains(1, Popup._PlayedDialogues);
-                Assert.True(File.Exists(Path.Combine(run.DataFolder, "Profile1", "DeadInSave.dis")));
+                Assert.True(File.Exists(run.SavePath("Profile1/DeadInSave.dis")));
                 Assert.True(GameFlags.Get().GetFlag("MISC_Tutorial_Introduction").value);
             }
         }
@@ -172,7 +159,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame(true);
+                run.NewGame();
                 CharacterEntity kari = CharactersManager.Get().GetCharacter("Kari");
                 MakeSure(kari, "Intelligence");
                 float intelligence = kari.GetSkillBaseValue("Intelligence");
@@ -201,7 +188,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame(true);
+                run.NewGame();
                 CharacterEntity eirik = CharactersManager.Get().GetCharacter("Eirik");
                 MakeSure(eirik, "Constitution");
                 FireIntensityManager.Get().Value = 20;
@@ -230,7 +217,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame(true);
+                run.NewGame();
                 CharacterEntity kari = CharactersManager.Get().GetCharacter("Kari");
 
                 // Leaving the stone sets nothing: it is the same stone again.
@@ -252,7 +239,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame(true);
+                run.NewGame();
 
                 // "Then rest well." plays SkillCheck(persuasion): its result, in Variable["TestBool"],
                 // is what the conditions of the next lines read.
@@ -273,7 +260,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame(true);
+                run.NewGame();
 
                 CActionEffect.StartDialogue(RuneDialogue, null);
                 List<string> lines = PlayThrough(0);
@@ -290,7 +277,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame(false);
+                run.NewGame(tutorial: true, intro: true);
                 Assert.True(Popup._Visible);
 
                 Popup.StartDialogue(FirstNightDialogue);
@@ -310,7 +297,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame(true);
+                run.NewGame();
 
                 Popup.StartDialogue("VALIDATED/NoSuchConversation");
                 PlayerHost.Execute("wait 1");

@@ -23,12 +23,11 @@ namespace Tests
             PlayerHost.Execute("wait 2");
         }
 
-        // A new Story game in profile 1, past its first dialogue (DialogueTests): the camp as the
-        // player gets it.
-        private static void StartInCamp()
+        // A new Story game from the main menu with its intro and tutorial, past its first dialogue
+        // (DialogueTests): the camp as the player gets it.
+        private static void StartInCamp(PlayerRun run)
         {
-            MenuSaveManager.SavePlayerProfileData_Internal(1, new SavedData_PlayerProfile());
-            StartGame("LoadProfileIndex=1", "LoadCheckpointIndex=-2");
+            run.NewGame(tutorial: true, intro: true);
             DialogueTests.PlayTheFirstDialogue();
         }
 
@@ -90,22 +89,25 @@ namespace Tests
         }
 
         [Fact]
-        public void ANewGameInAProfileSavesDayOneAndLoadsBack()
+        public void ANewGameFromTheMainMenuPlaysItsFirstDialogueAdvancesTimeAndLoadsBack()
         {
             using (PlayerRun run = new PlayerRun())
             {
-                MenuSaveManager.SavePlayerProfileData_Internal(1, new SavedData_PlayerProfile());
-                StartGame("LoadProfileIndex=1", "LoadCheckpointIndex=-2", "SkipIntro=1");
+                run.NewGame(intro: true);
+                Assert.False(SaveManager.Get()._LoadFailed);
+                Assert.Contains("Loading Profile 1 meta: [c][00FF00]DONE", SaveManager.Get()._LoadInfos);
+                DialogueTests.PlayTheFirstDialogue();
 
-                string profile = Path.Combine(run.DataFolder, "Profile1");
-                Assert.True(File.Exists(Path.Combine(profile, "DeadInSave.dis")));
-                Assert.True(File.Exists(Path.Combine(profile, "DeadInSave_001.dis")));
+                Assert.True(File.Exists(run.SavePath("Profile1/DeadInSave.dis")));
+                Assert.True(File.Exists(run.SavePath("Profile1/DeadInSave_001.dis")));
                 string skills = string.Join(" ", CharactersManager.Get().GetCharacter("Kari")._SavedData.Skills);
                 Room room = LevelData.Get()._Rooms.Cast<Room>().First(r => r != null && r._EntitiesAsString.Count > 0);
                 string[] entities = room._EntitiesAsString.ToArray();
+                run.Do("click AdvanceTimeBtn");
+                Assert.True(run.RunUntil(() => DayManager.Get()._TimeOfDay == 1 && !DayManager.Get()._AdvancingTime, 30f));
 
                 run.Log.Clear();
-                StartGame("LoadCheckpointIndex=-1");
+                run.Continue();
 
                 Assert.True(SaveManager.Get()._LoadedGame);
                 Assert.False(SaveManager.Get()._LoadFailed);
@@ -135,7 +137,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartInCamp();
+                StartInCamp(run);
 
                 Assert.True(Flag("MISC_Tutorial_Introduction"));
                 Assert.True(Flag("MISC_Tutorial_LightFire"));
@@ -151,7 +153,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartGame("SkipTuto=1");
+                run.NewGame();
 
                 Assert.True(Flag("MISC_Tutorial_DestroyAll"));
                 Assert.False(Flag("MISC_Tutorial_Introduction"));
@@ -165,7 +167,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartInCamp();
+                StartInCamp(run);
                 Assert.Equal(0, Screen);
 
                 PlayerHost.Execute("key LeftArrow");
@@ -194,7 +196,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartInCamp();
+                StartInCamp(run);
                 CharactersSideBar sideBar = Logic.Get().CampHudMiscRef.CharactersSideBar;
                 bool shown = sideBar._Displayed;
 
@@ -224,7 +226,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartInCamp();
+                StartInCamp(run);
                 Logic.Get().PopupsRef.PausePopup_GC.Display();
                 PlayerHost.Execute("wait 1");
 

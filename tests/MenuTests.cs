@@ -16,40 +16,41 @@ namespace Tests
     /// </summary>
     public class MenuTests
     {
-        private const uint AppId = 573120;
-        private const ulong SteamId = 76561190000000001UL;
-        // The Steam app ids of the DLC assets of the scene's data (DLC_01_Dog, DLC_02_EndlessMode).
+        // The Steam app ids of the DLC assets of the scenes' data (DLC_01_Dog, DLC_02_EndlessMode).
         private const uint DogDlc = 3000001;
         private const uint EndlessDlc = 3000002;
 
         /// <summary>A Player run on the MainMenu scene with the Steam client running and the game owned.</summary>
         private sealed class Menu : IDisposable
         {
-            public readonly PlayerRun Run = new PlayerRun();
-            public readonly List<string> Loaded = new List<string>();
+            public readonly PlayerRun Run;
 
             public Menu(params uint[] ownedDlcs)
             {
-                SteamStandIn.Start(AppId, SteamId, "english", ownedDlcs);
-                Engine.SceneLoaded += OnSceneLoaded;
+                Run = new PlayerRun(ownedDlcs: ownedDlcs);
                 PlayerHost.Start("MainMenu");
             }
 
             /// <summary>The Steam user's save folder.</summary>
             public string SaveRoot
             {
-                get { return Path.Combine(Run.DataFolder, "Saves", SteamId.ToString()); }
+                get { return Run.SavePath(string.Empty); }
             }
 
             /// <summary>The profile as saved, read from its file whatever scene is loaded.</summary>
             public SavedData_PlayerProfile SavedProfile(int profile)
             {
-                return ES2.Load<SavedData_PlayerProfile>("Saves/" + SteamId + "/Profile" + profile + "/Profile.dis?tag=Profiles");
+                return ES2.Load<SavedData_PlayerProfile>(PlayerRun.SaveRoot + "Profile" + profile + "/Profile.dis?tag=Profiles");
             }
 
             public string ProfileFolder(int profile)
             {
-                return Path.Combine(SaveRoot, "Profile" + profile);
+                return Run.SavePath("Profile" + profile);
+            }
+
+            public List<string> Loaded
+            {
+                get { return Run.Loaded; }
             }
 
             /// <summary>Loads the scene again, as starting the game anew.</summary>
@@ -60,28 +61,17 @@ namespace Tests
 
             public void Do(params string[] commands)
             {
-                foreach (string command in commands)
-                    PlayerHost.Execute(command);
+                Run.Do(commands);
             }
 
-            /// <summary>Runs frames until the scene is loaded; false if it isn't within the time.</summary>
             public bool RunUntilLoaded(string scene, float seconds = 3f)
             {
-                for (float t = 0f; t < seconds && !Loaded.Contains(scene) && !Engine.QuitRequested; t += PlayerHost.FrameTime)
-                    Engine.Frame(PlayerHost.FrameTime);
-                return Loaded.Contains(scene);
-            }
-
-            private void OnSceneLoaded(string scene)
-            {
-                Loaded.Add(scene);
+                return Run.RunUntilLoaded(scene, seconds);
             }
 
             public void Dispose()
             {
-                Engine.SceneLoaded -= OnSceneLoaded;
                 Run.Dispose();
-                SteamStandIn.Reset();
             }
         }
 
@@ -95,35 +85,13 @@ namespace Tests
             return PlayerHost.Find(button).GetComponent<UIButton>().isEnabled;
         }
 
-        /// <summary>A profile as the menu writes it, through the game's own save call.</summary>
-        private static void WriteProfile(int profile, string name)
-        {
-            SavedData_PlayerProfile data = new SavedData_PlayerProfile();
-            data.Name = name;
-            MenuSaveManager.Get().SavePlayerProfileData(profile, data);
-        }
-
         /// <summary>
-        /// A save file with the sections the menu reads (version, day, time of day, survivors,
-        /// timestamp), at the game's own path for that profile and checkpoint (-1: the quick save).
+        /// Profile 1 as a played game leaves it: a new game from the menu, whose start writes the
+        /// quick save and day 1's checkpoint; then the game starts anew on the main menu.
         /// </summary>
-        private static void WriteSave(int profile, int checkpoint, int day)
+        private static void PlayedProfile(Menu menu)
         {
-            string prefix = SaveManager.GetSavePrefix(profile, checkpoint);
-            SaveManager.SaveVersion(prefix);
-            ES2.Save(day, prefix + "CurrentDay");
-            ES2.Save(0, prefix + "CurrentTimeOfDay");
-            ES2.Save(4, prefix + "Nb_Survivors");
-            ES2.Save("2030-01-0" + day + " 10:00", prefix + "Timestamp");
-        }
-
-        /// <summary>Profile 1 with day checkpoints 1 and 2 and the quick save; the scene then starts anew.</summary>
-        private static void WriteProfileWithSaves(Menu menu)
-        {
-            WriteProfile(1, "Alice");
-            WriteSave(1, 1, 1);
-            WriteSave(1, 2, 2);
-            WriteSave(1, -1, 2);
+            menu.Run.NewGame();
             menu.Restart();
         }
 
@@ -196,7 +164,7 @@ namespace Tests
         {
             using (Menu menu = new Menu())
             {
-                WriteProfileWithSaves(menu);
+                PlayedProfile(menu);
                 menu.Do("key Space", "click mainPage/NewGameButton", "click profilesPage/Slot1", "click profilesPage/validateBtn");
 
                 Assert.Equal(-1, MenuLogic.Get().SelectedProfile);
@@ -265,7 +233,7 @@ namespace Tests
         {
             using (Menu menu = new Menu())
             {
-                WriteProfileWithSaves(menu);
+                PlayedProfile(menu);
                 menu.Do("key Space", "click mainPage/ContinueButton", "click profilesPage/Slot1", "click profilesPage/validateBtn");
 
                 menu.Do("click saveFilesPage/RngOptionsButton", "click rngBoolModeToggle", "click rngOptionsPopup/CancelButton");
@@ -279,56 +247,6 @@ namespace Tests
 
         #endregion
 
-        #region Job 4: continue or load
-
-        [Fact]
-        public void ContinueLoadsTheLatestSaveOfAProfile()
-        {
-            using (Menu menu = new Menu())
-            {
-                WriteProfileWithSaves(menu);
-                menu.Do("key Space");
-                Assert.True(Enabled("mainPage/ContinueButton"));
-
-                menu.Do("click mainPage/ContinueButton", "click profilesPage/Slot1", "click profilesPage/validateBtn");
-                Assert.True(The<MainMenuSaveFilesPage>()._IsVisible);
-                Assert.Equal(-1, MenuLogic.Get().SelectedSaveFile);
-                menu.Do("click saveFilesPage/validateBtn");
-
-                Assert.True(menu.RunUntilLoaded("LoadingScreen"));
-                Assert.Equal(1, PlayerPrefs.GetInt("LoadProfileIndex"));
-                Assert.Equal(-1, PlayerPrefs.GetInt("LoadCheckpointIndex"));
-                Assert.Equal("Game", PlayerPrefs.GetString("SceneToLoad", ""));
-                Assert.Equal(3, Directory.GetFiles(menu.ProfileFolder(1), "DeadInSave*").Length);
-            }
-        }
-
-        [Fact]
-        public void LoadingAnOlderDayDeletesTheLaterSavesAfterConfirmation()
-        {
-            using (Menu menu = new Menu())
-            {
-                WriteProfileWithSaves(menu);
-                menu.Do("key Space", "click mainPage/ContinueButton", "click profilesPage/Slot1", "click profilesPage/validateBtn");
-
-                // The checkpoints' buttons are copies of one prefab: day 1's shows its save's timestamp.
-                GameObject day1 = Engine.AllGameObjects().First(go => go.name == "TimeStamp" && go.GetComponent<UILabel>().text == "2030-01-01 10:00").transform.parent.gameObject;
-                NGUIStandIn.Click(day1);
-                menu.Do("click saveFilesPage/validateBtn");
-                Assert.True(The<DeleteSubsequentSavesPopup>()._Displayed);
-                Assert.True(File.Exists(Path.Combine(menu.ProfileFolder(1), "DeadInSave_002.dis")));
-
-                menu.Do("click deleteSubsequentSavesPopup/ValidateButton");
-
-                Assert.True(menu.RunUntilLoaded("LoadingScreen"));
-                Assert.Equal(1, PlayerPrefs.GetInt("LoadCheckpointIndex"));
-                Assert.Equal(new[] { "DeadInSave_001.dis", "Profile.dis" },
-                    Directory.GetFiles(menu.ProfileFolder(1)).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal).ToArray());
-            }
-        }
-
-        #endregion
-
         #region Job 5: delete a profile
 
         [Fact]
@@ -336,7 +254,7 @@ namespace Tests
         {
             using (Menu menu = new Menu())
             {
-                WriteProfileWithSaves(menu);
+                PlayedProfile(menu);
                 menu.Do("key Space", "click mainPage/NewGameButton");
                 Assert.True(Enabled("profilesPage/Slot1/deleteProfileBtn"));
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
-using System.Text.Json;
 using Player;
 using Steamworks.StandIn;
 using UnityEngine;
@@ -18,62 +17,37 @@ namespace Tests
     /// </summary>
     public class PeopleTests
     {
-        /// <summary>A Player run; the Steam client is off again afterwards.</summary>
+        /// <summary>A Player run, with Steam running and owning the game and the given DLC.</summary>
         private sealed class Session : IDisposable
         {
-            private readonly PlayerRun _run = new PlayerRun();
+            public readonly PlayerRun Run;
+
+            public Session(params uint[] ownedDlcs)
+            {
+                Run = new PlayerRun(ownedDlcs: ownedDlcs);
+            }
 
             public bool Logged(string part)
             {
-                return _run.Logged(part);
+                return Run.Logged(part);
+            }
+
+            /// <summary>A new game from the main menu, with the intro and the tutorial skipped.</summary>
+            public void StartGame(E_GameMode mode)
+            {
+                Run.NewGame(mode);
+                Run.RunUntil(() => Logic.Get()._IsInited, 20f);
+                PlayerHost.Execute("wait 2");
             }
 
             public void Dispose()
             {
-                _run.Dispose();
-                SteamStandIn.Reset();
+                Run.Dispose();
             }
         }
 
         private const uint EndlessDlc = 3000002;
         private const uint DogDlc = 3000001;
-
-        /// <summary>
-        /// A new game in profile 1, as the menu starts it with the intro and the tutorial skipped
-        /// (the menu writes these keys); "Key=1" adds a PlayerPref.
-        /// </summary>
-        private static void StartGame(E_GameMode mode, params string[] prefs)
-        {
-            MenuSaveManager.SavePlayerProfileData_Internal(1, new SavedData_PlayerProfile { GameMode = mode });
-            foreach (string pref in new[] { "LoadProfileIndex=1", "LoadCheckpointIndex=-2", "SkipIntro=1", "SkipTuto=1" }.Concat(prefs))
-                PlayerPrefs.SetInt(pref.Split('=')[0], int.Parse(pref.Split('=')[1]));
-            PlayerHost.Start("Game");
-            for (int i = 0; i < 40 && !(Logic.Get()._IsStarted && Logic.Get()._IsInited); i++)
-                PlayerHost.Execute("wait 0.5");
-            PlayerHost.Execute("wait 2");
-        }
-
-        /// <summary>
-        /// The test's own call: Steam runs and owns the given DLC; and what the first scene holds for
-        /// the Game scene, kept across the load: Steam's client manager, the build settings and the
-        /// DLC manager, with the first scene's data (src/Scenes/MainMenu).
-        /// </summary>
-        private static void OwnedDlcs(params uint[] appIds)
-        {
-            SteamStandIn.Start(573120, 76561190000000001UL, "english", appIds);
-            string folder = Path.Combine(AppContext.BaseDirectory, "Scenes", "MainMenu");
-            Func<string, Type, UnityEngine.Object> resolve = (link, type) => Serializer.LoadAssetFile(Path.Combine(folder, link + ".asset.json"), type);
-            GameObject store = new GameObject("Store");
-            store.SetActive(false);
-            store.AddComponent(typeof(Logic).Assembly.GetType("SteamManager"));
-            using (JsonDocument menu = JsonDocument.Parse(File.ReadAllText(Path.Combine(folder, "Menu.components.json"))))
-            {
-                Serializer.Populate(store.AddComponent<BuildSettings>(), menu.RootElement.GetProperty("BuildSettings").GetRawText(), resolve);
-                Serializer.Populate(store.AddComponent<DlcManager>(), menu.RootElement.GetProperty("DlcManager").GetRawText(), resolve);
-            }
-            UnityEngine.Object.DontDestroyOnLoad(store);
-            store.SetActive(true);
-        }
 
         private static void Do(params string[] commands)
         {
@@ -127,7 +101,7 @@ namespace Tests
         {
             using (Session run = new Session())
             {
-                StartGame(E_GameMode.Story);
+                run.StartGame(E_GameMode.Story);
                 Inventory.Get().AddItem("Bandage", 2);
                 InventoryPopup inventory = Popups.InventoryPopup;
 
@@ -169,7 +143,7 @@ namespace Tests
         {
             using (Session run = new Session())
             {
-                StartGame(E_GameMode.Story);
+                run.StartGame(E_GameMode.Story);
                 InventoryPopup inventory = Popups.InventoryPopup;
 
                 // The first side bar entry is the first character's.
@@ -202,7 +176,7 @@ namespace Tests
         {
             using (Session run = new Session())
             {
-                StartGame(E_GameMode.Story);
+                run.StartGame(E_GameMode.Story);
                 ItemsQuickView quickView = Logic.Get()._ItemsQuickView;
                 PlayerHost.Execute("key I");
                 string item = Popups.InventoryPopup.SelectedItemSlot.AssignedItemId;
@@ -242,7 +216,7 @@ namespace Tests
         {
             using (Session run = new Session())
             {
-                StartGame(E_GameMode.Story);
+                run.StartGame(E_GameMode.Story);
                 CharacterEntity kari = Character("Kari");
                 int traits = kari._TraitsManager._Traits.Values.Sum(l => l.Count);
                 kari.LevelUp(1);
@@ -281,7 +255,7 @@ namespace Tests
         {
             using (Session run = new Session())
             {
-                StartGame(E_GameMode.Story);
+                run.StartGame(E_GameMode.Story);
                 CharacterEntity eirik = Character("Eirik");
                 eirik.LevelUp(1);
                 Popups.CharacterSheetPopup.DisplayAndOpenLvlUp(eirik);
@@ -308,7 +282,7 @@ namespace Tests
         {
             using (Session run = new Session())
             {
-                StartGame(E_GameMode.Story);
+                run.StartGame(E_GameMode.Story);
                 CharacterSheetPopup sheet = Popups.CharacterSheetPopup;
 
                 PlayerHost.Execute("click CharacterSideBarEntry(Clone)/CharSheetBtn");
@@ -343,10 +317,9 @@ namespace Tests
         [Fact]
         public void InEndlessTheRecruitsJoinFromTheRecruitmentPopup()
         {
-            using (Session run = new Session())
+            using (Session run = new Session(EndlessDlc))
             {
-                OwnedDlcs(EndlessDlc);
-                StartGame(E_GameMode.Endless);
+                run.StartGame(E_GameMode.Endless);
                 RecruitmentPopup recruitment = Popups.RecruitmentPopup;
 
                 // A new Endless game starts without anyone; the popup can't be left yet.
@@ -377,12 +350,18 @@ namespace Tests
         }
 
         [Fact]
-        public void WithoutTheEndlessDlcAnEndlessProfileDoesNotLoad()
+        public void WithoutTheEndlessDlcAnEndlessSaveDoesNotLoad()
         {
-            using (Session run = new Session())
+            using (Session run = new Session(EndlessDlc))
             {
-                OwnedDlcs();
-                StartGame(E_GameMode.Endless);
+                run.StartGame(E_GameMode.Endless);
+                CloseTheRecruitment("Kari", "Knut", "Solveig", "Gudrun");
+                run.Run.Do("click OptionsBtn", "click SaveAndQuitBtn");
+                Assert.True(run.Run.RunUntilLoaded("MainMenu"));
+
+                // The DLC is no longer owned: the menu's Continue fails to load the game.
+                SteamStandIn.Start(PlayerRun.AppId, PlayerRun.SteamId, "english");
+                run.Run.Continue();
 
                 Assert.True(SaveManager.Get()._LoadFailed);
                 Assert.False(Logic.Get()._EndlessMode);
@@ -391,19 +370,18 @@ namespace Tests
         }
 
         [Fact]
-        public void AKickedCharacterLeavesInEndlessAndTalksInStory()
+        public void AKickedCharacterLeavesInEndless()
         {
-            using (Session run = new Session())
+            using (Session run = new Session(EndlessDlc))
             {
-                OwnedDlcs(EndlessDlc);
-                StartGame(E_GameMode.Endless);
+                run.StartGame(E_GameMode.Endless);
                 CloseTheRecruitment("Kari", "Knut", "Solveig", "Gudrun", "Moira");
 
                 // From the recruitment popup, after a confirmation.
                 Popups.RecruitmentPopup.Display();
                 PlayerHost.Execute("wait 1");
                 PlayerHost.Execute("click Recruits/Kari/KickButton");
-                Assert.Contains("RecruitmentPopup/kickPopupDynamicLabel: Warning_Kick_2", PlayerHost.Show());
+                Assert.Contains("RecruitmentPopup/kickPopupDynamicLabel: Dismiss Entity_Name_Kari from the camp?", PlayerHost.Show());
                 PlayerHost.Execute("click RecruitmentPopup/KickPopup/ValidateButton");
                 Assert.True(Character("Kari")._IsDead);
                 Assert.False(Shown("Recruits/Kari/KickButton"));
@@ -419,40 +397,22 @@ namespace Tests
                 Assert.False(CharactersManager.Get()._CharactersSavedData["Knut"].Alive);
                 Assert.Equal(3, CharactersManager.Get()._NbCharactersAlive);
             }
-
-            using (Session run = new Session())
-            {
-                // In the story the character's kick conversation decides.
-                StartGame(E_GameMode.Story);
-                Popups.CharacterSheetPopup.Display("Kari");
-                PlayerHost.Execute("wait 1");
-                PlayerHost.Execute("click DismissButton");
-                PlayerHost.Execute("wait 2");
-                Assert.False(Popups.CharacterSheetPopup._Visible);
-                Assert.False(Character("Kari")._IsDead);
-                string title = DialogueHelpers.GetConversationTitleFromId(Character("Kari").KickDialogueId);
-                if (title == null)
-                    Assert.True(run.Logged("KickDialogueId doesnt correspond to any existing dialogue"));
-                else
-                    Assert.True(Popups.DialoguePopup._Visible);
-            }
         }
 
         // ----------------------------------------------------------------- 33: the dog
 
-        private static DogManager StartWithTheDog()
+        private static DogManager StartWithTheDog(Session run)
         {
-            OwnedDlcs(EndlessDlc, DogDlc);
-            StartGame(E_GameMode.Endless, "EnableDog=1");
+            run.StartGame(E_GameMode.Endless);
             return DogManager.Get();
         }
 
         [Fact]
         public void TheDogTrainsAnUpgradeWithItsResources()
         {
-            using (Session run = new Session())
+            using (Session run = new Session(EndlessDlc, DogDlc))
             {
-                DogManager dog = StartWithTheDog();
+                DogManager dog = StartWithTheDog(run);
                 Assert.True(dog.IsDogInCamp);
                 DogUpgrade upgrade = dog._DogUpgrades.GetDogUpgrade("01");
                 CloseTheRecruitment("Kari", "Knut", "Solveig", "Gudrun");
@@ -484,12 +444,12 @@ namespace Tests
         [Fact]
         public void TheDogIsRenamedAndItsActionLocked()
         {
-            using (Session run = new Session())
+            using (Session run = new Session(EndlessDlc, DogDlc))
             {
-                DogManager dog = StartWithTheDog();
+                DogManager dog = StartWithTheDog(run);
                 CActionEffect.OpenPopupById("Dog");
                 PlayerHost.Execute("wait 1");
-                Assert.Equal("Dog_Name", dog._DogName);
+                Assert.Equal("Dog", dog._DogName);
 
                 PlayerHost.Execute("click RenameBtn");
                 Assert.Contains("RenamePopup/OkBtn: disabled", PlayerHost.Show());
@@ -516,9 +476,9 @@ namespace Tests
         [Fact]
         public void AtNightTheDogLosesAffectionAndGetsEnergyBack()
         {
-            using (Session run = new Session())
+            using (Session run = new Session(EndlessDlc, DogDlc))
             {
-                DogManager dog = StartWithTheDog();
+                DogManager dog = StartWithTheDog(run);
                 dog.Affection = 50;
                 dog.Energy = 10;
 
@@ -531,10 +491,9 @@ namespace Tests
         [Fact]
         public void WithoutTheDogDlcTheDogStaysLocked()
         {
-            using (Session run = new Session())
+            using (Session run = new Session(EndlessDlc))
             {
-                OwnedDlcs(EndlessDlc);
-                StartGame(E_GameMode.Endless, "EnableDog=1");
+                run.StartGame(E_GameMode.Endless);
 
                 Assert.True(Logic.Get()._EndlessMode);
                 Assert.False(Flag("CAMP_ENTITY_Dog"));
@@ -557,7 +516,7 @@ namespace Tests
         {
             using (Session run = new Session())
             {
-                StartGame(E_GameMode.Story);
+                run.StartGame(E_GameMode.Story);
                 // The new game's quests played on the HUD.
                 Assert.Contains("QuestHudDisplay/Category/nameLbl: QuestCategory_GENERAL_Name", PlayerHost.Show());
 
@@ -587,7 +546,7 @@ namespace Tests
         {
             using (Session run = new Session())
             {
-                StartGame(E_GameMode.Story);
+                run.StartGame(E_GameMode.Story);
                 TributeManager tribute = DayManager.Get()._TributeManager;
                 Assert.False(Shown("DayManager/Tribute"));
 

@@ -19,97 +19,15 @@ namespace Tests
     {
         private static readonly string[] StartingCharacters = { "Blodeuwedd", "Eirik", "Kari", "Moira" };
 
-        /// <summary>
-        /// A Player run of the Game scene in profile 1, with the PlayerPrefs the main menu leaves
-        /// (no intro, no tutorial) and, for a special build, the build settings the test's own
-        /// scene data adds to the scene.
-        /// </summary>
-        private sealed class Session : IDisposable
+        /// <summary>A section of a save file of the Steam user's folder, read whatever scene is loaded.</summary>
+        private static T Saved<T>(string file, string tag)
         {
-            public readonly PlayerRun Run = new PlayerRun();
-            public readonly List<string> Loaded = new List<string>();
-            private readonly string _ownSceneData;
+            return ES2.Load<T>(PlayerRun.SaveRoot + file + "?tag=" + tag);
+        }
 
-            public Session(string buildSettings = null)
-            {
-                if (buildSettings != null)
-                {
-                    // A BuildSettings under the scene's DemoManager, as a special build's Game scene holds.
-                    _ownSceneData = Path.Combine(AppContext.BaseDirectory, "Scenes", "Game", "SaveTests.BuildSettings.components.json");
-                    File.WriteAllText(_ownSceneData, "{\"DemoManager\": {\"$children\": [{\"name\": \"BuildSettings\", \"components\": [{\"$type\": \"BuildSettings\", "
-                        + buildSettings + ", \"_conventionScreenSaver\": null}]}]}}");
-                }
-                Engine.SceneLoaded += OnSceneLoaded;
-            }
-
-            public string Profile
-            {
-                get { return Path.Combine(Run.DataFolder, "Profile1"); }
-            }
-
-            /// <summary>A new game in profile 1, as the main menu starts it.</summary>
-            public void NewGame(bool ironMan = false)
-            {
-                MenuSaveManager.SavePlayerProfileData_Internal(1, new SavedData_PlayerProfile { IronMan = ironMan });
-                PlayerPrefs.SetInt("LoadProfileIndex", 1);
-                PlayerPrefs.SetInt("SkipIntro", 1);
-                PlayerPrefs.SetInt("SkipTuto", 1);
-                Play(-2);
-            }
-
-            /// <summary>Plays the Game scene anew on the profile's quick save (-1) or a day's checkpoint.</summary>
-            public void Play(int checkpoint = -1)
-            {
-                PlayerPrefs.SetInt("LoadCheckpointIndex", checkpoint);
-                // A new launch: the main menu of the run before quits, having no Steam client.
-                Engine.QuitRequested = false;
-                Loaded.Clear();
-                PlayerHost.Start("Game");
-                RunUntil(() => SaveManager.Get(true) != null && (SaveManager.Get()._LoadFailed || Logic.Get()._IsStarted || Logic.Get()._GameIsOver), 20f);
-            }
-
-            public void Do(params string[] commands)
-            {
-                foreach (string command in commands)
-                    PlayerHost.Execute(command);
-            }
-
-            /// <summary>Runs frames until the condition holds; false if it doesn't within the time.</summary>
-            public bool RunUntil(Func<bool> condition, float seconds)
-            {
-                for (float t = 0f; t < seconds && !condition() && !Engine.QuitRequested; t += PlayerHost.FrameTime)
-                    Engine.Frame(PlayerHost.FrameTime);
-                return condition();
-            }
-
-            public bool RunUntilLoaded(string scene, float seconds = 10f)
-            {
-                return RunUntil(() => Loaded.Contains(scene), seconds);
-            }
-
-            /// <summary>A section of a save file, read from the file whatever scene is loaded.</summary>
-            public T Saved<T>(string file, string tag)
-            {
-                return ES2.Load<T>(file + "?tag=" + tag);
-            }
-
-            public Dictionary<string, SavedData_Character> SavedCharacters(string file)
-            {
-                return ES2.LoadDictionary<string, SavedData_Character>(file + "?tag=Characters");
-            }
-
-            private void OnSceneLoaded(string scene)
-            {
-                Loaded.Add(scene);
-            }
-
-            public void Dispose()
-            {
-                Engine.SceneLoaded -= OnSceneLoaded;
-                if (_ownSceneData != null)
-                    File.Delete(_ownSceneData);
-                Run.Dispose();
-            }
+        private static Dictionary<string, SavedData_Character> SavedCharacters(string file)
+        {
+            return ES2.LoadDictionary<string, SavedData_Character>(PlayerRun.SaveRoot + file + "?tag=Characters");
         }
 
         private static CharacterEntity Character(string id)
@@ -118,7 +36,7 @@ namespace Tests
         }
 
         // Clicks the death popups away until the game leaves the Game scene or the time is up.
-        private static void CloseDeathPopups(Session game, float seconds)
+        private static void CloseDeathPopups(PlayerRun game, float seconds)
         {
             for (float t = 0f; t < seconds && !game.Loaded.Contains("GameOver"); t += 1f)
             {
@@ -134,7 +52,7 @@ namespace Tests
         [Fact]
         public void SaveAndQuitWritesTheQuickSaveAndItsBackupThenGoesToTheMainMenu()
         {
-            using (Session game = new Session())
+            using (PlayerRun game = new PlayerRun())
             {
                 game.NewGame();
                 Character("Kari").SetStateValueFromId("Hunger", 40f);
@@ -142,82 +60,82 @@ namespace Tests
                 game.Do("click OptionsBtn", "click SaveAndQuitBtn");
 
                 Assert.True(game.RunUntilLoaded("MainMenu"));
-                Assert.Equal(new[] { "Game", "LoadingScreen", "MainMenu" }, game.Loaded);
+                Assert.Equal(new[] { "LoadingScreen", "MainMenu" }, game.Loaded);
                 Assert.Equal("MainMenu", PlayerPrefs.GetString("SceneToLoad", string.Empty));
-                Assert.Equal(40f, game.SavedCharacters("Profile1/DeadInSave.dis")["Kari"].StatesValues[0]);
-                Assert.Equal(File.ReadAllText(Path.Combine(game.Profile, "DeadInSave.dis")), File.ReadAllText(Path.Combine(game.Profile, "DeadInSave(1).dis")));
-                Assert.True(File.Exists(Path.Combine(game.Run.DataFolder, "Global.dis")));
+                Assert.Equal(40f, SavedCharacters("Profile1/DeadInSave.dis")["Kari"].StatesValues[0]);
+                Assert.Equal(File.ReadAllText(game.SavePath("Profile1/DeadInSave.dis")), File.ReadAllText(game.SavePath("Profile1/DeadInSave(1).dis")));
+                Assert.True(File.Exists(game.SavePath("Global.dis")));
             }
         }
 
         [Fact]
         public void QuitLeavesTheLastSaveAsItWas()
         {
-            using (Session game = new Session())
+            using (PlayerRun game = new PlayerRun())
             {
                 game.NewGame();
-                string saved = File.ReadAllText(Path.Combine(game.Profile, "DeadInSave.dis"));
+                string saved = File.ReadAllText(game.SavePath("Profile1/DeadInSave.dis"));
                 Character("Kari").SetStateValueFromId("Hunger", 40f);
 
                 game.Do("click OptionsBtn", "click QuitBtn");
 
                 Assert.True(game.RunUntilLoaded("MainMenu"));
-                Assert.Equal(saved, File.ReadAllText(Path.Combine(game.Profile, "DeadInSave.dis")));
+                Assert.Equal(saved, File.ReadAllText(game.SavePath("Profile1/DeadInSave.dis")));
             }
         }
 
         [Fact]
         public void EachMorningSavesAndKeepsADayCheckpointUnlessIronMan()
         {
-            using (Session game = new Session())
+            using (PlayerRun game = new PlayerRun())
             {
                 game.NewGame();
-                Assert.True(File.Exists(Path.Combine(game.Profile, "DeadInSave_001.dis")));
+                Assert.True(File.Exists(game.SavePath("Profile1/DeadInSave_001.dis")));
 
                 DayManager.Get().Load(2, 0);
                 DayManager.Get().StartDay();
 
-                Assert.Equal(2, game.Saved<int>("Profile1/DeadInSave_002.dis", "CurrentDay"));
-                Assert.Equal(2, game.Saved<int>("Profile1/DeadInSave.dis", "CurrentDay"));
-                Assert.True(game.Run.Logged("Day 2 checkpoint save on Profile1/DeadInSave_002.dis"));
+                Assert.Equal(2, Saved<int>("Profile1/DeadInSave_002.dis", "CurrentDay"));
+                Assert.Equal(2, Saved<int>("Profile1/DeadInSave.dis", "CurrentDay"));
+                Assert.True(game.Logged("Day 2 checkpoint save on " + PlayerRun.SaveRoot + "Profile1/DeadInSave_002.dis"));
             }
-            using (Session game = new Session())
+            using (PlayerRun game = new PlayerRun())
             {
                 game.NewGame(ironMan: true);
 
                 DayManager.Get().Load(2, 0);
                 DayManager.Get().StartDay();
 
-                Assert.Equal(2, game.Saved<int>("Profile1/DeadInSave.dis", "CurrentDay"));
-                Assert.Empty(Directory.GetFiles(game.Profile, "DeadInSave_*"));
+                Assert.Equal(2, Saved<int>("Profile1/DeadInSave.dis", "CurrentDay"));
+                Assert.Empty(Directory.GetFiles(game.SavePath("Profile1"), "DeadInSave_*"));
             }
         }
 
         [Fact]
         public void NothingIsSavedWhileTimeAdvancesNorAfterTheGameIsOver()
         {
-            using (Session game = new Session())
+            using (PlayerRun game = new PlayerRun())
             {
                 game.NewGame();
-                string saved = File.ReadAllText(Path.Combine(game.Profile, "DeadInSave.dis"));
+                string saved = File.ReadAllText(game.SavePath("Profile1/DeadInSave.dis"));
 
                 game.Do("click AdvanceTimeBtn");
                 Assert.True(DayManager.Get()._AdvancingTime);
                 SaveManager.Get().Save();
 
                 Assert.True(SaveManager.Get()._SaveBlocked);
-                Assert.Equal(saved, File.ReadAllText(Path.Combine(game.Profile, "DeadInSave.dis")));
+                Assert.Equal(saved, File.ReadAllText(game.SavePath("Profile1/DeadInSave.dis")));
             }
-            using (Session game = new Session())
+            using (PlayerRun game = new PlayerRun())
             {
                 game.NewGame();
-                string saved = File.ReadAllText(Path.Combine(game.Profile, "DeadInSave.dis"));
+                string saved = File.ReadAllText(game.SavePath("Profile1/DeadInSave.dis"));
 
                 Logic.Get().GameOverInfos = DataGameOverInfos.CreateBadGameOverInfos(1, "AllCharactersDead");
                 game.Do("click OptionsBtn", "click SaveAndQuitBtn");
 
                 Assert.True(game.RunUntilLoaded("MainMenu"));
-                Assert.Equal(saved, File.ReadAllText(Path.Combine(game.Profile, "DeadInSave.dis")));
+                Assert.Equal(saved, File.ReadAllText(game.SavePath("Profile1/DeadInSave.dis")));
             }
         }
 
@@ -228,7 +146,7 @@ namespace Tests
         [Fact]
         public void ASaveLoadedIntoTheGameSceneRestoresTheDayTheCharactersTheRoomsTheCampAndTheInventory()
         {
-            using (Session game = new Session())
+            using (PlayerRun game = new PlayerRun())
             {
                 game.NewGame();
                 DayManager.Get().Load(3, 1);
@@ -245,7 +163,7 @@ namespace Tests
                 game.Do("click OptionsBtn", "click SaveAndQuitBtn");
                 Assert.True(game.RunUntilLoaded("MainMenu"));
 
-                game.Play();
+                game.Continue();
 
                 Assert.True(SaveManager.Get()._LoadedGame);
                 Assert.False(SaveManager.Get()._LoadFailed);
@@ -264,17 +182,27 @@ namespace Tests
         [Fact]
         public void ADayCheckpointLoadsThatDayAndAMissingOneFailsBackToTheMainMenu()
         {
-            using (Session game = new Session())
+            using (PlayerRun game = new PlayerRun())
             {
                 game.NewGame();
                 DayManager.Get().Load(2, 0);
                 SaveManager.Get().Save(true);
 
-                game.Play(1);
+                // Day 1 from the menu's checkpoints (copies of one button, each telling its day); the later saves go.
+                PlayerHost.Start("MainMenu");
+                game.Do("key Space", "click mainPage/ContinueButton", "click profilesPage/Slot1", "click profilesPage/validateBtn");
+                NGUIStandIn.Click(Engine.AllGameObjects().First(go => go.name == "Info" && PlayerHost.IsShown(go) && go.GetComponent<UILabel>().text.Contains("1")).transform.parent.gameObject);
+                game.Do("click saveFilesPage/validateBtn", "click deleteSubsequentSavesPopup/ValidateButton");
+                Assert.True(game.RunUntilGameReady());
                 Assert.False(SaveManager.Get()._LoadFailed);
                 Assert.Equal(1, DayManager.Get()._DayNumber);
+                Assert.False(File.Exists(game.SavePath("Profile1/DeadInSave_002.dis")));
 
-                game.Play(5);
+                // A day whose checkpoint is missing, as the dev quick launch asks for it.
+                PlayerPrefs.SetInt("LoadCheckpointIndex", 5);
+                PlayerPrefs.SetString("SceneToLoad", "Game");
+                PlayerHost.Start("LoadingScreen");
+                Assert.True(game.RunUntilGameReady());
                 Assert.True(SaveManager.Get()._LoadFailed);
                 Assert.Contains("DeadInSave_005.dis) of day 5 in profile 1: [c][FF0000]FAILURE", SaveManager.Get()._LoadInfos);
                 Assert.False(Logic.Get()._IsStarted);
@@ -291,7 +219,7 @@ namespace Tests
         [Fact]
         public void WhenEveryCharacterDiesTheGameOverSceneShowsTheBadEndAndTheEndingsThenTheMainMenu()
         {
-            using (Session game = new Session())
+            using (PlayerRun game = new PlayerRun())
             {
                 game.NewGame();
                 foreach (string id in StartingCharacters)
@@ -305,7 +233,7 @@ namespace Tests
                 game.Do("wait 2");
                 string screen = PlayerHost.Show();
                 Assert.Contains("badEndPopup/causeLbl: BadEndPopup_Cause_AllCharactersDead", screen);
-                Assert.False(File.Exists(Path.Combine(game.Run.DataFolder, "GameOverSave.dis")));
+                Assert.False(File.Exists(game.SavePath("GameOverSave.dis")));
 
                 game.Do("click badEndPopup/charactersBtn");
                 Assert.Contains("charactersEndingPopup/pageLbl: 1/4", PlayerHost.Show());
@@ -322,7 +250,7 @@ namespace Tests
         [Fact]
         public void OneDeathLeavesTheGameGoingUnlessItIsTheMainCharacterWithTheDebugOption()
         {
-            using (Session game = new Session())
+            using (PlayerRun game = new PlayerRun())
             {
                 game.NewGame();
                 new DataUIE_RemoveCharacter("Kari", "Injury").Execute(null);
@@ -347,7 +275,7 @@ namespace Tests
         [Fact]
         public void ANeutralEndPlaysTheEndVideosAndTheCharactersEndingsThenTheCredits()
         {
-            using (Session game = new Session())
+            using (PlayerRun game = new PlayerRun())
             {
                 game.NewGame();
                 // Nothing in the game's code sets a neutral end; the test does it as that code would.
@@ -371,7 +299,7 @@ namespace Tests
         [Fact]
         public void InADemoTheAfternoonOfDayFiveEndsTheRunWithTheDemoGameOverAndItsSaveGoesStraightThere()
         {
-            using (Session game = new Session("\"_demo\": true"))
+            using (PlayerRun game = new PlayerRun(build: "Demo"))
             {
                 game.NewGame();
                 Assert.True(DemoManager.Get()._Demo);
@@ -380,35 +308,41 @@ namespace Tests
                 game.Do("click AdvanceTimeBtn");
 
                 Assert.True(game.RunUntilLoaded("GameOver", 30f));
-                Assert.Equal(1, game.Saved<int>("Profile1/DeadInSave.dis", "CurrentTimeOfDay"));
+                Assert.Equal(1, Saved<int>("Profile1/DeadInSave.dis", "CurrentTimeOfDay"));
                 game.Do("wait 2");
                 Assert.Contains("badEndPopup/causeLbl: BadEndPopup_Cause_Demo", PlayerHost.Show());
 
                 // The save of the demo's end, loaded, goes to the demo game over before the game loads.
-                game.Run.Log.Clear();
-                game.Play();
+                game.Log.Clear();
+                game.Continue();
                 Assert.True(game.RunUntilLoaded("GameOver"));
-                Assert.False(game.Run.Logged("Characters loaded"));
+                Assert.False(game.Logged("Characters loaded"));
                 game.Do("wait 2");
                 Assert.Contains("badEndPopup/causeLbl: BadEndPopup_Cause_Demo", PlayerHost.Show());
             }
         }
 
         [Fact]
-        public void AConventionBuildNeitherLoadsNorSavesAndItsRestartButtonPlaysAnew()
+        public void AConventionBuildNeitherLoadsNorSavesAndPlaysItsAttractVideoAndItsRestartButtonPlaysAnew()
         {
-            using (Session game = new Session("\"_convention\": true"))
+            using (PlayerRun game = new PlayerRun(build: "Convention"))
             {
                 game.NewGame();
-                Assert.Empty(Directory.GetFiles(game.Run.DataFolder, "DeadInSave*", SearchOption.AllDirectories));
-                Assert.False(File.Exists(Path.Combine(game.Run.DataFolder, "Global.dis")));
+                Assert.Empty(Directory.GetFiles(game.DataFolder, "DeadInSave*", SearchOption.AllDirectories));
+                Assert.False(File.Exists(game.SavePath("Global.dis")));
+
+                // The attract video plays over the paused game.
+                game.Do("click playVideoButton");
+                Assert.True(game.Logged("Start playing movie"));
+                Assert.True(Logic.Get().PopupsRef.PausePopup_GC._Visible);
+                game.Do("key Space", "click PausePopup_GC/ContinueButton");
 
                 game.Do("click restartButton");
                 Assert.True(game.RunUntil(() => game.Loaded.Contains("Game") && Logic.Get()._IsStarted, 20f));
 
                 game.Do("click OptionsBtn", "click SaveAndQuitBtn");
                 Assert.True(game.RunUntilLoaded("MainMenu"));
-                Assert.Empty(Directory.GetFiles(game.Run.DataFolder, "DeadInSave*", SearchOption.AllDirectories));
+                Assert.Empty(Directory.GetFiles(game.DataFolder, "DeadInSave*", SearchOption.AllDirectories));
             }
         }
 

@@ -6,12 +6,15 @@ namespace Tests
 {
     public class StartTests
     {
-        [Fact]
-        public void TheDefaultStartQuitsWithoutTheSteamClient()
+        // Every scene that plays the game holds the Steam check: without the client, the game quits.
+        [Theory]
+        [InlineData(Scenes.First)]
+        [InlineData("Game")]
+        public void AStartWithoutTheSteamClientQuits(string scene)
         {
-            using (PlayerRun run = new PlayerRun())
+            using (PlayerRun run = new PlayerRun(steam: false))
             {
-                PlayerHost.Start(Scenes.First);
+                PlayerHost.Start(scene);
 
                 Assert.True(run.Logged("RestartAppIfNecessary() returned true"));
                 Assert.True(Engine.QuitRequested);

@@ -20,8 +20,10 @@ namespace Player
         /// <summary>Seconds the game runs after each command, so that its effects show.</summary>
         public const float SettleTime = 0.5f;
 
-        public static void Setup(string dataFolder)
+        /// <summary>Sets up a run: its data folder, and the build played (its settings BuildSettings_&lt;build&gt;).</summary>
+        public static void Setup(string dataFolder, string build = "Steam")
         {
+            SceneBuilder.PlayedBuild = build;
             Engine.Reset();
             NGUIStandIn.Reset();
             Engine.DataPath = Path.GetFullPath(dataFolder);
@@ -257,14 +259,17 @@ namespace Player
         {
             string scene = Scenes.First;
             string data = "PlayerData";
+            string build = "Steam";
             for (int i = 0; i < args.Length; i++)
             {
                 if (args[i] == "--data" && i + 1 < args.Length)
                     data = args[++i];
+                else if (args[i] == "--build" && i + 1 < args.Length)
+                    build = args[++i];
                 else
                     scene = args[i];
             }
-            Setup(data);
+            Setup(data, build);
             Console.WriteLine("Player: data folder " + Engine.DataPath);
             Start(scene);
             string line;

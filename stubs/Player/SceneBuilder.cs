@@ -18,7 +18,8 @@
 // an object below the one the entry applies to ("@" itself, "@.." its parent); "@path:Type" is the
 // component of that type on it (a callback's target that is not the object's first component).
 // The game's components in a linked prefab get their unset links the same way, to blanks of the
-// prefab's own (a prefab holds no link to the scene's objects).
+// prefab's own (a prefab holds no link to the scene's objects). "{build}" in a link is the build the
+// Player plays (Steam, or the one its --build option names: BuildSettings_Demo...).
 using System;
 using System.Collections;
 using System.IO;
@@ -34,6 +35,9 @@ namespace Player
     public static class SceneBuilder
     {
         private const int MaxDepth = 4;
+
+        /// <summary>The build played: its settings are the asset BuildSettings_&lt;PlayedBuild&gt;.</summary>
+        public static string PlayedBuild;
         private static readonly Assembly s_Game = Assembly.Load("Game");
 
         /// <summary>The engine's scene builder: null for a scene that is not in the build.</summary>
@@ -363,6 +367,7 @@ namespace Player
 
         private static UnityEngine.Object ResolveSceneLink(string link, Type type)
         {
+            link = link.Replace("{build}", PlayedBuild);
             string stem = Path.Combine(s_DataFolder, link);
             string common = Path.Combine(AppContext.BaseDirectory, "Scenes", "Common", link);
             if (!Directory.Exists(s_DataFolder) || Directory.GetFiles(s_DataFolder, link + ".*").Length == 0)

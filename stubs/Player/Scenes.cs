@@ -1,6 +1,7 @@
 // The Player's scene list: for each scene the game loads, the root components it holds, in the
 // order they awake. A type that is not in the build yet is left out of its scene.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Player
 {
@@ -9,21 +10,26 @@ namespace Player
         /// <summary>What every scene holds beside its own objects: the camera and NGUI's root.</summary>
         public static readonly string[] Common = { "UnityEngine.Camera", "UIRoot" };
 
+        /// <summary>
+        /// The build's store and settings objects: every scene that plays the game holds them, the
+        /// later copy giving way to one still loaded.
+        /// </summary>
+        public static readonly string[] Store = { "SteamManager", "SteamChecker", "BuildSettings", "DlcManager", "LocalizationLoader", "DeadIn.GogGalaxyManager", "OriginManager" };
+
         /// <summary>The build's first scene: the Steam build starts on the main menu.</summary>
         public const string First = "MainMenu";
 
         public static readonly Dictionary<string, string[]> Roots = new Dictionary<string, string[]>
         {
-            { "MainMenu", new[] { "SteamManager", "SteamChecker", "BuildSettings", "DlcManager", "LocalizationLoader", "DeadIn.GogGalaxyManager", "OriginManager",
-                "MenuSaveManager", "MenuLogic", "TPOverlay", "SettingsManager", "DisplayManager", "DevConsoleHolder" } },
+            { "MainMenu", Store.Concat(new[] { "MenuSaveManager", "MenuLogic", "TPOverlay", "SettingsManager", "DisplayManager", "DevConsoleHolder" }).ToArray() },
             { "LoadingScreen", new[] { "TP.UI.LoadingScreenLogic" } },
-            { "Intro", new[] { "TP.UI.IntroLogic", "MovieTexturePlayer" } },
-            { "Game", new[] { "SaveManager", "Logic", "DemoManager", "CharactersManager", "LevelData", "GameFlags", "DayManager", "WaterSupplies",
+            { "Intro", Store.Concat(new[] { "TP.UI.IntroLogic", "MovieTexturePlayer" }).ToArray() },
+            { "Game", Store.Concat(new[] { "SaveManager", "Logic", "DemoManager", "CharactersManager", "LevelData", "GameFlags", "DayManager", "WaterSupplies",
                 "CampEntitiesSlotsManager", "DogManager", "HudDisplayManager", "DisplayManager", "FastForwardManager", "EffectsLog", "Inventory",
                 "Crafting", "Cooking", "FireIntensityManager", "RandomManager", "BattleLauncher", "EntityHighligther", "ParallaxScrollingCam",
-                "TPOverlay", "DialogFacesStorage", "SettingsManager", "SoundManager", "WorldToUiSpaceConverter", "SteamStatsAndAchievements", "UnityAnalyticsIntegration" } },
+                "TPOverlay", "DialogFacesStorage", "SettingsManager", "SoundManager", "WorldToUiSpaceConverter", "SteamStatsAndAchievements", "UnityAnalyticsIntegration" }).ToArray() },
             { "Fight", new[] { "DeadIn.Battle.BattleManager" } },
-            { "GameOver", new[] { "GameOverManager" } },
+            { "GameOver", Store.Concat(new[] { "GameOverManager", "SteamStatsAndAchievements" }).ToArray() },
             { "Credits", new string[0] },
         };
     }

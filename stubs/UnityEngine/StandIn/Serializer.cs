@@ -133,6 +133,13 @@ namespace UnityEngine.StandIn
                 Object asset = (Object)Activator.CreateInstance(TypeOf(root, requested), true);
                 asset.name = name;
                 InitSerializedFields(asset);
+                // "$base" names another asset file of the folder: its values first, then this file's.
+                JsonElement baseName;
+                if (root.TryGetProperty("$base", out baseName))
+                {
+                    using (JsonDocument b = JsonDocument.Parse(File.ReadAllText(Path.Combine(Path.GetDirectoryName(file), baseName.GetString() + ".asset.json"))))
+                        Populate(asset, b.RootElement, resolve);
+                }
                 Populate(asset, root, resolve);
                 if (asset is ScriptableObject)
                 {
@@ -269,7 +276,7 @@ namespace UnityEngine.StandIn
             List<FieldInfo> fields = target.GetType().IsValueType ? null : SerializedFields(target.GetType());
             foreach (JsonProperty p in e.EnumerateObject())
             {
-                if (p.Name == "$type")
+                if (p.Name == "$type" || p.Name == "$base")
                     continue;
                 FieldInfo field = fields == null
                     ? target.GetType().GetField(p.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
