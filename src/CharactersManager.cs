@@ -766,7 +766,7 @@ public class CharactersManager : TPSingleton<CharactersManager>
 			var acquiredSkillList = new List<DataCharacterSkill>();
 			for (int i = 0; i < charInfos.DataCharacterSkills.Skills.Count; i++)
 			{
-				DataCharacterSkill skill = new DataCharacterSkill(charInfos.DataCharacterSkills.Skills[i]);
+				DataCharacterSkill skill = new DataCharacterSkill(charInfos.DataCharacterSkills.Skills[i].Skill);
 				if (skill.Skill._Type == E_SkillType.Learnable)
 				{
 					// Each skill starts at the minimum of its range. The pools below then add

@@ -25,6 +25,11 @@ public class DataCharacterSkill
 		Xp = original.Xp;
 	}
 
+	public DataCharacterSkill(DataSkill dataSkill)
+	{
+		Skill = dataSkill;
+	}
+
 	public DataCharacterSkill(DataSkill dataSkill, float val, float xp)
 	{
 		Skill = dataSkill;

@@ -44,7 +44,12 @@ namespace Tests
         /// </summary>
         private static void StartGame(E_GameMode mode, params string[] prefs)
         {
-            MenuSaveManager.SavePlayerProfileData_Internal(1, new SavedData_PlayerProfile { GameMode = mode });
+            StartGame(new SavedData_PlayerProfile { GameMode = mode }, prefs);
+        }
+
+        private static void StartGame(SavedData_PlayerProfile profile, params string[] prefs)
+        {
+            MenuSaveManager.SavePlayerProfileData_Internal(1, profile);
             foreach (string pref in new[] { "LoadProfileIndex=1", "LoadCheckpointIndex=-2", "SkipIntro=1", "SkipTuto=1" }.Concat(prefs))
                 PlayerPrefs.SetInt(pref.Split('=')[0], int.Parse(pref.Split('=')[1]));
             PlayerHost.Start("Game");
@@ -373,6 +378,26 @@ namespace Tests
                 PlayerHost.Execute("click RecruitmentPopup/CloseButton");
                 PlayerHost.Execute("wait 1");
                 Assert.False(recruitment._Visible);
+            }
+        }
+
+        [Fact]
+        public void ARandomlyGeneratedRecruitHasEachSkillInItsRange()
+        {
+            using (Session run = new Session())
+            {
+                OwnedDlcs(EndlessDlc);
+                StartGame(new SavedData_PlayerProfile { GameMode = E_GameMode.Endless, DefaultGeneration = false });
+                Do("click Recruits/Kari/RecruitButton", "click RecruitPage/Holder/RecruitButton", "wait 1");
+
+                // Innate skills are drawn in 20..80, learnable ones in 10..40.
+                foreach (DataCharacterSkill skill in Resources.Load<DataCharacterSkills>("Data/Characters/Skills").Skills)
+                {
+                    Vector2Int range = skill.Skill._Type == E_SkillType.Learnable
+                        ? DataLookup.__CHARACTERS_SKILLS_GENERATION_ACQUIREDSKILL_RANGE
+                        : DataLookup.__CHARACTERS_SKILLS_GENERATION_INNATESKILL_RANGE;
+                    Assert.InRange(Character("Kari").GetSkillBaseValue(skill.Skill.name), range.x, range.y);
+                }
             }
         }
 
