@@ -225,13 +225,15 @@ namespace DeadIn.Battle
 			base.Update();
 
 			// The number keys select the current character's skills, in the skill buttons' order.
-			if (IsWaitingForPlayer())
+			if (IsWaitingForPlayer() && _selectedCharacterInfoDisplay != null)
 			{
 				for (int i = 0; i < __SKILL_KEYS.Length; i++)
 				{
 					if (Input.GetKeyDown(__SKILL_KEYS[i]))
 					{
-						SelectSkillAtIndex(i);
+						// The keys act for the current character, whose buttons are shown again first.
+						ShowCharacterInfo(_currentCharacter);
+						_selectedCharacterInfoDisplay.SelectSkillAtIndex(i);
 					}
 				}
 			}
@@ -1106,28 +1108,6 @@ namespace DeadIn.Battle
 			if (_selectedCharacterInfoDisplay != null)
 			{
 				_selectedCharacterInfoDisplay.RefreshSkillBtnsSelection();
-			}
-		}
-
-		/// <summary>
-		/// Selects (or drops, when selected) the index-th skill of the current character: its class
-		/// skills, then the move, then the end of turn, as the turn's log numbers them.
-		/// </summary>
-		protected void SelectSkillAtIndex(int index)
-		{
-			List<DataBattleSkill> skills = new List<DataBattleSkill>(_currentCharacter._Skills);
-			skills.Add(_moveDataSkill);
-			skills.Add(_endTurnDataSkill);
-			if (index < skills.Count)
-			{
-				if (_selectedSkill == skills[index])
-				{
-					UnselectSkill();
-				}
-				else
-				{
-					SelectSkill(skills[index]);
-				}
 			}
 		}
 
