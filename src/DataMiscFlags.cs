@@ -43,7 +43,7 @@ public static class DataMiscFlags
     private static readonly Dictionary<string, GameFlag> _flags = new Dictionary<string, GameFlag>
     {
         { "ANGELICO-BLOD-PROWL", new GameFlag(false) },
-        { "ANGELICO-EIRIK-PROWL", new GameFlag(false) },
+        { "ANGELICO-EIRIK-PROWL ", new GameFlag(false) }, // with the trailing space DataDialogueConditions reads
         { "ANGELICO-KARI-READY", new GameFlag(false) },
         { "ANGELICO-KILL-READY", new GameFlag(false) },
         { "ANIMOSITY-MAX-REACHED", new GameFlag(false) },
