@@ -1148,7 +1148,7 @@ public class CharacterEntity : LivingEntity
             return false;
         }
 
-        // The raw skill value is passed here, with normalized set to false.
+        // The raw skill value is passed here, with forceDefault set to false.
         bool result = RandomManager.RandomBool(skillValue, forceDefault: false);
 
         Debug.Log(string.Format("Skillcheck - skillVal : {0} = {1}", skillValue, ((result) ? "Success" : "Fail")));

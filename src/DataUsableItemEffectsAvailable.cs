@@ -113,7 +113,7 @@ public static class DataUIE
         return new DataUIE_SkillCheck(skillToCheckId, effectsOnSuccess, effectsOnFail);
     }
     /// <summary>
-    /// This overload passes loadFromIds: false, so the two list ids are handed on without being
+    /// This overload leaves useCampEntityCondition false; the list ids are handed on without being
     /// loaded here.
     /// </summary>
     public static DataUIE_SkillCheck ExecuteListOnSkillCheck(string skillToCheckId, string effectsOnSuccessListId, string effectsOnFailListId)

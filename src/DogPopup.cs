@@ -350,7 +350,7 @@ public class DogPopup : CampEntityBasicPopup
 		if(SelectedUpgrade == null)
 			return;
 
-		// The selected upgrade is crafted here with giveItSomeTime set to false; the debug unlock
+		// The selected upgrade is crafted here with force set to false; the debug unlock
 		// below passes true.
 		TPSingleton<DogManager>.Get(throwIfNull: false).CraftUpgrade(SelectedUpgrade, force: false);
 
