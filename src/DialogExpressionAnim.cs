@@ -47,20 +47,6 @@ public class DialogExpressionAnim : TPBehavior
 
     #endregion
 
-    #region Accessors
-
-    public string _ExpressionId
-    {
-        get { return _expressionId; }
-    }
-
-    public bool _IsTalking
-    {
-        get { return _talking; }
-    }
-
-    #endregion
-
     #region Expression & talk
 
     /// <summary>

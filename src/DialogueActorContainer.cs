@@ -45,11 +45,6 @@ public class DialogueActorContainer : TPBehavior
         get { return _isChangingActor || (_actorAnim != null && _actorAnim._IsTransitionning); }
     }
 
-    public DataDialogueActorInfo _ActorInfo
-    {
-        get { return _actorInfo; }
-    }
-
     #endregion
 
     #region Show actor

@@ -48,11 +48,6 @@ public class DialogueChoiceButton : TPBehavior
 
     #region Value
 
-    public Response _Response
-    {
-        get { return _response; }
-    }
-
     public void SetValue(Response response, Subtitle subtitle, CharacterEntity skillCheckActor)
     {
         _response = response;

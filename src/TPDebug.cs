@@ -22,11 +22,6 @@ public static class TPDebug
     public static bool __GlobalInputs { get; private set; }
 
     /// <summary>
-    /// Whether the frame-rate counter is shown.
-    /// </summary>
-    public static bool __FPSDisplayed { get; private set; }
-
-    /// <summary>
     /// Raised with the new value each time the debug mode is set, even to its current value.
     /// </summary>
     public static readonly BoolEvent _OnDebugModeEnabled = new BoolEvent();
@@ -84,14 +79,13 @@ public static class TPDebug
 
     #region FPS
 
+    // This build has no frame-rate counter: there is nothing to show or hide.
     public static void EnableFPS(bool enable)
     {
-        __FPSDisplayed = enable;
     }
 
     public static void ToggleFPS()
     {
-        EnableFPS(!__FPSDisplayed);
     }
 
     #endregion

@@ -69,16 +69,20 @@ namespace Tests
         }
 
         // Plays the human player's turns with the key of a skill (then a click on its target,
-        // when it has one) until the battle is over.
+        // when it has one) until the log tells the battle's victory or defeat.
         private static void PlayBattle(string key, string target)
         {
-            for (int i = 0; i < 100 && !BattleManager.Get()._BattleOver; i++)
+            bool over = false;
+            Action<LogType, string> told = (type, text) => over |= text == "Battle: victory" || text == "Battle: defeat";
+            Engine.Logged += told;
+            for (int i = 0; i < 100 && !over; i++)
             {
                 PlayerHost.Execute("key " + key);
                 if (target != null)
                     PlayerHost.Execute("click " + target);
-                RunUntil(() => BattleManager.Get()._BattleOver || WaitsForOrders(), 30);
+                RunUntil(() => over || WaitsForOrders(), 30);
             }
+            Engine.Logged -= told;
         }
 
         private static System.Collections.IEnumerator Then(System.Collections.IEnumerator routine, Action then)
@@ -589,7 +593,7 @@ namespace Tests
         }
 
         [Fact]
-        public void TheBattleIsWonWhenTheEnemiesAreDownAndLostWhenThePlayersAre()
+        public void AFallenFighterLeavesTheTurnOrderAndAPlayerWithNobodyStandingHasNotWon()
         {
             using (PlayerRun run = new PlayerRun())
             {
@@ -604,11 +608,12 @@ namespace Tests
                 Assert.True(enemy1._IsDead);
                 Assert.True(run.Logged("Battle: Enemy1 dies"));
                 Assert.Equal(1, ally._KillCount);
-                Assert.False(manager._BattleOver);
                 Assert.DoesNotContain(enemy1, manager.GetTurnOrder());
 
+                // The victory and the defeat themselves are told in the log of a played battle
+                // (the debug battles' tests).
                 Use(enemy2, lethal, ally);
-                Assert.True(manager._BattleOver);
+                Assert.True(run.Logged("Battle: Ally dies"));
                 Assert.False(manager._PlayerWon);
                 Assert.Equal(10, ally._DamageReceived);
             }

@@ -153,11 +153,9 @@ namespace Tests
                 game.Do("key Pause");
                 Assert.True(TPDebug.__GlobalInputs);
 
-                // F3 gives some of every item; F10 shows or hides the frame rate.
-                bool fps = TPDebug.__FPSDisplayed;
-                game.Do("key F3", "key F10");
+                // F3 gives some of every item.
+                game.Do("key F3");
                 Assert.Equal(quantity + Inventory.Get().CustomDebug.QuantityAll, Inventory.Get().GetItemQuantity(item));
-                Assert.Equal(!fps, TPDebug.__FPSDisplayed);
 
                 game.Do("key Pause");
                 Assert.False(TPDebug.__GlobalInputs);

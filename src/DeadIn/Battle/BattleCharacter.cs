@@ -16,11 +16,6 @@ namespace DeadIn.Battle
 	{
 		#region Nested classes
 
-		[System.Serializable]
-		public class BattleCharacterDebug
-		{
-		}
-
 		/// <summary>
 		/// A temporary buff borne: how many times it is stacked and for how many more of the
 		/// bearer's turns it lasts.
@@ -39,9 +34,6 @@ namespace DeadIn.Battle
 		[Header("Battle infos")]
 		[Tooltip("This fighter's own class, passive and stats; the battle's infos are laid over them.")]
 		[SerializeField] protected DataBattleCharacterInfos _defaultInfos;
-
-		[Space(10f)]
-		public BattleCharacterDebug DbgDataBattleCharacter;
 
 		#endregion
 
@@ -239,8 +231,6 @@ namespace DeadIn.Battle
 		public BattleCharacter _Guardian => _guardian != null && !_guardian._IsDead ? _guardian : null;
 
 		public bool _Guarded => _Guardian != null;
-
-		public List<AppliedBuff> _Buffs => _buffs;
 
 		/// <summary>
 		/// The traits the character got during the battle.

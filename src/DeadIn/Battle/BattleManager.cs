@@ -43,15 +43,6 @@ namespace DeadIn.Battle
 	/// </summary>
 	public class BattleManager : TPSingleton<BattleManager>
 	{
-		#region Nested classes
-
-		[System.Serializable]
-		public class BattleManagerDebug
-		{
-		}
-
-		#endregion
-
 		#region Constants
 
 		/// <summary>
@@ -106,9 +97,6 @@ namespace DeadIn.Battle
 		[Header("Sound")]
 		[SerializeField] protected AudioSource _skillsAudioSource;
 
-		[Space(10)]
-		public BattleManagerDebug DbgDataBattleManager;
-
 		#endregion
 
 		#region State
@@ -150,11 +138,7 @@ namespace DeadIn.Battle
 
 		public List<BattleCharacter> _Characters => _characters;
 
-		public bool _BattleOver => _battleOver;
-
 		public bool _PlayerWon => _playerWon;
-
-		public int _Round => _round;
 
 		/// <summary>
 		/// The battle feedbacks speed of the settings (1 without settings).

@@ -10,11 +10,6 @@ namespace DeadIn.Battle
 	/// </summary>
 	public class BattleSkillBtn : TPBehavior
 	{
-		[System.Serializable]
-		public class BattleSkillBtnDebug
-		{
-		}
-
 		#region Serialized fields
 
 		[Header("Refs")]
@@ -26,9 +21,6 @@ namespace DeadIn.Battle
 
 		[Header("Sound")]
 		[SerializeField] protected UIPlaySound _selectPlaySound;
-
-		[Space(10f)]
-		public BattleSkillBtnDebug DbgDataBattleSkillBtn;
 
 		#endregion
 
@@ -42,8 +34,6 @@ namespace DeadIn.Battle
 		#endregion
 
 		#region Accessors
-
-		public DataBattleSkill _Skill => _skill;
 
 		/// <summary>
 		/// True while the current character of the fight is this button's character and can use the
