@@ -37,11 +37,6 @@ namespace Steamworks.StandIn
             SteamSession.Reset();
         }
 
-        public static bool Running
-        {
-            get { return SteamSession.ClientRunning; }
-        }
-
         /// <summary>
         /// The stat's value on the server, as last stored by StoreStats (0 when never stored).
         /// </summary>

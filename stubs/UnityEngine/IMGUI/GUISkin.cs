@@ -18,11 +18,9 @@ namespace UnityEngine
 
         private readonly HashSet<string> m_ReportedMissing = new HashSet<string>();
 
-        public GUIStyle box { get { return m_box; } set { m_box = value; } }
         public GUIStyle button { get { return m_button; } set { m_button = value; } }
         public GUIStyle label { get { return m_label; } set { m_label = value; } }
         public GUIStyle textField { get { return m_textField; } set { m_textField = value; } }
-        public GUIStyle textArea { get { return m_textArea; } set { m_textArea = value; } }
         public GUIStyle scrollView { get { return m_ScrollView; } set { m_ScrollView = value; } }
 
         public GUIStyle[] customStyles
