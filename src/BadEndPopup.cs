@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -9,13 +8,6 @@ using UnityEngine;
 /// </summary>
 public class BadEndPopup : FadingPopup
 {
-    #region Debug
-    [Serializable]
-    public class BadEndPopupDebug {}
-    [Space(10)]
-    public BadEndPopupDebug DbgDataBadEndPopup;
-    #endregion
-
     [Header("SUBCLASS: BadEndPopup", order = -1)] // Used as a quick documentation system in the editor
     #region Unity Editor Parameters
     [SerializeField] protected UILabel _titleLbl;

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -20,12 +19,6 @@ public class CActionsPopup : ScalingPopup
     protected GameObject _actionBtnTemplate;
     [SerializeField, Tooltip("Icon used by the actions that don't name one.")]
     protected string _defaultIconSpriteName;
-
-    [Serializable]
-    public class CActionsPopupDebug
-    {
-    }
-    public CActionsPopupDebug DbgDataCActionsPopup;
 
     #endregion
 

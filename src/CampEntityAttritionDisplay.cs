@@ -26,12 +26,6 @@ public class CampEntityAttritionDisplay : TPBehavior
     [SerializeField]
     protected UILabel _nightChangeLbl;
 
-    [System.Serializable]
-    public class CampEntityAttritionDisplayDebug
-    {
-    }
-    public CampEntityAttritionDisplayDebug DbgDataCampEntityAttritionDisplay;
-
     #endregion
 
     #region Properties

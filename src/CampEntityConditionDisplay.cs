@@ -12,12 +12,6 @@ public class CampEntityConditionDisplay : GenericTweeningGauge
     [SerializeField]
     protected UISprite _portraitSprt;
 
-    [System.Serializable]
-    public class CampEntityConditionDisplayDebug
-    {
-    }
-    public CampEntityConditionDisplayDebug DbgDataCampEntityConditionDisplay;
-
     #endregion
 
     #region Init

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -12,13 +11,6 @@ using UnityEngine;
 /// </summary>
 public class CharactersEndingPopup : FadingPopup
 {
-    #region Debug
-    [Serializable]
-    public class CharactersEndingPopupDebug {}
-    [Space(10)]
-    public CharactersEndingPopupDebug DbgDataCharactersEndingPopup;
-    #endregion
-
     [Header("SUBCLASS: CharactersEndingPopup", order = -1)] // Used as a quick documentation system in the editor
     #region Unity Editor Parameters
     [Header("Character")]

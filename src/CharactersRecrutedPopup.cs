@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
@@ -10,13 +9,6 @@ using UnityEngine;
 /// </summary>
 public class CharactersRecrutedPopup : FadingPopup
 {
-    #region Debug
-    [Serializable]
-    public class CharactersRecrutedPopupDebug {}
-    [Space(10)]
-    public CharactersRecrutedPopupDebug DbgDataCharactersRecrutedPopup;
-    #endregion
-
     [Header("SUBCLASS: CharactersRecrutedPopup", order = -1)] // Used as a quick documentation system in the editor
     #region Unity Editor Parameters
     [SerializeField] protected UILabel _titleLbl;

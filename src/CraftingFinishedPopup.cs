@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -17,12 +16,6 @@ public class CraftingFinishedPopup : FadingPopup
     protected CraftingRecipeDisplay _recipeDisplay;
     [SerializeField]
     protected AudioSource _finishedSfx;
-
-    [Serializable]
-    public class CraftingFinishedPopupDebug
-    {
-    }
-    public CraftingFinishedPopupDebug DbgDataCraftingFinishedPopup;
 
     #endregion
 

@@ -44,12 +44,6 @@ public class CraftingPopup : CampEntityBasicPopup
     [SerializeField]
     protected UIButton _cancelBtn;
 
-    [Serializable]
-    public class CraftingPopupDebug
-    {
-    }
-    public CraftingPopupDebug DbgDataCraftingPopup;
-
     #endregion
 
     #region Fields

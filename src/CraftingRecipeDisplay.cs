@@ -24,12 +24,6 @@ public class CraftingRecipeDisplay : TPBehavior
     [SerializeField]
     protected UILabel _progressLbl;
 
-    [System.Serializable]
-    public class CraftingRecipeDisplayDebug
-    {
-    }
-    public CraftingRecipeDisplayDebug DbgDataCraftingRecipeDisplay;
-
     #endregion
 
     #region Fields

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -9,13 +8,6 @@ using UnityEngine;
 /// </summary>
 public class DeathPopup : FadingPopup
 {
-    #region Debug
-    [Serializable]
-    public class DeathPopupDebug {}
-    [Space(10)]
-    public DeathPopupDebug DbgDataDeathPopup;
-    #endregion
-
     [Header("SUBCLASS: DeathPopup", order = -1)] // Used as a quick documentation system in the editor
     #region Unity Editor Parameters
     [SerializeField] protected CharacterPortrait _portrait;

@@ -94,12 +94,6 @@ public class DryerPopup : CampEntityBasicPopup
     [SerializeField, Tooltip("Multipliers of the stolen probability while their flag is up.")]
     protected FlaggedProbabilityMultiplier[] _stolenProbabilityFlaggedMultipliers;
 
-    [Serializable]
-    public class DryerPopupDebug
-    {
-    }
-    public DryerPopupDebug DbgDataDryerPopup;
-
     #endregion
 
     #region Init

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -53,12 +52,6 @@ public class ForgingPopup : CraftingPopup
     #endregion
 
     #region DEBUG
-
-    [Serializable]
-    public class ForgingPopupDebug
-    {
-    }
-    public ForgingPopupDebug DbgDataForgingPopup;
 
     protected override void DebugInputs()
     {

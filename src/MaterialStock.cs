@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -7,15 +6,6 @@ using UnityEngine;
 /// </summary>
 public class MaterialStock : ItemStock
 {
-    #region Debug
-    [Space(10)]
-    public MaterialStockDebug DbgDataMaterialStock;
-    [Serializable]
-    public class MaterialStockDebug
-    {
-    }
-    #endregion
-
     [SerializeField] protected CraftingStateSquareDisplay _stateDisplay;
     [SerializeField] protected CraftingPathDisplay _pathDisplay;
 

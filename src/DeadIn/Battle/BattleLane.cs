@@ -9,19 +9,11 @@ namespace DeadIn.Battle
 	/// </summary>
 	public class BattleLane : TPBehavior
 	{
-		[System.Serializable]
-		public class BattleLaneDebug
-		{
-		}
-
 		#region Serialized fields
 
 		[SerializeField] protected float _characterHudOffset = 200f;
 		[SerializeField] protected Transform _frontSpot;
 		[SerializeField] protected Transform _backSpot;
-
-		[Space(10)]
-		public BattleLaneDebug DbgDataBattleLane;
 
 		#endregion
 

@@ -10,11 +10,6 @@ namespace DeadIn.Battle
 	/// </summary>
 	public class CharacterApMultiGrid : TPBehavior
 	{
-		[System.Serializable]
-		public class CharacterApMultiGridDebug
-		{
-		}
-
 		#region Serialized fields
 
 		[Header("Refs")]
@@ -25,9 +20,6 @@ namespace DeadIn.Battle
 		[Header("Styles")]
 		[SerializeField] protected string _fullPipSpriteName = "UI_Combat_AP_Full";
 		[SerializeField] protected string _emptyPipSpriteName = "UI_Combat_AP_Empty";
-
-		[Space(10f)]
-		public CharacterApMultiGridDebug DbgDataCharacterApMultiGrid;
 
 		#endregion
 
