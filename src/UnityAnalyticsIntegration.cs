@@ -66,10 +66,17 @@ public class UnityAnalyticsIntegration : TPSingleton<UnityAnalyticsIntegration>
     #region Internal
 
     /// <summary>
-    /// Writes the event's line: its parameters are given as key, value pairs.
+    /// Writes the event's line: its parameters are given as key, value pairs. Nothing is sent when
+    /// the build's settings turn analytics off (a demo, or the flag unset); without build settings
+    /// it is sent, as achievements are.
     /// </summary>
     protected void Send(string eventName, bool withRunInfos, params object[] parameters)
     {
+        if (TPSingleton<BuildSettings>.Get(true) && !TPSingleton<BuildSettings>.Get()._UnityAnalytics)
+        {
+            return;
+        }
+
         StringBuilder line = new StringBuilder();
         line.Append("[Analytics] ").Append(eventName).Append(" {");
 
