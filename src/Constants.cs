@@ -99,7 +99,10 @@ public static class Constants
 	/// Name of the localisation source file, without an extension.
 	/// </summary>
 	public static readonly string __LOCALIZATION_FILENAME = "Loc_DiV - Loc";
-	public const string __ON_LOCALIZE_STR = "OnLocalize";
+	/// <summary>
+	/// Message sent to the UI when the language changes; each OnLocalize method refreshes its text.
+	/// </summary>
+	public static readonly string __ON_LOCALIZE_STR = "OnLocalize";
 
 	#region Steam Languages
 	/// <summary>

@@ -102,7 +102,8 @@ public class SimpleDifficultySettingDisplay : DifficultySettingDisplay
 	#region Manage the Display
 	private void Refresh(bool tween)
 	{
-		float value = 0f; _difficultyManager.GetDifficultyModifier(_difficultyModifierID, ref value);
+		float value = 0f;
+		_difficultyManager.GetDifficultyModifier(_difficultyModifierID, ref value);
 
 		// Coroutines cannot start on an inactive object, so an inactive display is set directly.
 		if (tween && gameObject.activeInHierarchy)

@@ -134,7 +134,8 @@ public class WeatherDifficultySettingDisplay : DifficultySettingDisplay
 
 				for (int i = 0; i < _difficultyModifierIDs.Length; i++)
 				{
-					float weight = 0f; _difficultyManager.GetDifficultyModifier(_difficultyModifierIDs[i], ref weight);
+					float weight = 0f;
+					_difficultyManager.GetDifficultyModifier(_difficultyModifierIDs[i], ref weight);
 
 					// Percents are rounded per weather, so their sum can land a point off 100,
 					// e.g. weights 1,1,1 give 33 each for 99.
@@ -184,7 +185,8 @@ public class WeatherDifficultySettingDisplay : DifficultySettingDisplay
 
 		for (int i = 0; i < _difficultyModifierIDs.Length; i++)
 		{
-			float weight = 0f; if(_difficultyManager.GetDifficultyModifier(_difficultyModifierIDs[i], ref weight))
+			float weight = 0f;
+			if(_difficultyManager.GetDifficultyModifier(_difficultyModifierIDs[i], ref weight))
 			{
 				if (weight >= 0)
 				{
@@ -212,7 +214,8 @@ public class WeatherDifficultySettingDisplay : DifficultySettingDisplay
 
 		for (int i = 0; i < _difficultyModifierIDs.Length; i++)
 		{
-			float modifier = 0f; _difficultyManager.GetDifficultyModifier(_difficultyModifierIDs[i], ref modifier);
+			float modifier = 0f;
+			_difficultyManager.GetDifficultyModifier(_difficultyModifierIDs[i], ref modifier);
 
 			var newProbability = Mathf.RoundToInt(100f * modifier / totalWeight);
 
