@@ -33,9 +33,9 @@ namespace Tests
             }
 
             /// <summary>A new game from the main menu, with the intro and the tutorial skipped.</summary>
-            public void StartGame(E_GameMode mode)
+            public void StartGame(E_GameMode mode, bool defaultGeneration = true)
             {
-                Run.NewGame(mode);
+                Run.NewGame(mode, defaultGeneration: defaultGeneration);
                 Run.RunUntil(() => Logic.Get()._IsInited, 20f);
                 PlayerHost.Execute("wait 2");
             }
@@ -346,6 +346,25 @@ namespace Tests
                 PlayerHost.Execute("click RecruitmentPopup/CloseButton");
                 PlayerHost.Execute("wait 1");
                 Assert.False(recruitment._Visible);
+            }
+        }
+
+        [Fact]
+        public void ARandomlyGeneratedRecruitHasEachSkillInItsRange()
+        {
+            using (Session run = new Session(EndlessDlc))
+            {
+                run.StartGame(E_GameMode.Endless, defaultGeneration: false);
+                Do("click Recruits/Kari/RecruitButton", "click RecruitPage/Holder/RecruitButton", "wait 1");
+
+                // Innate skills are drawn in 20..80, learnable ones in 10..40.
+                foreach (DataCharacterSkill skill in Resources.Load<DataCharacterSkills>("Data/Characters/Skills").Skills)
+                {
+                    Vector2Int range = skill.Skill._Type == E_SkillType.Learnable
+                        ? DataLookup.__CHARACTERS_SKILLS_GENERATION_ACQUIREDSKILL_RANGE
+                        : DataLookup.__CHARACTERS_SKILLS_GENERATION_INNATESKILL_RANGE;
+                    Assert.InRange(Character("Kari").GetSkillBaseValue(skill.Skill.name), range.x, range.y);
+                }
             }
         }
 

@@ -43,15 +43,6 @@ namespace DeadIn.Battle
 	/// </summary>
 	public class BattleManager : TPSingleton<BattleManager>
 	{
-		#region Nested classes
-
-		[System.Serializable]
-		public class BattleManagerDebug
-		{
-		}
-
-		#endregion
-
 		#region Constants
 
 		/// <summary>
@@ -106,9 +97,6 @@ namespace DeadIn.Battle
 		[Header("Sound")]
 		[SerializeField] protected AudioSource _skillsAudioSource;
 
-		[Space(10)]
-		public BattleManagerDebug DbgDataBattleManager;
-
 		#endregion
 
 		#region State
@@ -150,11 +138,7 @@ namespace DeadIn.Battle
 
 		public List<BattleCharacter> _Characters => _characters;
 
-		public bool _BattleOver => _battleOver;
-
 		public bool _PlayerWon => _playerWon;
-
-		public int _Round => _round;
 
 		/// <summary>
 		/// The battle feedbacks speed of the settings (1 without settings).
@@ -225,13 +209,15 @@ namespace DeadIn.Battle
 			base.Update();
 
 			// The number keys select the current character's skills, in the skill buttons' order.
-			if (IsWaitingForPlayer())
+			if (IsWaitingForPlayer() && _selectedCharacterInfoDisplay != null)
 			{
 				for (int i = 0; i < __SKILL_KEYS.Length; i++)
 				{
 					if (Input.GetKeyDown(__SKILL_KEYS[i]))
 					{
-						SelectSkillAtIndex(i);
+						// The keys act for the current character, whose buttons are shown again first.
+						ShowCharacterInfo(_currentCharacter);
+						_selectedCharacterInfoDisplay.SelectSkillAtIndex(i);
 					}
 				}
 			}
@@ -1106,28 +1092,6 @@ namespace DeadIn.Battle
 			if (_selectedCharacterInfoDisplay != null)
 			{
 				_selectedCharacterInfoDisplay.RefreshSkillBtnsSelection();
-			}
-		}
-
-		/// <summary>
-		/// Selects (or drops, when selected) the index-th skill of the current character: its class
-		/// skills, then the move, then the end of turn, as the turn's log numbers them.
-		/// </summary>
-		protected void SelectSkillAtIndex(int index)
-		{
-			List<DataBattleSkill> skills = new List<DataBattleSkill>(_currentCharacter._Skills);
-			skills.Add(_moveDataSkill);
-			skills.Add(_endTurnDataSkill);
-			if (index < skills.Count)
-			{
-				if (_selectedSkill == skills[index])
-				{
-					UnselectSkill();
-				}
-				else
-				{
-					SelectSkill(skills[index]);
-				}
 			}
 		}
 
