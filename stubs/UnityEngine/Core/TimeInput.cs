@@ -98,6 +98,11 @@ namespace UnityEngine
             get { return s_Down; }
         }
 
+        internal static IEnumerable<KeyCode> KeysUp
+        {
+            get { return s_Up; }
+        }
+
         // Unity's key names: "a", "1", "space", "return", "f1", "left shift"...
         internal static KeyCode KeyFromName(string name)
         {

@@ -84,10 +84,11 @@ namespace UnityEngine.StandIn
                         Coroutines.Start(mb, routine, "Start");
                 }
             }
+            SendGuiInput();
             CallOnRunning("Update");
             Coroutines.Resume(false);
             CallOnRunning("LateUpdate");
-            CallOnGui();
+            CallOnGui(new List<Event> { new Event { type = EventType.Repaint } });
             Coroutines.Resume(true);
             ProcessDestroys();
             s_Components.RemoveAll(c => c.m_Destroyed);
@@ -102,26 +103,25 @@ namespace UnityEngine.StandIn
             }
         }
 
-        // IMGUI: the keys of this frame as KeyDown (its code, then its character) and KeyUp events,
-        // then the characters typed since the last frame (see TypeText) the same way, then the
-        // Repaint pass; each event after a Layout pass, as Unity sends them.
-        private static void CallOnGui()
+        // IMGUI, as Unity's player loop sends it. Before Update, the input events of the frame
+        // (PreUpdate's IMGUISendQueuedEvents): the keys that Input reports down this frame as KeyDown
+        // events (its code, then its character), the keys it reports up as KeyUp events, then the
+        // characters typed since the last frame (see TypeText) the same way. After LateUpdate, the
+        // Repaint pass. Each event comes after a Layout pass, as Unity sends them.
+        private static void SendGuiInput()
         {
-            List<char> typed = new List<char>(s_Typed);
-            s_Typed.Clear();
-            List<Component> receivers = s_Components.FindAll(c => !c.m_Destroyed && c.m_Started && c.m_EnabledCalled && FindMethod(c.GetType(), "OnGUI", 0) != null);
-            if (receivers.Count == 0)
-                return;
             List<Event> events = new List<Event>();
+            bool control = Input.GetKey(KeyCode.LeftControl) || Input.GetKey(KeyCode.RightControl);
             foreach (KeyCode key in new List<KeyCode>(Input.KeysDown))
             {
-                events.Add(new Event { type = EventType.KeyDown, keyCode = key });
+                events.Add(new Event { type = EventType.KeyDown, keyCode = key, control = control });
                 char character = CharacterOf(key);
                 if (character != '\0')
-                    events.Add(new Event { type = EventType.KeyDown, character = character });
-                events.Add(new Event { type = EventType.KeyUp, keyCode = key });
+                    events.Add(new Event { type = EventType.KeyDown, character = character, control = control });
             }
-            foreach (char character in typed)
+            foreach (KeyCode key in new List<KeyCode>(Input.KeysUp))
+                events.Add(new Event { type = EventType.KeyUp, keyCode = key });
+            foreach (char character in s_Typed)
             {
                 KeyCode key = KeyOf(character);
                 if (key != KeyCode.None)
@@ -130,7 +130,13 @@ namespace UnityEngine.StandIn
                 if (key != KeyCode.None)
                     events.Add(new Event { type = EventType.KeyUp, keyCode = key });
             }
-            events.Add(new Event { type = EventType.Repaint });
+            s_Typed.Clear();
+            CallOnGui(events);
+        }
+
+        private static void CallOnGui(List<Event> events)
+        {
+            List<Component> receivers = s_Components.FindAll(c => !c.m_Destroyed && c.m_Started && c.m_EnabledCalled && FindMethod(c.GetType(), "OnGUI", 0) != null);
             foreach (Event e in events)
             {
                 foreach (Event pass in new[] { new Event { type = EventType.Layout }, e })
