@@ -122,7 +122,10 @@ namespace Player
             return found.FirstOrDefault();
         }
 
-        /// <summary>Whether the object is on screen: active, not faded out, not scaled to nothing.</summary>
+        /// <summary>
+        /// Whether the object is on screen: active, not faded out, not scaled to nothing, and not
+        /// under an animated display whose animator is hidden or hiding (its clip hides it in Unity).
+        /// </summary>
         public static bool IsShown(GameObject go)
         {
             if (!go.activeInHierarchy || go.transform.lossyScale.x == 0f || go.transform.lossyScale.y == 0f)
@@ -134,6 +137,9 @@ namespace Player
                     if (rect.enabled && rect.alpha <= 0f)
                         return false;
                 }
+                TPAnimatedDisplay display = t.gameObject.GetComponent<TPAnimatedDisplay>();
+                if (display != null && (display._IsHidden || display._IsHiding))
+                    return false;
             }
             return true;
         }
