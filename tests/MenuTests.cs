@@ -406,6 +406,9 @@ namespace Tests
                 foreach (string link in new[] { "Lorvizo", "Obnotra", "Facebook", "Discord", "Twitter", "Instagram", "Website" })
                     menu.Do("click " + link + "Button");
                 menu.Do("click DLC_02_EndlessMode");
+                // The data-privacy page's address comes from the analytics service, and there is none.
+                menu.Do("click DataPrivacyButton");
+                Assert.True(menu.Run.Logged("Failed to get data privacy url: No analytics service is available"));
 
                 Assert.Equal(8, Engine.OpenedUrls.Count);
                 Assert.Equal(8, Engine.OpenedUrls.Distinct().Count());
