@@ -101,12 +101,9 @@ namespace Tests
                 Assert.Contains("CampEntitiesOnlyArh/WaterSupplies/Slot0/characterNameLbl: Entity_Name_Kari", PlayerHost.Show());
 
                 // A drag: the slots show once it starts; dropped on a taken slot, the two swap.
-                GameObject workshopSlot = Entity("Workshop")._Slots[1].gameObject;
-                Assert.True(NGUIStandIn.Drag(Pose("Moira"), workshopSlot));
-                PlayerHost.Execute("wait 0.5");
+                PlayerHost.Execute("drag " + PlayerHost.PathOf(Pose("Moira")) + " " + PlayerHost.PathOf(Entity("Workshop")._Slots[1].gameObject));
                 Assert.Equal("Workshop|1", Character("Moira").CurrentSlot._Id);
-                Assert.True(NGUIStandIn.Drag(Pose("Eirik"), Entity("WaterSupplies")._Slots[0].gameObject));
-                PlayerHost.Execute("wait 0.5");
+                PlayerHost.Execute("drag " + PlayerHost.PathOf(Pose("Eirik")) + " " + PlayerHost.PathOf(Entity("WaterSupplies")._Slots[0].gameObject));
                 Assert.Equal("WaterSupplies|0", Character("Eirik").CurrentSlot._Id);
                 Assert.Equal("Shelter|1", Character("Kari").CurrentSlot._Id);
 

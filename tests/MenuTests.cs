@@ -313,7 +313,7 @@ namespace Tests
 
                 // The checkpoints' buttons are copies of one prefab: day 1's shows its save's timestamp.
                 GameObject day1 = Engine.AllGameObjects().First(go => go.name == "TimeStamp" && go.GetComponent<UILabel>().text == "2030-01-01 10:00").transform.parent.gameObject;
-                NGUIStandIn.Click(day1);
+                menu.Do("click " + PlayerHost.PathOf(day1));
                 menu.Do("click saveFilesPage/validateBtn");
                 Assert.True(The<DeleteSubsequentSavesPopup>()._Displayed);
                 Assert.True(File.Exists(Path.Combine(menu.ProfileFolder(1), "DeadInSave_002.dis")));

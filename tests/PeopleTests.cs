@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Text.Json;
 using Player;
 using Steamworks.StandIn;
@@ -270,7 +271,7 @@ namespace Tests
                 // The sheet shows it on the traits page, and the level.
                 PlayerHost.Execute("wait 1");
                 PlayerHost.Execute("click TraitsTab");
-                Assert.Contains("TraitsPage/GoodTraits/TraitDisplay(Clone)/traitName: " + offered[2], PlayerHost.Show());
+                Assert.Matches(@"TraitsPage/GoodTraits/TraitDisplay\(Clone\)(#\d+)?/traitName: " + Regex.Escape(offered[2]), PlayerHost.Show());
                 Assert.Contains("CharacterSheetPopup/levelDisplay: 2", PlayerHost.Show());
                 Assert.False(Shown("lvlUpNotifButton/levelUpButton"));
             }
@@ -570,8 +571,8 @@ namespace Tests
                 // The log lists the categories that have a quest given, each with its quests.
                 PlayerHost.Execute("click QuestsLogBtn");
                 string screen = PlayerHost.Show();
-                Assert.Contains("Categories/QuestCategoryEntry(Clone)/nameLbl: QuestCategory_ELOF_Name", screen);
-                Assert.Contains("QuestCategoryEntry(Clone)/questsGrid/QuestEntry(Clone)/nameLbl: Quest_GENERAL-CAMP-1_Description", screen);
+                Assert.Matches(@"Categories/QuestCategoryEntry\(Clone\)(#\d+)?/nameLbl: QuestCategory_ELOF_Name", screen);
+                Assert.Matches(@"QuestCategoryEntry\(Clone\)(#\d+)?/questsGrid/QuestEntry\(Clone\)(#\d+)?/nameLbl: Quest_GENERAL-CAMP-1_Description", screen);
                 Assert.DoesNotContain("QuestCategory_FREYJA_Name", screen);
 
                 PlayerHost.Execute("click HideCompletedToggle");

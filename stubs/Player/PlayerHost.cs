@@ -111,15 +111,83 @@ namespace Player
             Press(KeyCode.Return);
         }
 
-        /// <summary>Finds an active object by its name or by the end of its path ("Popup/OkButton").</summary>
+        /// <summary>
+        /// Finds an object on screen by its name or by the end of its path ("Popup/OkButton"); a name
+        /// that siblings share takes "#n" for the n-th of them ("ItemSlot(Clone)#2"), as show names it.
+        /// </summary>
         public static GameObject Find(string name)
         {
-            List<GameObject> found = Engine.AllGameObjects().Where(go => IsShown(go) && (go.name == name || PathOf(go).EndsWith("/" + name))).ToList();
+            List<GameObject> found = Named(name).Where(IsShown).ToList();
             if (found.Count == 0)
                 Console.WriteLine("Player: no object named '" + name + "' on screen");
             else if (found.Count > 1)
-                Console.WriteLine("Player: '" + name + "' names " + found.Count + " objects; the first is used: " + PathOf(found[0]));
+                Console.WriteLine("Player: '" + name + "' names " + found.Count + " objects (" + string.Join(", ", found.Select(go => PathOf(go))) + "); the first is used");
             return found.FirstOrDefault();
+        }
+
+        // The live objects the name (a path's last parts, each "name" or "name#n") stands for.
+        private static List<GameObject> Named(string name)
+        {
+            string[] parts = name.Split('/');
+            List<GameObject> all = Engine.AllGameObjects().ToList();
+            List<GameObject> roots = all.Where(go => go.transform.parent == null).ToList();
+            return all.Where(go => Matches(go, parts, roots)).ToList();
+        }
+
+        private static bool Matches(GameObject go, string[] parts, List<GameObject> roots)
+        {
+            Transform t = go.transform;
+            for (int i = parts.Length - 1; i >= 0; i--, t = t.parent)
+            {
+                if (t == null)
+                    return false;
+                string part = parts[i];
+                if (part == t.gameObject.name)
+                    continue;
+                if (!part.StartsWith(t.gameObject.name + "#") || Segment(t.gameObject, roots) != part)
+                    return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The name show gives the object, which click and drag take for it alone: its path from its
+        /// root, where a name that active siblings share ends in "#n" for the n-th of them, counting
+        /// from 1 in their parent's order (for a root, the loaded scenes' roots).
+        /// </summary>
+        public static string PathOf(GameObject go)
+        {
+            return PathOf(go, null);
+        }
+
+        private static string PathOf(GameObject go, List<GameObject> roots)
+        {
+            string path = null;
+            for (Transform t = go.transform; t != null; t = t.parent)
+            {
+                if (t.parent == null && roots == null)
+                    roots = Engine.AllGameObjects().Where(g => g.transform.parent == null).ToList();
+                string segment = Segment(t.gameObject, roots);
+                path = path == null ? segment : segment + "/" + path;
+            }
+            return path;
+        }
+
+        // The object's name, with "#n" when active siblings share it (an inactive one counts itself).
+        private static string Segment(GameObject go, List<GameObject> roots)
+        {
+            IEnumerable<GameObject> siblings = go.transform.parent == null ? roots : go.transform.parent.Cast<Transform>().Select(t => t.gameObject);
+            int count = 0;
+            int index = 0;
+            foreach (GameObject sibling in siblings)
+            {
+                if (sibling.name != go.name || (!sibling.activeSelf && sibling != go))
+                    continue;
+                count++;
+                if (sibling == go)
+                    index = count;
+            }
+            return count > 1 ? go.name + "#" + index : go.name;
         }
 
         /// <summary>
@@ -142,14 +210,6 @@ namespace Player
                     return false;
             }
             return true;
-        }
-
-        public static string PathOf(GameObject go)
-        {
-            string path = go.name;
-            for (Transform t = go.transform.parent; t != null; t = t.parent)
-                path = t.gameObject.name + "/" + path;
-            return path;
         }
 
         private static void Click(string name)
@@ -183,7 +243,7 @@ namespace Player
             if (from == null)
                 return;
             // The drop zone may show only once the drag starts (a camp slot): a hidden one counts.
-            List<GameObject> named = Engine.AllGameObjects().Where(go => go.name == toName || PathOf(go).EndsWith("/" + toName)).ToList();
+            List<GameObject> named = Named(toName);
             GameObject to = named.FirstOrDefault(IsShown) ?? named.FirstOrDefault();
             if (to == null)
             {
@@ -191,7 +251,7 @@ namespace Player
                 return;
             }
             if (!IsShown(to) && named.Count > 1)
-                Console.WriteLine("Player: '" + toName + "' names " + named.Count + " hidden objects; the first is used: " + PathOf(to));
+                Console.WriteLine("Player: '" + toName + "' names " + named.Count + " hidden objects (" + string.Join(", ", named.Select(go => PathOf(go))) + "); the first is used");
             if (!NGUIStandIn.Drag(from, to))
                 Console.WriteLine("Player: '" + toName + "' didn't show during the drag; nothing was dropped on it");
             Engine.Run(SettleTime, FrameTime);
@@ -214,20 +274,33 @@ namespace Player
             Engine.Run(SettleTime, FrameTime);
         }
 
-        /// <summary>What the screen shows: the active objects that carry text, by path.</summary>
+        /// <summary>
+        /// What the screen shows: the objects on screen that carry text, then those that take a
+        /// click or a drop without any (characters, camp slots, entities), each under the name that
+        /// click and drag take for it (see PathOf).
+        /// </summary>
         public static string Show()
         {
             StringBuilder sb = new StringBuilder();
-            foreach (GameObject go in Engine.AllGameObjects())
+            List<GameObject> all = Engine.AllGameObjects().ToList();
+            List<GameObject> roots = all.Where(go => go.transform.parent == null).ToList();
+            foreach (GameObject go in all)
             {
                 if (!IsShown(go))
                     continue;
+                bool shown = false;
                 foreach (Component c in go.GetComponents<Component>())
                 {
                     string text = TextOf(c);
                     if (text != null)
-                        sb.AppendLine("[" + c.GetType().Name + "] " + PathOf(go) + (text.Length > 0 ? ": " + text : string.Empty));
+                        sb.AppendLine("[" + c.GetType().Name + "] " + PathOf(go, roots) + (text.Length > 0 ? ": " + text : string.Empty));
+                    shown |= text != null;
                 }
+                // A disabled collider lets the pointer through (an overlay that blocks nothing now).
+                Collider collider = go.GetComponent<Collider>();
+                Component target = shown || (collider != null && !collider.enabled) ? null : go.GetComponents<Component>().FirstOrDefault(TakesPointer);
+                if (target != null)
+                    sb.AppendLine("[" + target.GetType().Name + "] " + PathOf(go, roots));
             }
             // The immediate-mode GUI drawn in the last frame (the game's console), a line each line.
             foreach (KeyValuePair<string, string> control in GuiHost.Controls)
@@ -236,6 +309,21 @@ namespace Player
                 sb.AppendLine("[GUI " + control.Key + "]" + (text.Length > 0 ? " " + text.Replace("\n", "\n    ") : string.Empty));
             }
             return sb.ToString();
+        }
+
+        private static readonly Dictionary<Type, bool> s_TakesPointer = new Dictionary<Type, bool>();
+
+        // Whether NGUI's click or drop reaches the component: it answers OnClick or OnDrop.
+        private static bool TakesPointer(Component c)
+        {
+            bool takes;
+            if (!s_TakesPointer.TryGetValue(c.GetType(), out takes))
+            {
+                for (Type t = c.GetType(); t != null && !takes; t = t.BaseType)
+                    takes = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Any(m => m.Name == "OnClick" || m.Name == "OnDrop");
+                s_TakesPointer[c.GetType()] = takes;
+            }
+            return takes;
         }
 
         private static string TextOf(Component c)
