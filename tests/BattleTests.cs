@@ -380,15 +380,14 @@ namespace Tests
             {
                 StartGame();
                 PlayerHost.Execute("key Pause");
-                Engine.PressKey(KeyCode.LeftShift);
-                PlayerHost.Execute("key B");
+                PlayerHost.Execute("key LeftShift+B");
                 GameObject window = PlayerHost.Find("CustomBattlePopup/Window");
                 Assert.NotNull(window);
                 Assert.Equal(new[] { "TEST" }, window.transform.Find("BattleID").GetComponent<UIPopupList>().items);
 
-                Assert.True(NGUIStandIn.Select(window.transform.Find("BattleID").gameObject, "TEST"));
+                PlayerHost.Execute("select CustomBattlePopup/Window/BattleID TEST");
                 Assert.Equal("Test", window.transform.Find("Character1").GetComponent<UIPopupList>().value);
-                Assert.True(NGUIStandIn.Select(window.transform.Find("Character1").gameObject, DataBattlesList.__NPC_PLUNDERER));
+                PlayerHost.Execute("select CustomBattlePopup/Window/Character1 " + DataBattlesList.__NPC_PLUNDERER);
                 Assert.Equal("#Custom#", window.transform.Find("BattleID").GetComponent<UIPopupList>().value);
                 int[] before = new[] { "Hemp", "Wheat", "Wool" }.Select(i => Inventory.Get().GetItemQuantity(i)).ToArray();
                 PlayerHost.Execute("click OkButton");

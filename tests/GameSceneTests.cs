@@ -205,12 +205,10 @@ namespace Tests
                 Assert.Equal(shown, sideBar._Displayed);
 
                 // Fast forward can change while a dialogue shows or time advances, not in the idle camp.
-                Engine.PressMouse(1);
-                PlayerHost.Execute("wait 0.5");
+                PlayerHost.Execute("rightclick");
                 Assert.False(FastForwardManager.Get()._FastForward);
                 FastForwardManager.Get().AllowChange = true;
-                Engine.PressMouse(1);
-                PlayerHost.Execute("wait 0.5");
+                PlayerHost.Execute("rightclick");
                 Assert.True(FastForwardManager.Get()._FastForward);
                 PlayerHost.Execute("click DisableFastForwardButton");
                 Assert.False(FastForwardManager.Get()._FastForward);

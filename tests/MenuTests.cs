@@ -436,6 +436,8 @@ namespace Tests
                 Assert.False(The<MainMenuDifficultyPage>()._IsVisible);
                 Assert.Equal(E_GameMode.Story, MenuLogic.Get().GameMode);
                 Assert.Equal("UI_MainMenu_DLC_02_EndlessMode_Locked_Off", PlayerHost.Find("DLC_02_EndlessMode").GetComponent<UIButton>().normalSprite);
+                menu.Do("hover DLC_02_EndlessMode");
+                Assert.Contains("[UITooltip] Endless mode: locked", PlayerHost.Show());
                 Assert.Equal(0, PlayerPrefs.GetInt("EnableDog"));
             }
         }

@@ -222,7 +222,7 @@ namespace Tests
                 PlayerHost.Execute("click FlagToQuickBarBtn");
                 PlayerHost.Execute("key I");
                 PlayerHost.Execute("wait 1");
-                NGUIStandIn.RightClick(PlayerHost.Find("ItemsQuickViewEntry(Clone)"));
+                PlayerHost.Execute("rightclick ItemsQuickViewEntry(Clone)");
                 PlayerHost.Execute("wait 1");
                 Assert.True(quickView._IsEmpty);
 

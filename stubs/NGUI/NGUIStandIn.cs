@@ -38,30 +38,17 @@ public static class NGUIStandIn
     }
 
     /// <summary>
-    /// The pointer comes over the object (OnHover(true), and its tooltip, OnTooltip(true), as after
-    /// resting there) or leaves it (OnTooltip(false), OnHover(false)).
+    /// The pointer comes over the object and rests there: OnHover(true), then its tooltip,
+    /// OnTooltip(true). The pointer moving on (a click, a drag, another hover) hides the tooltip.
     /// </summary>
-    public static bool Hover(GameObject go, bool isOver)
+    public static bool Hover(GameObject go)
     {
-        if (isOver)
-        {
-            if (!IsLive(go))
-                return false;
-            PointAt(go);
-            HideTooltip();
-            mTooltipObject = go;
-            UICamera.Notify(go, "OnTooltip", true);
-            return true;
-        }
-        if (go == null)
+        if (!IsLive(go))
             return false;
-        if (mTooltipObject == go)
-            HideTooltip();
-        if (UICamera.hoveredObject == go)
-        {
-            UICamera.hoveredObject = null;
-            UICamera.Notify(go, "OnHover", false);
-        }
+        PointAt(go);
+        HideTooltip();
+        mTooltipObject = go;
+        UICamera.Notify(go, "OnTooltip", true);
         return true;
     }
 

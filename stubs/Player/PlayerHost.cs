@@ -1,5 +1,6 @@
 // The Player's host part: it sets up the engine stand-in (data folder, resources, scenes), starts a
-// scene, and carries out the commands a user types: click, key, text, drag, slide, wait, show, quit;
+// scene, and carries out the commands a user types: click, rightclick, key, text, drag, select,
+// hover, slide, wait, show, quit;
 // any other line goes to the GUI text field that has the keyboard focus (the game's console).
 using System;
 using System.Collections.Generic;
@@ -54,14 +55,17 @@ namespace Player
                     Engine.Run(words.Length > 1 ? float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture) : SettleTime, FrameTime);
                     break;
                 case "key":
-                    KeyCode key;
-                    if (words.Length < 2 || !Enum.TryParse(words[1], true, out key))
-                        Console.WriteLine("Player: no such key: " + (words.Length > 1 ? words[1] : string.Empty));
-                    else
-                        Press(key);
+                    Keys(words.Length > 1 ? words[1] : string.Empty);
                     break;
                 case "click":
-                    Click(words.Length > 1 ? string.Join(" ", words.Skip(1)) : string.Empty);
+                case "rightclick":
+                    Click(words.Length > 1 ? string.Join(" ", words.Skip(1)) : string.Empty, words[0] == "rightclick");
+                    break;
+                case "select":
+                    Select(words.Length > 1 ? words[1] : string.Empty, words.Length > 2 ? words[2] : string.Empty);
+                    break;
+                case "hover":
+                    Hover(words.Length > 1 ? string.Join(" ", words.Skip(1)) : string.Empty);
                     break;
                 case "text":
                     Text(words.Length > 1 ? words[1] : string.Empty, words.Length > 2 ? words[2] : string.Empty);
@@ -79,16 +83,35 @@ namespace Player
                     if (FocusedGuiTextField() != null)
                         TypeLine(line.Trim());
                     else
-                        Console.WriteLine("Player: unknown command '" + words[0] + "' (click <object>, key <KeyCode>, text <object> <text>, drag <object> <object>, slide <object> <0..1>, wait <seconds>, show, quit; any other line is typed into the GUI text field that has the keyboard focus, such as the game's console)");
+                        Console.WriteLine("Player: unknown command '" + words[0] + "' (click [<object>], rightclick [<object>], key <KeyCode>[+<KeyCode>...], text <object> <text>, drag <object> <object>, select <object> <item>, hover <object>, slide <object> <0..1>, wait <seconds>, show, quit; any other line is typed into the GUI text field that has the keyboard focus, such as the game's console)");
                     break;
             }
             return !Engine.QuitRequested;
         }
 
-        public static void Press(KeyCode key)
+        /// <summary>Presses the keys together for one frame (a key held with Shift: LeftShift, B).</summary>
+        public static void Press(params KeyCode[] keys)
         {
-            Engine.PressKey(key);
+            foreach (KeyCode key in keys)
+                Engine.PressKey(key);
             Engine.Run(SettleTime, FrameTime);
+        }
+
+        // "F2", or keys held together: "LeftShift+B".
+        private static void Keys(string names)
+        {
+            List<KeyCode> keys = new List<KeyCode>();
+            foreach (string name in names.Split('+'))
+            {
+                KeyCode key;
+                if (!Enum.TryParse(name, true, out key))
+                {
+                    Console.WriteLine("Player: no such key: " + name);
+                    return;
+                }
+                keys.Add(key);
+            }
+            Press(keys.ToArray());
         }
 
         /// <summary>
@@ -212,12 +235,43 @@ namespace Player
             return true;
         }
 
-        private static void Click(string name)
+        // A click of the left or right mouse button: on the named object, which NGUI's UICamera
+        // tells, or, without a name, where no object is (the camp's background); Input reports the
+        // button down either way.
+        private static void Click(string name, bool right)
+        {
+            GameObject go = null;
+            if (name.Length > 0 && (go = Find(name)) == null)
+                return;
+            Engine.PressMouse(right ? 1 : 0);
+            if (go != null && right)
+                NGUIStandIn.RightClick(go);
+            else if (go != null)
+                NGUIStandIn.Click(go);
+            Engine.Run(SettleTime, FrameTime);
+        }
+
+        // Chooses an item of a drop-down list.
+        private static void Select(string name, string item)
         {
             GameObject go = Find(name);
             if (go == null)
                 return;
-            NGUIStandIn.Click(go);
+            UIPopupList list = go.GetComponent<UIPopupList>();
+            if (list == null)
+                Console.WriteLine("Player: '" + name + "' is no list");
+            else if (!NGUIStandIn.Select(go, item))
+                Console.WriteLine("Player: '" + name + "' has no item '" + item + "' (" + string.Join(", ", list.items) + ")");
+            Engine.Run(SettleTime, FrameTime);
+        }
+
+        // The pointer rests over the object: its tooltip shows.
+        private static void Hover(string name)
+        {
+            GameObject go = Find(name);
+            if (go == null)
+                return;
+            NGUIStandIn.Hover(go);
             Engine.Run(SettleTime, FrameTime);
         }
 
@@ -302,6 +356,8 @@ namespace Player
                 if (target != null)
                     sb.AppendLine("[" + target.GetType().Name + "] " + PathOf(go, roots));
             }
+            if (NGUIStandIn.Tooltip != null)
+                sb.AppendLine("[UITooltip] " + NGUIStandIn.Tooltip.Replace("\n", " / "));
             // The immediate-mode GUI drawn in the last frame (the game's console), a line each line.
             foreach (KeyValuePair<string, string> control in GuiHost.Controls)
             {
@@ -337,6 +393,9 @@ namespace Player
             UIToggle toggle = c as UIToggle;
             if (toggle != null)
                 return toggle.value ? "on" : "off";
+            UIPopupList list = c as UIPopupList;
+            if (list != null)
+                return list.value + " (" + string.Join(", ", list.items) + ")";
             UIButton button = c as UIButton;
             if (button != null)
                 return button.isEnabled ? string.Empty : "disabled";
