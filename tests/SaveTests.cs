@@ -286,6 +286,42 @@ namespace Tests
 
         #endregion
 
+        #region Job 12: the developers' quick launch
+
+        [Fact]
+        public void TheQuickLaunchLoadsTheLastSaveOfTheProfileTyped()
+        {
+            using (Session game = new Session())
+            {
+                // The test's own call sets the Steam client running and the game owned.
+                Steamworks.StandIn.SteamStandIn.Start(573120, 76561190000000001UL, "english");
+                try
+                {
+                    game.NewGame();
+                    DayManager.Get().Load(3, 1);
+                    Logic.Get().GetCampEntity("Workshop").Condition = 42f;
+                    game.Do("click OptionsBtn", "click SaveAndQuitBtn");
+                    Assert.True(game.RunUntilLoaded("MainMenu"));
+
+                    game.Loaded.Clear();
+                    PlayerHost.Start("TempLoadingMenu");
+                    game.Do("text ProfileID 1", "text CheckpointID -1", "click Load last save");
+
+                    Assert.True(game.RunUntil(() => game.Loaded.Contains("Game") && Logic.Get()._IsStarted, 20f));
+                    Assert.Equal(new[] { "TempLoadingMenu", "LoadingScreen", "Game" }, game.Loaded.ToArray());
+                    Assert.True(SaveManager.Get()._LoadedGame);
+                    Assert.Equal(3, DayManager.Get()._DayNumber);
+                    Assert.Equal(42f, Logic.Get().GetCampEntity("Workshop").Condition);
+                }
+                finally
+                {
+                    Steamworks.StandIn.SteamStandIn.Reset();
+                }
+            }
+        }
+
+        #endregion
+
         #region Job 37: death, game over and the endings
 
         [Fact]

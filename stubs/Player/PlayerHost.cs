@@ -126,6 +126,21 @@ namespace Player
             return GuiHost.Controls.Any(c => c.Key == "textfield " + focused) ? focused : null;
         }
 
+        // The immediate-mode GUI's control drawn in the last frame that the name stands for when no
+        // object on screen bears it: "textfield <name>" for a text field of that control name,
+        // "button" for a button showing that text; null for none.
+        private static string GuiControl(string name)
+        {
+            if (name.Length == 0 || Named(name).Any(IsShown))
+                return null;
+            foreach (KeyValuePair<string, string> control in GuiHost.Controls)
+            {
+                if (control.Key == "textfield " + name || (control.Key == "button" && control.Value == name))
+                    return control.Key;
+            }
+            return null;
+        }
+
         /// <summary>Types the line into the focused GUI text field, then presses Return.</summary>
         public static void TypeLine(string line)
         {
@@ -240,6 +255,18 @@ namespace Player
         // button down either way.
         private static void Click(string name, bool right)
         {
+            string control = right ? null : GuiControl(name);
+            if (control != null)
+            {
+                // The immediate-mode GUI's button takes the click; its text field, the keyboard focus.
+                Engine.PressMouse(0);
+                if (control == "button")
+                    GuiHost.Click(name);
+                else
+                    GUI.FocusControl(name);
+                Engine.Run(SettleTime, FrameTime);
+                return;
+            }
             GameObject go = null;
             if (name.Length > 0 && (go = Find(name)) == null)
                 return;
@@ -277,6 +304,12 @@ namespace Player
 
         private static void Text(string name, string text)
         {
+            if (GuiControl(name) == "textfield " + name)
+            {
+                GUI.FocusControl(name);
+                TypeLine(text);
+                return;
+            }
             GameObject go = Find(name);
             if (go == null)
                 return;

@@ -25,6 +25,8 @@ namespace Player
             { "Fight", new[] { "DeadIn.Battle.BattleManager" } },
             { "GameOver", new[] { "GameOverManager" } },
             { "Credits", new string[0] },
+            // The developers' quick launch (job 12): a profile and a day to load, then the Game scene.
+            { "TempLoadingMenu", new[] { "TempLoadingMenu" } },
         };
     }
 }

@@ -1,12 +1,13 @@
 // Stand-ins for UnityEngine.Event and EventType: the GUI event OnGUI is handling. There is no
 // window system: Event.current is set by the host when it delivers a key (a KeyDown with its
-// keyCode, then a KeyDown carrying the typed character, then a KeyUp, as Unity sends them) and is a
-// Repaint otherwise. Use() marks the event as consumed.
+// keyCode, then a KeyDown carrying the typed character, then a KeyUp, as Unity sends them) or a
+// click (MouseDown, MouseUp), and is a Repaint otherwise. Use() marks the event as consumed.
 namespace UnityEngine
 {
     public enum EventType
     {
         MouseDown = 0,
+        MouseUp = 1,
         KeyDown = 4,
         KeyUp = 5,
         Repaint = 7,

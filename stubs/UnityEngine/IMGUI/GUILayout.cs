@@ -1,9 +1,9 @@
 // Stand-in for UnityEngine.GUILayout: immediate-mode controls laid out in areas and groups.
 // Nothing is drawn. Labels and text fields are measured (see GUILayoutUtility) and recorded for the
-// host (see StandIn.GuiHost). Button is true once for a click the host queued on its text. A text
-// field with keyboard focus keeps its text in its TextEditor and applies the current key event to
-// it (a field just given focus first selects all its text, so typing replaces it, as in Unity);
-// TextField returns the field's text (its argument when it has no focus).
+// host (see StandIn.GuiHost). Button is true on the mouse release of a click the host queued on
+// its text. A text field with keyboard focus keeps its text in its TextEditor and applies the
+// current key event to it (a field just given focus first selects all its text, so typing replaces
+// it, as in Unity); TextField returns the field's text (its argument when it has no focus).
 namespace UnityEngine
 {
     public static class GUILayout
@@ -91,7 +91,7 @@ namespace UnityEngine
             GUI.TakeNextControlName();
             Measure(text, GUI.skin.button);
             StandIn.GuiHost.Record("button", text);
-            return Event.current.type != EventType.Layout && StandIn.GuiHost.TakeClick(text);
+            return Event.current.type == EventType.MouseUp && StandIn.GuiHost.TakeClick(text);
         }
 
         public static string TextField(string text, params GUILayoutOption[] options)

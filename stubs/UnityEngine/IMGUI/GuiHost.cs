@@ -12,7 +12,8 @@ namespace UnityEngine.StandIn
         private static readonly List<KeyValuePair<string, string>> s_Controls = new List<KeyValuePair<string, string>>();
         private static int s_ControlsFrame = -1;
 
-        // Queues a click on the button showing this text: the next Button call with it returns true.
+        // Queues a click on the button showing this text: the next frame's input events hold a mouse
+        // press and release, and the Button call with this text returns true on the release.
         public static void Click(string buttonText)
         {
             s_Clicks.Add(buttonText);
@@ -41,6 +42,17 @@ namespace UnityEngine.StandIn
         internal static bool TakeClick(string buttonText)
         {
             return s_Clicks.Remove(buttonText);
+        }
+
+        internal static bool ClickQueued
+        {
+            get { return s_Clicks.Count > 0; }
+        }
+
+        // A click that no button of the frame took falls where no button is.
+        internal static void ForgetClicks()
+        {
+            s_Clicks.Clear();
         }
 
         internal static void Record(string kind, string text)

@@ -106,7 +106,8 @@ namespace UnityEngine.StandIn
         // IMGUI, as Unity's player loop sends it. Before Update, the input events of the frame
         // (PreUpdate's IMGUISendQueuedEvents): the keys that Input reports down this frame as KeyDown
         // events (its code, then its character), the keys it reports up as KeyUp events, then the
-        // characters typed since the last frame (see TypeText) the same way. After LateUpdate, the
+        // characters typed since the last frame (see TypeText) the same way, then the host's click on
+        // a GUI button (see GuiHost.Click) as a mouse press and release. After LateUpdate, the
         // Repaint pass. Each event comes after a Layout pass, as Unity sends them.
         private static void SendGuiInput()
         {
@@ -131,7 +132,13 @@ namespace UnityEngine.StandIn
                     events.Add(new Event { type = EventType.KeyUp, keyCode = key });
             }
             s_Typed.Clear();
+            if (GuiHost.ClickQueued)
+            {
+                events.Add(new Event { type = EventType.MouseDown });
+                events.Add(new Event { type = EventType.MouseUp });
+            }
             CallOnGui(events);
+            GuiHost.ForgetClicks();
         }
 
         private static void CallOnGui(List<Event> events)
