@@ -151,7 +151,8 @@ namespace Player
 
         /// <summary>
         /// Finds an object on screen by its name or by the end of its path ("Popup/OkButton"); a name
-        /// that siblings share takes "#n" for the n-th of them ("ItemSlot(Clone)#2"), as show names it.
+        /// that active siblings share takes "#n" for the n-th of them ("ItemSlot(Clone)#2"), as show
+        /// names it.
         /// </summary>
         public static GameObject Find(string name)
         {
@@ -362,9 +363,9 @@ namespace Player
         }
 
         /// <summary>
-        /// What the screen shows: the objects on screen that carry text, then those that take a
-        /// click or a drop without any (characters, camp slots, entities), each under the name that
-        /// click and drag take for it (see PathOf).
+        /// What the screen shows: the objects on screen that carry text and those that take a click
+        /// or a drop without any (characters, camp slots, entities), each under the name that click
+        /// and drag take for it (see PathOf); the tooltip; the immediate-mode GUI's controls.
         /// </summary>
         public static string Show()
         {
