@@ -324,6 +324,9 @@ namespace Tests
                 foreach (string link in new[] { "Lorvizo", "Obnotra", "Facebook", "Discord", "Twitter", "Instagram", "Website" })
                     menu.Do("click " + link + "Button");
                 menu.Do("click DLC_02_EndlessMode");
+                // The data-privacy page's address comes from the analytics service, and there is none.
+                menu.Do("click DataPrivacyButton");
+                Assert.True(menu.Run.Logged("Failed to get data privacy url: No analytics service is available"));
 
                 Assert.Equal(8, Engine.OpenedUrls.Count);
                 Assert.Equal(8, Engine.OpenedUrls.Distinct().Count());
@@ -351,6 +354,8 @@ namespace Tests
                 Assert.False(The<MainMenuDifficultyPage>()._IsVisible);
                 Assert.Equal(E_GameMode.Story, MenuLogic.Get().GameMode);
                 Assert.Equal("UI_MainMenu_DLC_02_EndlessMode_Locked_Off", PlayerHost.Find("DLC_02_EndlessMode").GetComponent<UIButton>().normalSprite);
+                menu.Do("hover DLC_02_EndlessMode");
+                Assert.Contains("[UITooltip] Endless mode: locked", PlayerHost.Show());
                 Assert.Equal(0, PlayerPrefs.GetInt("EnableDog"));
             }
         }

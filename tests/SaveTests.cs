@@ -180,7 +180,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ADayCheckpointLoadsThatDayAndAMissingOneFailsBackToTheMainMenu()
+        public void ADayCheckpointChosenInTheMenuLoadsThatDayAndTheLaterSavesGo()
         {
             using (PlayerRun game = new PlayerRun())
             {
@@ -191,22 +191,49 @@ namespace Tests
                 // Day 1 from the menu's checkpoints (copies of one button, each telling its day); the later saves go.
                 PlayerHost.Start("MainMenu");
                 game.Do("key Space", "click mainPage/ContinueButton", "click profilesPage/Slot1", "click profilesPage/validateBtn");
-                NGUIStandIn.Click(Engine.AllGameObjects().First(go => go.name == "Info" && PlayerHost.IsShown(go) && go.GetComponent<UILabel>().text.Contains("1")).transform.parent.gameObject);
+                GameObject day1 = Engine.AllGameObjects().First(go => go.name == "Info" && PlayerHost.IsShown(go) && go.GetComponent<UILabel>().text.Contains("1")).transform.parent.gameObject;
+                game.Do("click " + PlayerHost.PathOf(day1));
                 game.Do("click saveFilesPage/validateBtn", "click deleteSubsequentSavesPopup/ValidateButton");
                 Assert.True(game.RunUntilGameReady());
                 Assert.False(SaveManager.Get()._LoadFailed);
                 Assert.Equal(1, DayManager.Get()._DayNumber);
                 Assert.False(File.Exists(game.SavePath("Profile1/DeadInSave_002.dis")));
+            }
+        }
 
-                // A day whose checkpoint is missing, as the dev quick launch asks for it.
-                PlayerPrefs.SetInt("LoadCheckpointIndex", 5);
-                PlayerPrefs.SetString("SceneToLoad", "Game");
-                PlayerHost.Start("LoadingScreen");
+        #endregion
+
+        #region Job 12: the developers' quick launch
+
+        [Fact]
+        public void TheQuickLaunchLoadsTheLastSaveOfTheProfileTypedAndAMissingDayFailsBackToTheMainMenu()
+        {
+            using (PlayerRun game = new PlayerRun())
+            {
+                game.NewGame();
+                DayManager.Get().Load(3, 1);
+                Logic.Get().GetCampEntity("Workshop").Condition = 42f;
+                game.Do("click OptionsBtn", "click SaveAndQuitBtn");
+                Assert.True(game.RunUntilLoaded("MainMenu"));
+
+                game.Loaded.Clear();
+                PlayerHost.Start("TempLoadingMenu");
+                game.Do("text ProfileID 1", "text CheckpointID -1", "click Load last save");
+
+                Assert.True(game.RunUntil(() => game.Loaded.Contains("Game") && Logic.Get()._IsStarted, 20f));
+                Assert.Equal(new[] { "TempLoadingMenu", "LoadingScreen", "Game" }, game.Loaded.ToArray());
+                Assert.True(SaveManager.Get()._LoadedGame);
+                Assert.Equal(3, DayManager.Get()._DayNumber);
+                Assert.Equal(42f, Logic.Get().GetCampEntity("Workshop").Condition);
+
+                PlayerHost.Start("TempLoadingMenu");
+                game.Do("text ProfileID 1", "text CheckpointID 5", "click Load");
                 Assert.True(game.RunUntilGameReady());
                 Assert.True(SaveManager.Get()._LoadFailed);
                 Assert.Contains("DeadInSave_005.dis) of day 5 in profile 1: [c][FF0000]FAILURE", SaveManager.Get()._LoadInfos);
                 Assert.False(Logic.Get()._IsStarted);
                 Assert.True(Logic.Get().CustomDebug.FatalErrorPopup._Displayed);
+                game.Loaded.Clear();
                 game.Do("click FatalErrorPopup/Panel/OkButton");
                 Assert.True(game.RunUntilLoaded("MainMenu"));
             }
