@@ -679,6 +679,38 @@ public static class DataCActionsConditions
                        new DataCond_Flag("FreyjaTabletRead", true))
                );
 
+        // CAMP: an entity's action that makes an item needs what its CAMP_CA_ effects list takes,
+        // less what a crafted upgrade spares.
+
+        conds.Add("CACTION_Entity_MedicalTent_MAKE BANDAGE"
+                   , new DataConditionList(
+                       DataCondition.Or(
+                           new DataCond_InventoryEntry("Healing Plants", 3),
+                           DataCondition.And(DataCondition.Flag("CAMP_ENTITY_MedicalTent_BandagesWisdom"), new DataCond_InventoryEntry("Healing Plants", 2))),
+                       new DataCond_InventoryEntry("Fabric", 1))
+               );
+        conds.Add("CACTION_Entity_MedicalTent_MAKE CURE POTION"
+                   , new DataConditionList(
+                       DataCondition.Or(
+                           new DataCond_InventoryEntry("Healing Plants", 3),
+                           DataCondition.And(DataCondition.Flag("CAMP_ENTITY_MedicalTent_PotionsWisdom"), new DataCond_InventoryEntry("Healing Plants", 2))),
+                       new DataCond_WaterQuantity(E_WaterType.PotableWater, 1f, TPHelpers.E_GenericComparison.MoreEqual))
+               );
+        conds.Add("CACTION_Entity_Tavern_MAKE BEER"
+                   , new DataConditionList(
+                       DataCondition.Or(
+                           new DataCond_WaterQuantity(E_WaterType.NonPotableWater, 1f, TPHelpers.E_GenericComparison.MoreEqual),
+                           DataCondition.And(DataCondition.Flag("CAMP_ENTITY_Tavern_Brewery2"), new DataCond_WaterQuantity(E_WaterType.NonPotableWater, 0.5f, TPHelpers.E_GenericComparison.MoreEqual))),
+                       DataCondition.Or(
+                           new DataCond_InventoryEntry("Wheat", 2),
+                           DataCondition.And(DataCondition.Flag("CAMP_ENTITY_Tavern_Brewery1"), new DataCond_InventoryEntry("Wheat", 1))),
+                       new DataCond_InventoryEntry("Leather Bottle", 1))
+               );
+        conds.Add("CACTION_Entity_Fishing_MAKE BAIT"
+                   , new DataConditionList(
+                       new DataCond_InventoryEntry("Rotten Food", 2))
+               );
+
         // APPLY
 
         _conditions = conds;
