@@ -107,7 +107,7 @@ namespace Tests
             {
                 Character(id).AddToSkillValue("Stealth", stealthOffset, true);
                 PlayerHost.Execute("key Alpha" + (CharactersManager.Get()._Characters.IndexOf(Character(id)) + 1));
-                PlayerHost.Execute("click Exploration/" + exploration._Slots.First(slot => slot.AssignedCharacter == null).name);
+                PlayerHost.Execute("click " + exploration.transform.parent.name + "/Exploration/" + exploration._Slots.First(slot => slot.AssignedCharacter == null).name);
                 Assert.Same(exploration, Character(id).CurrentSlot._OwnerEntity);
             }
         }

@@ -445,7 +445,7 @@ namespace Tests
                 // Not yet: too little affection.
                 PlayerHost.Execute("click TrainTab");
                 PlayerHost.Execute("click Upgrades/01");
-                Assert.Contains("DogPopup/Train/Selected/TrainButton: disabled", PlayerHost.Show());
+                Assert.Contains("DogPopup/Train/Selected/NotCrafted/TrainButton: disabled", PlayerHost.Show());
 
                 dog.Affection = 21;
                 dog.Energy = 25;
@@ -457,6 +457,13 @@ namespace Tests
                 Assert.True(dog._SavedData.UpgradesState["01"]);
                 Assert.Equal(1, Quantity("Bones"));
                 Assert.Equal(5, dog.Energy);
+
+                // Trained, it can't be trained (and paid for) again.
+                Assert.False(Shown("Selected/NotCrafted/TrainButton"));
+                dog.Energy = 25;
+                PlayerHost.Execute("click TrainButton");
+                Assert.Equal(1, Quantity("Bones"));
+                Assert.Equal(25, dog.Energy);
             }
         }
 
