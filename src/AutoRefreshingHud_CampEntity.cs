@@ -4,8 +4,9 @@ using UnityEngine;
 /// <summary>
 /// HUD shown above a camp entity while characters are assigned to it: the name of its current
 /// action, the skill that action uses, the ammo it needs, and one slot HUD per slot of the entity
-/// (slot HUD i shows the character in the entity's slot i). The entity finds it by name under the
-/// camp HUD root and sets itself as its Target (CampEntity.InitHud).
+/// (a slot HUD shows the character in the entity's slot of the same name, such as the medical
+/// tent's Medic and Patient slots; without one, in the slot at its place in the list). The entity
+/// finds it by name under the camp HUD root and sets itself as its Target (CampEntity.InitHud).
 /// </summary>
 public class AutoRefreshingHud_CampEntity : AutoRefreshingHud
 {
@@ -21,7 +22,7 @@ public class AutoRefreshingHud_CampEntity : AutoRefreshingHud
     protected UILabel _ammoLbl;
     [SerializeField]
     protected Color _notEnoughAmmoColor = Color.red;
-    [SerializeField, Tooltip("One HUD per slot of the entity, in the entity's slots order.")]
+    [SerializeField, Tooltip("One HUD per slot of the entity, each named after its slot (else in the entity's slots order).")]
     protected AutoRefreshingHud_CampEntitySlot[] _slotsHuds;
 
     [Serializable]
@@ -220,16 +221,38 @@ public class AutoRefreshingHud_CampEntity : AutoRefreshingHud
     }
 
     /// <summary>
-    /// Gives each slot HUD the character of the entity's slot at the same index.
+    /// Gives each slot HUD under this HUD (those of the list and any other, such as the medical
+    /// tent's medic) the character of its slot of the entity.
     /// </summary>
     protected void RefreshSlotsARHs()
     {
-        CampEntity entity = _targetAsCampEntity;
-        for (int i = 0; i < _slotsHuds.Length; i++)
+        AutoRefreshingHud_CampEntitySlot[] slotHuds = GetComponentsInChildren<AutoRefreshingHud_CampEntitySlot>(true);
+        for (int i = 0; i < slotHuds.Length; i++)
         {
-            bool hasSlot = entity != null && entity._Slots != null && i < entity._Slots.Count;
-            _slotsHuds[i].TargetCharacter = hasSlot ? entity._Slots[i].AssignedCharacter : null;
+            CampEntitySlot slot = GetSlotOf(slotHuds[i]);
+            slotHuds[i].TargetCharacter = slot != null ? slot.AssignedCharacter : null;
         }
+    }
+
+    /// <summary>
+    /// The entity's slot a slot HUD shows: the one of its name, else the one at its place in the
+    /// list; null if none.
+    /// </summary>
+    protected CampEntitySlot GetSlotOf(AutoRefreshingHud_CampEntitySlot slotHud)
+    {
+        CampEntity entity = _targetAsCampEntity;
+        if (entity == null || entity._Slots == null)
+        {
+            return null;
+        }
+
+        CampEntitySlot slot = entity._Slots.Find(s => s != null && s.name == slotHud.name);
+        int index = Array.IndexOf(_slotsHuds, slotHud);
+        if (slot == null && index >= 0 && index < entity._Slots.Count)
+        {
+            slot = entity._Slots[index];
+        }
+        return slot;
     }
 
     protected void RefreshSlotsStatesImpact()
@@ -263,10 +286,13 @@ public class AutoRefreshingHud_CampEntity : AutoRefreshingHud
             return;
         }
 
-        int index = entity._Slots.IndexOf(slot);
-        if (index >= 0 && index < _slotsHuds.Length)
+        AutoRefreshingHud_CampEntitySlot[] slotHuds = GetComponentsInChildren<AutoRefreshingHud_CampEntitySlot>(true);
+        for (int i = 0; i < slotHuds.Length; i++)
         {
-            _slotsHuds[index].TargetCharacter = slot.AssignedCharacter;
+            if (GetSlotOf(slotHuds[i]) == slot)
+            {
+                slotHuds[i].TargetCharacter = slot.AssignedCharacter;
+            }
         }
 
         RefreshContentName();

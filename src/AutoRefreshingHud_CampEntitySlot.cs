@@ -106,13 +106,17 @@ public class AutoRefreshingHud_CampEntitySlot : AutoRefreshingHud
             _characterNameLbl.text = _targetCharacter != null ? _targetCharacter._Name : string.Empty;
         }
 
-        if (_characterPortrait != null && _targetCharacter != null)
+        // An empty slot (its character gone, or dead) shows no portrait.
+        if (_characterPortrait != null)
         {
+            _characterPortrait.gameObject.SetActive(_targetCharacter != null);
             _characterPortrait.SetContent(_targetCharacter);
         }
 
         if (_skillDisplay != null)
         {
+            // The skill display's portrait likewise goes with the character.
+            _skillDisplay.gameObject.SetActive(_targetCharacter != null);
             _skillDisplay.TargetCharacter = _targetCharacter;
             if (_associatedSkill != null)
             {
