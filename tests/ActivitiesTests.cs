@@ -345,8 +345,12 @@ namespace Tests
                 PlayerHost.Execute("wait 1");
                 Assert.True(Shows("GardenPopup/Parcel 1/humidityGauge/ValueLbl: " + Mathf.Floor(parcel._Humidity) + "%"));
 
-                // Each night the plant grows; far from its best humidity it grows less.
+                // Each night the plant grows; far from its best humidity it grows less. A rainy
+                // night waters it.
+                DayManager.Get()._WeatherManager.Weather = E_Weather.Rain;
+                float humidity = parcel._Humidity;
                 Night();
+                Assert.InRange(parcel._Humidity, humidity + 5f, humidity + 10f);
                 Assert.InRange(parcel._SavedData.Growth, 25f * 0.55f, 25f);
                 while (parcel._SavedData.Growth < 80f)
                     Night();

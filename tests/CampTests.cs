@@ -167,6 +167,14 @@ namespace Tests
             {
                 StartCamp(run);
                 GameFlags.Get().GetFlag("CAMP_ENTITY_MedicalTent").value = true;
+                PlayerHost.Execute("wait 0.5");
+                // Without the materials its effects take, a bandage can't be made; the menu
+                // closes with its close button.
+                PlayerHost.Execute("click MedicalTent/Colliders");
+                Assert.Contains("CActionsPopup/Actions/CA_ApplyEffectsList_4: disabled", PlayerHost.Show());
+                PlayerHost.Execute("click CActionsPopup/CloseButton");
+                PlayerHost.Execute("wait 0.5");
+                Assert.False(Logic.Get().PopupsRef.CActionsPopup._Visible);
                 Inventory.Get().AddItem("Healing Plants", 3);
                 Inventory.Get().AddItem("Fabric", 1);
                 PlayerHost.Execute("wait 0.5");
@@ -353,6 +361,103 @@ namespace Tests
                 Assert.Null(Entity("WaterSupplies")._Action);
                 Assert.False(Entity("WaterSupplies").UsesConditionSystem);
                 Assert.True(Logic.Get().CampRoom.IsCharacterInADefaultSlot(Character("Moira")));
+            }
+        }
+
+        // Picks the character up with its number key and clicks the entity's slot in the camp (the
+        // entity's HUD above it has slot HUDs of the same names).
+        private static void Place(string id, string entity, string slot)
+        {
+            PlayerHost.Execute("key Alpha" + (CharactersManager.Get()._Characters.IndexOf(Character(id)) + 1));
+            PlayerHost.Execute("click " + Entity(entity).transform.parent.name + "/" + entity + "/" + slot);
+            Assert.Equal(entity + "|", Character(id).CurrentSlot._Id.Substring(0, entity.Length + 1));
+        }
+
+        [Fact]
+        public void AnEntityCraftedInTheWorkshopAppearsWithItsSlotsConditionRepairAndAttrition()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                StartCamp(run);
+                Inventory.Get().AddItem("Rope", 5);
+                CampEntity sawmill = Entity("Sawmill");
+                Assert.False(sawmill.gameObject.activeSelf);
+
+                // The sawmill, chosen in the workshop's crafting popup, is built by two crafters.
+                PlayerHost.Execute("click Workshop/Colliders");
+                PlayerHost.Execute("click CActionsPopup/Actions/CA_OpenCraftingPopup_0");
+                PlayerHost.Execute("wait 1");
+                PlayerHost.Execute("click CraftingPopup/Categories/Sawmill");
+                PlayerHost.Execute("click CraftingPopup/Recipes/Recipe_Sawmill");
+                PlayerHost.Execute("click CraftingPopup/selectBtn");
+                PlayerHost.Execute("click CraftingPopup/CloseBtn");
+                PlayerHost.Execute("wait 1");
+                Place("Eirik", "Workshop", "Slot0");
+                Place("Kari", "Workshop", "Slot1");
+                PlayerHost.Execute("click AdvanceTimeBtn");
+                WaitShown(Logic.Get().PopupsRef.CraftingFinishedPopup, 120);
+                PlayerHost.Execute("click CraftingFinishedPopup/OkBtn");
+                WaitUntil(() => !Advancing, 120);
+                Assert.True(GameFlags.Get().GetFlag("CAMP_ENTITY_Sawmill").value);
+                Assert.True(sawmill.gameObject.activeSelf);
+
+                // Its condition in the repairs popup: new, nothing to repair.
+                PlayerHost.Execute("click RepairsBtn");
+                WaitShown(Logic.Get().PopupsRef.CampEntitiesConditionPopup, 10);
+                Assert.Contains("CampEntitiesConditionPopup/Entities/Sawmill/ValueLbl: 100%", PlayerHost.Show());
+                Assert.Contains("CampEntitiesConditionPopup/Entities/Sawmill/RepairBtn: disabled", PlayerHost.Show());
+                PlayerHost.Execute("click CampEntitiesConditionPopup/CloseButton");
+                PlayerHost.Execute("wait 1");
+
+                // A woodcutter's use: wood for the camp, wear and less of the forest.
+                Place("Eirik", "Sawmill", "Slot0");
+                Assert.Contains("CampEntitiesOnlyArh/Sawmill/Slot0/characterNameLbl: Entity_Name_Eirik", PlayerHost.Show());
+                int wood = Inventory.Get().GetItemQuantity("Wood");
+                AdvanceTime();
+                Assert.True(Inventory.Get().GetItemQuantity("Wood") > wood);
+                Assert.InRange(sawmill.Attrition, 90f, 95f);
+                Assert.True(sawmill.Condition < 100f);
+                PlayerHost.Execute("click AttritionPopupBtn");
+                WaitShown(Logic.Get().PopupsRef.CampEntitiesAttritionPopup, 10);
+                Assert.Contains("CampEntitiesAttritionPopup/Sawmill/AttritionLbl: " + Mathf.Round(sawmill.Attrition) + "%", PlayerHost.Show());
+                PlayerHost.Execute("click CampEntitiesAttritionPopup/CloseButton");
+                PlayerHost.Execute("wait 1");
+
+                // A repair turns a wood into condition.
+                wood = Inventory.Get().GetItemQuantity("Wood");
+                float condition = sawmill.Condition;
+                PlayerHost.Execute("click RepairsBtn");
+                WaitShown(Logic.Get().PopupsRef.CampEntitiesConditionPopup, 10);
+                PlayerHost.Execute("click Entities/Sawmill/RepairBtn");
+                Assert.Equal(wood - 1, Inventory.Get().GetItemQuantity("Wood"));
+                Assert.InRange(sawmill.Condition, Mathf.Min(100f, condition + 5f), Mathf.Min(100f, condition + 10f));
+                Assert.Contains("CampEntitiesConditionPopup/Entities/Sawmill/ValueLbl: " + Mathf.Floor(sawmill.Condition) + "%", PlayerHost.Show());
+            }
+        }
+
+        [Fact]
+        public void TheMedicalTentsHudShowsEachOneInItsSlotAndNoPortraitOnceTheyAreGone()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                StartCamp(run);
+                GameFlags.Get().GetFlag("CAMP_ENTITY_MedicalTent").value = true;
+                PlayerHost.Execute("wait 0.5");
+                Place("Blodeuwedd", "MedicalTent", "Medic");
+                Place("Kari", "MedicalTent", "Patient0");
+                string hud = PlayerHost.Show();
+                Assert.Contains("CampEntitiesOnlyArh/MedicalTent/Medic/characterNameLbl: Entity_Name_Blodeuwedd", hud);
+                Assert.Contains("CampEntitiesOnlyArh/MedicalTent/Patient0/characterNameLbl: Entity_Name_Kari", hud);
+                Assert.DoesNotContain("CampEntitiesOnlyArh/MedicalTent/Patient1/characterNameLbl: ", hud);
+
+                // The patient dies: the slot is empty, without her portrait.
+                Character("Kari").AddToStateValueFromId("Injury", 200);
+                CharactersManager.Get().FinalizeAllCharactersDeath();
+                PlayerHost.Execute("wait 1");
+                hud = PlayerHost.Show();
+                Assert.DoesNotContain("CampEntitiesOnlyArh/MedicalTent/Patient0/characterPortrait", hud);
+                Assert.DoesNotContain("CampEntitiesOnlyArh/MedicalTent/Patient0/characterNameLbl: Entity_Name_Kari", hud);
+                Assert.Contains("CampEntitiesOnlyArh/MedicalTent/Medic/characterPortrait/characterSprt: UI_CharacterPortrait_Small_Blodeuwedd_Front", hud);
             }
         }
     }
