@@ -231,12 +231,22 @@ namespace Player
         }
 
         // Applies the data of each type a component is (its own and its bases, most general first):
-        // "$add" lists the components such an object holds beside it, the rest are field values.
+        // "$add" lists the components such an object holds beside it, the rest are field values; a
+        // component that "$add" brings gets its own data in turn.
         private static void ApplyData(GameObject go)
         {
-            Component[] all = go.GetComponents<Component>();
+            List<Component> done = new List<Component>();
+            for (Component[] all = go.GetComponents<Component>(); all.Any(x => !done.Contains(x)); all = go.GetComponents<Component>())
+                ApplyData(all, done);
+        }
+
+        private static void ApplyData(Component[] all, List<Component> done)
+        {
             foreach (Component c in all)
             {
+                if (done.Contains(c))
+                    continue;
+                done.Add(c);
                 List<string> names = TypeNames(c.GetType());
                 foreach (string name in names)
                 {
