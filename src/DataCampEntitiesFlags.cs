@@ -6,7 +6,8 @@ using System.Collections.Generic;
 /// is built or the upgrade crafted (crafting recipes name them as their output), read by the camp
 /// entities, their flagged elements and the effects that depend on an upgrade.
 /// The set of keys is fixed; only the state held inside each GameFlag changes. Every flag starts
-/// cleared (the default settings of a GameFlag).
+/// cleared (the default settings of a GameFlag), but the shipwreck's first scavenge: each of its
+/// scavenges passes the flag on to the next one, so the first is there from the start.
 /// </summary>
 public static class DataCampEntitiesFlags
 {
@@ -41,7 +42,7 @@ public static class DataCampEntitiesFlags
     /// </summary>
     private static readonly Dictionary<string, GameFlag> _flags = new Dictionary<string, GameFlag>
     {
-        { "CAMP_ENTITY_ACTION_ShipWreckScavenge1", new GameFlag(false) },
+        { "CAMP_ENTITY_ACTION_ShipWreckScavenge1", new GameFlag(true) },
         { "CAMP_ENTITY_ACTION_ShipWreckScavenge10", new GameFlag(false) },
         { "CAMP_ENTITY_ACTION_ShipWreckScavenge2", new GameFlag(false) },
         { "CAMP_ENTITY_ACTION_ShipWreckScavenge3", new GameFlag(false) },

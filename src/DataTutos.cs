@@ -1,27 +1,23 @@
 /// <summary>
-/// The tutorial texts, read from the localisation: a tuto id has a title ("Tuto_{id}_Title"), a
-/// description ("Tuto_{id}_Desc") and an optional highlighted line ("Tuto_{id}_Important"). A tuto
-/// exists when its title does.
+/// The tutorial texts, read from the localisation: a tuto id has a title ("Tuto_Title_{id}"), a
+/// description ("Tuto_Desc_{id}") and an optional highlighted line ("Tuto_Important_{id}"), the
+/// prefixes of Constants. A tuto exists when its title does.
 /// </summary>
 public static class DataTutos
 {
-    private const string __TITLE_KEY = "Tuto_{0}_Title";
-    private const string __DESC_KEY = "Tuto_{0}_Desc";
-    private const string __IMPORTANT_KEY = "Tuto_{0}_Important";
-
     public static bool TutoExist(string tutoId)
     {
-        return !string.IsNullOrEmpty(tutoId) && Localization.Exists(string.Format(__TITLE_KEY, tutoId));
+        return !string.IsNullOrEmpty(tutoId) && Localization.Exists(Constants.__TUTO_TITLE_PREFIX + tutoId);
     }
 
     public static string GetTutoTitle(string id)
     {
-        return GetText(__TITLE_KEY, id);
+        return GetText(Constants.__TUTO_TITLE_PREFIX, id);
     }
 
     public static string GetTutoDesc(string id)
     {
-        return GetText(__DESC_KEY, id);
+        return GetText(Constants.__TUTO_DESC_PREFIX, id);
     }
 
     /// <summary>
@@ -29,17 +25,17 @@ public static class DataTutos
     /// </summary>
     public static string GetTutoImportant(string id)
     {
-        return GetText(__IMPORTANT_KEY, id);
+        return GetText(Constants.__TUTO_IMPORTANT_PREFIX, id);
     }
 
-    private static string GetText(string keyFormat, string id)
+    private static string GetText(string keyPrefix, string id)
     {
         if (string.IsNullOrEmpty(id))
         {
             return string.Empty;
         }
 
-        string key = string.Format(keyFormat, id);
+        string key = keyPrefix + id;
         return Localization.Exists(key) ? Localization.Get(key) : string.Empty;
     }
 }
