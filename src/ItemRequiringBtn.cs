@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A button usable only while the inventory holds the items it requires: it is enabled or disabled
-/// whenever the inventory changes. Subclasses add their own conditions in RefreshState and the
-/// events those depend on in SubscribeToTargetEvents.
+/// whenever the inventory changes and when the popup holding it is displayed. Subclasses add their
+/// own conditions in RefreshState and the events those depend on in SubscribeToTargetEvents.
 /// </summary>
 [RequireComponent(typeof(UIButton))]
 public class ItemRequiringBtn : TPBehavior
@@ -60,6 +60,15 @@ public class ItemRequiringBtn : TPBehavior
 	protected virtual void SubscribeToTargetEvents()
 	{
 		TPSingleton<Inventory>.Get()._OnInventoryChanged.AddListener(OnInventoryChanged);
+
+		// A popup stays active while hidden, so OnEnable doesn't come again when it is shown: the
+		// state is refreshed each time the popup holding the button is displayed, for what changed
+		// meanwhile without an event the button listens to (the fire, for cooking).
+		FadingPopup popup = gameObject.FindInParents<FadingPopup>();
+		if (popup != null)
+		{
+			popup.Events.OnDisplay.AddListener(RefreshState);
+		}
 	}
 
 	public virtual void RefreshState()
