@@ -64,6 +64,8 @@ namespace Tests
                 if (!ChoicesOffered)
                     break;
                 Assert.True(next < choices.Length, "an unexpected response menu");
+                // The menu takes its clicks once it has come on screen.
+                PlayerHost.Execute("wait 1");
                 PlayerHost.Execute("click Choice" + choices[next++]);
                 PlayerHost.Execute("wait 1");
             }
