@@ -192,6 +192,38 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void TheFireLitFromTheWaterFirePopupLetsTheCookingPotQueueMeals()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                // The quick start's supplies: wood and a tinder.
+                run.NewGame();
+                Assert.True(run.RunUntil(() => !Logic.Get().IsAnyPopupVisible, 30));
+                Unlock("CookingPot");
+                Give("Raw Meat", 1);
+                Open("CookingPot");
+                Assert.True(Shows("CookingPopup/Recipes/RoastedMeat/AddBtn: disabled"));
+                Click("CookingPopup/CloseBtn");
+
+                // The fire is out: the popup offers to light it, then to feed it.
+                Click("WaterFireBtn");
+                PlayerHost.Execute("wait 1");
+                Assert.True(Shows("WaterSuppliesPopup/Fire/ValueLbl: 0%"));
+                Click("WaterSuppliesPopup/LightFire/LightFireBtn");
+                Assert.Equal(100f, FireIntensityManager.Get().Value);
+                Assert.Equal(10, Items("Wood"));
+                Assert.Equal(0, Items("Tinder"));
+                Assert.True(Shows("WaterSuppliesPopup/Fire/ValueLbl: 100%"));
+                Assert.False(Shows("LightFireBtn"));
+                Assert.True(Shows("WaterSuppliesPopup/FeedFire/FeedFireBtn\n"));
+                Click("WaterSuppliesPopup/CloseBtn");
+
+                Open("CookingPot");
+                Assert.False(Shows("CookingPopup/Recipes/RoastedMeat/AddBtn: disabled"));
+            }
+        }
+
         #endregion
 
         #region Job 24: craft camp upgrades and forge items
@@ -453,6 +485,18 @@ namespace Tests
                 else
                     Assert.Equal(0, Items("Raw Meat"));
                 Assert.InRange(Items("Traps"), 0, 1);
+
+                // With both traps set, Place trap spends nothing.
+                Unlock("Hunting_Hunting2");
+                Give("Traps", 3);
+                Give("Raw Meat", 3);
+                int traps = Items("Traps"), meat = Items("Raw Meat");
+                for (int i = 0; i < 3; i++)
+                    Click("HuntingPopup/PlaceTrapBtn");
+                Assert.Equal(new[] { E_HuntingTrapState.Waiting, E_HuntingTrapState.Waiting }, hunting.GetTrapStates());
+                Assert.True(Shows("HuntingPopup/PlaceTrapBtn: disabled"));
+                Assert.Equal(traps - 2, Items("Traps"));
+                Assert.Equal(meat - 2, Items("Raw Meat"));
             }
         }
 

@@ -132,19 +132,148 @@ namespace Tests
             }
         }
 
+        // The tutorial's elements on screen, by their step ("Tuto_<id>"), each with its title when it
+        // has one.
+        private static void Shows(params string[] steps)
+        {
+            string screen = PlayerHost.Show();
+            string[] shown = Engine.AllGameObjects().Where(go => go.name.StartsWith("Tuto_") && PlayerHost.IsShown(go)).Select(go => go.name.Substring(5)).OrderBy(id => id).ToArray();
+            Assert.Equal(steps.OrderBy(id => id), shown);
+            foreach (string step in steps.Where(id => !id.StartsWith("GoTo")))
+                Assert.Contains("Tuto_" + step + "/TitleLbl: " + DataLookup.GetTutoTitle(step) + "\n", screen);
+        }
+
+        // Until time has gone by, answering what it brings up: a dialogue, a finished craft, rotten
+        // food; or a battle's choice of fighters.
+        private static void Advance(PlayerRun run, string button = "AdvanceTimeBtn")
+        {
+            Logic logic = Logic.Get();
+            run.Do("click " + button);
+            for (int i = 0; i < 900 && (DayManager.Get()._AdvancingTime || logic.PopupsRef.DialoguePopup._Visible) && !logic.PopupsRef.BattleCharactersChoicePopup._Visible; i++)
+            {
+                if (logic.PopupsRef.DialoguePopup._Visible)
+                    run.Do(PlayerHost.Find("DialoguePopup/Responses/Grid/Choice0") != null ? "click DialoguePopup/Responses/Grid/Choice0" : "click DialoguePopup/ClickArea");
+                if (logic.PopupsRef.CraftingFinishedPopup._Displayed)
+                    run.Do("click CraftingFinishedPopup/OkBtn");
+                if (logic.PopupsRef.RottenFoodPopup._Displayed)
+                    run.Do("click RottenFoodPopup/CloseButton");
+                if (logic.PopupsRef.ShareTheWaterPopup._Displayed || logic.PopupsRef.ShareTheFoodPopup._Displayed || logic.PopupsRef.WeatherPopup._Displayed)
+                    return;
+                run.Do("wait 0.2");
+            }
+        }
+
+        // A character of the camp dragged onto an entity's slot.
+        private static void Drag(PlayerRun run, string id, string entity)
+        {
+            run.Do("drag " + id + "/Visual/Standing(Clone) " + PlayerHost.PathOf(Logic.Get().CampRoom.GetCampEntity(entity)._Slots.First(s => s.AssignedCharacter == null).gameObject).Substring(7));
+            Assert.Equal(entity, CharactersManager.Get().GetCharacter(id).CurrentSlot._OwnerEntity.name);
+        }
+
         [Fact]
-        public void TheTutorialStartsOnANewStoryGame()
+        public void TheTutorialLeadsStepByStepThroughTheFirstDayAndNightToTheFirstFight()
         {
             using (PlayerRun run = new PlayerRun())
             {
                 StartInCamp(run);
+                Logic logic = Logic.Get();
+                Assert.False(logic.ButtonsRef.AdvanceTimeBtn.isEnabled);
+                Assert.False(logic.ButtonsRef.EndDayBtn.isEnabled);
 
-                Assert.True(Flag("MISC_Tutorial_Introduction"));
-                Assert.True(Flag("MISC_Tutorial_LightFire"));
-                Assert.True(Flag("MISC_Tutorial_DisableNext"));
-                Assert.False(Flag("MISC_Tutorial_DestroyAll"));
-                Assert.False(Logic.Get().ButtonsRef.AdvanceTimeBtn.isEnabled);
-                Assert.False(Logic.Get().ButtonsRef.EndDayBtn.isEnabled);
+                // The first morning: each step shows until the player does what it asks.
+                Shows("Introduction");
+                run.Do("click Tuto_Introduction/OkBtn");
+                Shows("WaterFire");
+                run.Do("click Tuto_WaterFire/OkBtn");
+                Shows("OpenWaterFirePopup");
+                run.Do("click WaterFireBtn", "wait 1");
+                Shows("OpenWaterFirePopup", "LightFire");
+                run.Do("click LightFireBtn");
+                Assert.Equal(100f, FireIntensityManager.Get().Value);
+                Shows("OpenWaterFirePopup", "BoilWater");
+                run.Do("click PurifyBtn");
+                Shows("CloseWaterFirePopup");
+                run.Do("click WaterSuppliesPopup/CloseBtn", "wait 1");
+                Shows("ExpandSideBar", "GoToShipwreck");
+                run.Do("key LeftControl");
+                Shows("DragMoiraToShipwreck", "GoToShipwreck");
+                Drag(run, "Moira", "ShipWreck");
+                Shows("DragBlodeuweddToWaterRation", "GoToWaterRation");
+                Drag(run, "Blodeuwedd", "WaterSupplies");
+                Shows("DragEirikToWorkshop", "GoToWorkshop");
+                Drag(run, "Eirik", "Workshop");
+                Shows("OpenCraftPopup", "GoToWorkshop");
+                run.Do("click Workshop/Colliders", "wait 0.5", "click CActionsPopup/Actions/CA_OpenCraftingPopup_0", "wait 1");
+                run.Do("click CraftingPopup/Categories/Sawmill", "click CraftingPopup/Recipes/Recipe_Sawmill", "click CraftingPopup/selectBtn");
+                run.Do("click CraftingPopup/CloseBtn", "wait 1");
+                Shows("OpenCampConditionPopup");
+                run.Do("click RepairsBtn", "wait 1");
+                Shows("ConditionPopup", "CloseCampConditionPopup");
+                run.Do("click Tuto_ConditionPopup/OkBtn", "click CampEntitiesConditionPopup/CloseButton", "wait 1");
+                Shows("DragKariToExplorationCamp", "GoToExplorationCamp");
+                Assert.False(logic.ButtonsRef.AdvanceTimeBtn.isEnabled);
+                Drag(run, "Kari", "Exploration");
+                Shows("ClickOnNext");
+                Assert.True(logic.ButtonsRef.AdvanceTimeBtn.isEnabled);
+
+                // Midday: Kari explored a room; the map goes there and back.
+                Advance(run);
+                Assert.Equal(1, DayManager.Get()._TimeOfDay);
+                Shows("OpenMap");
+                Room explored = LevelData.Get()._Rooms.Cast<Room>().Single(r => r != null && r != logic.CampRoom && r._IsExplored);
+                run.Do("click MapBtn", "wait 1", "click Tile_" + explored.MapPosition.x + "," + explored.MapPosition.y);
+                Assert.True(run.RunUntil(() => logic.RoomIsLoaded && logic.CurrentRoom == explored, 60));
+                Shows("DisplayRoomTuto", "GoBackToCamp");
+                run.Do("click BackToCampBtn");
+                Assert.True(run.RunUntil(() => logic.RoomIsLoaded && logic._CurrentRoomIsCampRoom, 60));
+
+                // An item used on Moira (the wreck gave ointments), then her sheet, from the side bar.
+                Shows("OpenUseItemPopup");
+                Transform moira = logic.CampHudMiscRef.CharactersSideBar.GetEntryForCharacter(CharactersManager.Get().GetCharacter("Moira")).transform;
+                Assert.True(PlayerHost.IsShown(moira.Find("TutoIndicator(Clone)").gameObject));
+                NGUIStandIn.Click(moira.Find("UseItemBtn").gameObject);
+                run.Do("wait 1", "click InventoryPopup/OkButton");
+                Shows("CloseUseItemPopup");
+                run.Do("click InventoryPopup/CloseButton", "wait 1");
+                Shows("OpenCharacterSheet");
+                NGUIStandIn.Click(moira.Find("CharSheetBtn").gameObject);
+                run.Do("wait 1");
+                Shows("PartOneEnd");
+                run.Do("click CharacterSheetPopup/CloseButton", "click Tuto_PartOneEnd/OkBtn");
+                Shows("ClickOnNext2");
+
+                // The evening, then the night's sharing and day 2.
+                Advance(run);
+                Shows("DisplayDayEndTuto");
+                Assert.False(logic.ButtonsRef.EndDayBtn.isEnabled);
+                run.Do("click Tuto_DisplayDayEndTuto/OkBtn");
+                Shows("EndDay");
+                Advance(run, "EndDayBtn");
+                Assert.True(run.RunUntil(() => !logic.PopupsRef.ShareTheWaterPopup.Tweener.enabled, 5));
+                Shows("DisplayShareTheWaterTuto");
+                run.Do("click Tuto_DisplayShareTheWaterTuto/OkBtn", "drag Stock/Potable ShareTheWaterPopup/AllocateToAll", "click ShareTheWaterPopup/FinishButton");
+                Assert.True(run.RunUntil(() => logic.PopupsRef.ShareTheFoodPopup._Displayed && !logic.PopupsRef.ShareTheFoodPopup.Tweener.enabled, 60));
+                Shows("DisplayShareTheFoodTuto");
+                run.Do("click Tuto_DisplayShareTheFoodTuto/OkBtn");
+                Advance(run, "ShareTheFoodPopup/FinishButton");
+                Assert.True(run.RunUntil(() => logic.PopupsRef.WeatherPopup._Displayed && !logic.PopupsRef.WeatherPopup.Tweener.enabled, 5));
+                Assert.Equal(2, DayManager.Get()._DayNumber);
+                run.Do("click WeatherPopup/CloseButton");
+                Assert.True(run.RunUntil(() => !DayManager.Get()._AdvancingTime, 10));
+                Shows();
+
+                // The first fight: Kari and Eirik explore until they are found out.
+                Drag(run, "Kari", "Exploration");
+                Drag(run, "Eirik", "Exploration");
+                for (int i = 0; i < 2 && !logic.PopupsRef.BattleCharactersChoicePopup._Visible; i++)
+                    Advance(run);
+                run.Do("wait 1");
+                Shows("DisplayFightTuto1");
+                run.Do("click Tuto_DisplayFightTuto1/OkBtn");
+                Shows("DisplayFightTuto2");
+                run.Do("click Tuto_DisplayFightTuto2/OkBtn");
+                Shows();
+                Assert.True(Flag("MISC_Tutorial_Finished"));
             }
         }
 
