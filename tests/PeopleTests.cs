@@ -260,7 +260,7 @@ namespace Tests
                 CharacterEntity eirik = Character("Eirik");
                 eirik.LevelUp(1);
                 Popups.CharacterSheetPopup.DisplayAndOpenLvlUp(eirik);
-                PlayerHost.Execute("wait 1");
+                PlayerHost.Execute("wait 2");
 
                 for (int i = 1; i <= 5; i++)
                 {
