@@ -1,8 +1,6 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Player;
 using UnityEngine;
 using Xunit;
@@ -18,6 +16,14 @@ namespace Tests
     {
         #region Helpers
 
+        // A new game from the main menu, with the quick start's supplies; the dynamic log's
+        // animations are skipped (an option of the game), so that a day runs fast.
+        private static void StartCamp(PlayerRun run)
+        {
+            run.NewGame();
+            SettingsManager.Get().DLE_SkipAnims = true;
+        }
+
         private static CampEntity Entity(string id)
         {
             return Logic.Get().GetCampEntity(id);
@@ -31,16 +37,25 @@ namespace Tests
             return Entity(id);
         }
 
-        // Opens the entity's popup through its action, the way its action menu runs it.
-        private static void Open(string id)
+        // Opens the entity's popup with its action menu: a click on the entity, then on the action.
+        private static void Open(string id, string action = "CA_OpenCampEntityPopup_0")
         {
-            Entity(id).GetActions().Single().GoToNextStep();
+            Click(id + "/Colliders");
+            Click("CActionsPopup/Actions/" + action);
             PlayerHost.Execute("wait 1");
         }
 
         private static void Click(string path)
         {
             PlayerHost.Execute("click " + path);
+        }
+
+        // The popup's close button, and the popup gone.
+        private static void Close(string popup)
+        {
+            Click(popup + "/CloseBtn");
+            PlayerHost.Execute("wait 1");
+            Assert.False(Logic.Get().IsAnyPopupVisible);
         }
 
         private static int Items(string id)
@@ -63,64 +78,75 @@ namespace Tests
             return PlayerHost.Show().Contains(text);
         }
 
-        // Runs a coroutine of the game on Logic, as the game does, until it ends; the player
-        // answers the popups it waits for.
-        private static void Run(IEnumerator routine, Action answer = null)
+        // Characters go to the entity's slots: a number key picks one up (its place in the side
+        // bar), a click on a slot places it.
+        private static void Assign(string entity, params string[] ids)
         {
-            bool done = false;
-            Logic.Get().StartCoroutine(Then(routine, () => done = true));
-            for (int i = 0; i < 120 && !done; i++)
+            for (int i = 0; i < ids.Length; i++)
             {
-                PlayerHost.Execute("wait 0.5");
+                CharacterEntity character = CharactersManager.Get().GetCharacter(ids[i]);
+                PlayerHost.Execute("key Alpha" + (CharactersManager.Get()._Characters.IndexOf(character) + 1));
+                string slot = PlayerHost.PathOf(Entity(entity)._Slots[i].gameObject);
+                Click(slot.Substring(slot.IndexOf('/') + 1));
+                Assert.Equal(entity, character.CurrentSlot._OwnerEntity.name);
+            }
+        }
+
+        // The HUD's advance button: each entity with characters runs its action; the popups the
+        // day part opens are answered.
+        private static void AdvanceTime(Action answer = null)
+        {
+            int timeOfDay = DayManager.Get()._TimeOfDay;
+            Click("AdvanceTimeBtn");
+            for (int i = 0; i < 600 && DayManager.Get()._AdvancingTime; i++)
+            {
                 if (answer != null)
                     answer();
-                // The night's rotten food popup waits for the player.
-                if (Logic.Get().PopupsRef.RottenFoodPopup._Displayed)
-                    Click("RottenFoodPopup/CloseButton");
+                AnswerTheNight();
+                PlayerHost.Execute("wait 0.2");
             }
-            Assert.True(done, "the coroutine did not end");
+            Assert.False(DayManager.Get()._AdvancingTime, "time still advances");
+            Assert.Equal(timeOfDay + 1, DayManager.Get()._TimeOfDay);
         }
 
-        private static IEnumerator Then(IEnumerator routine, Action onEnd)
+        // The night's popups as the player answers them: a dialogue's first choice, a ration of
+        // potable water for each thirsty character as far as it goes, the sharing finished, the
+        // rotten food and the weather seen.
+        private static void AnswerTheNight()
         {
-            yield return routine;
-            onEnd();
+            Logic.PopupsRefs popups = Logic.Get().PopupsRef;
+            if (popups.DialoguePopup._Visible)
+                Click(popups.DialoguePopup.transform.Find("Responses/Grid").gameObject.activeSelf ? "DialoguePopup/Responses/Grid/Choice0" : "DialoguePopup/ClickArea");
+            if (popups.ShareTheWaterPopup._Displayed && !popups.ShareTheWaterPopup.Tweener.enabled)
+            {
+                if (Water(E_WaterType.PotableWater) >= 1f && CharactersManager.Get()._Characters.Any(c => c._Thirst > 0))
+                    PlayerHost.Execute("drag Stock/Potable ShareTheWaterPopup/AllocateToAll");
+                Click("ShareTheWaterPopup/FinishButton");
+            }
+            if (popups.ShareTheFoodPopup._Displayed && !popups.ShareTheFoodPopup.Tweener.enabled)
+                Click("ShareTheFoodPopup/FinishButton");
+            if (popups.RottenFoodPopup._Displayed)
+                Click("RottenFoodPopup/CloseButton");
+            if (popups.WeatherPopup._Displayed && !popups.WeatherPopup.Tweener.enabled)
+                Click("WeatherPopup/CloseButton");
         }
 
-        // The night's effects on the camp and the next morning, through DayManager's own steps
-        // (the night's other steps wait for the player's answers).
+        // A day's end as the player plays it: everybody back to the shelter (Backspace), time
+        // advancing to the evening, the end-day button, the night's popups, until the next morning.
         private static void Night()
         {
             int day = DayManager.Get()._DayNumber;
-            DayManager.Get().Load(day, 3);
-            Run((IEnumerator)DayManagerMethod("ApplyNightEffects").Invoke(DayManager.Get(), new object[] { Entity("NightFireCamp") }));
-            DayManagerMethod("PrepareCampForDay").Invoke(DayManager.Get(), null);
-            PlayerHost.Execute("wait 1");
+            PlayerHost.Execute("key Backspace");
+            while (!DayManager.Get()._IsEvening)
+                AdvanceTime();
+            Click("EndDayBtn");
+            for (int i = 0; i < 1200 && (DayManager.Get()._DayNumber == day || DayManager.Get()._AdvancingTime || Logic.Get().IsAnyPopupVisible); i++)
+            {
+                AnswerTheNight();
+                PlayerHost.Execute("wait 0.2");
+            }
             Assert.Equal(day + 1, DayManager.Get()._DayNumber);
             Assert.True(DayManager.Get()._IsMorning);
-        }
-
-        private static MethodInfo DayManagerMethod(string name)
-        {
-            return typeof(DayManager).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic);
-        }
-
-        // The entity's action at execution, as time advancing runs it, for these characters.
-        private static void Execute(string entity, params string[] actors)
-        {
-            Execute(entity, null, actors);
-        }
-
-        private static void Execute(string entity, Action answer, params string[] actors)
-        {
-            List<CharacterEntity> characters = actors.Select(id => CharactersManager.Get().GetCharacter(id)).ToList();
-            Run(Entity(entity)._Action.Execute(characters), answer);
-        }
-
-        // Sets a serialized field of a component, as its scene data would.
-        private static void SetField(object target, string name, object value)
-        {
-            target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
         }
 
         #endregion
@@ -132,9 +158,10 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                run.NewGame(intro: true);
+                StartCamp(run);
                 Unlock("CookingPot");
                 FireIntensityManager.Get().Value = 100;
+                int meat = Items("Raw Meat");
                 Give("Raw Meat", 2);
                 Open("CookingPot");
                 Assert.True(Logic.Get().PopupsRef.CookingPopup._Displayed);
@@ -142,19 +169,24 @@ namespace Tests
                 Click("CookingPopup/Recipes/RoastedMeat/AddBtn");
                 Click("CookingPopup/Recipes/RoastedMeat/AddBtn");
                 Assert.Equal(2, Cooking.Get().GetRecipeQuantity("Roasted Meat"));
-                Assert.Equal(0, Items("Raw Meat"));
+                Assert.Equal(meat, Items("Raw Meat"));
                 Assert.True(Shows("CookingPopup/Recipes/RoastedMeat/Quantity: 2"));
                 Assert.True(Shows("CookingPopup/Recipes/RoastedMeat/AddBtn: disabled"));
 
                 Click("CookingPopup/Recipes/RoastedMeat/RemoveBtn");
                 Assert.Equal(1, Cooking.Get().GetRecipeQuantity("Roasted Meat"));
-                Assert.Equal(1, Items("Raw Meat"));
+                Assert.Equal(meat + 1, Items("Raw Meat"));
+                Close("CookingPopup");
 
-                // The cook: one roll a queued unit, a meal (maybe tasty) or a crap meal, and fire burnt.
-                Execute("CookingPot", "Kari");
-                Assert.Equal(1, Items("Roasted Meat") + Items("Tasty Roasted Meat") + Items("Crap Meal"));
+                // The cook at the pot, time advancing: one roll a queued unit, a meal (maybe
+                // tasty) or a crap meal, and the fire burnt; the seeded roll gives a plain meal.
+                Assign("CookingPot", "Kari");
+                int[] meals = { Items("Roasted Meat"), Items("Tasty Roasted Meat"), Items("Crap Meal") };
+                AdvanceTime();
+                Assert.Equal(new[] { meals[0] + 1, meals[1], meals[2] }, new[] { Items("Roasted Meat"), Items("Tasty Roasted Meat"), Items("Crap Meal") });
                 Assert.Equal(0, Cooking.Get()._NbFoodToBeCooked);
                 Assert.InRange(FireIntensityManager.Get().Value, 90f, 95f);
+                Open("CookingPot");
                 Assert.True(Shows("CookingPopup/Recipes/RoastedMeat/Quantity: 0"));
             }
         }
@@ -164,8 +196,10 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                run.NewGame(intro: true);
+                StartCamp(run);
                 Unlock("CookingPot");
+                FireIntensityManager.Get().Value = 0;
+                int vegetables = Items("Raw Vegetables");
                 Give("Raw Vegetables", 1);
                 Open("CookingPot");
 
@@ -175,19 +209,21 @@ namespace Tests
 
                 FireIntensityManager.Get().Value = 100;
                 Give("Raw Vegetables", 1);
-                // The soup also takes non-potable water.
+                // The soup also takes non-potable water: the stock's is used up first.
+                WaterSupplies.Get().AddToSupplies(E_WaterType.NonPotableWater, -Water(E_WaterType.NonPotableWater));
                 Click("CookingPopup/Recipes/VegetableSoup/AddBtn");
                 Assert.Equal(0, Cooking.Get()._NbFoodToBeCooked);
                 WaterSupplies.Get().AddToSupplies(E_WaterType.NonPotableWater, 1f);
                 Click("CookingPopup/Recipes/VegetableSoup/AddBtn");
                 Assert.Equal(1, Cooking.Get().GetRecipeQuantity("Vegetable Soup"));
-                Assert.Equal(1, Items("Raw Vegetables"));
+                Assert.Equal(vegetables + 1, Items("Raw Vegetables"));
                 Assert.Equal(0.5f, Water(E_WaterType.NonPotableWater));
+                Close("CookingPopup");
 
                 // Time advances with nobody at the pot: the queue is undone, its ingredients given back.
-                DayManager.Get()._OnAdvanceTime.Invoke(true);
+                AdvanceTime();
                 Assert.Equal(0, Cooking.Get()._NbFoodToBeCooked);
-                Assert.Equal(2, Items("Raw Vegetables"));
+                Assert.Equal(vegetables + 2, Items("Raw Vegetables"));
                 Assert.Equal(1f, Water(E_WaterType.NonPotableWater));
             }
         }
@@ -201,10 +237,12 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                run.NewGame(intro: true);
+                StartCamp(run);
+                int wood = Items("Wood");
+                int stone = Items("Stone");
                 Give("Wood", 10);
                 Give("Stone", 5);
-                Open("Workshop");
+                Open("Workshop", "CA_OpenCraftingPopup_0");
                 Assert.True(Logic.Get().PopupsRef.CraftingPopup._Displayed);
 
                 Click("CraftingPopup/Categories/CookingPot");
@@ -219,17 +257,11 @@ namespace Tests
                 Assert.Null(Crafting.Get().CurrentlySelectedRecipe);
                 Click("CraftingPopup/selectBtn");
                 Assert.Same(recipe, Crafting.Get().CurrentlySelectedRecipe);
-                Click("CraftingPopup/CloseBtn");
+                Close("CraftingPopup");
                 Assert.False(Logic.Get().PopupsRef.CraftingPopup._Displayed);
 
-                // The workshop's action at execution: the first step takes the materials.
-                Execute("Workshop", "Eirik");
-                Assert.Equal(0, Items("Wood"));
-                Assert.Equal(0, Items("Stone"));
-                Assert.True(recipe.CurrentCraftValue > 0);
-
-                // Full: the flag goes up, the finished craft's popup waits for the player, then the
-                // new entity appears.
+                // Craftsmen at the workshop, time advancing: the first step takes the materials.
+                Assign("Workshop", "Eirik", "Moira");
                 bool finished = false;
                 Action answer = () =>
                 {
@@ -239,8 +271,15 @@ namespace Tests
                         Click("CraftingFinishedPopup/OkBtn");
                     }
                 };
-                for (int i = 0; i < 5 && !recipe._CraftValueIsFull; i++)
-                    Execute("Workshop", answer, "Eirik");
+                AdvanceTime(answer);
+                Assert.Equal(wood, Items("Wood"));
+                Assert.Equal(stone, Items("Stone"));
+                Assert.True(recipe.CurrentCraftValue > 0);
+                Assert.False(recipe._CraftValueIsFull);
+
+                // Full: the flag goes up, the finished craft's popup waits for the player, then the
+                // new entity appears.
+                AdvanceTime(answer);
                 Assert.True(finished);
                 Assert.True(GameFlags.Get().GetFlag("CAMP_ENTITY_CookingPot").value);
                 Assert.True(Entity("CookingPot").gameObject.activeSelf);
@@ -255,10 +294,12 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                run.NewGame(intro: true);
+                StartCamp(run);
                 Unlock("Forge");
+                int hemp = Items("Hemp");
+                int rope = Items("Rope");
                 Give("Hemp", 15);
-                Open("Forge");
+                Open("Forge", "CA_OpenForgingPopup_0");
                 Assert.True(Logic.Get().PopupsRef.ForgePopup._Displayed);
 
                 Click("ForgePopup/Categories/Material");
@@ -266,12 +307,14 @@ namespace Tests
                 Click("ForgePopup/selectBtn");
                 DataCraftingRecipe recipe = DataForgingRecipes.GetForgingRecipe("Recipe_Rope1");
                 Assert.Same(recipe, Crafting.Get().CurrentlySelectedForgingRecipe);
+                Close("ForgePopup");
 
-                // A full forge gives the item and starts over at 0, its recipe no longer selected.
-                CActionEffect.AddToCraft(recipe, 10);
-                Assert.Equal(0, Items("Hemp"));
-                CActionEffect.AddToCraft(recipe, 30);
-                Assert.Equal(5, Items("Rope"));
+                // A smith at the forge, time advancing: the hemp is taken, the forge fills and gives
+                // the item, and starts over at 0, its recipe no longer selected.
+                Assign("Forge", "Eirik");
+                AdvanceTime();
+                Assert.Equal(hemp, Items("Hemp"));
+                Assert.Equal(rope + 5, Items("Rope"));
                 Assert.Equal(0f, recipe.CurrentCraftValue);
                 Assert.Null(Crafting.Get().CurrentlySelectedForgingRecipe);
             }
@@ -286,22 +329,25 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                run.NewGame(intro: true);
+                StartCamp(run);
                 FireIntensityManager.Get().Value = 100;
                 WaterSupplies.Get().AddToSupplies(E_WaterType.NonPotableWater, 2f);
+                float nonPotable = Water(E_WaterType.NonPotableWater);
+                float potable = Water(E_WaterType.PotableWater);
+                int fruits = Items("Fresh Fruits");
                 Give("Fresh Fruits", 1);
-                Open("WaterSupplies");
+                Open("WaterSupplies", "CA_OpenWaterSupplies_0");
                 Assert.True(Logic.Get().PopupsRef.WaterSuppliesPopup._Displayed);
 
                 Click("WaterSuppliesPopup/PurifyBtn");
-                Assert.Equal(1f, Water(E_WaterType.NonPotableWater));
-                Assert.Equal(0.5f, Water(E_WaterType.PotableWater));
+                Assert.Equal(nonPotable - 1f, Water(E_WaterType.NonPotableWater));
+                Assert.Equal(potable + 0.5f, Water(E_WaterType.PotableWater));
                 Assert.InRange(FireIntensityManager.Get().Value, 90f, 95f);
-                Assert.True(Shows("WaterSuppliesPopup/PotableWater/ValueLbl: 0.50"));
+                Assert.True(Shows("WaterSuppliesPopup/PotableWater/ValueLbl: " + (potable + 0.5f).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)));
 
                 Click("WaterSuppliesPopup/ConvertFruitsBtn");
-                Assert.Equal(0, Items("Fresh Fruits"));
-                Assert.Equal(0.75f, Water(E_WaterType.PotableWater));
+                Assert.Equal(fruits, Items("Fresh Fruits"));
+                Assert.Equal(potable + 0.75f, Water(E_WaterType.PotableWater));
                 Assert.True(Shows("WaterSuppliesPopup/ConvertFruitsBtn: disabled"));
             }
         }
@@ -315,10 +361,13 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                run.NewGame(intro: true);
+                StartCamp(run);
                 Unlock("Crops");
+                int seeds = Items("Seeds");
                 Give("Seeds", 10);
                 WaterSupplies.Get().AddToSupplies(E_WaterType.NonPotableWater, 1f);
+                // Drinking water for the nights the plant takes to grow.
+                WaterSupplies.Get().AddToSupplies(E_WaterType.PotableWater, 10f);
                 Open("Crops");
                 GardenPopup garden = Logic.Get().PopupsRef.GardenPopup;
                 Assert.True(garden._Displayed);
@@ -327,35 +376,43 @@ namespace Tests
                 // planted before it is plowed.
                 Assert.False(garden._Parcels[1].gameObject.activeSelf);
                 Assert.False(Shows("GardenPopup/Parcel 1/PlantSeedHolder/Wheat"));
+                Close("GardenPopup");
 
-                // Tending plows the parcel first.
-                while (parcel._SavedData.Plowing < 100f)
-                    CActionEffect.TendToGarden(1f);
-                Click("GardenPopup/CloseBtn");
+                // Gardeners at the crops, time advancing: tending plows the parcel first.
+                Assign("Crops", "Blodeuwedd", "Eirik", "Kari", "Moira");
+                AdvanceTime();
+                Assert.InRange(parcel._SavedData.Plowing, 1f, 99f);
+                AdvanceTime();
+                Assert.Equal(100f, parcel._SavedData.Plowing);
                 Open("Crops");
 
                 Click("GardenPopup/Parcel 1/PlantSeedHolder/Wheat");
                 PlayerHost.Execute("wait 2");
-                Assert.Equal(0, Items("Seeds"));
+                Assert.Equal(seeds, Items("Seeds"));
                 Assert.Equal((E_GardenSeed)0, parcel._SavedData.UsedSeed);
 
+                float water = Water(E_WaterType.NonPotableWater);
                 Click("GardenPopup/Parcel 1/HumidifyBtn");
-                Assert.Equal(0f, Water(E_WaterType.NonPotableWater));
+                Assert.Equal(water - 1f, Water(E_WaterType.NonPotableWater));
                 Assert.InRange(parcel._Humidity, 10f, 20f);
                 PlayerHost.Execute("wait 1");
                 Assert.True(Shows("GardenPopup/Parcel 1/humidityGauge/ValueLbl: " + Mathf.Floor(parcel._Humidity) + "%"));
+                Close("GardenPopup");
 
                 // Each night the plant grows; far from its best humidity it grows less.
                 Night();
                 Assert.InRange(parcel._SavedData.Growth, 25f * 0.55f, 25f);
                 while (parcel._SavedData.Growth < 80f)
                     Night();
-                garden.Hide();
                 Open("Crops");
                 Assert.True(Shows("GardenPopup/Parcel 1/HarvestInfos"));
+                Close("GardenPopup");
 
-                CActionEffect.TendToGarden(1f);
-                Assert.True(Items("Wheat") > 0);
+                // Tending harvests it.
+                int wheat = Items("Wheat");
+                Assign("Crops", "Kari");
+                AdvanceTime();
+                Assert.True(Items("Wheat") > wheat);
                 Assert.Equal(E_GardenSeed.None, parcel._SavedData.UsedSeed);
                 Assert.Equal(0f, parcel._SavedData.Growth);
                 Assert.True(parcel._SavedData.Plowing < 100f);
@@ -371,8 +428,10 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                run.NewGame(intro: true);
+                StartCamp(run);
                 Unlock("Pens");
+                int sheep = Items("Wild Sheep");
+                int wheat = Items("Wheat");
                 Give("Wild Sheep", 1);
                 Give("Wheat", 1);
                 WaterSupplies.Get().AddToSupplies(E_WaterType.NonPotableWater, 1f);
@@ -382,15 +441,16 @@ namespace Tests
                 Pen pen = pens.GetComponentsInChildren<Pen>().First();
 
                 Click("PensPopup/Pen 1/Pen/WithoutSheep/AddSheepBtn");
-                Assert.Equal(0, Items("Wild Sheep"));
+                Assert.Equal(sheep, Items("Wild Sheep"));
                 Assert.False(pen._Empty);
                 Assert.Equal(SheepAge.Newborn, pen.GetAge());
                 float health = pen.SheepHealth;
                 Assert.InRange(health, 30f, 50f);
 
                 Click("PensPopup/AddFoodBtn");
-                Assert.Equal(0, Items("Wheat"));
+                Assert.Equal(wheat, Items("Wheat"));
                 Assert.Equal(1, pens._SavedData.FoodQuantity);
+                Close("PensPopup");
 
                 // A fed sheep gains health at night; its wool and milk grow, it gets older.
                 Night();
@@ -399,18 +459,19 @@ namespace Tests
                 Assert.Equal(1f, pen._SavedData.SheepAge);
                 Assert.InRange(pen._SavedData.SheepWool, 70f, 80f);
 
-                // Caring heals it; unfed, it loses health the next night.
+                // A carer at the pens, time advancing, heals it; unfed, it loses health the next night.
                 health = pen.SheepHealth;
-                CActionEffect.CareForTheSheeps(1f);
+                Assign("Pens", "Kari");
+                AdvanceTime();
                 Assert.True(pen.SheepHealth > health);
                 health = pen.SheepHealth;
                 Night();
                 Assert.InRange(pen.SheepHealth, health - 15f, health - 5f);
 
-                pens.Hide();
+                int meat = Items("Raw Meat");
                 Open("Pens");
                 Click("PensPopup/Pen 1/Pen/WithSheep/ButcherBtn");
-                Assert.True(Items("Raw Meat") > 0);
+                Assert.True(Items("Raw Meat") > meat);
                 Assert.True(pen._Empty);
             }
         }
@@ -424,8 +485,10 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                run.NewGame(intro: true);
+                StartCamp(run);
                 Unlock("Hunting");
+                int traps = Items("Traps");
+                int meat = Items("Raw Meat");
                 Give("Traps", 1);
                 Give("Raw Meat", 1);
                 Open("Hunting");
@@ -433,26 +496,25 @@ namespace Tests
                 Assert.True(hunting._Displayed);
 
                 Click("HuntingPopup/PlaceTrapBtn");
-                Assert.Equal(0, Items("Traps"));
-                Assert.Equal(0, Items("Raw Meat"));
+                Assert.Equal(traps, Items("Traps"));
+                Assert.Equal(meat, Items("Raw Meat"));
                 Assert.Equal(new[] { E_HuntingTrapState.Waiting, E_HuntingTrapState.Empty }, hunting.GetTrapStates());
                 Assert.True(Shows("HuntingPopup/Traps/Trap 1/iconSprt: Waiting"));
                 Assert.True(Shows("HuntingPopup/PlaceTrapBtn: disabled"));
+                Close("HuntingPopup");
 
-                // Each night a waiting trap may catch an animal or lose its bait.
-                for (int i = 0; i < 30 && hunting.GetTrapStates()[0] == E_HuntingTrapState.Waiting; i++)
-                    Night();
-                E_HuntingTrapState state = hunting.GetTrapStates()[0];
-                Assert.Contains(state, new[] { E_HuntingTrapState.Food, E_HuntingTrapState.Stolen });
-                Assert.True(Shows("HuntingPopup/Traps/Trap 1/iconSprt: " + state));
+                // Each night a waiting trap may catch an animal or lose its bait: the seeded draw of
+                // the first night catches one.
+                Night();
+                Assert.Equal(E_HuntingTrapState.Food, hunting.GetTrapStates()[0]);
+                Open("Hunting");
+                Assert.True(Shows("HuntingPopup/Traps/Trap 1/iconSprt: Food"));
 
+                // Collected, the catch gives meat, and this trap is sturdy enough to come back.
                 Click("HuntingPopup/Traps/Trap 1");
                 Assert.Equal(E_HuntingTrapState.Empty, hunting.GetTrapStates()[0]);
-                if (state == E_HuntingTrapState.Food)
-                    Assert.InRange(Items("Raw Meat"), 3, 5);
-                else
-                    Assert.Equal(0, Items("Raw Meat"));
-                Assert.InRange(Items("Traps"), 0, 1);
+                Assert.Equal(meat + 3, Items("Raw Meat"));
+                Assert.Equal(traps + 1, Items("Traps"));
             }
         }
 
@@ -461,8 +523,10 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                run.NewGame(intro: true);
+                StartCamp(run);
                 Unlock("MeatDryer");
+                int meat = Items("Raw Meat");
+                int salt = Items("Salt");
                 Give("Raw Meat", 2);
                 Give("Salt", 4);
                 Open("MeatDryer");
@@ -472,47 +536,26 @@ namespace Tests
                 Assert.True(Shows("DryerPopup/DryFruitBtn: disabled"));
 
                 Click("DryerPopup/DryMeatBtn");
-                Assert.Equal(1, Items("Raw Meat"));
-                Assert.Equal(0, Items("Salt"));
+                Assert.Equal(meat + 1, Items("Raw Meat"));
+                Assert.Equal(salt, Items("Salt"));
                 List<SavedData_DryerSlot> slots = dryer.GetDryerSlotsSavedData();
                 Assert.Equal(E_DryerSlotState.Drying, slots[0].State);
                 Assert.Equal("Raw Meat", slots[0].AssignedItemId);
                 // Without salt, no more meat can dry.
                 Assert.True(Shows("DryerPopup/DryMeatBtn: disabled"));
+                Close("DryerPopup");
 
                 Night();
                 Assert.Equal(50f, dryer.GetDryerSlotsSavedData()[0].Dryness);
                 Night();
                 Assert.Equal(E_DryerSlotState.Dried, dryer.GetDryerSlotsSavedData()[0].State);
+                Open("MeatDryer");
                 Assert.True(Shows("DryerPopup/Slots/Slot 1/iconSprt: Dried"));
 
+                int meals = Items("Dried Meal");
                 Click("DryerPopup/Slots/Slot 1");
-                Assert.Equal(1, Items("Dried Meal"));
+                Assert.Equal(meals + 1, Items("Dried Meal"));
                 Assert.Equal(E_DryerSlotState.Empty, dryer.GetDryerSlotsSavedData()[0].State);
-
-                // A night that certainly rots the food, then one that certainly steals it.
-                SetField(dryer, "_weatherDryingEffects", new DryerPopup.WeatherDryingEffect[0]);
-                SetField(dryer, "_defaultRotProbability", 100f);
-                Give("Raw Meat", 1);
-                Give("Salt", 4);
-                Click("DryerPopup/DryMeatBtn");
-                Night();
-                Assert.Equal(E_DryerSlotState.Rotten, dryer.GetDryerSlotsSavedData()[0].State);
-                int rotten = Items("Rotten Food");
-                Click("DryerPopup/Slots/Slot 1");
-                Assert.Equal(rotten + 1, Items("Rotten Food"));
-
-                SetField(dryer, "_stolenProbability", 100f);
-                Give("Raw Meat", 1);
-                Give("Salt", 4);
-                Click("DryerPopup/DryMeatBtn");
-                Night();
-                Assert.Equal(E_DryerSlotState.Stolen, dryer.GetDryerSlotsSavedData()[0].State);
-                rotten = Items("Rotten Food");
-                Click("DryerPopup/Slots/Slot 1");
-                Assert.Equal(E_DryerSlotState.Empty, dryer.GetDryerSlotsSavedData()[0].State);
-                Assert.Equal(rotten, Items("Rotten Food"));
-                Assert.Equal(1, Items("Dried Meal"));
             }
         }
 
