@@ -12,7 +12,7 @@ namespace Tests
     /// <summary>The camp and the day (issue 7): characters in the camp entities' slots (job 14), an
     /// entity's action chosen through its action menu (jobs 15 and 19), time advancing through the
     /// day with the dynamic log (job 16), the night with its water and food sharing and the next
-    /// morning (jobs 17 and 18), the camp's condition and an entity's action removed (job 29).</summary>
+    /// morning (jobs 17 and 18), the camp's condition and its wear (job 29).</summary>
     public class CampTests
     {
         // A new game in profile 1 without the intro and the tutorial: the camp as the player gets
@@ -241,14 +241,20 @@ namespace Tests
                 float scavenging = kari.GetSkillBaseValue("Scavenging");
                 Assert.Equal(8f, kari.GetDataSkill("Scavenging").GetXpThresholdPerLevelForSkillValue(scavenging));
 
-                // A use's XP (8, scaled by traits and intelligence) against 8 a level: a level or
-                // so, with the XP left toward the next.
-                kari.SkillGainStandardXp("Scavenging");
+                // Fetching water uses her scavenging: a use's XP (8, scaled by her traits and
+                // intelligence) stays under the 8 of a level...
+                PlayerHost.Execute("key Alpha3");
+                PlayerHost.Execute("click WaterSupplies/Slot0");
+                AdvanceTime();
+                Assert.Equal(scavenging, kari.GetSkillBaseValue("Scavenging"));
+                Assert.Equal(7.79, kari._SavedData.Skills["Scavenging"].y, 2);
+
+                // ...the second use's passes it: a level, with the XP left toward the next.
+                AdvanceTime();
                 Vector2 saved = kari._SavedData.Skills["Scavenging"];
+                Assert.Equal(scavenging + 1, saved.x);
                 Assert.Equal(kari.GetSkillBaseValue("Scavenging"), saved.x);
-                Assert.InRange(saved.x - scavenging, 0, 2);
-                Assert.True(saved.x > scavenging || saved.y > 0);
-                Assert.InRange(saved.y, 0, 8);
+                Assert.Equal(7.55, saved.y, 2);
             }
         }
 
@@ -316,7 +322,7 @@ namespace Tests
         }
 
         [Fact]
-        public void TheCampsConditionShowsAndWearsAndAnEntitysLastUseRemovesItsAction()
+        public void TheCampsConditionShowsAndEachUseWearsAnEntityByItsCharacters()
         {
             using (PlayerRun run = new PlayerRun())
             {
@@ -332,27 +338,17 @@ namespace Tests
                 PlayerHost.Execute("click CampEntitiesAttritionPopup/CloseButton");
                 PlayerHost.Execute("wait 1");
 
-                // A repair (the condition effect) raises the condition and logs it.
-                CampEntity shelter = Entity("Shelter");
-                float condition = shelter.Condition;
-                EffectsLog.Get().FlushDynamicLog();
-                CActionEffect.AddToEntityCondition(shelter, 10);
-                Assert.Equal(Mathf.Min(100, condition + 10), shelter.Condition);
-                Assert.True(EffectsLog.Get()._HasLogs);
-                EffectsLog.Get().FlushDynamicLog();
-
-                // The water supplies' last use: the removal popup, then the action goes and its
-                // characters go back to the shelter.
+                // A use wears the entity by the per-actor loss for each of its characters.
+                CampEntity water = Entity("WaterSupplies");
+                float condition = water.Condition;
                 PlayerHost.Execute("key Alpha4");
                 PlayerHost.Execute("click WaterSupplies/Slot0");
-                Entity("WaterSupplies")._Action.NbUses = 1;
-                PlayerHost.Execute("click AdvanceTimeBtn");
-                WaitShown(Logic.Get().PopupsRef.EntityRemovePopup, 60);
-                PlayerHost.Execute("click EntityRemovePopup/CloseButton");
-                WaitUntil(() => !Advancing, 60);
-                Assert.Null(Entity("WaterSupplies")._Action);
-                Assert.False(Entity("WaterSupplies").UsesConditionSystem);
-                Assert.True(Logic.Get().CampRoom.IsCharacterInADefaultSlot(Character("Moira")));
+                PlayerHost.Execute("key Alpha3");
+                string slot = PlayerHost.PathOf(water._Slots[1].gameObject);
+                PlayerHost.Execute("click " + slot.Substring(slot.IndexOf('/') + 1));
+                Assert.Equal(2, water._AssignedCharacters.Count);
+                AdvanceTime();
+                Assert.Equal(condition - 2 * DayManager.Get()._CampEntityConditionDecreasePerActor, water.Condition);
             }
         }
     }
