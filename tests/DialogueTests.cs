@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Player;
 using UnityEngine;
 using Xunit;
@@ -168,7 +167,7 @@ namespace Tests
                 PlayerHost.Execute("click CA_StartDialogue_0");
                 ActionActorsChoicePopup actorChoice = Logic.Get().PopupsRef.ActionActorsChoicePopup;
                 Click(actorChoice.GetComponentsInChildren<UIButton>().First(b => b.name == "Kari"));
-                Click((UIButton)typeof(ActionActorsChoicePopup).GetField("_validateButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(actorChoice));
+                PlayerHost.Execute("click ActionActorsChoicePopup/ValidateBtn");
 
                 // The chosen character speaks the entity's line and takes its skill check.
                 List<string> lines = ReadOn();
@@ -193,7 +192,14 @@ namespace Tests
                 MakeSure(eirik, "Constitution");
                 FireIntensityManager.Get().Value = 20;
 
-                DayManager.Get().StartCoroutine(DayManager.Get().EndDay());
+                // The day goes by to the evening; the end-day button starts the night.
+                for (int i = 0; i < 2; i++)
+                {
+                    PlayerHost.Execute("click AdvanceTimeBtn");
+                    WaitFor(() => !DayManager.Get()._AdvancingTime, 60);
+                }
+                Assert.True(DayManager.Get()._IsEvening);
+                PlayerHost.Execute("click EndDayBtn");
                 WaitFor(() => Popup._Visible, 10);
 
                 List<string> lines = ReadOn();
@@ -242,15 +248,14 @@ namespace Tests
                 run.NewGame();
 
                 // "Then rest well." plays SkillCheck(persuasion): its result, in Variable["TestBool"],
-                // is what the conditions of the next lines read.
+                // is what the conditions of the next lines read. The seeded draw passes the check.
                 Popup.StartDialogue(FirstNightDialogue);
                 List<string> lines = PlayThrough(1);
 
                 Assert.Contains("Then rest well.", lines);
-                bool success = run.Logged("Checking skill: persuasion, need at least 50%, success=True");
-                Assert.True(success || run.Logged("Checking skill: persuasion, need at least 50%, success=False"));
-                Assert.Equal(success, lines.Contains("Nobody argues."));
-                Assert.Equal(!success, lines.Contains("Not everyone agrees."));
+                Assert.True(run.Logged("Checking skill: persuasion, need at least 50%, success=True"));
+                Assert.Contains("Nobody argues.", lines);
+                Assert.DoesNotContain("Not everyone agrees.", lines);
                 Assert.True(run.Logged("SkillCheckDisplay finished"));
             }
         }
