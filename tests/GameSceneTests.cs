@@ -10,8 +10,14 @@ namespace Tests
 {
     /// <summary>The Game scene: a game's start (job 13), the tutorial (job 42) and moving around the
     /// camp with the HUD (job 35).</summary>
-    public class GameSceneTests
+    public class GameSceneTests : IDisposable
     {
+        // Debug mode (the pause key) is static: off again after each test.
+        public void Dispose()
+        {
+            TPDebug.EnableAllInputs(false);
+        }
+
         private static readonly string[] StartingCharacters = { "Blodeuwedd", "Eirik", "Kari", "Moira" };
 
         // Plays the Game scene as the editor does, with the given PlayerPrefs ("Key=1").
@@ -196,7 +202,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                StartInCamp(run);
+                run.NewGame();
                 CharactersSideBar sideBar = Logic.Get().CampHudMiscRef.CharactersSideBar;
                 bool shown = sideBar._Displayed;
 
@@ -206,11 +212,10 @@ namespace Tests
                 PlayerHost.Execute("key RightControl");
                 Assert.Equal(shown, sideBar._Displayed);
 
-                // Fast forward can change while a dialogue shows or time advances, not in the idle camp.
-                Engine.PressMouse(1);
-                PlayerHost.Execute("wait 0.5");
-                Assert.False(FastForwardManager.Get()._FastForward);
-                FastForwardManager.Get().AllowChange = true;
+                // Fast forward can change while time advances, not in the idle camp after.
+                PlayerHost.Execute("key Alpha1");
+                PlayerHost.Execute("click WaterSupplies/Slot0");
+                PlayerHost.Execute("click AdvanceTimeBtn");
                 Engine.PressMouse(1);
                 PlayerHost.Execute("wait 0.5");
                 Assert.True(FastForwardManager.Get()._FastForward);
@@ -218,6 +223,11 @@ namespace Tests
                 Assert.False(FastForwardManager.Get()._FastForward);
                 PlayerHost.Execute("click EnableFastForwardButton");
                 Assert.True(FastForwardManager.Get()._FastForward);
+                Assert.True(run.RunUntil(() => !DayManager.Get()._AdvancingTime, 60));
+                Assert.False(FastForwardManager.Get()._FastForward);
+                Engine.PressMouse(1);
+                PlayerHost.Execute("wait 0.5");
+                Assert.False(FastForwardManager.Get()._FastForward);
             }
         }
 
@@ -227,11 +237,15 @@ namespace Tests
             using (PlayerRun run = new PlayerRun())
             {
                 StartInCamp(run);
-                Logic.Get().PopupsRef.PausePopup_GC.Display();
+                // In debug mode, P opens the pause popup.
+                run.TypeDebugPassphrase();
+                int screen = Screen;
+                PlayerHost.Execute("key P");
                 PlayerHost.Execute("wait 1");
+                Assert.True(Logic.Get().PopupsRef.PausePopup_GC._Visible);
 
                 PlayerHost.Execute("key RightArrow");
-                Assert.Equal(0, Screen);
+                Assert.Equal(screen, Screen);
                 bool shown = Logic.Get().CampHudMiscRef.CharactersSideBar._Displayed;
                 PlayerHost.Execute("key LeftControl");
                 Assert.Equal(shown, Logic.Get().CampHudMiscRef.CharactersSideBar._Displayed);
@@ -241,7 +255,7 @@ namespace Tests
                 Assert.False(Logic.Get().PopupsRef.PausePopup_GC._Visible);
                 PlayerHost.Execute("key RightArrow");
                 PlayerHost.Execute("wait 2");
-                Assert.Equal(1, Screen);
+                Assert.Equal(screen + 1, Screen);
             }
         }
     }
