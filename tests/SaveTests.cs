@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Player;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -260,8 +259,8 @@ namespace Tests
                 Assert.Equal(new[] { "Blodeuwedd", "Eirik", "Moira" }, CharactersManager.Get()._Characters.Select(c => c.name));
                 Assert.Equal("Injury", CharactersManager.Get()._CharactersSavedData["Kari"].Statistics.DeathCause);
 
-                // The level data names no main character; the flag is set here as the editor would.
-                typeof(CharacterEntity).GetField("_mainCharacter", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Character("Eirik"), true);
+                // Eirik is the Story's main character (his prefab's flag).
+                Assert.True(Character("Eirik")._MainCharacter);
                 Logic.Get().CustomDebug.GameOverWhenMainCharacterDie = true;
                 new DataUIE_RemoveCharacter("Eirik", "Injury").Execute(null);
                 CloseDeathPopups(game, 10f);
