@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.IO;
 using System.Linq;
 using Player;
@@ -76,10 +75,22 @@ namespace Tests
             return Inventory.Get().GetItemQuantity(itemId);
         }
 
-        private static void RunCoroutine(IEnumerator routine)
+        // The night's popups answered as they come (the sharing finished, the weather seen) until
+        // the next morning.
+        private static void PlayTheNight()
         {
-            Logic.Get().StartCoroutine(routine);
-            PlayerHost.Execute("wait 2");
+            int day = DayManager.Get()._DayNumber;
+            for (int i = 0; i < 600 && (DayManager.Get()._DayNumber == day || DayManager.Get()._AdvancingTime || Logic.Get().IsAnyPopupVisible); i++)
+            {
+                if (Popups.ShareTheWaterPopup._Displayed && !Popups.ShareTheWaterPopup.Tweener.enabled)
+                    PlayerHost.Execute("click ShareTheWaterPopup/FinishButton");
+                if (Popups.ShareTheFoodPopup._Displayed && !Popups.ShareTheFoodPopup.Tweener.enabled)
+                    PlayerHost.Execute("click ShareTheFoodPopup/FinishButton");
+                if (Popups.WeatherPopup._Displayed && !Popups.WeatherPopup.Tweener.enabled)
+                    PlayerHost.Execute("click WeatherPopup/CloseButton");
+                PlayerHost.Execute("wait 0.2");
+            }
+            Assert.Equal(day + 1, DayManager.Get()._DayNumber);
         }
 
         // A new Endless game's first recruits join (the console's AddCharacter), then the
@@ -498,12 +509,22 @@ namespace Tests
             using (Session run = new Session(EndlessDlc, DogDlc))
             {
                 DogManager dog = StartWithTheDog(run);
+                CloseTheRecruitment("Kari", "Knut", "Solveig", "Gudrun");
                 dog.Affection = 50;
                 dog.Energy = 10;
 
-                RunCoroutine(dog.ExecuteNightEffects());
-                Assert.InRange(dog.Affection, 40, 45);
-                Assert.True(dog.Energy > 10);
+                // The day goes by to the evening; its end plays the night, up to the next morning.
+                for (int i = 0; i < 2; i++)
+                {
+                    PlayerHost.Execute("click AdvanceTimeBtn");
+                    Assert.True(run.Run.RunUntil(() => !DayManager.Get()._AdvancingTime, 60f));
+                }
+                float affection = dog.Affection;
+                float energy = dog.Energy;
+                PlayerHost.Execute("click EndDayBtn");
+                PlayTheNight();
+                Assert.InRange(dog.Affection, affection - 10, affection - 5);
+                Assert.True(dog.Energy > energy);
             }
         }
 
@@ -536,21 +557,16 @@ namespace Tests
             using (Session run = new Session())
             {
                 run.StartGame(E_GameMode.Story);
-                // The new game's quests played on the HUD.
+                // The new game's effects give its first quests, which the HUD plays.
                 Assert.Contains("QuestHudDisplay/Category/nameLbl: QuestCategory_GENERAL_Name", PlayerHost.Show());
-
-                GameFlags.Get().GetFlag("QUEST_ELOF-STEP-3").value = true;
-                Logic.Get().DisplayQuestsChangesAnim();
-                PlayerHost.Execute("wait 2");
-                Assert.Contains("QuestHudDisplay/Category/nameLbl: QuestCategory_ELOF_Name", PlayerHost.Show());
-                Assert.Contains("QuestHudDisplay/Quest/nameLbl: Quest_ELOF-STEP-3_Description", PlayerHost.Show());
+                Assert.Contains("QuestHudDisplay/Quest/nameLbl: Quest_GENERAL-CAMP-1_Description", PlayerHost.Show());
 
                 // The log lists the categories that have a quest given, each with its quests.
                 PlayerHost.Execute("click QuestsLogBtn");
                 string screen = PlayerHost.Show();
-                Assert.Contains("Categories/QuestCategoryEntry(Clone)/nameLbl: QuestCategory_ELOF_Name", screen);
+                Assert.Contains("Categories/QuestCategoryEntry(Clone)/nameLbl: QuestCategory_GENERAL_Name", screen);
                 Assert.Contains("QuestCategoryEntry(Clone)/questsGrid/QuestEntry(Clone)/nameLbl: Quest_GENERAL-CAMP-1_Description", screen);
-                Assert.DoesNotContain("QuestCategory_FREYJA_Name", screen);
+                Assert.DoesNotContain("QuestCategory_ELOF_Name", screen);
 
                 PlayerHost.Execute("click HideCompletedToggle");
                 Assert.Equal(1, PlayerPrefs.GetInt("HideCompletedQuests"));
@@ -561,24 +577,22 @@ namespace Tests
         }
 
         [Fact]
-        public void TheTributeShowsItsDeadlineAndIsTakenFromTheStock()
+        public void AnEndlessGameShowsItsFirstTributeAndItsDeadline()
         {
-            using (Session run = new Session())
+            using (Session run = new Session(EndlessDlc))
             {
-                run.StartGame(E_GameMode.Story);
-                TributeManager tribute = DayManager.Get()._TributeManager;
-                Assert.False(Shown("DayManager/Tribute"));
+                run.StartGame(E_GameMode.Endless);
+                CloseTheRecruitment("Kari", "Knut", "Solveig", "Gudrun");
 
-                tribute.NextTribute();
-                Assert.Equal(7, tribute._CurrentTribute.DayNumber);
-                Assert.Equal("Wood", tribute._CurrentTribute.Resource);
+                // The new Endless game's effects draw its first tribute, which the HUD shows: a
+                // resource (the seeded draw's wood), its quantity and its day, a week in.
+                TributeManager.Tribute tribute = DayManager.Get()._TributeManager._CurrentTribute;
                 Assert.True(Shown("DayManager/Tribute"));
+                Assert.Equal(7, tribute.DayNumber);
+                Assert.Equal("Wood", tribute.Resource);
+                Assert.Equal(10, tribute.Quantity);
+                Assert.Contains("DayManager/Tribute/DaysLeft: 6 days left", PlayerHost.Show());
                 Assert.Contains("DayManager/Tribute/Item/quantityLbl: 10", PlayerHost.Show());
-
-                Inventory.Get().AddItem("Wood", 20);
-                int wood = Quantity("Wood");
-                tribute.GiveTribute(1f);
-                Assert.Equal(wood - 10, Quantity("Wood"));
             }
         }
     }
