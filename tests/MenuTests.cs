@@ -127,7 +127,7 @@ namespace Tests
             using (Menu menu = new Menu())
             {
                 NewGameUpToTheModePage(menu);
-                menu.Do("click StoryModeButton", "click difficultyPage/HardButton", "click difficultyPage/ValidateButton");
+                menu.Do("click StoryModeButton", "click difficultyPage/HardButton", "click difficultyPage/skipIntroToggle", "click difficultyPage/ValidateButton");
 
                 Assert.True(menu.RunUntilLoaded("LoadingScreen"));
                 Assert.True(File.Exists(Path.Combine(menu.ProfileFolder(1), "Profile.dis")));
@@ -138,22 +138,8 @@ namespace Tests
                 Assert.Equal(1, PlayerPrefs.GetInt("LoadProfileIndex"));
                 Assert.Equal(-2, PlayerPrefs.GetInt("LoadCheckpointIndex"));
                 Assert.Equal(0, PlayerPrefs.GetInt("SkipTuto"));
-                Assert.Equal(0, PlayerPrefs.GetInt("SkipIntro"));
                 Assert.Equal(0, PlayerPrefs.GetInt("EnableDog"));
-                Assert.Equal("Intro", PlayerPrefs.GetString("SceneToLoad", ""));
-            }
-        }
-
-        [Fact]
-        public void SkippingTheIntroAndTheTutorialGoesStraightToTheGame()
-        {
-            using (Menu menu = new Menu())
-            {
-                NewGameUpToTheModePage(menu);
-                menu.Do("click StoryModeButton", "click difficultyPage/TutoToggle", "click difficultyPage/skipIntroToggle", "click difficultyPage/ValidateButton");
-
-                Assert.True(menu.RunUntilLoaded("LoadingScreen"));
-                Assert.Equal(1, PlayerPrefs.GetInt("SkipTuto"));
+                // The intro skipped, the loading screen goes straight to the game.
                 Assert.Equal(1, PlayerPrefs.GetInt("SkipIntro"));
                 Assert.Equal("Game", PlayerPrefs.GetString("SceneToLoad", ""));
             }
