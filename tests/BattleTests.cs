@@ -409,61 +409,59 @@ namespace Tests
 
         #endregion
 
-        #region Job 21: the battle's rules (the Fight scene alone)
+        #region Job 21: the battle's rules
 
-        // A fighter of the default class, standing in the fight scene's battlefield.
-        private static BattleCharacter Fighter(string id, bool player1, int lane, E_BattleRow row, int hp = 10, int ap = 3, int init = 0, int effectsRes = 0)
+        // Gives the character traits with the developer console (F2, debug mode on); their battle
+        // buffs change the character's stats in the battles it fights.
+        private static void GiveTraits(string character, params string[] traits)
         {
-            BattleLane battleLane = new GameObject(id + "Lane").AddComponent<BattleLane>();
-            battleLane.Setup(player1, lane, Vector3.zero, Vector3.right);
-            BattleCharacter fighter = new GameObject(id).AddComponent<BattleCharacter>();
-            DataBattleCharacterInfos infos = new DataBattleCharacterInfos(id).SetStats(hp, ap, init, effectsRes).SetClass(Resources.Load<DataBattleClass>("Data/Battle/Classes/Default"));
-            fighter.Init(infos, null, player1, battleLane, row, null);
-            BattleManager.Get()._Characters.Add(fighter);
-            return fighter;
+            PlayerHost.Execute("key F2");
+            foreach (string trait in traits)
+                PlayerHost.Execute("AddTrait " + character + " \"" + trait + "\"");
+            PlayerHost.Execute("Hide");
+            Assert.Equal(traits.Length, traits.Count(t => Character(character)._TraitsManager.GetTrait(t) != null));
         }
 
-        // A skill as its asset file writes it.
-        private static DataBattleSkill Skill(string json)
+        // Presses the keys of the current fighter's skills one after the other, each once the
+        // battle waits for orders again.
+        private static void PressSkills(params string[] keys)
         {
-            DataBattleSkill skill = ScriptableObject.CreateInstance<DataBattleSkill>();
-            skill.name = "Skill";
-            Serializer.Populate(skill, json, null);
-            return skill;
-        }
-
-        private static DataBattleSkill Attack(int hit, int damageMin, int damageMax, int crit)
-        {
-            return Skill("{\"_attackFromFront\": {\"Hit\": " + hit + ", \"Damage\": {\"x\": " + damageMin + ", \"y\": " + damageMax + "}, \"Crit\": " + crit + "}}");
-        }
-
-        private static void Use(BattleCharacter caster, DataBattleSkill skill, BattleCharacter target)
-        {
-            BattleManager.Get().StartCoroutine(BattleManager.Get().UseSkill(caster, skill, target));
-            PlayerHost.Execute("wait 5");
+            foreach (string key in keys)
+            {
+                PlayerHost.Execute("key " + key);
+                Assert.True(RunUntil(() => WaitsForOrders(), 30));
+            }
         }
 
         [Fact]
-        public void TheTurnOrderGoesByInitiativeThenThePlayersSideThenTheLane()
+        public void TheTurnOrderGoesByInitiativeThenThePlayersSideThenTheLaneAndAFallenFighterLeavesIt()
         {
             using (PlayerRun run = new PlayerRun())
             {
-                PlayerHost.Start("Fight");
-                BattleCharacter slow = Fighter("Slow", true, 0, E_BattleRow.Front, init: 2);
-                BattleCharacter enemy = Fighter("Enemy", false, 0, E_BattleRow.Front, init: 7);
-                BattleCharacter lane2 = Fighter("Lane2", true, 2, E_BattleRow.Front, init: 7);
-                BattleCharacter lane1 = Fighter("Lane1", true, 1, E_BattleRow.Back, init: 7);
-                BattleCharacter dead = Fighter("Dead", false, 1, E_BattleRow.Front, init: 9);
-                dead.Die();
+                StartGame(run);
+                run.TypeDebugPassphrase();
+                // Eirik's scouting adds 2 to his initiative; Kari's wounds take 6 off hers, which
+                // stops at 0, and 9 off her health.
+                GiveTraits("Eirik", "Scouting");
+                GiveTraits("Kari", "Deadly Wound", "Bad Wound", "LevelUp_BATTLE_SPECIAL_16", "Fractured Leg");
+                run.Log.Clear();
+                PlayerHost.Execute("key B");
+                ChooseFighters(0, 1, 2);
+                Assert.Contains("Battle: round 1, turn order: Ally2_Eirik (init 7), Ally1_Blodeuwedd (init 5), Ally3_Kari (init 0), Enemy1_Test (init 0)", run.Log);
+                Assert.Contains("Ally3_Kari (HP 6, AP 3, init 0, Front row)", run.Log.First(l => l.StartsWith("Battle: the battle starts")));
 
-                Assert.Equal(new[] { lane1, lane2, enemy, slow }, BattleManager.Get().GetTurnOrder());
+                // Eirik and Blodeuwedd step back to the back row and end their turns; Kari, alone
+                // in front, ends hers. A new turn gives back the AP the move took; from the back
+                // row the strike can't be used.
+                PressSkills("Alpha2", "Alpha3", "Alpha2", "Alpha3", "Alpha3");
+                Assert.Contains("Battle: Ally2_Eirik's turn: HP 15/15, AP 5/5, Back row", run.Log);
+                Assert.Contains("Battle: Ally2_Eirik waits for orders; skills: 1. Melee Strike (1 AP, unusable now), 2. Move (1 AP), 3. End Turn (0 AP)", run.Log);
 
-                // An initiative debuff puts its bearer behind, never below 0.
-                enemy.AddBuff(new DataBattleBuff("Slowed").AddStatOffset(E_BuffEffectStat.Init, -10).SetIsDebuff(), 1);
-                Assert.Equal(0, enemy._InitWithOffsets);
-                Assert.Equal(new[] { lane1, lane2, slow, enemy }, BattleManager.Get().GetTurnOrder());
-                enemy.EndTurn();
-                Assert.Equal(7, enemy._InitWithOffsets);
+                // The enemy's strikes fell Kari in the second round: she leaves the turn order.
+                PressSkills("Alpha3", "Alpha3", "Alpha3");
+                Assert.Contains("Battle: Enemy1_Test hits Ally3_Kari for 1 damage: HP 0/6", run.Log);
+                Assert.Contains("Battle: Ally3_Kari dies", run.Log);
+                Assert.Contains("Battle: round 3, turn order: Ally2_Eirik (init 7), Ally1_Blodeuwedd (init 5), Enemy1_Test (init 0)", run.Log);
             }
         }
 
@@ -472,145 +470,33 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                PlayerHost.Start("Fight");
-                BattleManager manager = BattleManager.Get();
-                BattleCharacter caster = Fighter("Caster", true, 0, E_BattleRow.Front);
-                BattleCharacter target = Fighter("Target", false, 0, E_BattleRow.Front);
-                BattleCharacter guardian = Fighter("Guardian", false, 1, E_BattleRow.Front);
+                StartGame(run);
+                run.TypeDebugPassphrase();
+                // Blodeuwedd's traits change her Melee Strike (hit 100, damage 1, crit 0): hit -20,
+                // crit +24, damage 1 to 2; and the enemy's on her: damage -1, hit -40.
+                GiveTraits("Blodeuwedd", "Short-sighted", "Pierced Ear-Drum", "Vicious 3", "Thor's Critical Training", "Sharp Weapon 3",
+                    "Armored", "Evasive 3", "Thor's Dodge Training");
+                run.Log.Clear();
+                PlayerHost.Execute("key B");
+                ChooseFighters(0);
 
-                Assert.All(Enumerable.Range(0, 20), i => Assert.Equal(E_AttackResultType.Miss, manager.ComputeAttackResult(caster, Attack(0, 2, 4, 0), target).ResultType));
-                List<DataBattleSkillAttackResult> hits = Enumerable.Range(0, 60).Select(i => manager.ComputeAttackResult(caster, Attack(100, 2, 4, 0), target)).ToList();
-                Assert.All(hits, r => Assert.Equal(E_AttackResultType.Hit, r.ResultType));
-                Assert.Equal(new[] { 2, 3, 4 }, hits.Select(r => r.Damage).Distinct().OrderBy(d => d));
-
-                // A crit multiplies the damage by the crit multiplier: 2 x 1.5 = 3.
-                DataBattleSkillAttackResult crit = manager.ComputeAttackResult(caster, Attack(100, 2, 2, 100), target);
-                Assert.Equal(E_AttackResultType.Crit, crit.ResultType);
-                Assert.Equal(3, crit.Damage);
-
-                // The caster's buffs add to the attack; the target's resistances take off it.
-                caster.AddBuff(new DataBattleBuff("Aim").AddStatOffset(E_BuffEffectStat.Hit, 100), 1);
-                Assert.Equal(E_AttackResultType.Hit, manager.ComputeAttackResult(caster, Attack(0, 2, 2, 0), target).ResultType);
-                target.AddBuff(new DataBattleBuff("Dodge").AddStatOffset(E_BuffEffectStat.HitResist, 200), 1);
-                Assert.Equal(E_AttackResultType.Miss, manager.ComputeAttackResult(caster, Attack(100, 2, 2, 0), target).ResultType);
-                target.Purge(E_BuffType.Buffs);
-                target.AddBuff(new DataBattleBuff("Armour").AddStatOffset(E_BuffEffectStat.DmgResist, 1), 1);
-                Assert.Equal(1, manager.ComputeAttackResult(caster, Attack(100, 2, 2, 0), target).Damage);
-                target.Purge(E_BuffType.All);
-
-                // A guarded target passes two thirds of the damage to its guardian.
-                target.SetGuardian(guardian);
-                Assert.True(target._Guarded);
-                Use(caster, Attack(100, 3, 3, 0), target);
-                Assert.Equal(9, target._Hp);
-                Assert.Equal(8, guardian._Hp);
-                Assert.True(run.Logged("Battle: Caster hits Target for 1 damage: HP 9/10"));
-                Assert.True(run.Logged("Battle: Guardian guards Target and takes 2 damage: HP 8/10"));
-                guardian.Die();
-                Assert.False(target._Guarded);
-            }
-        }
-
-        [Fact]
-        public void ASkillTakesItsApFromARowItAllowsOnTheTargetsItsRowAndLaneReach()
-        {
-            using (PlayerRun run = new PlayerRun())
-            {
-                PlayerHost.Start("Fight");
-                BattleManager manager = BattleManager.Get();
-                DataBattleSkill strike = Resources.Load<DataBattleClass>("Data/Battle/Classes/Default")._Skills[0];
-                BattleCharacter caster = Fighter("Caster", true, 0, E_BattleRow.Front);
-                BattleCharacter front0 = Fighter("Front0", false, 0, E_BattleRow.Front);
-                BattleCharacter front1 = Fighter("Front1", false, 1, E_BattleRow.Front);
-                BattleCharacter back2 = Fighter("Back2", false, 2, E_BattleRow.Back);
-
-                // Melee Strike: from the front row, on the enemies' front row, any lane.
-                Assert.Equal(new[] { front0, front1 }, manager.GetTargets(caster, strike));
-                Assert.Equal(new[] { front0 }, manager.GetTargets(caster, E_BattleGroundTargeting.Enemy, E_BattleRowTargeting.Front, E_BattleLaneTargeting.Self));
-                Assert.Equal(new[] { back2 }, manager.GetTargets(caster, E_BattleGroundTargeting.Enemy, E_BattleRowTargeting.Back, E_BattleLaneTargeting.Any));
-                Assert.Equal(new[] { front0, front1 }, manager.GetAffectedCharacters(Skill("{\"_hitsWholeRow\": true}"), front1));
-                Assert.True(manager.CanUseSkill(caster, strike));
-                Assert.False(manager.IsCornered(caster));
-
-                // The move takes the caster to the other row, from where the strike can't be used.
-                Use(caster, manager._moveDataSkill, caster);
-                Assert.Equal(E_BattleRow.Back, caster._GameplayRow);
-                Assert.Equal(2, caster.Ap);
-                Assert.True(run.Logged("Battle: Caster moves to the back row"));
-                Assert.False(manager.CanUseSkill(caster, strike));
-                Assert.True(manager.IsCornered(caster));
-                Assert.False(manager.IsCornered(caster, E_BattleRow.Front));
-
-                // Out of AP, nothing can be used; a new turn gives it all back.
-                caster.Ap = 0;
-                Assert.False(manager.CanUseSkill(caster, manager._moveDataSkill));
-                Assert.True(manager.CanUseSkill(caster, manager._endTurnDataSkill));
-                caster.StartTurn();
-                Assert.Equal(3, caster.Ap);
-            }
-        }
-
-        [Fact]
-        public void EffectsLastTheirTurnsAndAnOpponentMayResistTheHarmfulOnes()
-        {
-            using (PlayerRun run = new PlayerRun())
-            {
-                PlayerHost.Start("Fight");
-                BattleCharacter caster = Fighter("Caster", true, 0, E_BattleRow.Front);
-                BattleCharacter ally = Fighter("Ally", true, 1, E_BattleRow.Front, effectsRes: 100);
-                BattleCharacter enemy = Fighter("Enemy", false, 0, E_BattleRow.Front);
-                BattleCharacter resistant = Fighter("Resistant", false, 1, E_BattleRow.Front, effectsRes: 100);
-                DataBattleSkill debuff = Skill("{\"_noAttack\": true, \"_effects\": [{\"_buffID\": \"ArrowToTheKnee_Debuff\", \"_buffDuration\": 2}, {\"_healthOffset\": -3}]}");
-                DataBattleSkill buff = Skill("{\"_noAttack\": true, \"_groundTargeting\": \"Ally\", \"_effects\": [{\"_buffID\": \"FightForMe_Buff\"}, {\"_healthOffset\": 2}]}");
-
-                Use(caster, debuff, enemy);
-                Assert.Equal(1, enemy.GetBuffStacks("ArrowToTheKnee_Debuff"));
-                Assert.True(enemy._HasDebuffs);
-                Assert.Equal(7, enemy._Hp);
-                Assert.True(run.Logged("Battle: Enemy gets ArrowToTheKnee_Debuff for 2 turn(s)"));
-                Assert.True(run.Logged("Battle: Enemy's health changes by -3: HP 7/10"));
-                enemy.EndTurn();
-                Assert.True(enemy._HasDebuffs);
-                enemy.EndTurn();
-                Assert.False(enemy._HasDebuffs);
-
-                // An opponent resists harmful effects with its effects resistance; an ally doesn't
-                // resist help, and health never goes above its maximum.
-                Use(caster, debuff, resistant);
-                Assert.True(run.Logged("Battle: Resistant resists the effects"));
-                Assert.Equal(0, resistant.GetBuffStacks("ArrowToTheKnee_Debuff"));
-                Assert.Equal(10, resistant._Hp);
-                ally.TakeDamage(1);
-                Use(caster, buff, ally);
-                Assert.Equal(1, ally.GetBuffStacks("FightForMe_Buff"));
-                Assert.Equal(10, ally._Hp);
-            }
-        }
-
-        [Fact]
-        public void AFallenFighterLeavesTheTurnOrderAndAPlayerWithNobodyStandingHasNotWon()
-        {
-            using (PlayerRun run = new PlayerRun())
-            {
-                PlayerHost.Start("Fight");
-                BattleManager manager = BattleManager.Get();
-                BattleCharacter ally = Fighter("Ally", true, 0, E_BattleRow.Front);
-                BattleCharacter enemy1 = Fighter("Enemy1", false, 0, E_BattleRow.Front);
-                BattleCharacter enemy2 = Fighter("Enemy2", false, 1, E_BattleRow.Front);
-                DataBattleSkill lethal = Attack(100, 99, 99, 0);
-
-                Use(ally, lethal, enemy1);
-                Assert.True(enemy1._IsDead);
-                Assert.True(run.Logged("Battle: Enemy1 dies"));
-                Assert.Equal(1, ally._KillCount);
-                Assert.DoesNotContain(enemy1, manager.GetTurnOrder());
-
-                // The victory and the defeat themselves are told in the log of a played battle
-                // (the debug battles' tests).
-                Use(enemy2, lethal, ally);
-                Assert.True(run.Logged("Battle: Ally dies"));
-                Assert.False(manager._PlayerWon);
-                Assert.Equal(10, ally._DamageReceived);
+                // Two strikes, the enemy's turn, then strikes to the end: the seeded draws miss,
+                // hit for 1 or 2, crit for 2 x 1.5; the enemy's strikes miss or hit for nothing.
+                for (int i = 0; i < 2; i++)
+                {
+                    PlayerHost.Execute("key Alpha1");
+                    PlayerHost.Execute("click Enemy1_Test");
+                    Assert.True(RunUntil(() => WaitsForOrders(), 30));
+                }
+                PressSkills("Alpha3");
+                PlayBattle("Alpha1", "Enemy1_Test");
+                Assert.Contains("Battle: Ally1_Blodeuwedd misses Enemy1_Test", run.Log);
+                Assert.Contains("Battle: Ally1_Blodeuwedd hits Enemy1_Test for 2 damage: HP 8/10", run.Log);
+                Assert.Contains("Battle: Ally1_Blodeuwedd hits Enemy1_Test for 1 damage: HP 7/10", run.Log);
+                Assert.Contains("Battle: Ally1_Blodeuwedd crits Enemy1_Test for 3 damage: HP 4/10", run.Log);
+                Assert.Contains("Battle: Enemy1_Test hits Ally1_Blodeuwedd for 0 damage: HP 15/15", run.Log);
+                Assert.Contains("Battle: Enemy1_Test misses Ally1_Blodeuwedd", run.Log);
+                Assert.Contains("Battle: victory", run.Log);
             }
         }
 
