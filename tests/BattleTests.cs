@@ -440,28 +440,27 @@ namespace Tests
             {
                 StartGame(run);
                 run.TypeDebugPassphrase();
-                // Eirik's scouting adds 2 to his initiative; Kari's wounds take 6 off hers, which
-                // stops at 0, and 9 off her health.
-                GiveTraits("Eirik", "Scouting");
-                GiveTraits("Kari", "Deadly Wound", "Bad Wound", "LevelUp_BATTLE_SPECIAL_16", "Fractured Leg");
+                // Kari's scouting adds 2 to her initiative; Blodeuwedd's and Eirik's wounds take 6
+                // off theirs, which stops at 0, 11 off their health and 2 off their AP.
+                GiveTraits("Kari", "Scouting");
+                foreach (string wounded in new[] { "Blodeuwedd", "Eirik" })
+                    GiveTraits(wounded, "Deadly Wound", "Bad Wound", "Small Wound", "LevelUp_BATTLE_SPECIAL_16", "Fractured Leg");
                 run.Log.Clear();
                 PlayerHost.Execute("key B");
                 ChooseFighters(0, 1, 2);
-                Assert.Contains("Battle: round 1, turn order: Ally2_Eirik (init 7), Ally1_Blodeuwedd (init 5), Ally3_Kari (init 0), Enemy1_Test (init 0)", run.Log);
-                Assert.Contains("Ally3_Kari (HP 6, AP 3, init 0, Front row)", run.Log.First(l => l.StartsWith("Battle: the battle starts")));
+                // Kari, in the last lane, plays first; at 0 the player's side, lane by lane, then the enemy.
+                Assert.Contains("Battle: round 1, turn order: Ally3_Kari (init 7), Ally1_Blodeuwedd (init 0), Ally2_Eirik (init 0), Enemy1_Test (init 0)", run.Log);
+                Assert.Contains("Ally1_Blodeuwedd (HP 4, AP 3, init 0, Front row)", run.Log.First(l => l.StartsWith("Battle: the battle starts")));
 
-                // Eirik and Blodeuwedd step back to the back row and end their turns; Kari, alone
-                // in front, ends hers. A new turn gives back the AP the move took; from the back
-                // row the strike can't be used.
-                PressSkills("Alpha2", "Alpha3", "Alpha2", "Alpha3", "Alpha3");
-                Assert.Contains("Battle: Ally2_Eirik's turn: HP 15/15, AP 5/5, Back row", run.Log);
-                Assert.Contains("Battle: Ally2_Eirik waits for orders; skills: 1. Melee Strike (1 AP, unusable now), 2. Move (1 AP), 3. End Turn (0 AP)", run.Log);
-
-                // The enemy's strikes fell Kari in the second round: she leaves the turn order.
-                PressSkills("Alpha3", "Alpha3", "Alpha3");
-                Assert.Contains("Battle: Enemy1_Test hits Ally3_Kari for 1 damage: HP 0/6", run.Log);
-                Assert.Contains("Battle: Ally3_Kari dies", run.Log);
-                Assert.Contains("Battle: round 3, turn order: Ally2_Eirik (init 7), Ally1_Blodeuwedd (init 5), Enemy1_Test (init 0)", run.Log);
+                // Kari steps back to the back row and ends her turn, the others end theirs in front,
+                // twice. A new turn gives back the AP the move took; from the back row the strike
+                // can't be used. The enemy's strikes fell Eirik: he leaves the turn order.
+                PressSkills("Alpha2", "Alpha3", "Alpha3", "Alpha3", "Alpha3", "Alpha3", "Alpha3");
+                Assert.Contains("Battle: Ally3_Kari's turn: HP 15/15, AP 5/5, Back row", run.Log);
+                Assert.Contains("Battle: Ally3_Kari waits for orders; skills: 1. Melee Strike (1 AP, unusable now), 2. Move (1 AP), 3. End Turn (0 AP)", run.Log);
+                Assert.Contains("Battle: Enemy1_Test hits Ally2_Eirik for 1 damage: HP 0/4", run.Log);
+                Assert.Contains("Battle: Ally2_Eirik dies", run.Log);
+                Assert.Contains("Battle: round 3, turn order: Ally3_Kari (init 7), Ally1_Blodeuwedd (init 0), Enemy1_Test (init 0)", run.Log);
             }
         }
 
