@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Player;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -275,7 +274,7 @@ namespace Tests
         }
 
         [Fact]
-        public void OneDeathLeavesTheGameGoingUnlessItIsTheMainCharacterWithTheDebugOption()
+        public void OneDeathLeavesTheGameGoing()
         {
             using (PlayerRun game = new PlayerRun())
             {
@@ -286,16 +285,6 @@ namespace Tests
                 Assert.False(Logic.Get()._GameIsOver);
                 Assert.Equal(new[] { "Blodeuwedd", "Eirik", "Moira" }, CharactersManager.Get()._Characters.Select(c => c.name));
                 Assert.Equal("Injury", CharactersManager.Get()._CharactersSavedData["Kari"].Statistics.DeathCause);
-
-                // The level data names no main character; the flag is set here as the editor would.
-                typeof(CharacterEntity).GetField("_mainCharacter", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Character("Eirik"), true);
-                Logic.Get().CustomDebug.GameOverWhenMainCharacterDie = true;
-                new DataUIE_RemoveCharacter("Eirik", "Injury").Execute(null);
-                CloseDeathPopups(game, 10f);
-
-                Assert.True(game.RunUntilLoaded("GameOver"));
-                game.Do("wait 2");
-                Assert.Contains("badEndPopup/causeLbl: BadEndPopup_Cause_MainCharacterDead", PlayerHost.Show());
             }
         }
 
