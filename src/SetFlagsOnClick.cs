@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -8,12 +7,6 @@ using UnityEngine;
 /// </summary>
 public class SetFlagsOnClick : TPBehavior
 {
-	#region Debug
-	[Serializable]
-	public class SetFlagsOnClickDebug {}
-	[Space(10)]
-	public SetFlagsOnClickDebug DbgDataSetFlagsOnClick;
-	#endregion
 	#region Unity Editor Parameters
 	[SerializeField][Tooltip(
 		"If true, the list is an \"OR\" list.\n" +

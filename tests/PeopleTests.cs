@@ -58,7 +58,7 @@ namespace Tests
         // Whether an object of the scene whose path ends with the name is on screen.
         private static bool Shown(string name)
         {
-            return Engine.AllGameObjects().Any(g => PlayerHost.PathOf(g).EndsWith("/" + name) && PlayerHost.IsShown(g));
+            return Engine.AllGameObjects().Any(g => g.name == name.Split('/').Last() && PlayerHost.IsShown(g) && PlayerHost.PathOf(g).EndsWith("/" + name));
         }
 
         private static Logic.PopupsRefs Popups

@@ -170,9 +170,8 @@ namespace Player
         private static List<GameObject> Named(string name)
         {
             string[] parts = name.Split('/');
-            List<GameObject> all = Engine.AllGameObjects().ToList();
-            List<GameObject> roots = all.Where(go => go.transform.parent == null).ToList();
-            return all.Where(go => Matches(go, parts, roots)).ToList();
+            List<GameObject> roots = Engine.RootGameObjects();
+            return Engine.AllGameObjects().Where(go => Matches(go, parts, roots)).ToList();
         }
 
         private static bool Matches(GameObject go, string[] parts, List<GameObject> roots)
@@ -207,7 +206,7 @@ namespace Player
             for (Transform t = go.transform; t != null; t = t.parent)
             {
                 if (t.parent == null && roots == null)
-                    roots = Engine.AllGameObjects().Where(g => g.transform.parent == null).ToList();
+                    roots = Engine.RootGameObjects();
                 string segment = Segment(t.gameObject, roots);
                 path = path == null ? segment : segment + "/" + path;
             }
@@ -373,7 +372,7 @@ namespace Player
         {
             StringBuilder sb = new StringBuilder();
             List<GameObject> all = Engine.AllGameObjects().ToList();
-            List<GameObject> roots = all.Where(go => go.transform.parent == null).ToList();
+            List<GameObject> roots = Engine.RootGameObjects();
             foreach (GameObject go in all)
             {
                 if (!IsShown(go))

@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine.SceneManagement;
 
@@ -36,7 +37,7 @@ namespace UnityEngine.StandIn
         private static readonly List<Component> s_Components = new List<Component>();
         private static readonly List<SceneRequest> s_SceneRequests = new List<SceneRequest>();
         private static readonly List<PendingDestroy> s_Destroys = new List<PendingDestroy>();
-        private static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
+        private static readonly Dictionary<(Type, string, int), MethodInfo> s_Methods = new Dictionary<(Type, string, int), MethodInfo>();
         private static readonly List<char> s_Typed = new List<char>();
         private static SceneData s_LoadingScene;
         private static SceneData s_DontDestroyScene;
@@ -96,10 +97,43 @@ namespace UnityEngine.StandIn
 
         private static void CallOnRunning(string message)
         {
+            Dictionary<Type, MethodInfo> methods = MessageMethods(message);
             foreach (Component c in s_Components.ToArray())
             {
-                if (!c.m_Destroyed && c.m_Started && c.m_EnabledCalled && FindMethod(c.GetType(), message, 0) != null)
-                    InvokeMethod(c, message, null, false);
+                MethodInfo m;
+                if (!c.m_Destroyed && c.m_Started && c.m_EnabledCalled && (m = MessageMethod(methods, c.GetType(), message)) != null)
+                    Call(c, m);
+            }
+        }
+
+        // A frame's messages, by type: a lookup by the type alone for each component.
+        private static readonly Dictionary<string, Dictionary<Type, MethodInfo>> s_MessageMethods = new Dictionary<string, Dictionary<Type, MethodInfo>>();
+
+        private static Dictionary<Type, MethodInfo> MessageMethods(string message)
+        {
+            Dictionary<Type, MethodInfo> methods;
+            if (!s_MessageMethods.TryGetValue(message, out methods))
+                s_MessageMethods[message] = methods = new Dictionary<Type, MethodInfo>();
+            return methods;
+        }
+
+        private static MethodInfo MessageMethod(Dictionary<Type, MethodInfo> methods, Type type, string message)
+        {
+            MethodInfo m;
+            if (!methods.TryGetValue(type, out m))
+                methods[type] = m = FindMethod(type, message, 0);
+            return m;
+        }
+
+        private static void Call(Component c, MethodInfo m)
+        {
+            try
+            {
+                m.Invoke(c, null);
+            }
+            catch (Exception e)
+            {
+                ReportException(e, c);
             }
         }
 
@@ -137,13 +171,15 @@ namespace UnityEngine.StandIn
                 events.Add(new Event { type = EventType.MouseDown });
                 events.Add(new Event { type = EventType.MouseUp });
             }
-            CallOnGui(events);
+            if (events.Count > 0)
+                CallOnGui(events);
             GuiHost.ForgetClicks();
         }
 
         private static void CallOnGui(List<Event> events)
         {
-            List<Component> receivers = s_Components.FindAll(c => !c.m_Destroyed && c.m_Started && c.m_EnabledCalled && FindMethod(c.GetType(), "OnGUI", 0) != null);
+            Dictionary<Type, MethodInfo> methods = MessageMethods("OnGUI");
+            List<Component> receivers = s_Components.FindAll(c => !c.m_Destroyed && c.m_Started && c.m_EnabledCalled && MessageMethod(methods, c.GetType(), "OnGUI") != null);
             foreach (Event e in events)
             {
                 foreach (Event pass in new[] { new Event { type = EventType.Layout }, e })
@@ -152,7 +188,7 @@ namespace UnityEngine.StandIn
                     foreach (Component c in receivers)
                     {
                         if (!c.m_Destroyed && c.m_EnabledCalled)
-                            InvokeMethod(c, "OnGUI", null, false);
+                            Call(c, methods[c.GetType()]);
                     }
                 }
             }
@@ -271,6 +307,12 @@ namespace UnityEngine.StandIn
                     Collect(root, result);
             }
             return result;
+        }
+
+        /// <summary>The root objects of the loaded scenes.</summary>
+        public static List<GameObject> RootGameObjects()
+        {
+            return AllScenes().SelectMany(scene => scene.Roots).Where(go => go).ToList();
         }
 
         private static void Collect(GameObject go, List<GameObject> result)
@@ -529,7 +571,7 @@ namespace UnityEngine.StandIn
 
         private static MethodInfo FindMethod(Type type, string name, int parameterCount)
         {
-            string key = type.FullName + "|" + name + "|" + parameterCount;
+            (Type, string, int) key = (type, name, parameterCount);
             MethodInfo found;
             if (s_Methods.TryGetValue(key, out found))
                 return found;
