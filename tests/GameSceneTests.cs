@@ -20,12 +20,14 @@ namespace Tests
 
         private static readonly string[] StartingCharacters = { "Blodeuwedd", "Eirik", "Kari", "Moira" };
 
-        // Plays the Game scene as the editor does, with the given PlayerPrefs ("Key=1").
+        // A game without a profile from the developers' quick launch (job 12), with the given
+        // PlayerPrefs ("Key=1"): TempLoadingMenu → LoadingScreen → Game.
         private static void StartGame(params string[] prefs)
         {
             foreach (string pref in prefs)
                 PlayerPrefs.SetInt(pref.Split('=')[0], int.Parse(pref.Split('=')[1]));
-            PlayerHost.Start("Game");
+            PlayerHost.Start("TempLoadingMenu");
+            PlayerHost.Execute("click New Game (no profile)");
             PlayerHost.Execute("wait 2");
         }
 
