@@ -220,6 +220,31 @@ namespace Tests
             }
         }
 
+        [Theory]
+        [InlineData("rngValueModeToggle")]
+        [InlineData("rngBoolModeToggle")]
+        public void ANewGameInEitherRngModePlaysTheFirstNightsSkillCheck(string modeToggle)
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                run.NewGame(rngModeToggle: modeToggle);
+                Assert.Equal(4, CharactersManager.Get()._Characters.Count);
+                for (int i = 0; i < 2; i++)
+                {
+                    PlayerHost.Execute("click AdvanceTimeBtn");
+                    WaitFor(() => !DayManager.Get()._AdvancingTime, 60);
+                }
+                PlayerHost.Execute("click EndDayBtn");
+                WaitFor(() => Popup._Visible, 10);
+
+                Assert.Contains("The first night. Who keeps watch?", ReadOn());
+                PlayerHost.Execute("wait 1");
+                PlayerHost.Execute("click Choice0");
+                Assert.True(run.Logged("Initializing the ShuffleBoolRandom"));
+                Assert.True(run.Logged("SkillCheck: target"));
+            }
+        }
+
         [Fact]
         public void WhatAConversationsLuaScriptSetsItsConditionsRead()
         {

@@ -75,7 +75,7 @@ namespace Tests
         /// screen, New game, the slot, a name, the mode, the difficulty page's toggles, Validate; then
         /// the game runs until the Game scene's game is ready.
         /// </summary>
-        public void NewGame(E_GameMode mode = E_GameMode.Story, bool tutorial = false, bool intro = false, bool ironMan = false, bool defaultGeneration = true)
+        public void NewGame(E_GameMode mode = E_GameMode.Story, bool tutorial = false, bool intro = false, bool ironMan = false, bool defaultGeneration = true, string rngModeToggle = null)
         {
             PlayerHost.Start("MainMenu");
             Do("key Space", "click mainPage/NewGameButton", "click profilesPage/Slot1", "click profilesPage/validateBtn", "text InputField Alice",
@@ -88,6 +88,8 @@ namespace Tests
                 Do("click difficultyPage/ironManToggle");
             if (mode == E_GameMode.Endless && !defaultGeneration)
                 Do("click difficultyPage/defaultGenerationToggle");
+            if (rngModeToggle != null)
+                Do("click difficultyPage/RngOptionsButton", "click " + rngModeToggle, "click rngOptionsPopup/ValidateButton");
             Do("click difficultyPage/ValidateButton");
             Assert.True(RunUntilGameReady(intro ? 60f : 30f), "the new game didn't start");
             Do("wait 1");
