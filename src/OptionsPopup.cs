@@ -131,6 +131,15 @@ public class OptionsPopup : FadingPopup
             InitToggles();
         }
 
+        // The value labels as well: a slider set to the value it holds runs no change callback.
+        UpdateMasterVolumeDisplay();
+        UpdateMusicVolumeDisplay();
+        UpdateAmbientVolumeDisplay();
+        UpdateUiVolumeDisplay();
+        UpdateDleSpeedDisplay();
+        UpdateBattleFeedbacksSpeedDisplay();
+        UpdateCamScrollSpeedDisplay();
+        UpdateCamSequenceSpeedDisplay();
         UpdateDisplayModeDisplay();
         UpdateResolutionDisplay();
         UpdateLanguageDisplay();

@@ -1,5 +1,6 @@
 // The Player's scene list: for each scene the game loads, the root components it holds, in the
-// order they awake. A type that is not in the build yet is left out of its scene.
+// order they awake (SettingsManager first, as the project's execution order wakes it before the
+// objects that read the settings in their Awake). A type not in the build is left out of its scene.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -21,13 +22,13 @@ namespace Player
 
         public static readonly Dictionary<string, string[]> Roots = new Dictionary<string, string[]>
         {
-            { "MainMenu", Store.Concat(new[] { "MenuSaveManager", "MenuLogic", "TPOverlay", "SettingsManager", "DisplayManager", "DevConsoleHolder" }).ToArray() },
+            { "MainMenu", Store.Concat(new[] { "SettingsManager", "MenuSaveManager", "MenuLogic", "TPOverlay", "DisplayManager", "DevConsoleHolder" }).ToArray() },
             { "LoadingScreen", new[] { "TP.UI.LoadingScreenLogic" } },
             { "Intro", Store.Concat(new[] { "TP.UI.IntroLogic", "MovieTexturePlayer" }).ToArray() },
-            { "Game", Store.Concat(new[] { "SaveManager", "Logic", "DemoManager", "CharactersManager", "LevelData", "GameFlags", "DayManager", "WaterSupplies",
+            { "Game", Store.Concat(new[] { "SettingsManager", "SaveManager", "Logic", "DemoManager", "CharactersManager", "LevelData", "GameFlags", "DayManager", "WaterSupplies",
                 "CampEntitiesSlotsManager", "DogManager", "HudDisplayManager", "DisplayManager", "FastForwardManager", "EffectsLog", "Inventory",
                 "Crafting", "Cooking", "FireIntensityManager", "RandomManager", "BattleLauncher", "EntityHighligther", "ParallaxScrollingCam",
-                "TPOverlay", "DialogFacesStorage", "SettingsManager", "SoundManager", "WorldToUiSpaceConverter", "SteamStatsAndAchievements", "UnityAnalyticsIntegration" }).ToArray() },
+                "TPOverlay", "DialogFacesStorage", "SoundManager", "WorldToUiSpaceConverter", "SteamStatsAndAchievements", "UnityAnalyticsIntegration" }).ToArray() },
             { "Fight", new[] { "DeadIn.Battle.BattleManager" } },
             { "GameOver", Store.Concat(new[] { "GameOverManager", "SteamStatsAndAchievements" }).ToArray() },
             { "Credits", new string[0] },
