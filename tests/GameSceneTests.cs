@@ -134,6 +134,8 @@ namespace Tests
                 StartGame("SkipIntro=1");
 
                 Assert.True(Logic.Get()._IsStarted);
+                // The quick launch's LocalizationLoader loaded the table: the HUD shows its texts.
+                Assert.Contains("TimeOfDayLabel: Morning", PlayerHost.Show());
                 Assert.True(Logic.Get().CustomDebug.FatalErrorPopup._Displayed);
                 Assert.Contains("FatalErrorPopup/Panel/InputField: Saving - Error", PlayerHost.Show());
                 Assert.False(Directory.GetFiles(run.DataFolder, "DeadInSave*", SearchOption.AllDirectories).Any());

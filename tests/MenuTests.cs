@@ -272,7 +272,7 @@ namespace Tests
         #region Job 7: credits, quit
 
         [Fact]
-        public void CreditsHandOverToTheCreditsScene()
+        public void TheCreditsLeadBackToTheMainMenuAndEscapeSkipsThem()
         {
             using (Menu menu = new Menu())
             {
@@ -280,7 +280,10 @@ namespace Tests
 
                 Assert.Equal("Credits", PlayerPrefs.GetString("SceneToLoad", ""));
                 Assert.True(menu.RunUntilLoaded("Credits"));
-                Assert.Equal(new[] { "MainMenu", "LoadingScreen", "Credits" }, menu.Loaded.ToArray());
+                // Escape skips the credits' movie as the intro's: the menu is back before the movie's end.
+                menu.Do("key Escape");
+                Assert.True(menu.Run.RunUntil(() => menu.Loaded.Count == 5, 3f));
+                Assert.Equal(new[] { "MainMenu", "LoadingScreen", "Credits", "LoadingScreen", "MainMenu" }, menu.Loaded.ToArray());
             }
         }
 

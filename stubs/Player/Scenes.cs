@@ -30,9 +30,9 @@ namespace Player
                 "TPOverlay", "DialogFacesStorage", "SettingsManager", "SoundManager", "WorldToUiSpaceConverter", "SteamStatsAndAchievements", "UnityAnalyticsIntegration" }).ToArray() },
             { "Fight", new[] { "DeadIn.Battle.BattleManager" } },
             { "GameOver", Store.Concat(new[] { "GameOverManager", "SteamStatsAndAchievements" }).ToArray() },
-            { "Credits", new string[0] },
+            { "Credits", new[] { "TP.UI.IntroLogic", "MovieTexturePlayer" } },
             // The developers' quick launch (job 12): a profile and a day to load, then the Game scene.
-            { "TempLoadingMenu", new[] { "TempLoadingMenu" } },
+            { "TempLoadingMenu", Store.Concat(new[] { "TempLoadingMenu" }).ToArray() },
         };
     }
 }
