@@ -7,7 +7,8 @@ using System.Collections.Generic;
 /// entities, their flagged elements and the effects that depend on an upgrade.
 /// The set of keys is fixed; only the state held inside each GameFlag changes. Every flag starts
 /// cleared (the default settings of a GameFlag), but the shipwreck's first scavenge: each of its
-/// scavenges passes the flag on to the next one, so the first is there from the start.
+/// scavenges passes the flag on to the next one, so the first is there from the start; and the
+/// entities the camp starts with (Shelter, Workshop, Exploration, WaterSupplies), built already.
 /// </summary>
 public static class DataCampEntitiesFlags
 {
@@ -82,7 +83,7 @@ public static class DataCampEntitiesFlags
         { "CAMP_ENTITY_Dog_GoodBoy2", new GameFlag(false) },
         { "CAMP_ENTITY_Dog_RestorativeSleep", new GameFlag(false) },
         { "CAMP_ENTITY_Dog_RestorativeSleep2", new GameFlag(false) },
-        { "CAMP_ENTITY_Exploration", new GameFlag(false) },
+        { "CAMP_ENTITY_Exploration", new GameFlag(true) },
         { "CAMP_ENTITY_Exploration_CamoCapes", new GameFlag(false) },
         { "CAMP_ENTITY_Exploration_Exploration2", new GameFlag(false) },
         { "CAMP_ENTITY_Exploration_Exploration3", new GameFlag(false) },
@@ -171,7 +172,7 @@ public static class DataCampEntitiesFlags
         { "CAMP_ENTITY_Sawmill_Axe2", new GameFlag(false) },
         { "CAMP_ENTITY_Sawmill_Sawmill2", new GameFlag(false) },
         { "CAMP_ENTITY_Sawmill_Sawmill3", new GameFlag(false) },
-        { "CAMP_ENTITY_Shelter", new GameFlag(false) },
+        { "CAMP_ENTITY_Shelter", new GameFlag(true) },
         { "CAMP_ENTITY_Shelter_MoreRoomSpace", new GameFlag(false) },
         { "CAMP_ENTITY_Shelter_Pillows1", new GameFlag(false) },
         { "CAMP_ENTITY_Shelter_Pillows2", new GameFlag(false) },
@@ -190,7 +191,7 @@ public static class DataCampEntitiesFlags
         { "CAMP_ENTITY_Tavern_Seats", new GameFlag(false) },
         { "CAMP_ENTITY_Tavern_Tavern2", new GameFlag(false) },
         { "CAMP_ENTITY_Tavern_Tavern3", new GameFlag(false) },
-        { "CAMP_ENTITY_WaterSupplies", new GameFlag(false) },
+        { "CAMP_ENTITY_WaterSupplies", new GameFlag(true) },
         { "CAMP_ENTITY_WaterSupplies_Boiling1", new GameFlag(false) },
         { "CAMP_ENTITY_WaterSupplies_Boiling2", new GameFlag(false) },
         { "CAMP_ENTITY_WaterSupplies_Buckets1", new GameFlag(false) },
@@ -201,7 +202,7 @@ public static class DataCampEntitiesFlags
         { "CAMP_ENTITY_WaterSupplies_MorePotable1", new GameFlag(false) },
         { "CAMP_ENTITY_WaterSupplies_MorePotable2", new GameFlag(false) },
         { "CAMP_ENTITY_WaterSupplies_MorePotable3", new GameFlag(false) },
-        { "CAMP_ENTITY_Workshop", new GameFlag(false) },
+        { "CAMP_ENTITY_Workshop", new GameFlag(true) },
         { "CAMP_ENTITY_Workshop_BetterTools", new GameFlag(false) },
         { "CAMP_ENTITY_Workshop_Materials1", new GameFlag(false) },
         { "CAMP_ENTITY_Workshop_Materials2", new GameFlag(false) },

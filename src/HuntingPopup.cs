@@ -355,13 +355,13 @@ public class HuntingPopup : CampEntityBasicPopup
 	}
 
 	/// <summary>
-	/// Returns traps currently empty.
+	/// Returns the traps the popup shows that are currently empty.
 	/// </summary>
 	public List<HuntingTrapSlot> _EmptyTraps
 	{
 		get
 		{
-			return _slots == null ? null : _slots.FindAll(slot => slot.State == E_HuntingTrapState.Empty);
+			return _slots == null ? null : _slots.FindAll(slot => slot.gameObject.activeSelf && slot.State == E_HuntingTrapState.Empty);
 		}
 	}
 	#endregion

@@ -79,13 +79,39 @@ public static class TPDebug
 
     #region FPS
 
-    // This build has no frame-rate counter: there is nothing to show or hide.
+    private static bool _fpsDisplayed;
+    private static FPSCounter _fpsCounter;
+
+    /// <summary>
+    /// Shows or hides the frame-rate counter, drawn while debug mode is on; the object drawing it
+    /// is made in the current scene when it is shown and there is none.
+    /// </summary>
     public static void EnableFPS(bool enable)
     {
+        _fpsDisplayed = enable;
+        if (enable && _fpsCounter == null)
+        {
+            _fpsCounter = new GameObject("TPDebug FPS").AddComponent<FPSCounter>();
+        }
     }
 
     public static void ToggleFPS()
     {
+        EnableFPS(!_fpsDisplayed);
+    }
+
+    /// <summary>
+    /// Draws the frames per second of the last frame as an IMGUI label.
+    /// </summary>
+    private class FPSCounter : MonoBehaviour
+    {
+        private void OnGUI()
+        {
+            if (__GlobalInputs && _fpsDisplayed)
+            {
+                GUILayout.Label(string.Format("{0:0} FPS", 1f / Time.unscaledDeltaTime));
+            }
+        }
     }
 
     #endregion

@@ -322,6 +322,39 @@ namespace Tests
         }
 
         [Fact]
+        public void TheWorkshopTheCampStartsWithCraftsTheStudyThatUnlocksTheUpgrades()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                StartCamp(run);
+                // Debug mode's F3 gives some of every item: the study's Ancient Knowledge, the
+                // upgrade's wood and rope.
+                run.TypeDebugPassphrase();
+                run.Do("key F3", "key End");
+                Action ok = () =>
+                {
+                    if (Logic.Get().PopupsRef.CraftingFinishedPopup._Displayed)
+                        Click("CraftingFinishedPopup/OkBtn");
+                };
+                foreach (string id in new[] { "Recipe_Workshop_Study1", "Recipe_Workshop_Workshop2" })
+                {
+                    Open("Workshop", "CA_OpenCraftingPopup_0");
+                    Click("CraftingPopup/Categories/Workshop");
+                    // The workshop is built from the start: its own recipe is crafted already.
+                    Assert.True(Shows("CraftingPopup/Recipes/Recipe_Workshop: disabled"));
+                    Click("CraftingPopup/Recipes/" + id);
+                    Click("CraftingPopup/selectBtn");
+                    Close("CraftingPopup");
+                    Assign("Workshop", "Eirik", "Moira");
+                    AdvanceTime(ok);
+                    AdvanceTime(ok);
+                    Assert.True(DataCraftingRecipes.GetCraftingRecipe(id)._IsAlreadyCrafted);
+                    Night();
+                }
+            }
+        }
+
+        [Fact]
         public void TheForgeForgesAnItemAgainAndAgain()
         {
             using (PlayerRun run = new PlayerRun())
@@ -552,13 +585,20 @@ namespace Tests
                 Assert.Equal(meat + 3, Items("Raw Meat"));
                 Assert.Equal(traps + 1, Items("Traps"));
 
-                // With both traps set, Place trap spends nothing.
-                Unlock("Hunting_Hunting2");
+                // With the shown traps set, Place trap spends nothing: the second trap, hidden until
+                // its upgrade, takes none before it.
                 Give("Traps", 3);
                 Give("Raw Meat", 3);
                 traps = Items("Traps");
                 meat = Items("Raw Meat");
-                for (int i = 0; i < 3; i++)
+                for (int i = 0; i < 2; i++)
+                    Click("HuntingPopup/PlaceTrapBtn");
+                Assert.Equal(new[] { E_HuntingTrapState.Waiting, E_HuntingTrapState.Empty }, hunting.GetTrapStates());
+                Assert.Equal(traps - 1, Items("Traps"));
+                Close("HuntingPopup");
+                Unlock("Hunting_Hunting2");
+                Open("Hunting");
+                for (int i = 0; i < 2; i++)
                     Click("HuntingPopup/PlaceTrapBtn");
                 Assert.Equal(new[] { E_HuntingTrapState.Waiting, E_HuntingTrapState.Waiting }, hunting.GetTrapStates());
                 Assert.True(Shows("HuntingPopup/PlaceTrapBtn: disabled"));
