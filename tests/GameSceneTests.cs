@@ -237,6 +237,7 @@ namespace Tests
 
                 // An item used on Moira (the wreck gave ointments), then her sheet, from the side bar.
                 Shows("OpenUseItemPopup");
+                run.Do("key LeftControl");
                 Transform moira = logic.CampHudMiscRef.CharactersSideBar.GetEntryForCharacter(CharactersManager.Get().GetCharacter("Moira")).transform;
                 Assert.True(PlayerHost.IsShown(moira.Find("TutoIndicator(Clone)").gameObject));
                 NGUIStandIn.Click(moira.Find("UseItemBtn").gameObject);
@@ -329,19 +330,22 @@ namespace Tests
         }
 
         [Fact]
-        public void CtrlTogglesTheSideBarAndRightClickTheFastForward()
+        public void CtrlAndTheToggleButtonShowAndHideTheSideBarsEntriesAndRightClickTheFastForward()
         {
             using (PlayerRun run = new PlayerRun())
             {
                 run.NewGame();
-                CharactersSideBar sideBar = Logic.Get().CampHudMiscRef.CharactersSideBar;
-                bool shown = sideBar._Displayed;
+                Assert.DoesNotContain("CharacterSideBarEntry", PlayerHost.Show());
 
+                // The side bar's four entries show their characters' states.
                 PlayerHost.Execute("key LeftControl");
-                Assert.NotEqual(shown, sideBar._Displayed);
-                Assert.Equal(sideBar._Displayed, Flag("MISC_CharacterSideBar_Displayed"));
+                Assert.True(Flag("MISC_CharacterSideBar_Displayed"));
+                Assert.Contains("Grid/CharacterSideBarEntry(Clone)#4/Injury/NameLbl: INJURY", PlayerHost.Show());
+                PlayerHost.Execute("click CharactersSideBar/toggleBtn");
+                Assert.False(Flag("MISC_CharacterSideBar_Displayed"));
+                Assert.DoesNotContain("CharacterSideBarEntry", PlayerHost.Show());
                 PlayerHost.Execute("key RightControl");
-                Assert.Equal(shown, sideBar._Displayed);
+                Assert.Contains("Grid/CharacterSideBarEntry(Clone)#1/Hunger/ValueLbl: 0%", PlayerHost.Show());
 
                 // Fast forward can change while time advances, not in the idle camp after.
                 PlayerHost.Execute("key Alpha1");

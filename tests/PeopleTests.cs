@@ -159,6 +159,7 @@ namespace Tests
                 InventoryPopup inventory = Popups.InventoryPopup;
 
                 // The first side bar entry is the first character's.
+                PlayerHost.Execute("key LeftControl");
                 PlayerHost.Execute("click CharacterSideBarEntry(Clone)/UseItemBtn");
                 PlayerHost.Execute("wait 1");
                 Assert.True(inventory._IsInUseItemMode);
@@ -235,6 +236,7 @@ namespace Tests
                 Assert.Equal(1, kari._LevelUpCount);
 
                 // The side bar's level-up button opens the sheet and then the trait choice.
+                PlayerHost.Execute("key LeftControl");
                 PlayerHost.Execute("click lvlUpNotifButton/levelUpButton");
                 PlayerHost.Execute("wait 1");
                 Assert.True(Popups.CharacterSheetPopup._Visible);
@@ -297,6 +299,7 @@ namespace Tests
                 run.StartGame(E_GameMode.Story);
                 CharacterSheetPopup sheet = Popups.CharacterSheetPopup;
 
+                PlayerHost.Execute("key LeftControl");
                 PlayerHost.Execute("click CharacterSideBarEntry(Clone)/CharSheetBtn");
                 PlayerHost.Execute("wait 1");
                 Assert.True(sheet._Visible);

@@ -14,8 +14,14 @@ namespace Tests
     /// morning autosave and the day checkpoints (job 36), a save loaded into the Game scene
     /// (job 4), the GameOver scene and its endings (job 37), the demo and convention builds (job 43).
     /// </summary>
-    public class SaveTests
+    public class SaveTests : IDisposable
     {
+        // Debug mode (the pause key) is static: off again after each test.
+        public void Dispose()
+        {
+            TPDebug.EnableAllInputs(false);
+        }
+
         private static readonly string[] StartingCharacters = { "Blodeuwedd", "Eirik", "Kari", "Moira" };
 
         /// <summary>A section of a save file of the Steam user's folder, read whatever scene is loaded.</summary>
@@ -248,11 +254,17 @@ namespace Tests
             using (PlayerRun game = new PlayerRun())
             {
                 game.NewGame();
-                foreach (string id in StartingCharacters)
-                    new DataUIE_RemoveCharacter(id, "Hunger").Execute(null);
+                // The console sets a state to its maximum outside the log: the side bar's gauge of
+                // that state ends its tween there and finalises the death.
+                game.TypeDebugPassphrase();
+                game.Do("key F2", "SetStateValueFromId Kari Injury 100", "Hide", "wait 1");
+                Assert.Contains("CharacterDeathPopup/deathCauseLbl: DeathCause_Injury", PlayerHost.Show());
+                CloseDeathPopups(game, 3f);
+                Assert.False(Logic.Get()._GameIsOver);
+                Assert.Equal(new[] { "Blodeuwedd", "Eirik", "Moira" }, CharactersManager.Get()._Characters.Select(c => c.name));
+                Assert.Equal("Injury", CharactersManager.Get()._CharactersSavedData["Kari"].Statistics.DeathCause);
 
-                game.Do("wait 1");
-                Assert.Contains("CharacterDeathPopup/deathCauseLbl: DeathCause_Hunger", PlayerHost.Show());
+                game.Do("key F2", "SetStateValueFromId Blodeuwedd Hunger 100", "SetStateValueFromId Eirik Hunger 100", "SetStateValueFromId Moira Hunger 100", "Hide");
                 CloseDeathPopups(game, 20f);
 
                 Assert.True(game.RunUntilLoaded("GameOver"));
@@ -270,21 +282,6 @@ namespace Tests
 
                 Assert.True(game.RunUntilLoaded("MainMenu"));
                 Assert.Equal("MainMenu", PlayerPrefs.GetString("SceneToLoad", string.Empty));
-            }
-        }
-
-        [Fact]
-        public void OneDeathLeavesTheGameGoing()
-        {
-            using (PlayerRun game = new PlayerRun())
-            {
-                game.NewGame();
-                new DataUIE_RemoveCharacter("Kari", "Injury").Execute(null);
-                CloseDeathPopups(game, 3f);
-
-                Assert.False(Logic.Get()._GameIsOver);
-                Assert.Equal(new[] { "Blodeuwedd", "Eirik", "Moira" }, CharactersManager.Get()._Characters.Select(c => c.name));
-                Assert.Equal("Injury", CharactersManager.Get()._CharactersSavedData["Kari"].Statistics.DeathCause);
             }
         }
 

@@ -17,9 +17,10 @@
 // "<name>.prefab.json", "<name>.controller.json", a text file), "res:<Resources path>", or "@path":
 // an object below the one the entry applies to ("@" itself, "@.." its parent); "@path:Type" is the
 // component of that type on it (a callback's target that is not the object's first component).
-// The game's components in a linked prefab get their unset links the same way, to blanks of the
-// prefab's own (a prefab holds no link to the scene's objects). "{build}" in a link is the build the
-// Player plays (Steam, or the one its --build option names: BuildSettings_Demo...).
+// The game's components in a linked prefab get the links it doesn't give (a null is given) the
+// same way, to blanks of the prefab's own (a prefab holds no link to the scene's objects).
+// "{build}" in a link is the build the Player plays (Steam, or the one its --build option names:
+// BuildSettings_Demo...).
 using System;
 using System.Collections;
 using System.IO;
@@ -385,6 +386,8 @@ namespace Player
             if (File.Exists(stem + ".prefab.json"))
             {
                 GameObject prefab = Serializer.LoadPrefabFile(stem + ".prefab.json", ResolveSceneLink);
+                using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(stem + ".prefab.json")))
+                    MarkGiven(doc.RootElement, prefab);
                 Dictionary<Type, Component> pieces = new Dictionary<Type, Component>();
                 foreach (Component part in prefab.GetComponentsInChildren<Component>(true).Where(p => p.GetType().Assembly == s_Game))
                     s_PrefabParts.Add(new KeyValuePair<Component, Dictionary<Type, Component>>(part, pieces));
