@@ -560,9 +560,10 @@ public abstract class DataUsableItemEffect
 
     protected E_CritType GetCritType()
     {
-        // Index 0 is tested before index 1, so if both report critting, this returns Bad.
-        return _crits[0] != null && _crits[0]._IsCritting ? E_CritType.Bad : 
-            _crits[1] != null && _crits[1]._IsCritting ? E_CritType.Good : 0;
+        // The bad crit (index 1) is tested before the good one (index 0), so if both report
+        // critting, this returns Bad.
+        return _crits[1] != null && _crits[1]._IsCritting ? E_CritType.Bad : 
+            _crits[0] != null && _crits[0]._IsCritting ? E_CritType.Good : 0;
     }
 
     protected class Crit
