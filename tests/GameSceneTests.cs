@@ -367,6 +367,34 @@ namespace Tests
         }
 
         [Fact]
+        public void PickingAStateInTheSideBarsSortOrdersItsEntriesByItAndTheAscendingButtonReversesThem()
+        {
+            using (PlayerRun run = new PlayerRun())
+            {
+                run.NewGame();
+                run.TypeDebugPassphrase();
+                run.Do("key F2", "SetStateValueFromId Blodeuwedd Depression 30", "SetStateValueFromId Eirik Depression 10",
+                    "SetStateValueFromId Kari Depression 40", "SetStateValueFromId Moira Depression 20", "Hide");
+                run.Do("key LeftControl", "click SortBtn", "click SortingOptions/Depression", "wait 1");
+                Assert.Equal(new[] { "Kari", "Blodeuwedd", "Moira", "Eirik" }, SideBarOrder());
+                string screen = PlayerHost.Show();
+                Assert.Contains("SortBtn/Label: Depression", screen);
+                Assert.Contains("CharacterSideBarEntry(Clone)#1/SortingValue/ValueLbl: [b]40[/b]", screen);
+
+                run.Do("click SortAscendingBtn", "wait 1");
+                Assert.Equal(new[] { "Eirik", "Moira", "Blodeuwedd", "Kari" }, SideBarOrder());
+            }
+        }
+
+        // The side bar's characters as they stand on screen, top to bottom.
+        private static string[] SideBarOrder()
+        {
+            const string portrait = "/portrait/characterSprt: UI_CharacterPortrait_Small_";
+            return PlayerHost.Show().Split('\n').Where(l => l.Contains("CharacterSideBarEntry(Clone)") && l.Contains(portrait))
+                .Select(l => l.Substring(l.IndexOf(portrait) + portrait.Length).Replace("_Front", string.Empty).Trim()).ToArray();
+        }
+
+        [Fact]
         public void ThePausePopupHoldsTheCampUntilContinue()
         {
             using (PlayerRun run = new PlayerRun())

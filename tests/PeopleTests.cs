@@ -151,6 +151,24 @@ namespace Tests
         }
 
         [Fact]
+        public void TheFoodFilterListsOnlyTheFood()
+        {
+            using (Session run = new Session())
+            {
+                run.StartGame(E_GameMode.Story);
+                run.Run.TypeDebugPassphrase();
+                Do("key F3", "key I", "click Filters/Food");
+                string[] food = Inventory.Get()._Entries.Select(e => e.ItemId).Where(id => DataLookup.GetItem(id).IsTagged("Food")).ToArray();
+                Assert.NotEmpty(food);
+                Assert.Equal(food, Popups.InventoryPopup.GetComponentsInChildren<ItemSlot>().Select(s => s.AssignedItemId));
+
+                Do("click Filters/All");
+                Assert.Equal(Inventory.Get()._Entries.Count, Popups.InventoryPopup.GetComponentsInChildren<ItemSlot>().Length);
+                Assert.Contains("Filters/All: on", PlayerHost.Show());
+            }
+        }
+
+        [Fact]
         public void TheSideBarOpensTheUseModeAndTheArrowsChangeTheTarget()
         {
             using (Session run = new Session())
@@ -198,7 +216,7 @@ namespace Tests
                 PlayerHost.Execute("click FlagToQuickBarBtn");
                 Assert.True(quickView.Contains(item));
                 Assert.Equal(new[] { item }, quickView.GetEntriesSavedData());
-                Assert.Contains("ItemsQuickView/Grid/ItemsQuickViewEntry(Clone)/Quantity: " + Quantity(item), PlayerHost.Show());
+                Assert.Contains("ItemsQuickView/Display/Grid/ItemsQuickViewEntry(Clone)/Quantity: " + Quantity(item), PlayerHost.Show());
                 Assert.True(quickView._Displayed);
                 Assert.Equal(1, PlayerPrefs.GetInt("SidebarPinned"));
 
