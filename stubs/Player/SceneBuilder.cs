@@ -10,7 +10,8 @@
 //   "$add": [types]      components such an object holds beside it
 //   "$active": false     the object starts inactive (until the code activates it)
 //   "$children": [...]   objects under it, in the prefab shape of the engine's Serializer; the
-//                        game's components among them get their unset links as above
+//                        game's components among them get their unset links as above; each
+//                        child takes its types' entries, the objects below it only their own data
 //   "field": value       a serialized field; a field given here is never linked to a blank (the
 //                        fields that a given nested value leaves unset are)
 // A link names a file of the scene's folder or of Scenes/Common ("<name>.asset.json",
