@@ -105,6 +105,7 @@ public class BgMusicRotation : TPBehavior
 
         if (MusicClips[index] == null)
         {
+            _currentClipIndex = index;
             return;
         }
 
