@@ -231,8 +231,8 @@ public class CampEntity : Entity {
             return;
         }
 
-        // Sub-components and alpha backups are captured only once; a repeated call only re-zeroes
-        // alphas using the existing backups, so the original alphas are not overwritten with 0.
+        // Sub-components and alpha backups are captured only once; a repeated call leaves the
+        // existing backups and zeroed alphas as they are, so the original alphas are not overwritten with 0.
         if (!AreSubComponentsRegistered<SpriteRenderer>()) {
             RegisterSubComponents<SpriteRenderer>();
             // One slot per registered renderer, indexed by the iteration index that
@@ -252,9 +252,9 @@ public class CampEntity : Entity {
                     PrepareSpriterBehaviourForFadeIn(i);
                 }
             }
-        }
 
-        DoToAllSubComponents<SpriteRenderer>(PrepareRendererForFadeIn);
+            DoToAllSubComponents<SpriteRenderer>(PrepareRendererForFadeIn);
+        }
         ShowParticleSystems(false);
         PlayAnimations(false);
         _WaitingToAppear = true;
@@ -725,7 +725,7 @@ public class CampEntity : Entity {
         AddToStatsUsages();
         // A negative use count means unlimited uses, so the uses display is only refreshed for
         // limited actions.
-        if (_ActionNbUses >= 0) {
+        if (_ActionNbUses >= 0 && _hudInfo != null) {
             _hudInfo.RefreshContent();
         }
     }
@@ -1020,6 +1020,9 @@ public class CampEntity : Entity {
         }
     }
     public void OnAmmoQuantityChanged() {
+        if (_hudInfo == null) {
+            return;
+        }
         _hudInfo.RefreshContentAmmo();
         _hudInfo.RefreshContentName();
     }

@@ -18,7 +18,7 @@ public class CookingPotCampEntity : CampEntity
     DayManager.Get()._OnAdvanceTime.AddListener(OnAdvanceTime); // Will reset progress from the day before
   }
 
-  public void RefreshHUD() { this._hudInfo.RefreshContentName(); }
+  public void RefreshHUD() { if (this._hudInfo != null) this._hudInfo.RefreshContentName(); }
 
   /// <summary>
   /// Cooking runs only while the pot is active, has a cook, has enough fire and has at least one

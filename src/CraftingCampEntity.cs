@@ -55,7 +55,7 @@ public class CraftingCampEntity : CampEntity
     if (Crafting.Get().GetCurrentSelectedRecipe(this._craftType) == null || Crafting.Get().GetCurrentSelectedRecipe(this._craftType).CurrentCraftValue > 0) { return; }
     for (Int32 i = 0; i < Crafting.Get().GetCurrentSelectedRecipe(this._craftType)._CraftMaterials.Length; i++)
     {
-      if (entry.ItemId == Crafting.Get().GetCurrentSelectedRecipe(this._craftType)._CraftMaterials[i].ItemId)
+      if (entry.ItemId == Crafting.Get().GetCurrentSelectedRecipe(this._craftType)._CraftMaterials[i].ItemId && this._hudInfo != null)
       {
         this._hudInfo.RefreshEverything();
       }
