@@ -382,7 +382,9 @@ public class CampEntityAction : TPBehavior
 
 	public virtual string _ActionPowerFormattedText
 	{
-		get { return GetActionPowerFormattedText(0); }
+		// The power of the expected item's effect, or of the first effect when the action expects
+		// no item.
+		get { return GetActionPowerFormattedText(_ExpectedItemIndexInEffectList == -1 ? 0 : _ExpectedItemIndexInEffectList); }
 	}
 
 	public virtual string GetActionPowerFormattedText(int indexInEffectsList)

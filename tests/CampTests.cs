@@ -96,6 +96,7 @@ namespace Tests
                 Assert.False(CampEntitiesSlotsManager.Get()._SlotPickingMode);
                 Assert.Equal("WaterSupplies|0", Character("Kari").CurrentSlot._Id);
                 Assert.Contains("CampEntitiesOnlyArh/WaterSupplies/Slot0/characterNameLbl: Entity_Name_Kari", PlayerHost.Show());
+                Assert.Contains("WaterSupplies/actionNameLbl: CampEntity_Action_Name_WaterSupplies / Efficiency x", PlayerHost.Show());
 
                 // A drag: the slots show once it starts; dropped on a taken slot, the two swap.
                 PlayerHost.Execute("drag " + PlayerHost.PathOf(Pose("Moira")) + " " + PlayerHost.PathOf(Entity("Workshop")._Slots[1].gameObject));
