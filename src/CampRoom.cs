@@ -154,8 +154,8 @@ public class CampRoom : Room
             }
         }
 
-        // Returns -1 when nothing is picked. The caller only reads the index while the count is
-        // above zero.
+        // Returns -1 when nothing is picked. The caller only reads the index while it is valid and
+        // the count is above zero.
         return nextExecutableIndex;
     }
 
@@ -293,12 +293,11 @@ public class CampRoom : Room
                     return;
                 }
 
+                for (int kk = 0; kk < Crafting.Get().CurrentlySelectedForgingRecipe._CraftWaterMaterials.Length; kk++)
                 for (int jj = 0; jj < Crafting.Get().CurrentlySelectedRecipe._CraftWaterMaterials.Length; jj++)
                 {
-                    // The forging water entry is read with the outer index of the material loop,
-                    // not its own, so this relies on the water list being at least as long as the
-                    // forging material list.
-                    DataWaterEntry forgingMaterial = Crafting.Get().CurrentlySelectedForgingRecipe._CraftWaterMaterials[ii];
+                    // Every forging water entry is compared with every workshop water entry.
+                    DataWaterEntry forgingMaterial = Crafting.Get().CurrentlySelectedForgingRecipe._CraftWaterMaterials[kk];
                     DataWaterEntry craftMaterial = Crafting.Get().CurrentlySelectedRecipe._CraftWaterMaterials[jj];
 
                     if (forgingMaterial.WaterType == craftMaterial.WaterType &&
@@ -359,7 +358,7 @@ public class CampRoom : Room
         // shrinks as the loop moves forward and the loop ends once nothing after the last executed
         // entity is left.
         int executableIndex = GetNextExecutableEntityIndex(out executableCount);
-        while (executableCount > 0)
+        while (executableCount > 0 && executableIndex >= 0)
         {
             if (_extendedDebug.Logs)
                 TPDebug.Log($"Waiting for {CampEntitiesExecutionOrder[executableIndex]._Name}'s action to be executed", this);
