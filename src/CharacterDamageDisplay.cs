@@ -90,6 +90,7 @@ public class CharacterDamageDisplay : TPBehavior
 			//Injury.
 			_noDamageDescription.gameObject.SetActive(!injured);
 			_injuryDescription.gameObject.SetActive(injured);
+			_woundDisplay.Trait = null;
 			if(injured)
 			{
 				_injuryDescription.text = Localization.Format("BattleEndPopup_InjuryDescription", _injuryDisplay.TargetCharacter._Name, injuryDescription);
