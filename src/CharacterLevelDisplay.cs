@@ -156,14 +156,14 @@ public class CharacterLevelDisplay : TPBehavior
 
     /// <summary>
     /// Hides both popup labels and the level-up effect, ready for the next animation. Only local Y
-    /// is reset; X and Z are read from world position.
+    /// is reset; X and Z keep their local values.
     /// </summary>
     public void Reset()
     {
         _xpGainLabelContainer.transform.localScale = Vector3.zero;
-        _xpGainLabelContainer.transform.localPosition = new Vector3(_xpGainLabelContainer.transform.position.x, 0, _xpGainLabelContainer.transform.position.z);
+        _xpGainLabelContainer.transform.localPosition = new Vector3(_xpGainLabelContainer.transform.localPosition.x, 0, _xpGainLabelContainer.transform.localPosition.z);
         _levelUpLabelContainer.transform.localScale = Vector3.zero;
-        _levelUpLabelContainer.transform.localPosition = new Vector3(_levelUpLabelContainer.transform.position.x, 0, _levelUpLabelContainer.transform.position.z);
+        _levelUpLabelContainer.transform.localPosition = new Vector3(_levelUpLabelContainer.transform.localPosition.x, 0, _levelUpLabelContainer.transform.localPosition.z);
         _levelUpFx.SetActive(false);
     }
 
