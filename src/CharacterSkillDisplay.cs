@@ -311,12 +311,16 @@ public class CharacterSkillDisplay : TPBehavior
         if (_skillOriginalValueGauge != null && originalValueOffset != 0)
         {
             // The gauge tween drives _value itself, so when it ends _value equals newValue; with
-            // no gauge, _value is left unchanged by the sequence.
+            // no gauge, _value is set to newValue at once.
             seqContainer.Insert(0, DOTween.To(() => _value, v => {
                 _value = v;
                 _skillOriginalValueGauge.value = Mathf.Clamp01(v / 100f);
                 }, newValue, duration)
                 .SetEase(_tweenParams.Easing));
+        }
+        else
+        {
+            _value = newValue;
         }
 
         // Refresh display when bar is fully fulled
