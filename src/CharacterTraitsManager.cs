@@ -128,7 +128,7 @@ public class CharacterTraitsManager
             // Walks backwards so RemoveTraitAt does not shift the indexes still to visit.
             for (int i = keyValue.Value.Count - 1; i >= 0; --i)
             {
-                if (keyValue.Value[i].DurationLeft >= 0)
+                if (keyValue.Value[i].DurationLeft > 0)
                 {
                     keyValue.Value[i].DurationLeft--;
                     // Saved data is looked up by the old duration. For example, 3 becomes 2, so
