@@ -276,7 +276,7 @@ public class CharactersManager : TPSingleton<CharactersManager>
 
 	public CharacterEntity GetPreviousLivingCharacter(CharacterEntity current)
 	{
-		if (_characters == null) return null;
+		if (_characters == null || _NbCharactersAlive == 0) return null;
 
 		int index = _characters.FindIndex((character) => current == character);
 
@@ -296,7 +296,7 @@ public class CharactersManager : TPSingleton<CharactersManager>
 
 	public CharacterEntity GetNextLivingCharacter(CharacterEntity current)
 	{
-		if (_characters == null) return null;
+		if (_characters == null || _NbCharactersAlive == 0) return null;
 
 		int index = _characters.FindIndex((character) => current == character);
 
