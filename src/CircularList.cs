@@ -21,8 +21,9 @@ public class CircularList<T>
 	{
 		_list = new List<T>(collection);
 		// The cap is raised to the initial count so no seeded item is lost. The add position
-		// starts at 0, so the first Add overwrites the first seeded item.
+		// starts after the seeded items, or at 0 when they already fill the cap.
 		_maxLength = maxLength > 0 ? Mathf.Max(maxLength, _list.Count) : 0;
+		_currentAddPosition = _maxLength > 0 ? _list.Count % _maxLength : _list.Count;
 	}
 
 	public int _MaxCount
