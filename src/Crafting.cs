@@ -67,7 +67,7 @@ public class Crafting : TPSingleton<Crafting>
 		// Materials are taken only when progress leaves exactly 0, so a recipe is paid for on its
 		// first step, and an item recipe reset to 0 pays again next time.
 		recipe.CurrentCraftValue = newValue;
-		if (testvalue == 0)
+		if (testvalue == 0 && recipe.CurrentCraftValue != 0)
 		{
 			for (int i = 0; i < recipe._CraftMaterials.Length; i++)
 			{
