@@ -38,7 +38,7 @@ public class CraftingGauge : GenericTweeningGauge
     /// </summary>
     public void Init(DataCraftingRecipe recipe, float value, float valueMax)
     {
-        Init(recipe._Name, value, valueMax);
+        Init(recipe != null ? recipe._Name : string.Empty, value, valueMax);
         SetRecipeDisplay(recipe);
     }
 
