@@ -136,7 +136,7 @@ public class CustomizeSkillsPage : TPBehavior
 			//
 			for (int i = 0; i < _skillsCustomizers.Length; i++)
 			{
-				_skillsCustomizers[i].SetMode(SkillCustomizer.E_Mode.Displayed);
+				_skillsCustomizers[i].SetMode(SkillCustomizer.E_Mode.Interactable);
 				this.RefreshSkillCustomizer(_skillsCustomizers[i]);
 				TPSingleton<Logic>.Get().StartCoroutine(_skillsCustomizers[i]._SkillDisplay.TweenTo(_characterSavedData.Skills[_skillsCustomizers[i]._SkillDisplay.Skill.name].x));
 			}
