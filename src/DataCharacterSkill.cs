@@ -237,9 +237,9 @@ public class DataCharacterSkill
 				}
 			}
 		}
-		// list is only assigned when character or traits is given; with both null this
-		// dereferences null.
-		if (list.Count > 0)
+		// list is only assigned when character or traits is given; with both null the trait
+		// line is skipped.
+		if (list != null && list.Count > 0)
 		{
 			text = TPHelpers.NguiFormattedSignedAndColoredIntDisplay(num4, false, false, false);
 			text2 = $"{text2}\n{"    ◦ "}{Localization.Format("TOOLTIP_Skill_TraitModifier", text, PrintTraitList(list, ", ", "[i]{0}[/i]"))}";
