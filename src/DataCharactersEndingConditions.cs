@@ -144,7 +144,7 @@ public static class DataCharactersEndingConditions
             DataCondition.Flag("KARI-TOMOE-TRAINING"), // ending 01 bad ending
             DataCondition.And( // ending 02 good ending
                 DataCondition.Flag("ROMANCE-MOIRA-TOMOE"),
-                DataCondition.CharExist("LadyTomoe")
+                DataCondition.CharExist("Moira")
              ),
              DataCondition.And( // ending 03 neutral ending
                 DataCondition.Flag("ROMANCE-TOMOE-YAGHOUB"),
