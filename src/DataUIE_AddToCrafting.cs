@@ -38,8 +38,8 @@ public class DataUIE_AddToCrafting : DataUsableItemEffect
 		}
 
 		CActionEffect.AddToCraft(TPSingleton<Crafting>.Get().GetCurrentSelectedRecipe(_craftType), GetValue(targets));
-		// Returns false even after progress is added.
-		return false;
+		// Returns true once progress is added.
+		return true;
 	}
 
 	protected override float GetValue(List<CharacterEntity> targets)
