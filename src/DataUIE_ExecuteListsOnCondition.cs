@@ -121,9 +121,9 @@ public class DataUIE_ExecuteListsOnCondition : DataUsableItemEffect
 		string returnValue = string.Empty;
 		List<string> ids = new List<string>(0);
 
-		for(int i = 0; i < _conditionalLists.Length; ++i)
+		for(int i = 0; _conditionalLists != null && i < _conditionalLists.Length; ++i)
 		{
-			DataUsableItemEffectList listed = _conditionalLists[i].GetDataUIEList(forceEvenIfConditionNotMet: true);
+			DataUsableItemEffectList listed = _conditionalLists[i]?.GetDataUIEList(forceEvenIfConditionNotMet: true);
 			if(listed == null)
 			{
 				continue;
@@ -163,9 +163,9 @@ public class DataUIE_ExecuteListsOnCondition : DataUsableItemEffect
 		string returnValue = string.Empty;
 		List<string> ids = new List<string>(0);
 
-		for(int i = 0; i < _conditionalLists.Length; ++i)
+		for(int i = 0; _conditionalLists != null && i < _conditionalLists.Length; ++i)
 		{
-			DataUsableItemEffectList listed = _conditionalLists[i].GetDataUIEList(forceEvenIfConditionNotMet: true);
+			DataUsableItemEffectList listed = _conditionalLists[i]?.GetDataUIEList(forceEvenIfConditionNotMet: true);
 			if(listed == null)
 			{
 				continue;

@@ -121,9 +121,9 @@ public class DataUIE_ExecuteListsOnFlagsValues : DataUsableItemEffect
 		string returnValue = string.Empty;
 		List<string> ids = new List<string>(0);
 
-		for(int i = 0; i < _flaggedLists.Length; ++i)
+		for(int i = 0; _flaggedLists != null && i < _flaggedLists.Length; ++i)
 		{
-			DataUsableItemEffectList listed = _flaggedLists[i].GetDataUIEList(forceEvenIfConditionNotMet: true);
+			DataUsableItemEffectList listed = _flaggedLists[i]?.GetDataUIEList(forceEvenIfConditionNotMet: true);
 			if(listed == null)
 			{
 				continue;
@@ -163,9 +163,9 @@ public class DataUIE_ExecuteListsOnFlagsValues : DataUsableItemEffect
 		string returnValue = string.Empty;
 		List<string> ids = new List<string>(0);
 
-		for(int i = 0; i < _flaggedLists.Length; ++i)
+		for(int i = 0; _flaggedLists != null && i < _flaggedLists.Length; ++i)
 		{
-			DataUsableItemEffectList listed = _flaggedLists[i].GetDataUIEList(forceEvenIfConditionNotMet: true);
+			DataUsableItemEffectList listed = _flaggedLists[i]?.GetDataUIEList(forceEvenIfConditionNotMet: true);
 			if(listed == null)
 			{
 				continue;
