@@ -35,7 +35,7 @@ public class DataUIE_HealTrait : DataUsableItemEffect
         TPDebug.Log( "------ Executing HealTrait DataUIE -----");
         foreach ( CharacterEntity target in targets)
         {
-            TPDebug.Log( string.Format( "-- for {0}", target._Name));
+            TPDebug.Log( string.Format( "-- for {0}", target == null ? null : target._Name));
             if ( target == null || target._IsDead)
                 continue;
             if ( applyBonusFromHim)
