@@ -201,6 +201,10 @@ namespace DeadIn.Battle
 				{
 					b._IsDebuff = !buff._IsDebuff;
 				}
+				else
+				{
+					b._IsDebuff = buff._IsDebuff;
+				}
 
 				if(	buff._statsOffsets != null	)
 				{
