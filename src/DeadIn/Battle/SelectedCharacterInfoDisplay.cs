@@ -182,7 +182,7 @@ namespace DeadIn.Battle
       _skillBtns = new List<BattleSkillBtn>(_classSkillBtns.Count + 2);
       for (int i = 0; i < _classSkillBtns.Count; i++)
       {
-        if (_classSkillBtns != null)
+        if (_classSkillBtns[i] != null)
         {
           _skillBtns.Add(_classSkillBtns[i]);
         }
