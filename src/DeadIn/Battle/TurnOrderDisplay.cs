@@ -129,11 +129,11 @@ namespace DeadIn.Battle
 			{
 				if (_currentlySelectedTurnOrderEntry != null)
 				{
-					// On deselect it waits for the old entry to finish deselecting before
-					// forgetting it.
-					yield return new WaitWhile(() => _currentlySelectedTurnOrderEntry._Selected);
-
+					// On deselect it forgets the old entry at once, then waits for it to finish
+					// deselecting.
+					TurnOrderDisplayEntry previous = _currentlySelectedTurnOrderEntry;
 					_currentlySelectedTurnOrderEntry = null;
+					yield return new WaitWhile(() => previous._Selected);
 				}
 
 				yield break;
