@@ -117,8 +117,8 @@ public class DemoManager : TPSingleton<DemoManager>
 
     public void RestartGame()
     {
-        // Nothing happens unless SceneManager reports the named scene as valid.
-        if (SceneManager.GetSceneByName(_sceneForReload).IsValid())
+        // Nothing happens unless the named scene can be loaded from the build.
+        if (Application.CanStreamedLevelBeLoaded(_sceneForReload))
             SceneManager.LoadScene(_sceneForReload);
     }
 

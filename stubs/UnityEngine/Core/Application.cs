@@ -41,6 +41,11 @@ namespace UnityEngine
             Engine.QuitRequested = true;
         }
 
+        public static bool CanStreamedLevelBeLoaded(string levelName)
+        {
+            return Engine.SceneBuilder != null && Engine.SceneBuilder(levelName) != null;
+        }
+
         public static void OpenURL(string url)
         {
             Debug.Log("Application.OpenURL(" + url + ")");
