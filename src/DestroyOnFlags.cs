@@ -44,7 +44,7 @@ public class DestroyOnFlags : TPBehavior
                 GameFlag flag = TPSingleton<GameFlags>.Get(false).GetFlag(_flagsData[flagIndex]._FlagId);
 
                 // A missing flag is logged and skipped, but it stays in the list, and CheckFlags
-                // would then dereference it as null.
+                // counts it as unmet.
                 if (flag == null)
                 {
                     TPDebug.LogError(string.Format("Couldn't find the flag \"{0}...", _flagsData[flagIndex]._FlagId), this);
@@ -129,14 +129,14 @@ public class DestroyOnFlags : TPBehavior
 			GameFlag flag;
 			int flagIndex;
 			// In an AND list, every flag must match its required value. In an OR list, one match
-			// is enough. A flag missing from GameFlags throws here.
+			// is enough. A flag missing from GameFlags counts as unmet.
 			if (!_onlyOneNeeded)
 			{
 				/// We test all the flag values, until one fails... if it does, return false
 				for (flagIndex = 0; flagIndex < _flagsData.Count; ++flagIndex)
 				{
 					flag = TPSingleton<GameFlags>.Get(false).GetFlag(_flagsData[flagIndex]._FlagId);
-					if (flag.value != _flagsData[flagIndex]._NeedsToBeTrue)
+					if (flag == null || flag.value != _flagsData[flagIndex]._NeedsToBeTrue)
 					{
 						return false;
 					}
@@ -148,7 +148,7 @@ public class DestroyOnFlags : TPBehavior
 				for (flagIndex = 0; flagIndex < _flagsData.Count; ++flagIndex)
 				{
 					flag = TPSingleton<GameFlags>.Get(false).GetFlag(_flagsData[flagIndex]._FlagId);
-					if (flag.value == _flagsData[flagIndex]._NeedsToBeTrue)
+					if (flag != null && flag.value == _flagsData[flagIndex]._NeedsToBeTrue)
 					{
 						return true;
 					}
