@@ -112,7 +112,7 @@ public partial class DevConsole // Drawing
 			{
 				GUILayout.Label(iter._Current, iter._CurrentIndex != _autoCompleteTextsEnumerator._CurrentIndex ? __AutoCompleteLabelStyle : __SelectedAutoCompleteLabelStyle, GUILayout.ExpandWidth(false), GUILayout.ExpandHeight(false));
 				iter.MoveFront();
-			} while (iter._CurrentIndex != _displayedAutoCompleteTextsIndexRange.y);
+			} while (iter._CurrentIndex != _displayedAutoCompleteTextsIndexRange.y && _displayedAutoCompleteTextsIndexRange.x != _displayedAutoCompleteTextsIndexRange.y);
 			if (_displayedAutoCompleteTextsIndexRange.x != _displayedAutoCompleteTextsIndexRange.y)
 			{
 				GUILayout.Label(iter._Current, iter._CurrentIndex != _autoCompleteTextsEnumerator._CurrentIndex ? __AutoCompleteLabelStyle : __SelectedAutoCompleteLabelStyle, GUILayout.ExpandWidth(false), GUILayout.ExpandHeight(false));
