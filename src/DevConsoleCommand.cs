@@ -74,9 +74,12 @@ public abstract class DevConsoleCommand
                     {
                         if (string.IsNullOrEmpty(Specifier))
                         {
-                            // First clash with no specifier: this command becomes NAME --1 while
+                            // First clash with no specifier: this command becomes NAME --N, N being the
+                            // lowest number not yet used by a same-named command of this class, while
                             // the other keeps no specifier.
-                            Specifier = "--1";
+                            int n = 1;
+                            while (otherCommands.Exists(c => c.Class == Class && c.GetName(E_NameDepth.NameOnly, false) == GetName(E_NameDepth.NameOnly, false) && c.Specifier == "--" + n)) n++;
+                            Specifier = "--" + n;
                         }
                         else
                         {
