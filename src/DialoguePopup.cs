@@ -1039,15 +1039,51 @@ public partial class DialoguePopup : FadingPopup, IDialogueUI
 
         // Only here, after the fade-out, are deaths finalized and a battle launched. The quest
         // animation and save unblocking skipped by OnPopupHidden are done afterwards.
-        if (TPSingleton<CharactersManager>.Get()._NeedFinalizingDeaths || TPSingleton<BattleLauncher>.Get()._BattleWaiting)
+        var deferred = TPSingleton<CharactersManager>.Get()._NeedFinalizingDeaths || TPSingleton<BattleLauncher>.Get()._BattleWaiting;
+        if (deferred)
         {
             yield return base.WaitForClosure();
             yield return TPSingleton<CharactersManager>.Get().FinalizeAllCharactersDeath();
             yield return TPSingleton<BattleLauncher>.Get().TryLaunchBattle();
-            TPSingleton<Logic>.Get().DisplayQuestsChangesAnim();
-            TPSingleton<SaveManager>.Get().UnblockSave();
         }
         _StillOpenDespiteVisuallyClosed = false;
+        if (deferred)
+        {
+            TPSingleton<SaveManager>.Get().UnblockSave();
+            var buffered = false;
+            if (_bufferedDialogueTitle != null)
+            {
+                if (_bufferedDialogueActor == null || TPSingleton<CharactersManager>.Get()._Characters.Contains(_bufferedDialogueActor))
+                {
+                    var title = _bufferedDialogueTitle;
+                    var actor = _bufferedDialogueActor;
+                    _bufferedDialogueTitle = null;
+                    _bufferedDialogueActor = null;
+                    StartDialogue(title, actor);
+                    buffered = true;
+                }
+                else
+                {
+                    _bufferedDialogueTitle = null;
+                    _bufferedDialogueActor = null;
+                    if (TPSingleton<TPOverlay>.Get(true) != null)
+                    {
+                        var lastBehavior = TPSingleton<TPOverlay>.Get()._LastEnablingBehavior;
+                        if (lastBehavior == null || lastBehavior == this)
+                        {
+                            TPSingleton<TPOverlay>.Get().Enable(false, this, _mainTweener.duration);
+                        }
+                    }
+                }
+            }
+            else if (_callMeOnDialogueEnd != null)
+            {
+                var callback = _callMeOnDialogueEnd;
+                _callMeOnDialogueEnd = null;
+                callback();
+            }
+            if (!buffered) TPSingleton<Logic>.Get().DisplayQuestsChangesAnim();
+        }
     }
 
     public void OnConversationLine(Subtitle subtitle)
