@@ -153,7 +153,7 @@ public class DisplayManager : TPSingleton<DisplayManager>
     /// </summary>
     public void NextDisplayMode()
     {
-        if (DisplayMode.EnumAsIndex() == __MAX_DISPLAY_MODE)
+        if (DisplayMode.EnumAsIndex() >= __MAX_DISPLAY_MODE)
             DisplayMode = E_DisplayMode.Windowed;
         else
             DisplayMode = (E_DisplayMode)(DisplayMode.EnumAsIndex() + 1);

@@ -293,6 +293,7 @@ namespace Tests
                     PlayerPrefs.SetFloat("DleSpeed", 5f);
                     PlayerPrefs.SetInt("Resolution Width", 1000);
                     PlayerPrefs.SetInt("Resolution Height", 500);
+                    PlayerPrefs.SetInt("DisplayMode", (int)DisplayManager.E_DisplayMode.FullscreenStretched);
                     StartMenu("english");
 
                     Assert.Equal(1f, SettingsManager.Get().MusicVolume);
@@ -300,6 +301,11 @@ namespace Tests
                     Assert.Equal(2f, SettingsManager.Get()._DLE_SpeedMult);
                     Assert.Equal(1920, DisplayManager.Get()._ChosenResolution.width);
                     Assert.Equal(1920, PlayerPrefs.GetInt("Resolution Width", -1));
+
+                    // A saved stretched mode, which the arrows never reach, goes on to windowed.
+                    OpenOptions();
+                    Execute("click DisplayMode/RightBtn");
+                    Assert.Equal(DisplayManager.E_DisplayMode.Windowed, DisplayManager.Get().DisplayMode);
                 }
                 finally
                 {
