@@ -95,7 +95,7 @@ public class DogAction_GiveItem : DogAction, IDisplayableRange {
     }
 
     /// <summary>
-    /// Computed but not part of _FinalQuantityRange, so it does not change the quantity given here.
+    /// Added into _FinalQuantityRange, so it widens the quantity given here.
     /// </summary>
     public Vector2 _AffectionBonusQuantityRangeOffset {
         get {
@@ -105,7 +105,7 @@ public class DogAction_GiveItem : DogAction, IDisplayableRange {
 
     public Vector2 _FinalQuantityRange {
         get {
-            return _BaseQuantityRange + _UpgradesQuantityRangeOffset;
+            return _BaseQuantityRange + _UpgradesQuantityRangeOffset + _AffectionBonusQuantityRangeOffset;
         }
     }
 

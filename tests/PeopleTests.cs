@@ -529,6 +529,10 @@ namespace Tests
                 dog.CurrentAction = other;
                 dog.ExecuteCurrentAction();
                 Assert.Same(other, dog.CurrentAction);
+
+                // Its affection widens what it brings back: 0-1 bones at first, 1-2 at full affection.
+                dog.Affection = 100;
+                Assert.Equal(new Vector2(1, 2), ((DogAction_GiveItem)other)._FinalQuantityRange);
             }
         }
 
