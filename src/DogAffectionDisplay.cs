@@ -43,8 +43,9 @@ public class DogAffectionDisplay : GenericTweeningGauge
         Init(TPSingleton<DogManager>.Get().Affection);
         
         if (_autoRefreshInfo.AutoRefresh) {
-            // Subscribes only with auto refresh on; no matching unsubscribe appears here, so
-            // calling Init twice adds the listener twice.
+            // Subscribes only with auto refresh on, once however often Init runs; OnDestroy
+            // unsubscribes.
+            TPSingleton<DogManager>.Get()._OnAffectionChanged.RemoveListener(OnAffectionChanged);
             TPSingleton<DogManager>.Get()._OnAffectionChanged.AddListener(OnAffectionChanged);
         }
     }
@@ -52,6 +53,14 @@ public class DogAffectionDisplay : GenericTweeningGauge
     public void Init(float val)
     {
         Init("ToChangeToAffectionLoc", Mathf.FloorToInt(val), DataLookup.__DOG_AFFECTION_BOUNDARIES.y, DataLookup.__DOG_AFFECTION_BOUNDARIES.x);
+    }
+
+    private void OnDestroy()
+    {
+        DogManager dogManager = TPSingleton<DogManager>.Get(true);
+        if (dogManager != null) {
+            dogManager._OnAffectionChanged.RemoveListener(OnAffectionChanged);
+        }
     }
 
     #endregion
