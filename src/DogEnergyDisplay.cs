@@ -40,7 +40,16 @@ public class DogEnergyDisplay : GenericTweeningGauge
         Init(TPSingleton<DogManager>.Get().Energy);
         
         if (_autoRefreshInfo.AutoRefresh) {
+            TPSingleton<DogManager>.Get()._OnEnergyChanged.RemoveListener(OnEnergyChanged);
             TPSingleton<DogManager>.Get()._OnEnergyChanged.AddListener(OnEnergyChanged);
+        }
+    }
+
+    private void OnDestroy()
+    {
+        DogManager dogManager = TPSingleton<DogManager>.Get(true);
+        if (dogManager != null) {
+            dogManager._OnEnergyChanged.RemoveListener(OnEnergyChanged);
         }
     }
 
