@@ -54,6 +54,7 @@ public class DogEnergyStock : TPBehavior
     protected int _oldQuantity;
 
     protected bool _finishInstantly;
+    private int _tweenGeneration;
 
     #endregion
 
@@ -99,6 +100,15 @@ public class DogEnergyStock : TPBehavior
     }
 
 
+    private void OnDestroy()
+    {
+        DogManager dogManager = TPSingleton<DogManager>.Get(true);
+        if (_autoRefreshInfo.AutoRefresh && dogManager != null)
+        {
+            dogManager._OnEnergyChanged.RemoveListener(OnEnergyChanged);
+        }
+    }
+
     public void SetAutoRefreshSettings(bool autoRefresh, bool tweenOnRefresh)
     {
         // Removes the old listener before the flag changes, so switching settings never leaves it
@@ -126,6 +136,7 @@ public class DogEnergyStock : TPBehavior
     public IEnumerator TweenTo(float quantityToAdd, float duration = -1, float waitDuration = -1)
     {
         _finishInstantly = false;
+        int tweenGeneration = ++_tweenGeneration;
 
         Tween tweenToPrepend = null;
         // Built before any running tween is killed, but only prepended once the sequence exists,
@@ -213,6 +224,7 @@ public class DogEnergyStock : TPBehavior
         yield return _tween.WaitForCompletion();
         // After FinishInstantly the wait is divided by the max speed multiplier, shortening it.
         yield return new WaitForSeconds(_finishInstantly ? waitDuration / TPSingleton<SettingsManager>.Get()._DLE_SpeedMultMax : waitDuration);
+        if (tweenGeneration != _tweenGeneration) yield break;
 
         if (_disappearAnimType != TweenType.None)
         {
@@ -227,6 +239,7 @@ public class DogEnergyStock : TPBehavior
             }
         }
 
+        if (tweenGeneration != _tweenGeneration) yield break;
         // May destroy this object, so nothing should run after it.
         yield return OnTweenIsCompletelyFinished();
     }
