@@ -246,7 +246,7 @@ public class DogPopup : CampEntityBasicPopup
 			energyNeeded = 0;
 
 			// Get requirement
-			if(upgrade != null && i < upgrade._RequiredResources.Count)
+			if(upgrade != null && upgrade._RequiredResources != null && i < upgrade._RequiredResources.Count)
 			{
 				ResourceRequirement_Item itemReq;
 				ResourceRequirement_Energy energyReq;

@@ -127,11 +127,13 @@ public class DogUpgrade
             // The crafted state is set before the resources are spent, so a failed TryConsume
             // (always when forced and short) still leaves it crafted.
             _crafted = true;
-            // This assumes at least one resource was added. An upgrade built without
-            // AddRequiredResource throws here, because _requiredResources is null.
-            for (int i = 0; i < _requiredResources.Count; i++)
+            // An upgrade built without AddRequiredResource has no resources to spend.
+            if (_requiredResources != null)
             {
-                _requiredResources[i].TryConsume();
+                for (int i = 0; i < _requiredResources.Count; i++)
+                {
+                    _requiredResources[i].TryConsume();
+                }
             }
             // Listeners only fire on an actual craft, not on the flag pass below.
             _OnCraftStateChanged.Invoke();
