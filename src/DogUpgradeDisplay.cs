@@ -83,7 +83,9 @@ public class DogUpgradeDisplay : TPBehavior
 	{
 		if(!string.IsNullOrEmpty(UpgradeID))
 		{
-			Upgrade = TPSingleton<DogManager>.Get(throwIfNull: false)._DogUpgrades.GetDogUpgrade(UpgradeID);
+			DogManager manager = TPSingleton<DogManager>.Get(throwIfNull: false);
+			if(manager != null)
+				Upgrade = manager._DogUpgrades.GetDogUpgrade(UpgradeID);
 		}
 	}
 	//---------------------------------------------------------------
