@@ -56,7 +56,12 @@ public class DogUpgradePathDisplay : CraftingStateSquareDisplay {
 			return;
 		}
 
-		Upgrade = TPSingleton<DogManager>.Get (throwIfNull: false)._DogUpgrades.GetDogUpgrade (_upgradeId);
+		var dogManager = TPSingleton<DogManager>.Get (throwIfNull: false);
+		if (dogManager == null) {
+			return;
+		}
+
+		Upgrade = dogManager._DogUpgrades.GetDogUpgrade (_upgradeId);
 		if (Upgrade == null) {
 			TPDebug.LogError (string.Format ("Upgrade with id \"{0}\" not found! Aborting....", _upgradeId), this);
 			// A path link with an unknown ID is disabled, so it never shows a false state.
