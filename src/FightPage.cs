@@ -305,8 +305,8 @@ public class FightPage : TPBehavior
     protected void SetTraitDisplayList(UIGrid goodTraitDisplaysHolder, UIGrid badTraitDisplaysHolder, List<CharacterTrait> traits)
     {
         // A trait with both a buff and a debuff appears in both grids.
-        List<TraitDisplay> goodTraitDisplaysList = new List<TraitDisplay>(goodTraitDisplaysHolder.GetComponentsInChildren<TraitDisplay>());
-        List<TraitDisplay> badTraitDisplaysList = new List<TraitDisplay>(badTraitDisplaysHolder.GetComponentsInChildren<TraitDisplay>());
+        List<TraitDisplay> goodTraitDisplaysList = new List<TraitDisplay>(goodTraitDisplaysHolder.GetComponentsInChildren<TraitDisplay>(true));
+        List<TraitDisplay> badTraitDisplaysList = new List<TraitDisplay>(badTraitDisplaysHolder.GetComponentsInChildren<TraitDisplay>(true));
         int goodCounter = 0;
         int badCounter = 0;
         for (int i = 0; i < traits.Count; ++i)
@@ -334,8 +334,8 @@ public class FightPage : TPBehavior
 
     protected void SetTraitDisplayList(UIGrid goodTraitDisplaysHolder, UIGrid badTraitDisplaysHolder, List<DataTrait> traits)
     {
-        List<TraitDisplay> goodTraitDisplaysList = new List<TraitDisplay>(goodTraitDisplaysHolder.GetComponentsInChildren<TraitDisplay>());
-        List<TraitDisplay> badTraitDisplaysList = new List<TraitDisplay>(badTraitDisplaysHolder.GetComponentsInChildren<TraitDisplay>());
+        List<TraitDisplay> goodTraitDisplaysList = new List<TraitDisplay>(goodTraitDisplaysHolder.GetComponentsInChildren<TraitDisplay>(true));
+        List<TraitDisplay> badTraitDisplaysList = new List<TraitDisplay>(badTraitDisplaysHolder.GetComponentsInChildren<TraitDisplay>(true));
         int goodCounter = 0;
         int badCounter = 0;
         for (int i = 0; i < traits.Count; ++i)

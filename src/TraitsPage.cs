@@ -23,11 +23,10 @@ public class TraitsPage : TPBehavior
     /// </summary>
     public void SetContent(CharacterEntity character)
     {
-        // These lists include inactive children, if GetComponentsInChildren is given no argument,
-        // the default hides them... they hold the pooled displays left over from the previous
-        // call.
-        List<TraitDisplay> badTraitsDisplay = new List<TraitDisplay>(_badTraitsHolder.GetComponentsInChildren<TraitDisplay>());
-        List<TraitDisplay> goodTraitsDisplay = new List<TraitDisplay>(_goodTraitsHolder.GetComponentsInChildren<TraitDisplay>());
+        // These lists include inactive children: they hold the pooled displays left over from the
+        // previous call.
+        List<TraitDisplay> badTraitsDisplay = new List<TraitDisplay>(_badTraitsHolder.GetComponentsInChildren<TraitDisplay>(true));
+        List<TraitDisplay> goodTraitsDisplay = new List<TraitDisplay>(_goodTraitsHolder.GetComponentsInChildren<TraitDisplay>(true));
 
         int indexBadTrait = 0;
         int indexGoodTrait = 0;
@@ -80,8 +79,8 @@ public class TraitsPage : TPBehavior
     /// </summary>
     public void SetContent(SavedData_Character savedData)
     {
-        List<TraitDisplay> badTraitsDisplay = new List<TraitDisplay>(_badTraitsHolder.GetComponentsInChildren<TraitDisplay>());
-        List<TraitDisplay> goodTraitsDisplay = new List<TraitDisplay>(_goodTraitsHolder.GetComponentsInChildren<TraitDisplay>());
+        List<TraitDisplay> badTraitsDisplay = new List<TraitDisplay>(_badTraitsHolder.GetComponentsInChildren<TraitDisplay>(true));
+        List<TraitDisplay> goodTraitsDisplay = new List<TraitDisplay>(_goodTraitsHolder.GetComponentsInChildren<TraitDisplay>(true));
 
         int indexBadTrait = 0;
         int indexGoodTrait = 0;
