@@ -119,7 +119,12 @@ public class FlaggedElement : TPBehavior
          {
             flag = TPSingleton<GameFlags>.Get(false).GetFlag(_flagsData[i]._FlagId);
 
-            // Assumes every stored id resolves; a missing flag throws here.
+            // A stored id that does not resolve is skipped, as in Awake.
+            if (flag == null)
+            {
+               continue;
+            }
+
             if (flag.value == _flagsData[i]._NeedsToBeTrue)
             {
                if (_onlyOneNeeded)
