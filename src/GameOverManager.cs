@@ -59,6 +59,12 @@ public class GameOverManager : TPSingleton<GameOverManager>
     {
         // Retreive gameoverinfos
         LoadGameOverInfos();
+        if (_gameOverInfos == null)
+        {
+            PlayerPrefs.SetString("SceneToLoad", "MainMenu");
+            SceneManager.LoadScene("LoadingScreen");
+            return;
+        }
 
         _ironManBadEndInfos.SetActive(false);
         _buyGameHolderHolder.SetActive(false);
@@ -239,6 +245,7 @@ public class GameOverManager : TPSingleton<GameOverManager>
         catch (Exception e)
         {
             TPDebug.Log("Error while loading GameOverInfos :\n" + e, this);
+            SaveHelper.CurrentlyLoadedFileVersion = -1f;
             return;
         }
     } 
