@@ -173,6 +173,7 @@ public class GardenParcel : TPBehavior
     public void Load(SavedData_GardenParcel savedData)
     {
         _SavedData = savedData;
+        _usedSeed = null;
         // Assigning through the setters writes the same values back into the saved data and fires
         // the change events.
         _Growth = _SavedData.Growth;
