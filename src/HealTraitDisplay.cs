@@ -151,9 +151,9 @@ public class HealTraitDisplay : TPBehavior
 
             // After success animation, display the new trait and the hooked to animation
             sequence.InsertCallback((duration * _scaleDuration * 0.75f), () =>{
-                // The trait display gets the time left after the move, as a fraction, and twice
+                // The trait display gets the time left after the move, in seconds, and twice
                 // the post wait so it stays on screen past this display.
-                StartCoroutine(_traitDisplay.TweenTo(1f - duration * _moveDuration, waitDuration * 2, false));
+                StartCoroutine(_traitDisplay.TweenTo(duration * (1f - _moveDuration), waitDuration * 2, false));
             });
             sequence.InsertCallback((duration * _scaleDuration * 0.75f), () => {
                 _traitDisplayContent.SetActive(true);
