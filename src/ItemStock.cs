@@ -70,6 +70,15 @@ public class ItemStock : TPBehavior
 		}
 	}
 
+	private void OnDestroy()
+	{
+		Inventory inventory = Inventory.Get(true);
+		if(_autoRefreshInfo.AutoRefresh && inventory != null)
+		{
+			inventory._OnInventoryChanged.RemoveListener(OnInventoryChanged);
+		}
+	}
+
 	public void Init(string itemId, int oldQuantity)
 	{
 		AssignedItemId = itemId;
