@@ -23,6 +23,13 @@ public class LvlUpNotifButton : TPBehavior
 		TPSingleton<DayManager>.Get()._OnAdvanceTime.AddListener(OnDayManagerAdvanceTime);
 	}
 
+	private void OnDestroy()
+	{
+		DayManager dayManager = TPSingleton<DayManager>.Get(true);
+		if (dayManager != null)
+			dayManager._OnAdvanceTime.RemoveListener(OnDayManagerAdvanceTime);
+	}
+
 	public void SetContent(CharacterEntity character)
 	{
 		if (character == null)
