@@ -69,7 +69,7 @@ public class MenuSaveManager : TPSingleton<MenuSaveManager>
 
   bool IsProfileEmpty(int profile = 0)
   {
-    return GetProfileSaveFilesIds(profile).Length == 0;
+    return Array.TrueForAll(GetProfileSaveFilesIds(profile), (s) => s == null);
   }
 
   public void SavePlayerProfileData(int profileId, SavedData_PlayerProfile profileData)
@@ -128,7 +128,7 @@ public class MenuSaveManager : TPSingleton<MenuSaveManager>
     // are left untouched.
     string pathOrigin = SaveManager.GetSaveFilePath(profileId, checkpointNumber, false);
     if(ES2.Exists(pathOrigin))
-      File.Copy(pathOrigin, SaveManager.GetSaveFilePath(profileId, -1, false), true);
+      File.Copy(Application.persistentDataPath + "/" + pathOrigin, Application.persistentDataPath + "/" + SaveManager.GetSaveFilePath(profileId, -1, false), true);
   }
 
   /// <summary>
