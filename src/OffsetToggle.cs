@@ -113,7 +113,7 @@ public class OffsetToggle : TPBehavior
     {
         base.OnDisable();
 
-        if (_toggle.value)
+        if (_toggle.value && _tweenTarget != null)
             _toggle.gameObject.NguiOffsetAllChildrenDepth(-_toggledDepthOffset);
 
         if (_tween != null && _tween.IsPlaying())
