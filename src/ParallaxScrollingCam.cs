@@ -160,16 +160,18 @@ public class ParallaxScrollingCam : TPSingleton<ParallaxScrollingCam>
         if (_scrollSfxSource != null)
             _scrollSfxSource.PlayOneShot(_scrollSfxSource.clip);
 
+        bool completed = false;
         _translationTweener = DOTween.To(
                 () => _posScrollOffset,
                 v => _posScrollOffset = v,
                 new Vector3(_autoScrollTargetPosX, _posScrollOffset.y, _posScrollOffset.z),
-                duration).SetEase(Ease.InOutQuad).SetId("CamAutoScroll");
+                duration).SetEase(Ease.InOutQuad).SetId("CamAutoScroll").OnComplete(() => completed = true);
 
         yield return _translationTweener.WaitForCompletion();
 
         // Hover is re-enabled only when time is not advancing.
-        OnAutoScrollComplete(!TPSingleton<DayManager>.Get()._AdvancingTime);
+        if (completed)
+            OnAutoScrollComplete(!TPSingleton<DayManager>.Get()._AdvancingTime);
     }
 
     public bool _IsScrolling => _translationTweener != null && _translationTweener.IsPlaying();
