@@ -51,6 +51,13 @@ public class QuestHudDisplay : TPBehavior
 		DeadIn.DataQuests.QuestChanged -= OnQuestChanged;
 	}
 
+	protected override void OnDisable()
+	{
+		base.OnDisable();
+		// Unity stops running coroutines on disable; the queue is kept for the next run.
+		_displayCoroutine = null;
+	}
+
 	#endregion // MONOBEHAVIORS ///////////////////////////////////////////////////////////////////////////////////////
 
 
