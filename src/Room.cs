@@ -347,8 +347,8 @@ public class Room : TPBehavior
                 _Entities.RemoveAt(i);
                 // Hide it right away here, for instanct feedback
                 StartCoroutine(entity.FadeOutAndDestroy());
-                _EntitiesAsString.RemoveAt(i);
-                _SavedData.EntitiesNames.RemoveAt(i);
+                _EntitiesAsString.Remove(entity.name);
+                _SavedData.EntitiesNames.Remove(entity.name);
                 // Also refresh Map here (so marker is removed when entity speaks for example)
                 Logic.Get().PopupsRef.Map.UpdateTilesInfo(MapPosition);
                 break;
