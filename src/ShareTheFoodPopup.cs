@@ -132,7 +132,7 @@ public class ShareTheFoodPopup : FadingPopup {
     protected void OnFoodSharingSlotDropped() {
         if(_currentlyDraggedFoodSharingSlot != null) {
             // Drop food!
-            CharacterEntity targetCharacter = UICamera.hoveredObject.GetComponentInParent<CharacterEntity>();
+            CharacterEntity targetCharacter = UICamera.hoveredObject != null ? UICamera.hoveredObject.GetComponentInParent<CharacterEntity>() : null;
 
             if(targetCharacter != null && targetCharacter._CanEat) {
                 if(_eatFoodSfxPlaySound != null) {
@@ -165,7 +165,7 @@ public class ShareTheFoodPopup : FadingPopup {
 
     protected void OnFoodSharingSlotDragEnded() {
         if(_currentlyDraggedFoodSharingSlot != null) {
-            CharacterEntity hoveredCharacter = UICamera.hoveredObject.GetComponentInParent<CharacterEntity>();
+            CharacterEntity hoveredCharacter = UICamera.hoveredObject != null ? UICamera.hoveredObject.GetComponentInParent<CharacterEntity>() : null;
             if(hoveredCharacter != null) {
                 hoveredCharacter.DisplayCanEatUi(false);
             }

@@ -430,7 +430,7 @@ public class ShareTheWaterPopup : FadingPopup
             }
             else
             {
-                WaterRation linkedWaterRation = GetLinkedWaterRation(UICamera.hoveredObject.GetComponentInParent<CharacterEntity>());
+                WaterRation linkedWaterRation = GetLinkedWaterRation(UICamera.hoveredObject != null ? UICamera.hoveredObject.GetComponentInParent<CharacterEntity>() : null);
                 // Only a visible ration that belongs to a slot accepts a drop. Anything else
                 // counts as a failed drop.
                 if (linkedWaterRation != null && linkedWaterRation.gameObject.activeSelf && !linkedWaterRation._Stocked)
