@@ -44,6 +44,11 @@ public class SkillCategoryDisplay : TPBehavior
 		if (_skillCategoryIcon != null) _skillCategoryIcon.spriteName = _skillCategory._Icon;
     }
 
+    private void OnDestroy()
+    {
+        if (_character != null) _character._OnStateValueChanged.RemoveListener(OnCharacterStateChanged);
+    }
+
     public void Refresh()
     {
         // The label is hidden rather than cleared when no character is set.
