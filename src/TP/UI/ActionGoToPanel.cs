@@ -85,7 +85,7 @@ namespace TP.UI
                 );
                 panelToCloseTween.PlayReverse();
             }
-            else
+            else if (this._panelToClose != null)
             {
                 this._panelToClose.gameObject.SetActive(false);
             }
