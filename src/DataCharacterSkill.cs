@@ -48,10 +48,10 @@ public class DataCharacterSkill
 	/// </summary>
 	public float GetTraitsModifier(CharacterEntity character, bool roundValue = false, List<DataTrait> traits = null)
 	{
-		float num = 0f;
+		float modifier = 0f;
 		if (character != null)
 		{
-			num = character._TraitsManager.GetSkillModifier(Skill.name);
+			modifier = character._TraitsManager.GetSkillModifier(Skill.name);
 		}
 		else if (traits != null)
 		{
@@ -60,11 +60,11 @@ public class DataCharacterSkill
 				DataTrait dataTrait = traits[i];
 				if (dataTrait._SkillModifiers != null)
 				{
-					num += ((!dataTrait._SkillModifiers.ContainsKey(Skill.name)) ? 0 : dataTrait._SkillModifiers[Skill.name]);
+					modifier += ((!dataTrait._SkillModifiers.ContainsKey(Skill.name)) ? 0 : dataTrait._SkillModifiers[Skill.name]);
 				}
 			}
 		}
-		return (!roundValue) ? num : Mathf.Round(num);
+		return (!roundValue) ? modifier : Mathf.Round(modifier);
 	}
 
 	/// <summary>
@@ -73,12 +73,12 @@ public class DataCharacterSkill
 	/// </summary>
 	public float GetOriginalValue(CharacterEntity character, bool roundValue = false, bool clamped = false, List<DataTrait> traits = null)
 	{
-		float num = Value + GetTraitsModifier(character, false, traits);
+		float originalValue = Value + GetTraitsModifier(character, false, traits);
 		if (clamped)
 		{
-			num = Mathf.Clamp(num, 0f, 100f);
+			originalValue = Mathf.Clamp(originalValue, 0f, 100f);
 		}
-		return (!roundValue) ? num : Mathf.Round(num);
+		return (!roundValue) ? originalValue : Mathf.Round(originalValue);
 	}
 
 	/// <summary>
@@ -87,20 +87,19 @@ public class DataCharacterSkill
 	/// </summary>
 	public float GetStatesMultiplier(CharacterEntity character)
 	{
-		return (!(character != null)) ? 0f : (Skill._Category.GetStatesMultiplier(character) * 0.01f);
+		return (character == null) ? 0f : (Skill._Category.GetStatesMultiplier(character) * 0.01f);
 	}
 
 	public float GetModifiedValue(CharacterEntity character, bool roundValue = false, bool clamped = true, List<DataTrait> traits = null)
 	{
-		float num = 0f;
 		// A negative base-plus-traits total is floored at 0 before scaling, so states can never
 		// turn it positive. Example: 60 with a -20% state gives 60 * 0.8 = 48.
-		float num2 = Mathf.Max(num, GetOriginalValue(character, false, false, traits)) * (1f + GetStatesMultiplier(character));
+		float modifiedValue = Mathf.Max(0f, GetOriginalValue(character, false, false, traits)) * (1f + GetStatesMultiplier(character));
 		if (clamped)
 		{
-			num2 = Mathf.Clamp(num2, 0f, 100f);
+			modifiedValue = Mathf.Clamp(modifiedValue, 0f, 100f);
 		}
-		return (!roundValue) ? num2 : Mathf.Round(num2);
+		return (!roundValue) ? modifiedValue : Mathf.Round(modifiedValue);
 	}
 
 	/// <summary>
@@ -203,52 +202,52 @@ public class DataCharacterSkill
 	/// </summary>
 	public string GetTooltip(CharacterEntity character, List<DataTrait> traits = null, DataCharacterSkill intelligenceSkill = null)
 	{
-		List<DataTrait> list = null;
+		List<DataTrait> listedTraits = null;
 
-		// Unclamped so the state-modifier line below can compare against the raw figure; num2 is
-		// the clamped number shown.
-		int num = (int)GetModifiedValue(character, true, false, traits);
-		int num2 = (int)Mathf.Clamp(num, 0f, __MAX_VALUE);
-		string text = TPHelpers.NguiFormattedColoredStringDisplay(num2.ToString(), DataLookup.__SKILLVALUE_TO_COLOR.GetColorForValue(num2));
+		// Unclamped so the state-modifier line below can compare against the raw figure; shownValue
+		// is the clamped number shown.
+		int modifiedValue = (int)GetModifiedValue(character, true, false, traits);
+		int shownValue = (int)Mathf.Clamp(modifiedValue, 0f, __MAX_VALUE);
+		string formatted = TPHelpers.NguiFormattedColoredStringDisplay(shownValue.ToString(), DataLookup.__SKILLVALUE_TO_COLOR.GetColorForValue(shownValue));
 
-		string text2 = $"[b]{Skill._Name}[/b] [b]{text}[/b]";
-		if (num2 >= __MAX_VALUE)
+		string tooltip = $"[b]{Skill._Name}[/b] [b]{formatted}[/b]";
+		if (shownValue >= __MAX_VALUE)
 		{
-			text2 = $"{text2} [b]{Localization.Get("TOOLTIP_Skill_MaxReached")}[/b]";
+			tooltip = $"{tooltip} [b]{Localization.Get("TOOLTIP_Skill_MaxReached")}[/b]";
 		}
 
-		int num3 = (int)GetBaseValue(true);
-		text = TPHelpers.NguiFormattedColoredStringDisplay(num3.ToString(), DataLookup.__SKILLVALUE_TO_COLOR.GetColorForValue(num3));
-		text2 = $"{text2}\n{"    ◦ "}{Localization.Format("TOOLTIP_Skill_BaseValue", text)}";
-		int num4 = 0;
+		int baseValue = (int)GetBaseValue(true);
+		formatted = TPHelpers.NguiFormattedColoredStringDisplay(baseValue.ToString(), DataLookup.__SKILLVALUE_TO_COLOR.GetColorForValue(baseValue));
+		tooltip = $"{tooltip}\n{"    ◦ "}{Localization.Format("TOOLTIP_Skill_BaseValue", formatted)}";
+		int modifier = 0;
 		if (character != null)
 		{
-			num4 = character._TraitsManager.GetSkillModifier(Skill.name, out list);
+			modifier = character._TraitsManager.GetSkillModifier(Skill.name, out listedTraits);
 		}
 		else if (traits != null)
 		{
-			list = new List<DataTrait>();
+			listedTraits = new List<DataTrait>();
 			for (int i = 0; i < traits.Count; i++)
 			{
 				if (traits[i]._SkillModifiers != null && traits[i]._SkillModifiers.ContainsKey(Skill.name) && traits[i]._SkillModifiers[Skill.name] != 0)
 				{
-					num4 += traits[i]._SkillModifiers[Skill.name];
-					list.Add(traits[i]);
+					modifier += traits[i]._SkillModifiers[Skill.name];
+					listedTraits.Add(traits[i]);
 				}
 			}
 		}
-		// list is only assigned when character or traits is given; with both null the trait
-		// line is skipped.
-		if (list != null && list.Count > 0)
+		// listedTraits is only assigned when character or traits is given; with both null the
+		// trait line is skipped.
+		if (listedTraits != null && listedTraits.Count > 0)
 		{
-			text = TPHelpers.NguiFormattedSignedAndColoredIntDisplay(num4, false, false, false);
-			text2 = $"{text2}\n{"    ◦ "}{Localization.Format("TOOLTIP_Skill_TraitModifier", text, PrintTraitList(list, ", ", "[i]{0}[/i]"))}";
+			formatted = TPHelpers.NguiFormattedSignedAndColoredIntDisplay(modifier, false, false, false);
+			tooltip = $"{tooltip}\n{"    ◦ "}{Localization.Format("TOOLTIP_Skill_TraitModifier", formatted, PrintTraitList(listedTraits, ", ", "[i]{0}[/i]"))}";
 		}
 
 		// Whatever remains after base and traits is attributed to states. Example: base 40, traits
 		// +10, modified 45 gives -5.
-		num4 = num - Mathf.Max(0, num3 + num4);
-		if (num4 != 0)
+		modifier = modifiedValue - Mathf.Max(0, baseValue + modifier);
+		if (modifier != 0)
 		{
 			string[] statesAffectingCategory = Skill._Category._StatesAffectingCategory;
 			// The localized line has exactly two state slots; extras are only warned about, and
@@ -259,8 +258,8 @@ public class DataCharacterSkill
 				{
 					Debug.LogWarningFormat("the number of affecting states for skill {0} are bigger than 2 ({1}), cannot display them all", Skill.name, statesAffectingCategory.Length);
 				}
-				text = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(num4, false, true, false);
-				text2 = $"{text2}\n{"    ◦ "}{Localization.Format("TOOLTIP_Skill_StateModifier", text, DataLookup.GetStateName(statesAffectingCategory[0]), DataLookup.GetStateName(statesAffectingCategory[1]))}";
+				formatted = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(modifier, false, true, false);
+				tooltip = $"{tooltip}\n{"    ◦ "}{Localization.Format("TOOLTIP_Skill_StateModifier", formatted, DataLookup.GetStateName(statesAffectingCategory[0]), DataLookup.GetStateName(statesAffectingCategory[1]))}";
 			}
 			else
 			{
@@ -268,43 +267,43 @@ public class DataCharacterSkill
 			}
 		}
 
-		string gameName = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits), false, false, true);
-		string text3 = Localization.Format("TOOLTIP_Skill_SkillBasedEfficiency", gameName, Skill._Name);
-		text2 = $"{text2}\n\n{"• "}{text3}";
+		string bonus = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits), false, false, true);
+		string line = Localization.Format("TOOLTIP_Skill_SkillBasedEfficiency", bonus, Skill._Name);
+		tooltip = $"{tooltip}\n\n{"• "}{line}";
 
 		// Camp bonuses are negated because a higher skill reduces the stated condition (fatigue,
 		// depression, injury) gained there.
 		if (Skill.name == "Strength")
 		{
-			gameName = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(-GetDisplayActionModifier(character, traits), true, false, true);
-			text3 = Localization.Format("TOOLTIP_Skill_Camp_StateBonus", gameName, DataLookup.GetStateName("Fatigue"), Format("Workshop", "Forge", "WaterSupplies", "Sawmill", "Quarry"));
-			text2 = $"{text2}\n\n{"• "}{text3}";
+			bonus = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(-GetDisplayActionModifier(character, traits), true, false, true);
+			line = Localization.Format("TOOLTIP_Skill_Camp_StateBonus", bonus, DataLookup.GetStateName("Fatigue"), Format("Workshop", "Forge", "WaterSupplies", "Sawmill", "Quarry"));
+			tooltip = $"{tooltip}\n\n{"• "}{line}";
 		}
 		else if (Skill.name == "Agility")
 		{
-			gameName = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(-GetDisplayActionModifier(character, traits), true, false, true);
-			text3 = Localization.Format("TOOLTIP_Skill_Camp_StateBonus", gameName, DataLookup.GetStateName("Fatigue"), Format("Herbalist", "Hunting", "Exploration"));
-			text2 = $"{text2}\n\n{"• "}{text3}";
+			bonus = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(-GetDisplayActionModifier(character, traits), true, false, true);
+			line = Localization.Format("TOOLTIP_Skill_Camp_StateBonus", bonus, DataLookup.GetStateName("Fatigue"), Format("Herbalist", "Hunting", "Exploration"));
+			tooltip = $"{tooltip}\n\n{"• "}{line}";
 		}
 		else if (Skill.name == "Constitution")
 		{
-			gameName = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(-GetDisplayActionModifier(character, traits), true, false, true);
-			text3 = Localization.Format("TOOLTIP_Skill_Camp_StateBonus", gameName, DataLookup.GetStateName("Fatigue"), Format("ShipWreck", "FruitsHarvesting", "Crops", "Pens"));
-			text2 = $"{text2}\n\n{"• "}{text3}";
-			text3 = Localization.Format("TOOLTIP_Skill_Camp_StateBonus", gameName, DataLookup.GetStateName("Depression"), Format("Sawmill", "Quarry"));
-			text2 = $"{text2}\n{"• "}{text3}";
+			bonus = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(-GetDisplayActionModifier(character, traits), true, false, true);
+			line = Localization.Format("TOOLTIP_Skill_Camp_StateBonus", bonus, DataLookup.GetStateName("Fatigue"), Format("ShipWreck", "FruitsHarvesting", "Crops", "Pens"));
+			tooltip = $"{tooltip}\n\n{"• "}{line}";
+			line = Localization.Format("TOOLTIP_Skill_Camp_StateBonus", bonus, DataLookup.GetStateName("Depression"), Format("Sawmill", "Quarry"));
+			tooltip = $"{tooltip}\n{"• "}{line}";
 		}
 		else if (Skill.name == "Stealth")
 		{
-			gameName = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(-GetDisplayActionModifier(character, traits), true, false, true);
-			text3 = Localization.Format("TOOLTIP_Skill_Camp_StateBonus", gameName, DataLookup.GetStateName("Injury"), Format("Hunting"));
-			text2 = $"{text2}\n\n{"• "}{text3}";
+			bonus = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(-GetDisplayActionModifier(character, traits), true, false, true);
+			line = Localization.Format("TOOLTIP_Skill_Camp_StateBonus", bonus, DataLookup.GetStateName("Injury"), Format("Hunting"));
+			tooltip = $"{tooltip}\n\n{"• "}{line}";
 
 			// Stealth shifts exploration encounter chance by 50 minus the rounded skill value: 70
 			// gives -20.
-			gameName = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(50f - GetModifiedValue(character, true, true, traits), true);
-			text3 = Localization.Format("TOOLTIP_Skill_Camp_EncounterChanceBonus", gameName, Format("Exploration"));
-			text2 = $"{text2}\n{"• "}{text3}";
+			bonus = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(50f - GetModifiedValue(character, true, true, traits), true);
+			line = Localization.Format("TOOLTIP_Skill_Camp_EncounterChanceBonus", bonus, Format("Exploration"));
+			tooltip = $"{tooltip}\n{"• "}{line}";
 		}
 
 		// These if/else chains are separate groups, so one skill name can only match in one group,
@@ -312,211 +311,211 @@ public class DataCharacterSkill
 		if (Skill.name == "Intelligence")
 		{
 			// Halved to match the Intelligence factor used in AddToXp.
-			gameName = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(Mathf.Round(GetDisplayActionModifier(character, traits) / 2f));
-			text3 = Localization.Format("TOOLTIP_Skill_XpGainsBonus", gameName);
-			text2 = $"{text2}\n\n{"• "}{text3}";
+			bonus = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(Mathf.Round(GetDisplayActionModifier(character, traits) / 2f));
+			line = Localization.Format("TOOLTIP_Skill_XpGainsBonus", bonus);
+			tooltip = $"{tooltip}\n\n{"• "}{line}";
 		}
 		else if (Skill.name == "Courage")
 		{
-			gameName = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(-GetDisplayActionModifier(character, traits), true, false, true);
-			text3 = Localization.Format("TOOLTIP_Skill_Camp_StateBonus", gameName, DataLookup.GetStateName("Depression"), Format("ShipWreck", "MedicalTent_Medic"));
-			text2 = $"{text2}\n\n{"• "}{text3}";
+			bonus = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(-GetDisplayActionModifier(character, traits), true, false, true);
+			line = Localization.Format("TOOLTIP_Skill_Camp_StateBonus", bonus, DataLookup.GetStateName("Depression"), Format("ShipWreck", "MedicalTent_Medic"));
+			tooltip = $"{tooltip}\n\n{"• "}{line}";
 		}
 		else if (Skill.name == "Charisma")
 		{
-			gameName = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits));
-			text3 = Localization.Format("TOOLTIP_Skill_Camp_DepressionHealBonus", gameName, Format("Tavern"));
-			text2 = $"{text2}\n\n{"• "}{text3}";
+			bonus = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits));
+			line = Localization.Format("TOOLTIP_Skill_Camp_DepressionHealBonus", bonus, Format("Tavern"));
+			tooltip = $"{tooltip}\n\n{"• "}{line}";
 		}
 		else if (Skill.name == "Wisdom")
 		{
-			gameName = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(-GetDisplayActionModifier(character, traits), true, false, true);
-			text3 = Localization.Format("TOOLTIP_Skill_Camp_StateBonus", gameName, DataLookup.GetStateName("Fatigue"), Format("MedicalTent"));
-			text2 = $"{text2}\n\n{"• "}{text3}";
-			text3 = Localization.Format("TOOLTIP_Skill_Camp_StateBonus", gameName, DataLookup.GetStateName("Depression"), Format("Fishing"));
-			text2 = $"{text2}\n{"• "}{text3}";
+			bonus = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(-GetDisplayActionModifier(character, traits), true, false, true);
+			line = Localization.Format("TOOLTIP_Skill_Camp_StateBonus", bonus, DataLookup.GetStateName("Fatigue"), Format("MedicalTent"));
+			tooltip = $"{tooltip}\n\n{"• "}{line}";
+			line = Localization.Format("TOOLTIP_Skill_Camp_StateBonus", bonus, DataLookup.GetStateName("Depression"), Format("Fishing"));
+			tooltip = $"{tooltip}\n{"• "}{line}";
 		}
 
 		if (Skill.name == "Medecine")
 		{
-			gameName = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits));
-			text3 = Localization.Format("TOOLTIP_Skill_Camp_HealBonus", gameName, Format("MedicalTent"));
-			text2 = $"{text2}\n\n{"• "}{text3}";
+			bonus = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits));
+			line = Localization.Format("TOOLTIP_Skill_Camp_HealBonus", bonus, Format("MedicalTent"));
+			tooltip = $"{tooltip}\n\n{"• "}{line}";
 
 			// For a real character the heal bonus comes from the heal action; otherwise it is
 			// estimated by remapping the clamped action multiplier from 0.33..1.66 onto the offset
 			// range.
-			int num5;
+			int traitHealBonus;
 			if (character != null)
 			{
-				num5 = new DataUIE_HealTrait(E_TraitType.Diseases).SetSkillMultiplier("Medecine").GetActionPower(new List<CharacterEntity> { character });
+				traitHealBonus = new DataUIE_HealTrait(E_TraitType.Diseases).SetSkillMultiplier("Medecine").GetActionPower(new List<CharacterEntity> { character });
 			}
 			else
 			{
-				num5 = Mathf.RoundToInt(TPHelpers.Remap(Mathf.Clamp(1f + GetActionModifier(character, traits), DataLookup.__ACTIONBONUS_CLAMP.x, DataLookup.__ACTIONBONUS_CLAMP.y), 0.33f, 1.66f, DataLookup.__HEALTRAIT_SKILLBONUS_OFFSET_RANGE.x, DataLookup.__HEALTRAIT_SKILLBONUS_OFFSET_RANGE.y));
+				traitHealBonus = Mathf.RoundToInt(TPHelpers.Remap(Mathf.Clamp(1f + GetActionModifier(character, traits), DataLookup.__ACTIONBONUS_CLAMP.x, DataLookup.__ACTIONBONUS_CLAMP.y), 0.33f, 1.66f, DataLookup.__HEALTRAIT_SKILLBONUS_OFFSET_RANGE.x, DataLookup.__HEALTRAIT_SKILLBONUS_OFFSET_RANGE.y));
 			}
-			gameName = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(num5);
-			text3 = Localization.Format("TOOLTIP_Skill_Camp_TraitHealBonus", gameName, Format("MedicalTent"));
-			text2 = $"{text2}\n{"• "}{text3}";
+			bonus = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(traitHealBonus);
+			line = Localization.Format("TOOLTIP_Skill_Camp_TraitHealBonus", bonus, Format("MedicalTent"));
+			tooltip = $"{tooltip}\n{"• "}{line}";
 		}
 		else if (Skill.name == "Crafting")
 		{
-			gameName = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits));
-			text3 = Localization.Format("TOOLTIP_Skill_Camp_CraftingBonus", gameName, Format("Workshop", "Forge"));
-			text2 = $"{text2}\n\n{"• "}{text3}";
+			bonus = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits));
+			line = Localization.Format("TOOLTIP_Skill_Camp_CraftingBonus", bonus, Format("Workshop", "Forge"));
+			tooltip = $"{tooltip}\n\n{"• "}{line}";
 		}
 		else if (Skill.name == "Cooking")
 		{
-			gameName = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(TPSingleton<Cooking>.Get(false).GetCharacterSkillDisplayActionModifier(this, traits));
-			text3 = Localization.Format("TOOLTIP_Skill_Camp_CookingBonus", gameName, Format("CookingPot"));
-			text2 = $"{text2}\n\n{"• "}{text3}";
+			bonus = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(TPSingleton<Cooking>.Get(false).GetCharacterSkillDisplayActionModifier(this, traits));
+			line = Localization.Format("TOOLTIP_Skill_Camp_CookingBonus", bonus, Format("CookingPot"));
+			tooltip = $"{tooltip}\n\n{"• "}{line}";
 		}
 		else if (Skill.name == "Fishing")
 		{
-			gameName = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits));
-			text3 = Localization.Format("TOOLTIP_Skill_Camp_ResourcesBonus", gameName, Format("Fishing"));
-			text2 = $"{text2}\n\n{"• "}{text3}";
+			bonus = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits));
+			line = Localization.Format("TOOLTIP_Skill_Camp_ResourcesBonus", bonus, Format("Fishing"));
+			tooltip = $"{tooltip}\n\n{"• "}{line}";
 		}
 		else if (Skill.name == "Hunting")
 		{
-			gameName = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits));
-			text3 = Localization.Format("TOOLTIP_Skill_Camp_ResourcesBonus", gameName, Format("Hunting"));
-			text2 = $"{text2}\n\n{"• "}{text3}";
+			bonus = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits));
+			line = Localization.Format("TOOLTIP_Skill_Camp_ResourcesBonus", bonus, Format("Hunting"));
+			tooltip = $"{tooltip}\n\n{"• "}{line}";
 
-			gameName = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(Mathf.Round(50f - ExplorationEntityAction.GetHuntSkillRemapped(GetModifiedValue(character, true, true, traits))), true);
-			text3 = Localization.Format("TOOLTIP_Skill_Camp_EncounterChanceBonus", gameName, Format("Exploration"));
-			text2 = $"{text2}\n{"• "}{text3}";
+			bonus = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(Mathf.Round(50f - ExplorationEntityAction.GetHuntSkillRemapped(GetModifiedValue(character, true, true, traits))), true);
+			line = Localization.Format("TOOLTIP_Skill_Camp_EncounterChanceBonus", bonus, Format("Exploration"));
+			tooltip = $"{tooltip}\n{"• "}{line}";
 		}
 		else if (Skill.name == "Beast Handling")
 		{
-			gameName = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits));
-			text3 = Localization.Format("TOOLTIP_Skill_Camp_BeastHealBonus", gameName, Format("Pens"));
-			text2 = $"{text2}\n\n{"• "}{text3}";
+			bonus = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits));
+			line = Localization.Format("TOOLTIP_Skill_Camp_BeastHealBonus", bonus, Format("Pens"));
+			tooltip = $"{tooltip}\n\n{"• "}{line}";
 
-			gameName = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits));
-			text3 = Localization.Format("TOOLTIP_Skill_Camp_ResourcesBonus", gameName, Format("Pens"));
-			text2 = $"{text2}\n{"• "}{text3}";
+			bonus = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits));
+			line = Localization.Format("TOOLTIP_Skill_Camp_ResourcesBonus", bonus, Format("Pens"));
+			tooltip = $"{tooltip}\n{"• "}{line}";
 		}
 
 		if (Skill.name == "Exploration")
 		{
-			gameName = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits));
-			text3 = Localization.Format("TOOLTIP_Skill_Camp_ExplorationBonus", gameName, Format("Exploration"));
-			text2 = $"{text2}\n\n{"• "}{text3}";
+			bonus = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits));
+			line = Localization.Format("TOOLTIP_Skill_Camp_ExplorationBonus", bonus, Format("Exploration"));
+			tooltip = $"{tooltip}\n\n{"• "}{line}";
 		}
 		else if (Skill.name == "Scavenging")
 		{
-			gameName = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits));
-			text3 = Localization.Format("TOOLTIP_Skill_Camp_ResourcesBonus", gameName, Format("ShipWreck", "WaterSupplies"));
-			text2 = $"{text2}\n\n{"• "}{text3}";
+			bonus = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits));
+			line = Localization.Format("TOOLTIP_Skill_Camp_ResourcesBonus", bonus, Format("ShipWreck", "WaterSupplies"));
+			tooltip = $"{tooltip}\n\n{"• "}{line}";
 		}
 		else if (Skill.name == "Mining")
 		{
-			gameName = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits));
-			text3 = Localization.Format("TOOLTIP_Skill_Camp_ResourcesBonus", gameName, Format("Quarry"));
-			text2 = $"{text2}\n\n{"• "}{text3}";
+			bonus = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits));
+			line = Localization.Format("TOOLTIP_Skill_Camp_ResourcesBonus", bonus, Format("Quarry"));
+			tooltip = $"{tooltip}\n\n{"• "}{line}";
 		}
 		else if (Skill.name == "Harvesting")
 		{
-			gameName = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits));
-			text3 = Localization.Format("TOOLTIP_Skill_Camp_ResourcesBonus", gameName, Format("FruitsHarvesting", "Herbalist"));
-			text2 = $"{text2}\n\n{"• "}{text3}";
+			bonus = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits));
+			line = Localization.Format("TOOLTIP_Skill_Camp_ResourcesBonus", bonus, Format("FruitsHarvesting", "Herbalist"));
+			tooltip = $"{tooltip}\n\n{"• "}{line}";
 		}
 		else if (Skill.name == "Forestry")
 		{
-			gameName = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits));
-			text3 = Localization.Format("TOOLTIP_Skill_Camp_ResourcesBonus", gameName, Format("Sawmill"));
-			text2 = $"{text2}\n\n{"• "}{text3}";
+			bonus = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits));
+			line = Localization.Format("TOOLTIP_Skill_Camp_ResourcesBonus", bonus, Format("Sawmill"));
+			tooltip = $"{tooltip}\n\n{"• "}{line}";
 		}
 		else if (Skill.name == "Gardening")
 		{
-			gameName = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits));
-			text3 = Localization.Format("TOOLTIP_Skill_Camp_PlowingBonus", gameName, Format("Crops"));
-			text2 = $"{text2}\n\n{"• "}{text3}";
+			bonus = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits));
+			line = Localization.Format("TOOLTIP_Skill_Camp_PlowingBonus", bonus, Format("Crops"));
+			tooltip = $"{tooltip}\n\n{"• "}{line}";
 
-			gameName = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits));
-			text3 = Localization.Format("TOOLTIP_Skill_Camp_ResourcesBonus", gameName, Format("Crops"));
-			text2 = $"{text2}\n{"• "}{text3}";
+			bonus = TPHelpers.NguiFormattedSignedAndColoredFloatDisplay(GetDisplayActionModifier(character, traits));
+			line = Localization.Format("TOOLTIP_Skill_Camp_ResourcesBonus", bonus, Format("Crops"));
+			tooltip = $"{tooltip}\n{"• "}{line}";
 		}
 
-		// Recomputes the trait XP multiplier, reusing list so the trait names printed below match
-		// this section rather than the modifier one.
-		float num6 = 1f;
+		// Recomputes the trait XP multiplier, reusing listedTraits so the trait names printed below
+		// match this section rather than the modifier one.
+		float traitsXpMultiplier = 1f;
 		if (character != null)
 		{
-			num6 = character._TraitsManager.GetXPGainMultiplier(out list, Skill.name);
+			traitsXpMultiplier = character._TraitsManager.GetXPGainMultiplier(out listedTraits, Skill.name);
 		}
 		else if (traits != null)
 		{
-			list = new List<DataTrait>();
+			listedTraits = new List<DataTrait>();
 			for (int j = 0; j < traits.Count; j++)
 			{
-				float num7 = 1f;
+				float traitXpMultiplier = 1f;
 				if (traits[j]._XPGainMultipliers != null)
 				{
 					if (traits[j]._XPGainMultipliers.ContainsKey(Skill.name))
 					{
-						num7 *= traits[j]._XPGainMultipliers[Skill.name];
+						traitXpMultiplier *= traits[j]._XPGainMultipliers[Skill.name];
 					}
 					// A trait's "All" entry compounds with its per-skill entry, except for a skill
 					// literally named "All".
 					if (Skill.name != "All" && traits[j]._XPGainMultipliers.ContainsKey("All"))
 					{
-						num7 *= traits[j]._XPGainMultipliers["All"];
+						traitXpMultiplier *= traits[j]._XPGainMultipliers["All"];
 					}
 				}
 				if (Skill != null && traits[j]._SkillCategoryXPGainMultipliers != null && traits[j]._SkillCategoryXPGainMultipliers.ContainsKey(Skill._Category.name))
 				{
-					num7 *= traits[j]._SkillCategoryXPGainMultipliers[Skill._Category.name];
+					traitXpMultiplier *= traits[j]._SkillCategoryXPGainMultipliers[Skill._Category.name];
 				}
 				// Only traits that actually change XP gain are listed.
-				if (num7 != 1f)
+				if (traitXpMultiplier != 1f)
 				{
-					num6 *= num7;
-					list.Add(traits[j]);
+					traitsXpMultiplier *= traitXpMultiplier;
+					listedTraits.Add(traits[j]);
 				}
 			}
 		}
-		float num8 = 1f + ((!(character != null)) ? intelligenceSkill.GetActionModifier(character, traits) : character.GetSkillActionModifier("Intelligence")) / 2f;
-		if (num6 != 1f || num8 != 1f)
+		float intelligenceXpMultiplier = 1f + ((character == null) ? intelligenceSkill.GetActionModifier(character, traits) : character.GetSkillActionModifier("Intelligence")) / 2f;
+		if (traitsXpMultiplier != 1f || intelligenceXpMultiplier != 1f)
 		{
 			// Combined multiplier shown as a percentage change: 1.2 * 1.1 gives +32.
-			text = TPHelpers.NguiFormattedSignedAndColoredIntDisplay(Mathf.RoundToInt(__MAX_VALUE * (num6 * num8 - 1f)), false, false, true);
-			text2 = $"{text2}\n\n{"• "}{Localization.Format("TOOLTIP_Skill_XPGainMultiplier", text)}";
-			if (num6 != 1f)
+			formatted = TPHelpers.NguiFormattedSignedAndColoredIntDisplay(Mathf.RoundToInt(__MAX_VALUE * (traitsXpMultiplier * intelligenceXpMultiplier - 1f)), false, false, true);
+			tooltip = $"{tooltip}\n\n{"• "}{Localization.Format("TOOLTIP_Skill_XPGainMultiplier", formatted)}";
+			if (traitsXpMultiplier != 1f)
 			{
-				text2 = $"{text2}\n{"    ◦ "}{Localization.Format("TOOLTIP_TraitsList", PrintTraitList(list, ", ", "[i]{0}[/i]"))}";
+				tooltip = $"{tooltip}\n{"    ◦ "}{Localization.Format("TOOLTIP_TraitsList", PrintTraitList(listedTraits, ", ", "[i]{0}[/i]"))}";
 			}
 		}
 
 		if (character != null)
 		{
-			// Extra blank line keeps spacing when no trait sub-list was printed.
-			if (list.Count == 0)
+			// Extra blank line keeps spacing when no trait sub-listedTraits was printed.
+			if (listedTraits.Count == 0)
 			{
-				text2 += "\n";
+				tooltip += "\n";
 			}
 			// XP rounded to two decimals for display.
-			string text4 = Localization.Format("TOOLTIP_Level_XP", Mathf.Round(GetXp() * __MAX_VALUE) / __MAX_VALUE, GetXpThresholdForNextLevel());
-			bool flag = GetBaseValue() >= __MAX_VALUE || GetOriginalValue(character, false, false, traits) >= __MAX_VALUE;
-			text2 = $"{text2}\n{"• "}{text4} {((!flag) ? string.Empty : Localization.Get("TOOLTIP_Skill_MaxReached"))}";
+			string xpLine = Localization.Format("TOOLTIP_Level_XP", Mathf.Round(GetXp() * __MAX_VALUE) / __MAX_VALUE, GetXpThresholdForNextLevel());
+			bool maxReached = GetBaseValue() >= __MAX_VALUE || GetOriginalValue(character, false, false, traits) >= __MAX_VALUE;
+			tooltip = $"{tooltip}\n{"• "}{xpLine} {((!maxReached) ? string.Empty : Localization.Get("TOOLTIP_Skill_MaxReached"))}";
 		}
 
-		return text2;
+		return tooltip;
 	}
 
 	protected string PrintTraitList(List<DataTrait> traits, string separator = ", ", string format = "{0}")
 	{
-		string empty = string.Empty;
+		string printed = string.Empty;
 		if (traits != null && traits.Count > 0)
 		{
-			empty = string.Format(format, traits[0]._Name);
-			for (int num = 1; num < traits.Count; num++)
+			printed = string.Format(format, traits[0]._Name);
+			for (int i = 1; i < traits.Count; i++)
 			{
-				empty = $"{empty}{separator}{string.Format(format, traits[num]._Name)}";
+				printed = $"{printed}{separator}{string.Format(format, traits[i]._Name)}";
 			}
 		}
-		return empty;
+		return printed;
 	}
 
 	/// <summary>
@@ -526,12 +525,12 @@ public class DataCharacterSkill
 	{
 		if (campEntities != null && campEntities.Length > 0)
 		{
-			string text = $"[b]{Localization.Get("Entity_Name_" + campEntities[0])}[/b]";
+			string names = $"[b]{Localization.Get("Entity_Name_" + campEntities[0])}[/b]";
 			for (int i = 1; i < campEntities.Length; i++)
 			{
-				text = $"{text}/[b]{Localization.Get("Entity_Name_" + campEntities[i])}[/b]";
+				names = $"{names}/[b]{Localization.Get("Entity_Name_" + campEntities[i])}[/b]";
 			}
-			return text;
+			return names;
 		}
 		return null;
 	}

@@ -18,21 +18,21 @@ public class DataCharacterStartingTraits : ScriptableObject
 
 	public List<string> GetStartingTraits()
 	{
-		List<string> list = new List<string>(_definedInitialTraits);
-		List<string> list2 = new List<string>(_randomInitialTraitsPool);
+		List<string> traits = new List<string>(_definedInitialTraits);
+		List<string> pool = new List<string>(_randomInitialTraitsPool);
 		// Partial Fisher-Yates: each pick is swapped to the shrinking tail, so no trait is picked
 		// twice; stops early when the pool runs out.
 		for (int i = 0; i < _RandomInitialTraitsNumber; i++)
 		{
-			if (list2.Count - i <= 0)
+			if (pool.Count - i <= 0)
 			{
-				return list;
+				return traits;
 			}
-			int num = Random.Range(0, list2.Count - i);
-			list.Add(list2[num]);
-			TPHelpers.Swap(list2, num, list2.Count - (i + 1));
+			int picked = Random.Range(0, pool.Count - i);
+			traits.Add(pool[picked]);
+			TPHelpers.Swap(pool, picked, pool.Count - (i + 1));
 		}
-		return list;
+		return traits;
 	}
 
 	int _RandomInitialTraitsNumber

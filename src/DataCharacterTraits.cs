@@ -31,19 +31,19 @@ public class DataCharacterTraits : ScriptableObject
 
 	public List<string> GetStartingTraits()
 	{
-		List<string> list = new List<string>(_definedInitialTraits);
-		List<string> list2 = new List<string>(_randomInitialTraitsPool);
+		List<string> traits = new List<string>(_definedInitialTraits);
+		List<string> pool = new List<string>(_randomInitialTraitsPool);
 		for (int i = 0; i < RandomTraitsNumber; i++)
 		{
-			if (list2.Count - i <= 0)
+			if (pool.Count - i <= 0)
 			{
-				return list;
+				return traits;
 			}
-			int num = Random.Range(0, list2.Count - i);
-			list.Add(list2[num]);
-			TPHelpers.Swap<string>(list2, num, list2.Count - (i + 1));
+			int picked = Random.Range(0, pool.Count - i);
+			traits.Add(pool[picked]);
+			TPHelpers.Swap<string>(pool, picked, pool.Count - (i + 1));
 		}
-		return list;
+		return traits;
 	}
 
 	/// <summary>
@@ -58,9 +58,9 @@ public class DataCharacterTraits : ScriptableObject
 			_levelUpTraitsSelection = new string[Mathf.Min(traitsNumber, _currentLevelUpTraitsPool.Count)];
 			for (int i = 0; i < traitsNumber && i < _currentLevelUpTraitsPool.Count; i++)
 			{
-				int num = Random.Range(0, _currentLevelUpTraitsPool.Count - i);
-				_levelUpTraitsSelection[i] = _currentLevelUpTraitsPool[num];
-				TPHelpers.Swap<string>(_currentLevelUpTraitsPool, num, _currentLevelUpTraitsPool.Count - (i + 1));
+				int picked = Random.Range(0, _currentLevelUpTraitsPool.Count - i);
+				_levelUpTraitsSelection[i] = _currentLevelUpTraitsPool[picked];
+				TPHelpers.Swap<string>(_currentLevelUpTraitsPool, picked, _currentLevelUpTraitsPool.Count - (i + 1));
 			}
 		}
 		return _levelUpTraitsSelection;
