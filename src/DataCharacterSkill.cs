@@ -76,7 +76,7 @@ public class DataCharacterSkill
 		float originalValue = Value + GetTraitsModifier(character, false, traits);
 		if (clamped)
 		{
-			originalValue = Mathf.Clamp(originalValue, 0f, 100f);
+			originalValue = Mathf.Clamp(originalValue, 0f, __MAX_VALUE);
 		}
 		return (!roundValue) ? originalValue : Mathf.Round(originalValue);
 	}
@@ -97,7 +97,7 @@ public class DataCharacterSkill
 		float modifiedValue = Mathf.Max(0f, GetOriginalValue(character, false, false, traits)) * (1f + GetStatesMultiplier(character));
 		if (clamped)
 		{
-			modifiedValue = Mathf.Clamp(modifiedValue, 0f, 100f);
+			modifiedValue = Mathf.Clamp(modifiedValue, 0f, __MAX_VALUE);
 		}
 		return (!roundValue) ? modifiedValue : Mathf.Round(modifiedValue);
 	}
