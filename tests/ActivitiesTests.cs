@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Issue 8: the camp activities, each run from its entity's popup: cooking (job 23), crafting
+    /// The camp activities, each run from its entity's popup: cooking, crafting
     /// and forging (24), water supplies (25), the garden (26), the sheep pens (27), the hunting
     /// traps and the dryer (28).
     /// </summary>
@@ -151,7 +151,7 @@ namespace Tests
 
         #endregion
 
-        #region Job 23: cook a meal
+        #region Cook a meal
 
         [Fact]
         public void TheCookingPopupQueuesARecipeAndTheCookTurnsItIntoMeals()
@@ -262,7 +262,7 @@ namespace Tests
 
         #endregion
 
-        #region Job 24: craft camp upgrades and forge items
+        #region Craft camp upgrades and forge items
 
         [Fact]
         public void TheWorkshopCraftsTheChosenRecipeAndTheNewEntityAppearsWhenItIsFull()
@@ -387,7 +387,7 @@ namespace Tests
 
         #endregion
 
-        #region Job 25: manage water supplies
+        #region Manage water supplies
 
         [Fact]
         public void TheWaterSuppliesPopupPurifiesWaterAndTurnsFruitIntoWater()
@@ -419,7 +419,7 @@ namespace Tests
 
         #endregion
 
-        #region Job 26: tend the garden
+        #region Tend the garden
 
         [Fact]
         public void TheGardenIsPlowedPlantedHumidifiedGrowsEachNightAndIsHarvested()
@@ -490,7 +490,7 @@ namespace Tests
 
         #endregion
 
-        #region Job 27: raise sheep in the pens
+        #region Raise sheep in the pens
 
         [Fact]
         public void APenTakesASheepFedAndCaredForThatGrowsEachNightAndIsButchered()
@@ -547,7 +547,7 @@ namespace Tests
 
         #endregion
 
-        #region Job 28: collect from the hunting traps and the dryer
+        #region Collect from the hunting traps and the dryer
 
         [Fact]
         public void ATrapPlacedCatchesOrLosesItsBaitAtNightAndIsCollected()

@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Issue 11: the map and exploration (job 20), and battles (job 21).
+    /// The map and exploration, and battles.
     /// </summary>
     public class BattleTests : IDisposable
     {
@@ -93,7 +93,7 @@ namespace Tests
 
         #endregion
 
-        #region Job 20: the map and exploration
+        #region The map and exploration
 
         private static readonly Vector2Int Meadow = new Vector2Int(7, 1);
 
@@ -227,7 +227,7 @@ namespace Tests
 
         #endregion
 
-        #region Job 21: battles in the camp
+        #region Battles in the camp
 
         [Fact]
         public void ABattleOfTheDebugKeyIsPlayedTurnByTurnToAVictoryThatTheCampSees()
@@ -408,7 +408,7 @@ namespace Tests
 
         #endregion
 
-        #region Job 21: the battle's rules
+        #region The battle's rules
 
         // Gives the character traits with the developer console (F2, debug mode on); their battle
         // buffs change the character's stats in the battles it fights.

@@ -9,10 +9,10 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The camp and the day (issue 7): characters in the camp entities' slots (job 14), an
-    /// entity's action chosen through its action menu (jobs 15 and 19), time advancing through the
-    /// day with the dynamic log (job 16), the night with its water and food sharing and the next
-    /// morning (jobs 17 and 18), the camp's condition and its wear (job 29).</summary>
+    /// <summary>The camp and the day: characters in the camp entities' slots, an
+    /// entity's action chosen through its action menu, time advancing through the
+    /// day with the dynamic log, the night with its water and food sharing and the next
+    /// morning, the camp's condition and its wear.</summary>
     public class CampTests
     {
         // A new game in profile 1 without the intro and the tutorial: the camp as the player gets

@@ -9,8 +9,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Issue 12: debug mode (job 40), the developer console (job 39), achievements and store stats
-    /// (job 38).
+    /// Debug mode, the developer console, achievements and store stats.
     /// </summary>
     public class DebugTests
     {
@@ -70,7 +69,7 @@ namespace Tests
             return CharactersManager.Get()._Characters.First(c => c.name == name);
         }
 
-        #region Job 40: debug mode
+        #region Debug mode
 
         [Fact]
         public void ThePassphraseTurnsDebugModeOnSoTheMenusDebugKeysActAndEndTurnsItOff()
@@ -143,7 +142,7 @@ namespace Tests
 
         #endregion
 
-        #region Job 39: the developer console
+        #region The developer console
 
         [Fact]
         public void InDebugModeF2ShowsTheConsoleWhichRunsATypedCommandAndPrintsItsOutput()
@@ -257,7 +256,7 @@ namespace Tests
 
         #endregion
 
-        #region Job 38: achievements and store stats
+        #region Achievements and store stats
 
         // The game's triggers of this session: a flag that an achievement's condition follows
         // (Exploration_05) and an item forged (the ItemsForgedCount stat; rope comes 5 at a time).

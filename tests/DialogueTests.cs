@@ -8,8 +8,8 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Conversations (job 22) on the dialogue popup: the first dialogue of a new Story game
-    /// (job 13), an entity's dialogue from its action menu (job 19) and a night dialogue (job 17),
+    /// <summary>Conversations on the dialogue popup: the first dialogue of a new Story game,
+    /// an entity's dialogue from its action menu and a night dialogue,
     /// each played to its end by choosing responses, with its skill check and its effect.</summary>
     public class DialogueTests
     {

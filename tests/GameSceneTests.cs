@@ -8,8 +8,8 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The Game scene: a game's start (job 13), the tutorial (job 42) and moving around the
-    /// camp with the HUD (job 35).</summary>
+    /// <summary>The Game scene: a game's start, the tutorial and moving around the
+    /// camp with the HUD.</summary>
     public class GameSceneTests : IDisposable
     {
         // Debug mode (the pause key) is static: off again after each test.
@@ -20,7 +20,7 @@ namespace Tests
 
         private static readonly string[] StartingCharacters = { "Blodeuwedd", "Eirik", "Kari", "Moira" };
 
-        // A game without a profile from the developers' quick launch (job 12), with the given
+        // A game without a profile from the developers' quick launch, with the given
         // PlayerPrefs ("Key=1"): TempLoadingMenu → LoadingScreen → Game.
         private static void StartGame(params string[] prefs)
         {

@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The main menu's jobs (issue 4), driven from the MainMenu scene with Steam running and owned
+    /// The main menu's jobs, driven from the MainMenu scene with Steam running and owned
     /// by the test's own call.
     /// </summary>
     public class MenuTests
@@ -100,7 +100,7 @@ namespace Tests
             menu.Do("key Space", "click mainPage/NewGameButton", "click profilesPage/Slot1", "click profilesPage/validateBtn", "text InputField Alice");
         }
 
-        #region Job 1: title screen
+        #region Title screen
 
         [Fact]
         public void AnyKeyOnTheTitleScreenShowsTheMainPage()
@@ -119,7 +119,7 @@ namespace Tests
 
         #endregion
 
-        #region Job 2: new game
+        #region New game
 
         [Fact]
         public void ANewStoryGameWritesItsProfileAndPrefsAndHandsOverToTheLoadingScreen()
@@ -166,7 +166,7 @@ namespace Tests
 
         #endregion
 
-        #region Job 3: custom difficulty and RNG modes
+        #region Custom difficulty and RNG modes
 
         [Fact]
         public void ACustomDifficultyIsSavedAndReadBack()
@@ -233,7 +233,7 @@ namespace Tests
 
         #endregion
 
-        #region Job 5: delete a profile
+        #region Delete a profile
 
         [Fact]
         public void AProfileIsDeletedFromDiskAfterConfirmation()
@@ -269,7 +269,7 @@ namespace Tests
 
         #endregion
 
-        #region Job 7: credits, quit
+        #region Credits, quit
 
         [Fact]
         public void TheCreditsLeadBackToTheMainMenuAndEscapeSkipsThem()
@@ -302,7 +302,7 @@ namespace Tests
 
         #endregion
 
-        #region Job 8: links and buy buttons
+        #region Links and buy buttons
 
         [Fact]
         public void TheLinksAndTheDlcBuyButtonOpenTheirUrls()
@@ -328,7 +328,7 @@ namespace Tests
 
         #endregion
 
-        #region Job 9: DLC gates
+        #region DLC gates
 
         [Fact]
         public void EndlessStaysLockedWithoutItsDlc()

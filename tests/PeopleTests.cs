@@ -11,9 +11,9 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Issue 9, the camp's people: the inventory and the quick bar (job 30), the character sheet and
-    /// the level-up (job 31), recruiting and dismissing survivors (job 32), the dog (job 33), the
-    /// quests and the tribute (job 34).
+    /// The camp's people: the inventory and the quick bar, the character sheet and
+    /// the level-up, recruiting and dismissing survivors, the dog, the
+    /// quests and the tribute.
     /// </summary>
     public class PeopleTests
     {

@@ -10,9 +10,9 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Saving and loading a game, death and the game over (issue 6): save and quit with the
-    /// morning autosave and the day checkpoints (job 36), a save loaded into the Game scene
-    /// (job 4), the GameOver scene and its endings (job 37), the demo and convention builds (job 43).
+    /// Saving and loading a game, death and the game over: save and quit with the
+    /// morning autosave and the day checkpoints, a save loaded into the Game scene,
+    /// the GameOver scene and its endings, the demo and convention builds.
     /// </summary>
     public class SaveTests : IDisposable
     {
@@ -52,7 +52,7 @@ namespace Tests
             }
         }
 
-        #region Job 36: save and quit, autosave
+        #region Save and quit, autosave
 
         [Fact]
         public void SaveAndQuitWritesTheQuickSaveAndItsBackupThenGoesToTheMainMenu()
@@ -146,7 +146,7 @@ namespace Tests
 
         #endregion
 
-        #region Job 4: a save loaded into the Game scene
+        #region A save loaded into the Game scene
 
         [Fact]
         public void ASaveLoadedIntoTheGameSceneRestoresTheDayTheCharactersTheRoomsTheCampAndTheInventory()
@@ -208,7 +208,7 @@ namespace Tests
 
         #endregion
 
-        #region Job 12: the developers' quick launch
+        #region The developers' quick launch
 
         [Fact]
         public void TheQuickLaunchLoadsTheLastSaveOfTheProfileTypedAndAMissingDayFailsBackToTheMainMenu()
@@ -246,7 +246,7 @@ namespace Tests
 
         #endregion
 
-        #region Job 37: death, game over and the endings
+        #region Death, game over and the endings
 
         [Fact]
         public void WhenEveryCharacterDiesTheGameOverSceneShowsTheBadEndAndTheEndingsThenTheMainMenu()
@@ -307,7 +307,7 @@ namespace Tests
 
         #endregion
 
-        #region Job 43: demo and convention builds
+        #region Demo and convention builds
 
         [Fact]
         public void InADemoTheAfternoonOfDayFiveEndsTheRunWithTheDemoGameOverAndItsSaveGoesStraightThere()

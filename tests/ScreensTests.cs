@@ -10,13 +10,13 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Issue 3: the loading screen, the intro, the localisation and the Options popup.</summary>
+    /// <summary>The loading screen, the intro, the localisation and the Options popup.</summary>
     public class ScreensTests
     {
         private const uint AppId = 573120;
         private const ulong SteamId = 76561190000000001UL;
 
-        #region Job 11: the loading screen
+        #region The loading screen
 
         [Fact]
         public void TheLoadingScreenShowsItsLabelThenHandsOverToTheMainMenuByDefault()
@@ -45,7 +45,7 @@ namespace Tests
 
         #endregion
 
-        #region Job 10: the intro
+        #region The intro
 
         [Fact]
         public void TheIntroFadesInPlaysTheMovieForItsLengthFadesOutAndHandsOverToTheGame()
@@ -91,7 +91,7 @@ namespace Tests
 
         #endregion
 
-        #region Job 41: the localisation
+        #region The localisation
 
         [Fact]
         public void TheMenuLoadsTheBuildSettingsCsvInSteamsLanguageAndALanguageChangeRelocalisesTheScreen()
@@ -184,7 +184,7 @@ namespace Tests
 
         #endregion
 
-        #region Job 6: the Options popup
+        #region The Options popup
 
         [Fact]
         public void TheOptionsPopupChangesTheSettingsInASecondLanguageAndTheNextStartReadsThemBack()

@@ -32,7 +32,7 @@ namespace Player
             { "Fight", new[] { "DeadIn.Battle.BattleManager" } },
             { "GameOver", Store.Concat(new[] { "GameOverManager", "SteamStatsAndAchievements" }).ToArray() },
             { "Credits", new[] { "TP.UI.IntroLogic", "MovieTexturePlayer" } },
-            // The developers' quick launch (job 12): a profile and a day to load, then the Game scene.
+            // The developers' quick launch: a profile and a day to load, then the Game scene.
             { "TempLoadingMenu", Store.Concat(new[] { "TempLoadingMenu" }).ToArray() },
         };
     }
