@@ -232,7 +232,8 @@ public class CampEntity : Entity {
         }
 
         // Sub-components and alpha backups are captured only once; a repeated call leaves the
-        // existing backups and zeroed alphas as they are, so the original alphas are not overwritten with 0.
+        // existing backups and zeroed alphas as they are, so the original alphas are not
+        // overwritten with 0.
         if (!AreSubComponentsRegistered<SpriteRenderer>()) {
             RegisterSubComponents<SpriteRenderer>();
             // One slot per registered renderer, indexed by the iteration index that

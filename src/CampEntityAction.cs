@@ -188,7 +188,7 @@ public class CampEntityAction : TPBehavior
 	public virtual int GetExpectedItemIndexInEffectList(int indexInExpectedItemIndices)
 	{
 		// Any index outside the configured array, or a missing array, gives -1, which the
-		// formatted-text and ammo paths treat as "none".
+		// ammo path treats as "none" and the formatted text as the first effect.
 		return _ExpectedItemIndices == null || indexInExpectedItemIndices < 0 || indexInExpectedItemIndices >= _ExpectedItemIndices.Length ?
 			   -1 :
 			   _ExpectedItemIndices[indexInExpectedItemIndices];

@@ -23,8 +23,8 @@ public class DevConsoleCommandsManager // Commands Manager
 				continue;
 			}
 
-			// Runs for every class before commands are built, so converters exist when argument
-			// types are parsed.
+			// Runs for every class while the commands are listed; argument types are parsed only
+			// when a command is completed or run, once every converter exists.
 			StringConverters.TryAddConverter(types[i]);
 
 			// find commands

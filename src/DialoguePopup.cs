@@ -1037,8 +1037,9 @@ public partial class DialoguePopup : FadingPopup, IDialogueUI
 
         Hide();
 
-        // Only here, after the fade-out, are deaths finalized and a battle launched. The quest
-        // animation and save unblocking skipped by OnPopupHidden are done afterwards.
+        // Only here, after the fade-out, are deaths finalized and a battle launched. The save
+        // unblocking, buffered dialogue or callback and quest animation that OnPopupHidden skipped
+        // are done afterwards.
         var deferred = TPSingleton<CharactersManager>.Get()._NeedFinalizingDeaths || TPSingleton<BattleLauncher>.Get()._BattleWaiting;
         if (deferred)
         {

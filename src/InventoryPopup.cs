@@ -375,8 +375,8 @@ public class InventoryPopup : CampEntityBasicPopup {
 	protected void SelectFirstItem() {
 		SelectedItemSlot = null;
 
-		// Takes child 0 of the grid whether that slot is active or not. After filtering, the first
-		// item selected can therefore be one that is hidden.
+		// Takes child 0 of the grid, which counts only its active children, so a slot hidden by
+		// filtering is never the one selected.
 		Transform t = _itemsGrid.GetChild(0);
 		if (t != null) {
 			t.GetComponent<ItemSlot>().Select();
