@@ -171,6 +171,7 @@ public class DifficultyPopup : FadingPopup
     #endregion
 
     private int oldDifficulty;
+    private DataDifficultySettings oldSettings = new DataDifficultySettings();
     #region Public methods
 
     public override void OnPopupDisplay()
@@ -182,11 +183,18 @@ public class DifficultyPopup : FadingPopup
 
         // Backup current data to be able to cancel
         oldDifficulty = MenuLogic.Get()._DifficultyManager.Difficulty;
+        oldSettings.Copy(MenuLogic.Get()._DifficultyManager._CurrentDifficultySettings);
     }
 
     public override void Hide()
     {
         // Every plain Hide restores the backup. HideAndSave calls base.Hide to keep the new value.
+        // Runtime custom has no preset to copy back from, so once a preset replaced it, its
+        // values come back from the backup.
+        if (oldDifficulty == DifficultyManager.__DIFFICULTY_CUSTOM_RUNTIME && MenuLogic.Get()._DifficultyManager.Difficulty != oldDifficulty)
+        {
+            MenuLogic.Get()._DifficultyManager.SetDifficultySettings(oldSettings);
+        }
         MenuLogic.Get()._DifficultyManager.Difficulty = oldDifficulty;
 
         base.Hide();
