@@ -222,15 +222,15 @@ public class WeatherDifficultySettingDisplay : DifficultySettingDisplay
 			sumProbability += newProbability;
 			var index = i;
 
-			// Only weathers whose percent changed are animated; sumProbability still accumulates
-			// all of them so later gauge targets stay cumulative.
+			// Every gauge moves to its running total, as an earlier weather's change shifts it. Only
+			// weathers whose own percent changed animate their label and buttons.
+			if (i < _gauges.Length)
+			{
+				tween.Insert(0, DOTween.To(() => _gauges[index].value, (float v) => _gauges[index].Set(v, false), (float)System.Math.Round(sumProbability / 100f, 2), 0.2f));
+			}
+
 			if(_probabilities[i] != newProbability)
 			{
-				if (i < _gauges.Length)
-				{
-					tween.Insert(0, DOTween.To(() => _gauges[index].value, (float v) => _gauges[index].Set(v, false), (float)System.Math.Round(sumProbability / 100f, 2), 0.2f));
-				}
-
 				if (i < _probabilityDisplays.Length)
 				{
 					// Labels grow on an increase and shrink on a decrease, and the text swaps at
