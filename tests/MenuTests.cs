@@ -204,9 +204,27 @@ namespace Tests
         {
             using (Menu menu = new Menu())
             {
+                // Runtime custom values, set from the console on the title screen, come back when a
+                // preset picked in the popup is cancelled.
+                menu.Run.TypeDebugPassphrase();
+                menu.Do("key F2", "SetDifficultyModifier StateGainMultiplier 1.5", "key F2");
                 NewGameUpToTheModePage(menu);
-                menu.Do("click StoryModeButton", "click difficultyPage/EasyButton", "click difficultyPage/CustomButton");
+                menu.Do("click StoryModeButton", "click difficultyPage/CustomButton", "click difficultyPopup/EasyButton", "click difficultyPopup/CancelButton");
+                float value = 0f;
+                Assert.Equal(-2, MenuLogic.Get()._DifficultyManager.Difficulty);
+                Assert.True(MenuLogic.Get()._DifficultyManager.GetDifficultyModifier(E_DifficultyModifierID.StateGainMultiplier, ref value));
+                Assert.Equal(1.5f, value);
+
+                menu.Do("click difficultyPage/EasyButton", "click difficultyPage/CustomButton");
                 NGUIStandIn.Slide(PlayerHost.Find("StateGainMultiplier/gauge"), 0.75f);
+
+                // Drought 30 to 40 takes from Sun, then Sun back to 60 takes from Rain. Picking Normal
+                // animates the stacked gauges back: Sun keeps its 60, but its gauge ends at 90.
+                NGUIStandIn.Slide(PlayerHost.Find("DroughtWeather/DroughtGauge"), 0.4f);
+                NGUIStandIn.Slide(PlayerHost.Find("DroughtWeather/SunGauge"), 1f);
+                menu.Do("click difficultyPopup/NormalButton", "wait 0.5");
+                Assert.Equal(0.9f, PlayerHost.Find("DroughtWeather/SunGauge").GetComponent<UISlider>().value, 2);
+
                 menu.Do("click difficultyPopup/CancelButton");
 
                 Assert.Equal(0, MenuLogic.Get()._DifficultyManager.Difficulty);
