@@ -1148,8 +1148,9 @@ public class CharacterEntity : LivingEntity
             return false;
         }
 
-        // The raw skill value is passed here, with forceDefault set to false.
-        bool result = RandomManager.RandomBool(skillValue, forceDefault: false);
+        // The skill value is a percent, so it is turned into the probability RandomBool takes, as
+        // CommonSkillCheck does.
+        bool result = RandomManager.RandomBool(skillValue / 100f, forceDefault: false);
 
         Debug.Log(string.Format("Skillcheck - skillVal : {0} = {1}", skillValue, ((result) ? "Success" : "Fail")));
 
